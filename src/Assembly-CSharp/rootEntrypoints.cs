@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class rootEntrypoints : MonoBehaviour
+{
+    public GameObject[] entrypointsFilhos;
+}

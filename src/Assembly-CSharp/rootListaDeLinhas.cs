@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class rootListaDeLinhas : MonoBehaviour
+{
+        public string[] tdsAsLinhas;
+
+        public string[] tdsOsTilesDasLinhas;
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class AtivaDesativaRendererLonge : MonoBehaviour {
+
+
+}

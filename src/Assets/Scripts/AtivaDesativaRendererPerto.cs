@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class AtivaDesativaRendererPerto : MonoBehaviour {
+
+
+}

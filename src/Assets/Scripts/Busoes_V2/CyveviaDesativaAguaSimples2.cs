@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class CyveviaDesativaAguaSimples2 : MonoBehaviour
+{
+    void Awake()
+    {
+        switch (CyveviaPrefs.GetInt("agua", 1))
+        {
+            case 2:
+                Destroy(this);
+                return;
+            case 1:
+                Destroy(this);
+                return;
+            case 0:
+                try { Destroy(GetComponent<WaterBasicCYVEVIA>()); } catch { }
+                Destroy(this);
+                return;
+        }
+    }
+}

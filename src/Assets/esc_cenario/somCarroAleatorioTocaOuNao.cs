@@ -1,0 +1,44 @@
+using System;
+using System.Xml.Serialization;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using NAudio.Wave;
+using NVorbis;
+using System.Media;
+using System.Timers;
+using Xefier.Threading.Async;
+using Xefier.Core.UnityEvents;
+using Stores;
+using UnityStandardAssets.ImageEffects;
+using HighlightingSystem;
+
+public class somCarroAleatorioTocaOuNao : MonoBehaviour
+{
+    public AudioSource meuSom;
+    public float chanceEm100 = 5f;
+
+    void OnEnable()
+    {
+        try
+        {
+            bool deuCerto = false;
+            deuCerto = UnityEngine.Random.Range(0, 100f) <= chanceEm100;
+
+            this.meuSom.enabled = deuCerto;
+
+            if (deuCerto)
+            {
+                this.meuSom.loop = true;
+                this.meuSom.Play();
+            }
+            else
+            {
+                this.meuSom.Stop();
+            }
+        }
+        catch
+        {
+        }
+    }
+}

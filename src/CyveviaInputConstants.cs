@@ -1,0 +1,84 @@
+using UnityEngine;
+
+public class CyveviaInputConstants : MonoBehaviour {
+	
+	public static string strLeftBlinker = "Left Blinker";
+	public static string strRightBlinker = "Right Blinker";
+	public static string strTurnOffBlinkers = "Turn off Blinkers";
+	public static string strTurnOnElectric = "Turn on Electric";
+	public static string strTurnOnEngine = "Turn on Engine";
+	public static string strTurnOffEngine = "Turn off Engine";
+	public static string strAutomaticNeutral = "Automatic Neutral";
+	public static string strAutomaticDrive = "Automatic Drive";
+	public static string strAutomaticReverse = "Automatic Reverse";
+	public static string strManualNeutral = "Manual Neutral";
+	public static string strManualReverse = "Manual Reverse";
+	public static string strManualGear1 = "Manual Gear 1";
+	public static string strManualGear2 = "Manual Gear 2";
+	public static string strManualGear3 = "Manual Gear 3";
+	public static string strManualGear4 = "Manual Gear 4";
+	public static string strManualGear5 = "Manual Gear 5";
+	public static string strManualGear6 = "Manual Gear 6";
+	public static string strClutch = "Clutch";
+	public static string strInternalLights1 = "Internal Lights 1";
+	public static string strInternalLights2 = "Internal Lights 2";
+	public static string strInternalLights3 = "Internal Lights 3";
+	public static string strLowBeam = "Low Beam";
+	public static string strHighBeam = "High Beam";
+	public static string strEmergencyLights = "Emergency Lights";
+	public static string strHorn = "Horn";
+	public static string strHandbrake = "Handbrake";
+	public static string strAirConditioning = "Air Conditioning";
+	public static string strManualGearUp = "Manual Gear Up";
+	public static string strManualGearDown = "Manual Gear Down";
+	public static string strCustomDisplayUp = "Custom Display Up";
+	public static string strCustomDisplayDown = "Custom Display Down";
+	public static string strControlSelection = "Control Selection";
+	public static string strScreenshot = "Screenshot";
+	public static string strPause = "Pause";
+	public static string strCamera1 = "Camera 1";
+	public static string strCamera2 = "Camera 2";
+	public static string strCamera3 = "Camera 3";
+	public static string strExtraControls = "Extra Controls";
+	public static string strWeatherAndClimate = "Weather and Climate";
+	public static string strRightDoor1 = "Door 1";
+	public static string strRightDoor2 = "Door 2";
+	public static string strRightDoor3 = "Door 3";
+	public static string strRightDoor4 = "Door 4";
+	public static string strRightDoor5 = "Door 5";
+	public static string strRightDoor6 = "Door 6";
+	public static string strSwitchtoLeftDoors = "Switch to Left Doors";
+	public static string strOpenCloseAllDoors = "All Doors";
+	public static string strFreeCamera = "Free Camera";
+	public static string strAltKeyAndMouseControl = "Alt Key and Mouse Control";
+	public static string strOpenWindows = "Open Windows";
+	public static string strOpenDriverWindow = "Open Driver Window";
+	public static string strOpenEmergencyExit = "Open Emergency Exit";
+	public static string strParasol = "Parasol";
+	public static string strWipers = "Wipers";
+	public static string strResetCam = "Reset Cam";
+	public static string strButtonsCamera = "Buttons Cam";
+	public static string strJoySteeringWheel = "Joy Steering Wheel";
+	public static string strJoyThrottle = "Joy Throttle";
+	public static string strJoyBrake = "Joy Brake";
+	public static string strJoyClutch = "Joy Clutch";
+	public static string strKeyThrottle = "Throttle";
+	public static string strKeyBrake = "Brake";
+	public static string strKeyLeftTurn = "Left Turn";
+	public static string strKeyRightTurn = "Right Turn";
+	public static string strMovimentarCamera2 = "Toggle 2nd Monitor Movement";
+	public static string strAlternarPosCamera2 = "Change 2nd Monitor Cam Position";
+	public static string strRetarderAuto = "Retarder Auto";
+	public static string strRetarderUp ="Retarder Up";
+	public static string strRetarderDown = "Retarder Down";
+	public static string strCruiseControl = "Cruise Control";
+	public static string strCruiseControlUp = "Cruise Control Up";
+	public static string strCruiseControlDown = "Cruise Control Down";
+	public static string strSpeedLimiter = "Speed Limiter";
+
+	//Configurações avançadas pra teclado e controle
+	public static bool usarSensibilidadeTeclado = true;
+	public static float tecladoMovementRate = 0.43f;
+	public static float tecladoAutoCenterRate = 0.64f;
+	
+}

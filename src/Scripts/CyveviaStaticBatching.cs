@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CyveviaStaticBatching : MonoBehaviour
+{
+    void BatchaJa()
+    {
+        StaticBatchingUtility.Combine(gameObject);
+    }
+}

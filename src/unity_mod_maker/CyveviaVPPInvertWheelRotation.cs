@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class CyveviaVPPInvertWheelRotation : MonoBehaviour
+{
+	#region variables
+
+	public VPWheelCollider[] wheelColliders;
+	public bool invertRotation = true;
+
+	#endregion
+
+	void Awake()
+	{
+		foreach (VPWheelCollider wheel in wheelColliders)
+		{
+			wheel.invertedRotation = invertRotation;	
+		}
+	}
+}
