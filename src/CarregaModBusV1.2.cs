@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 
-using Xefier.Threading.Async;
 
 /// <summary>
 /// Faz carregamento da versão v1 do arquivo.ini que descreve o MOD.

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.IO.Ports;
-using melriTo;
 
 public partial class CarregaModBusV1 : MonoBehaviour {
 

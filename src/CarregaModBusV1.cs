@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using VehiclePhysics;
 using System.IO;
 using Cyvevia;
 using Random = UnityEngine.Random;

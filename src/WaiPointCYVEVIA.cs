@@ -45,7 +45,7 @@ public class WaiPointCYVEVIA : MonoBehaviour
     Vector3 newPos = this.transform.position;
     if (MEPAI_Traffic_System_Controller.useRealisticMovement)
       newPos = new Vector3(this.transform.position.x, this.transform.position.y + 1f, this.transform.position.z);
-    MEPAI_Traffic_System_Controller.CYVEVIASpawnBusaoAgora(newPos, this.transform.rotation, this.nextWayPoint, (GameObject) null);
+    MEPAI_Traffic_System_Controller.CYVEVIASpawnBusaoAgora(newPos, this.transform.rotation, this.nextWayPoint, (string) null);
   }
 
   public void SpawnAgora()

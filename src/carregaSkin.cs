@@ -1,5 +1,4 @@
 using System.IO;
-using melriTo;
 using UnityEngine;
 
 public class carregaSkin : MonoBehaviour {

@@ -1,6 +1,5 @@
 using System.IO;
 using UnityEngine;
-using melriTo;
 
 
 public class carregaSkinPC : MonoBehaviour {

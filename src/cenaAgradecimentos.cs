@@ -1,5 +1,4 @@
 using UnityEngine;
-using melriTo;
 using UnityEngine.SceneManagement;
 
 public class cenaAgradecimentos : MonoBehaviour {

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.IO;
-using melriTo;
 using UnityEngine.SceneManagement;
 
 public class cenaCarregaSavegames : MonoBehaviour {

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using melriTo;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using XenStudio.UI;

@@ -1,13 +1,12 @@
 using UnityEngine;
-using Xefier.Threading.Async;
+using VehiclePhysics;
 using System.Collections;
 using UnityEngine.Events;
-using Stores;
 #pragma warning disable CS0168
 namespace Cyvevia {
 	public partial class CYVEVIAControlesBus : MonoBehaviour {
 		private enum tiposTexturasAcesas {paradaSolicitada,painel,ponteiros,interior,lampadas,lanternas};
-		public enum tipoControleCarro {EVP5,VPPRO};
+		public enum tipoControleCarro {EVP5,VPPRO, Default = EVP5, Original = EVP5, VT3 = EVP5, onibus = EVP5};
 		private enum TipoDePecaAMostrar { iCam = 0, pCam = 2, eCam = 3 }
 		public int temperaturaAlvo = 25;
 		private float velocidadeAjusteTemperatura = 3f;

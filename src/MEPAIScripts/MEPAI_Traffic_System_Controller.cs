@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Xefier.Threading.Async;
 using System.IO;
 
 public class MEPAI_Traffic_System_Controller : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PegasusMeansMotionBusClasses;
 
 namespace Cyvevia
 {
@@ -655,7 +654,7 @@ namespace Cyvevia
                     if (!piscaAlertaAtivado)
                     {
 
-                        if (CyveviaMobileControls.tipoControleEscolhido == CyveviaMobileControls.tdsControles.aceleronimacao ||
+                        if (CyveviaMobileControls.tipoControleEscolhido == CyveviaMobileControls.tdsControles.tilt1 ||
                         CyveviaMobileControls.tipoControleEscolhido == CyveviaMobileControls.tdsControles.tilt2 ||
                         CyveviaMobileControls.tipoControleEscolhido == CyveviaMobileControls.tdsControles.setasNaTela ||
                         CyveviaMobileControls.tipoControleEscolhido == CyveviaMobileControls.tdsControles.teclado ||
@@ -780,7 +779,7 @@ namespace Cyvevia
 
                 bool auxLuzDeR = luzDeReAtivada;
 
-                if (scriptCarroTipo == PegasusMeansMotion.CarroTipo.automatico)
+                if (scriptCarroTipo == tipoControleCarro.EVP5)
                 {
                     luzDeReAtivada = (NDR == 2);
                 }

@@ -3,10 +3,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using VehiclePhysics;
 using UnityEngine.UI;
-using VPPeripherals;
-using VPPeripherals.VirtualInput;
-using UnityStandardAssets.CrossPlatformInput;
-using Xefier.Threading.Async;
 using NAudio.Wave;
 
 namespace Cyvevia {

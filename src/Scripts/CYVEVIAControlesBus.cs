@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine;
+using VehiclePhysics;
 using UnityEngine.SceneManagement;
 using UnityEngine.Networking;
-using Cinemachine;
-using TigerForge;
 
 namespace Cyvevia
 {

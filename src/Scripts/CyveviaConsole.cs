@@ -1,4 +1,5 @@
 using UnityEngine;
+using VehiclePhysics;
 using UnityEngine.UI;
 
 public class CyveviaConsole : MonoBehaviour

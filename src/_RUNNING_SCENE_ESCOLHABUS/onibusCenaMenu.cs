@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
-using UnityEngine.UI.Extensions;
 
 public class cenaEscolhaOnibus : MonoBehaviour
 {

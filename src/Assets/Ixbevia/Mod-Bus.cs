@@ -1,66 +1,10 @@
 using UnityEngine;
+using VehiclePhysics;
 using System.IO;
 using UnityEngine.Networking;
 
 public partial class CarregaModBusV1 : MonoBehaviour
 {
-    public enum TiposDeSons
-    {
-        none,
-        hasOpenDoor,
-        horn,
-        gearButton,
-        beamsButton,
-        reverse,
-        turnElectricOn,
-        turnElectricOff,
-        turnEngineOn,
-        turnEngineOff,
-        genericButtonOn,
-        genericButtonOff,
-        parkingBrakeOn,
-        parkingBrakeOff,
-        genericBeep,
-        turnstile,
-        ticketMachine,
-        blinkers,
-        rightDoor1Open,
-        rightDoor1Close,
-        rightDoor2Open,
-        rightDoor2Close,
-        rightDoor3Open,
-        rightDoor3Close,
-        rightDoor4Open,
-        rightDoor4Close,
-        rightDoor5Open,
-        rightDoor5Close,
-        rightDoor6Open,
-        rightDoor6Close,
-        leftDoor1Open,
-        leftDoor1Close,
-        leftDoor2Open,
-        leftDoor2Close,
-        leftDoor3Open,
-        leftDoor3Close,
-        leftDoor4Open,
-        leftDoor4Close,
-        leftDoor5Open,
-        leftDoor5Close,
-        leftDoor6Open,
-        leftDoor6Close,
-        stopRequest,
-        brakePedal,
-        brakingWheels,
-        noiseExtra,
-        peopleTalking,
-        airConditioningSlow,
-        airConditioningFast,
-        wiper1Start,
-        wiper1End,
-        wiper2Start,
-        wiper2End
-    }
-
     public ModBanV1 scriptModBan;
     string busFile;
     string busBaseDir;
@@ -162,7 +106,7 @@ public partial class CarregaModBusV1 : MonoBehaviour
                     case TiposDeSons.brakePedal: scriptCyveviaControlesBusProsSons.ASsomFreioPisada = audio; break;
                     case TiposDeSons.brakingWheels: scriptCyveviaControlesBusProsSons.ASsomFreioRaspando = audio; break;
                     case TiposDeSons.noiseExtra: scriptCyveviaControlesBusProsSons.ASsomBarulhosCarroceria2 = audio; scriptCyveviaControlesBusProsSons.temSomBarulhosCarroceria2 = true; break;
-                    case TiposDeSons.peopleTalking: scriptCyveviaControlesBusProsSons.ASsomPassageirosConversando = audio; break;
+                    case TiposDeSons.peopleTalking: scriptCyveviaControlesBusProsSons.ASsomPassageirosConversando = audio; scriptCyveviaControlesBusProsSons.somPassageirosConversando = clip; break;
                     case TiposDeSons.airConditioningSlow: scriptCyveviaControlesBusProsSons.ASsomArCondicionado1 = audio; scriptCyveviaControlesBusProsSons.temArCondicionado = true; scriptCyveviaControlesBusProsSons.temSomArCondicionado1 = true; scriptCyveviaControlesBusProsSons.pitchSomArCond1 = pitch; scriptCyveviaControlesBusProsSons.volumeSomArCond1 = volume; break;
                     case TiposDeSons.airConditioningFast: scriptCyveviaControlesBusProsSons.ASsomArCondicionado2 = audio; scriptCyveviaControlesBusProsSons.temArCondicionado = true; scriptCyveviaControlesBusProsSons.temSomArCondicionado2 = true; scriptCyveviaControlesBusProsSons.pitchSomArCond2 = pitch; scriptCyveviaControlesBusProsSons.volumeSomArCond2 = volume; break;
                     case TiposDeSons.wiper1Start: scriptCyveviaControlesBusProsSons.ASsomWiper1Start = audio; break;

@@ -9,14 +9,11 @@ using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
 using EVP;
 using Leguar.DotMatrix;
-using UnityStandardAssets.Cameras;
 using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.Profiling;
 using UnityEngine.Events;
 using XenStudio.UI;
 using AmplifyBloom;
-using AIVehicles;
-using AIPeople;
 
 /// <summary>
 /// Classe do Cyvevia Control

@@ -1,4 +1,5 @@
 using UnityEngine;
+using VehiclePhysics;
 
 public class AlternaAutoManualRT : MonoBehaviour {
 

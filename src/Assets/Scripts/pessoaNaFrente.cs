@@ -41,7 +41,7 @@ public class pessoaNaFrente : MonoBehaviour
         if (pulaFrame)
             return;
 
-        if (scriptMovimento.tipoMovimento != PedsCYVEVIASegueWayPoint.TipoMovimentoPedestres.andandoLivre)
+        if (scriptMovimento.tipoMovimento != 0)
         {
             if (!listaColisores.Contains(c))
                 listaColisores.Add(c);
@@ -53,7 +53,7 @@ public class pessoaNaFrente : MonoBehaviour
         if (pulaFrame)
             return;
 
-        if (scriptMovimento.tipoMovimento != PedsCYVEVIASegueWayPoint.TipoMovimentoPedestres.andandoLivre)
+        if (scriptMovimento.tipoMovimento != 0)
         {
             //Some apenas os colisores que estiveram na área, pois "Tag" e "Transform" mantém-se na memória mesmo depois que a GO é disabled
             listaColisores.Clear();
@@ -80,7 +80,7 @@ public class pessoaNaFrente : MonoBehaviour
         if (pulaFrame)
             return;
 
-        if (scriptMovimento.tipoMovimento == PedsCYVEVIASegueWayPoint.TipoMovimentoPedestres.andandoLivre) return;
+        if (scriptMovimento.tipoMovimento == 0) return;
 
         ehPraParar = false;
 

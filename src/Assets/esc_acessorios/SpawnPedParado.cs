@@ -7,12 +7,8 @@ using UnityEngine.AI;
 using NAudio.Wave;
 using System.Media;
 using System.Timers;
-using Xefier.Core.UnityEvents;
-using Xefier.Threading.Async;
-using Stores;
 using NVorbis;
 using UnityStandardAssets.ImageEffects;
-using HighlightingSystem;
 
 public class SpawnPedParado : MonoBehaviour
 {

@@ -1,16 +1,13 @@
 using System.Xml.Serialization;
 using UnityEngine;
+using VehiclePhysics;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using NAudio.Wave;
 using NVorbis;
 using System.Media;
 using System.Timers;
-using Xefier.Threading.Async;
-using Xefier.Core.UnityEvents;
-using Stores;
 using UnityStandardAssets.ImageEffects;
-using HighlightingSystem;
 
 public class SetupModsCyveviaBus : MonoBehaviour
 {

@@ -7,11 +7,7 @@ using NAudio.Wave;
 using NVorbis;
 using System.Media;
 using System.Timers;
-using Xefier.Threading.Async;
-using Xefier.Core.UnityEvents;
-using Stores;
 using UnityStandardAssets.ImageEffects;
-using HighlightingSystem;
 
 [AddComponentMenu("Camera/Simple Smooth Mouse Look ")]
 public class SimpleSmoothMouseLook : MonoBehaviour

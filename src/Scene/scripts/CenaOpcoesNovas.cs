@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using MEPAI_Traffic_System_Controller;
+using static MEPAI_Traffic_System_Controller;
 using UnityEngine.SceneManagement;
 
 public class CenaOpcoesNovas : MonoBehaviour {

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using VehiclePhysics;
 using UnityEngine.UI;
 
 public class CyveviaCanvasPC : MonoBehaviour
@@ -262,7 +263,7 @@ public class CyveviaCanvasPC : MonoBehaviour
     public void clicouBotaoControleMouseTeclado()
     {
         TentaDesativarScriptVolanteEAtivarTecladoVPP();
-        scriptCyveviaMobileCtrl.EscolhaControlesAlterou((int)CyveviaMobileControls.tdsControles.tecladoDireitoMouse);
+        scriptCyveviaMobileCtrl.EscolhaControlesAlterou((int)CyveviaMobileControls.tdsControles.mouseETeclado);
         ResetaMenus();
     }
 
@@ -302,7 +303,7 @@ public class CyveviaCanvasPC : MonoBehaviour
         if (tipoVolante == 2)
         {
             TentaDesativarScriptVolanteEAtivarTecladoVPP();
-            scriptCyveviaMobileCtrl.EscolhaControlesAlterou((int)CyveviaMobileControls.tdsControles.volanteJett);
+            scriptCyveviaMobileCtrl.EscolhaControlesAlterou((int)CyveviaMobileControls.tdsControles.volanteGenerico);
         }
         else
         {

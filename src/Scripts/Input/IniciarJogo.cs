@@ -4,11 +4,6 @@ using XenStudio;
 using XenStudio.UI;
 using UnityEngine.SceneManagement;
 using System.IO;
-using Xefier.Core.UnityEvents.Util;
-using XenStudio.UI.Dialogs.PromptDialog;
-using XenStudio.UI.Panels;
-using XenStudio.UI.Loading;
-using XenStudio.UI.Effects;
 using System;
 using UnityEngine.Events;
 

@@ -4,7 +4,6 @@ namespace Cyvevia
 {
     public partial class CYVEVIAControlesBus : MonoBehaviour
     {
-        public enum tipoControleCarro { onibus, caminhao };
 
         #region CONFIG LETREIROS TEMPS
 

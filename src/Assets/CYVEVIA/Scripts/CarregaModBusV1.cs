@@ -1,6 +1,5 @@
 using UnityEngine;
 using Xefier;
-using Xefier.Threading.Async;
 using System;
 using System.Collections.Generic;
 using UnityEngine.UI;

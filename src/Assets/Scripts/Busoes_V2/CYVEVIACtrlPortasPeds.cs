@@ -1,5 +1,5 @@
 using Cyvevia;
-using Randomizer;
+using static Randomizer;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.VR;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 namespace Cyvevia

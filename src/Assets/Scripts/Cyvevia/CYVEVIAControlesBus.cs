@@ -1,14 +1,7 @@
 using System;
 using UnityEngine;
-using TheraBytes.BetterUi;
-using PathologicalGames;
 using UnityEngine.UI;
-using UnityStandardAssets.Vehicles.Car;
-using SimpleEvent;
 using UnityEngine.EventSystems;
-using XefierCore.UnityEvents;
-using Xefier.Threading.Async;
-using UnityStandardAssets.Characters.FirstPerson;
 
 namespace Cyvevia {
 	public partial class CYVEVIAControlesBus : MonoBehaviour {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using paulbunyan;
 
 public class CyveviaTile2 : MonoBehaviour
 {

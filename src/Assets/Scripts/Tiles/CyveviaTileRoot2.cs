@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xefier.Threading.Asynchronous;
-using paulbunyan;
 
 public class CyveviaTileRoot2 : MonoBehaviour {
 	public int nameX;

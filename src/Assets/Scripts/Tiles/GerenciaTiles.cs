@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using paulbunyan;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xefier.Threading.Asynchronous;

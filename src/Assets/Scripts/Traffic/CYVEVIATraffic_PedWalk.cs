@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using paulbunyan;
 using Xefier.Threading.Asynchronous;
 
 public class CYVEVIATraffic_PedWalk : MonoBehaviour {

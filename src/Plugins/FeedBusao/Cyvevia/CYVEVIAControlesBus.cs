@@ -421,7 +421,7 @@ namespace Cyvevia
 				{
 				}
 				this.TocaSom(this.ASsomLigandoEletrica);
-				if (this.scriptCarroTipo == TIPOCARROType.EVP5)
+				if (this.scriptCarroTipo == tipoControleCarro.EVP5)
 				{
 					this.LigaDesligaMotorEVP5();
 				}
@@ -437,7 +437,7 @@ namespace Cyvevia
 				{
 				}
 				this.TocaSom(this.ASsomDesligandoEletrica);
-				if (this.scriptCarroTipo == TIPOCARROType.EVP5)
+				if (this.scriptCarroTipo == tipoControleCarro.EVP5)
 				{
 					this.LigaDesligaMotorEVP5();
 				}
@@ -513,7 +513,7 @@ namespace Cyvevia
 
 		private void LigaDesligaMotorEVP5()
 		{
-			if (this.scriptCarroTipo == TIPOCARROType.EVP5)
+			if (this.scriptCarroTipo == tipoControleCarro.EVP5)
 			{
 				if (this.onibusLigado)
 				{

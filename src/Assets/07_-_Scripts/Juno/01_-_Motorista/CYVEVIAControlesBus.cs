@@ -1,10 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using VehiclePhysics;
-using Cinemachine;
 using UnityEngine.Rendering.PostProcessing;
-using P3dhisc;
-using EasyButtons;
 
 namespace Cyvevia
 {

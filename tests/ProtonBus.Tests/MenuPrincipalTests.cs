@@ -1,0 +1,71 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class MenuPrincipalTests : JogoTeste
+{
+    [Fact]
+    public void PrimeiraVezAplicaUltraEPresetESalvoELidoNaVolta()
+    {
+        Inicia();
+        var menu = Ache<CYVEVIACanvasStart>();
+        Assert.Equal("menu", Cena);
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "firstrun.check")));
+        Assert.Equal(100, CyveviaPrefs.GetInt("maxCars", 0));
+        Assert.StartsWith("If you have a top modern high-end GPU", Caixa);
+        EasyMessageBox.PressButton(2);
+        Assert.Equal(1200, CyveviaPrefs.GetInt("distanciaVisivel", 0));
+
+        menu.OpcoesBaixas();
+        menu.jogarANoite.isOn = true;
+        menu.ToggleTempoAlterouNoite();
+        menu.SalvaConfig();
+        Assert.Equal(10, CyveviaPrefs.GetInt("maxCars", 0));
+        Assert.Equal(30, Application.targetFrameRate);
+
+        Reinicia();
+        menu = Ache<CYVEVIACanvasStart>();
+        Assert.Null(Caixa);
+        Assert.True(menu.jogarANoite.isOn);
+        Assert.Equal(10, CyveviaPrefs.GetInt("maxCars", 0));
+        Assert.StartsWith("L0/Free (v", menu.txtColaborador.text);
+    }
+
+    [Fact]
+    public void ResetaPreferenciasPedeConfirmacao()
+    {
+        Inicia();
+        EasyMessageBox.OpenBoxes.Clear();
+        var menu = Ache<CYVEVIACanvasStart>();
+        menu.OpcoesBaixas();
+        menu.ClicouResetaPreferencias();
+        Assert.Equal(10, CyveviaPrefs.GetInt("maxCars", 0));
+        EasyMessageBox.PressButton(2);
+        Frames();
+        Assert.Equal(100, CyveviaPrefs.GetInt("maxCars", 0));
+        Assert.Equal("menu", Cena);
+    }
+
+    [Theory]
+    [InlineData("IniciarJogo", "avisoCompatibilidade")]
+    [InlineData("clicouOpcoesGraficos", "opcoes novas")]
+    [InlineData("botaoMods", "cenaMods")]
+    [InlineData("CarregarSaveGamme", "cenaSavegames")]
+    [InlineData("clicouSobre", "cenaAgradecimentos")]
+    [InlineData("clicouTelaSenha", "cenaSenha")]
+    public void BotoesDoMenuCarregamSuasCenas(string botao, string cena)
+    {
+        Inicia();
+        typeof(CYVEVIACanvasStart).GetMethod(botao).Invoke(Ache<CYVEVIACanvasStart>(), null);
+        Frames();
+        Assert.Equal(cena, Cena);
+    }
+
+    [Fact]
+    public void SairEncerraOPrograma()
+    {
+        Inicia();
+        Ache<CYVEVIACanvasStart>().clicouSair();
+        Assert.True(Host.QuitRequested);
+    }
+}
