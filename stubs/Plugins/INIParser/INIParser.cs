@@ -1,7 +1,8 @@
 // Stand-in for INI Parser (Unity Asset Store .ini reader): the INIParser class; the parsing is handed to ini-parser-netstandard. Not the asset's code.
 using System.Globalization;
 using System.IO;
-using System.Linq;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using IniParser.Model;
 using IniParser.Model.Configuration;
 using IniParser.Parser;
@@ -20,12 +21,16 @@ public class INIParser
             AllowDuplicateKeys = true, OverrideDuplicateKeys = true, AllowDuplicateSections = true,
             ThrowExceptionsOnError = false
         };
-        // lines that are neither section, key=value nor ';' comment are skipped, as mod files carry loose text
-        string texto = string.Join("\n", File.ReadAllLines(path).Where(l =>
+        // lines that are neither a section, a key=value nor a ';' comment are skipped (one bad line would lose the file)
+        var linhas = new List<string>();
+        foreach (string l in File.ReadAllLines(path))
         {
             string t = l.Trim();
-            return t.Length == 0 || t.StartsWith("[") || t.StartsWith(";") || (t.Contains("=") && !t.StartsWith("#"));
-        }));
+            Match secao = Regex.Match(t, @"^\[[^\]]+\]");
+            if (secao.Success) linhas.Add(secao.Value);
+            else if (t.Length == 0 || t.StartsWith(";") || Regex.IsMatch(t, @"^[^=\[;#\s][^=]*=")) linhas.Add(t);
+        }
+        string texto = string.Join("\n", linhas);
         data = new IniDataParser(cfg).Parse(texto) ?? new IniData();
     }
 
