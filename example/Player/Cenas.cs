@@ -19,6 +19,8 @@ public static partial class Cenas
         RegistraMenus();
         RegistraOpcoes();
         RegistraJogo();
+        RegistraTrafego();
+        RegistraMapas();
     }
 
     static void RegistraMenus()
