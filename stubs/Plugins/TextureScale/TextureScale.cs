@@ -1,4 +1,4 @@
-// Stand-in for TextureScale (Unity community texture resizer): TextureScale.Bilinear, resizing the texture's stored size and pixels. Not the original's code.
+// Stand-in for TextureScale (Unity community texture resizer): TextureScale.Bilinear, resizing the texture's stored size and pixels. Not the asset's code.
 using UnityEngine;
 
 public static class TextureScale
