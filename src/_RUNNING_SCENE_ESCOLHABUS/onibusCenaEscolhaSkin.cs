@@ -343,7 +343,7 @@ public class cenaEscolhaSkin : MonoBehaviour
         // seta um item aleatório...
         try
         {
-            listaEscolhaSkin.value = UnityEngine.Random.Range(0, (listaEscolhaSkin.options.Count - 1));
+            listaEscolhaSkin.value = UnityEngine.Random.Range(0, listaEscolhaSkin.options.Count);
         } catch
         {}
 

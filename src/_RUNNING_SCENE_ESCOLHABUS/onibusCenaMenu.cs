@@ -370,6 +370,7 @@ public class cenaEscolhaOnibus : MonoBehaviour
 			   () => {
 				   CyveviaPrefs.SetBool("modoFreeComMaisAnuncios",true);
 				   userLiberouComAds = true;
+				   SalvaOnibusEVaiPraSkin();
 			   },
 			   null,
 			   btn3,

@@ -87,6 +87,7 @@ public class ProtonConstantes : MonoBehaviour
         }
         else if (user.EndsWith(".l2") || usuarioEarlyAccessAndroid())
         {
+            usuarioL2GP = true;
         }
         else if (user.EndsWith(".pc"))
         {

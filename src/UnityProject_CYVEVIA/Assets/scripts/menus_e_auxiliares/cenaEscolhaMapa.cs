@@ -116,8 +116,10 @@ public class cenaEscolhaMapa : MonoBehaviour
 
         if (CyveviaPrefs.GetInt("usarModBus", 0) == 1) {
             SceneManager.LoadScene("LOAD2_cenaEscolhaSkinMod");
-        } else {
+        } else if (CyveviaPrefs.GetInt("usarSkinEmbutida", 1) == 1) {
             SceneManager.LoadScene("LOAD2_cenaEscolhaSkin");
+        } else {
+            SceneManager.LoadScene("LOAD2_cenaEscolhaSkinPasta");
         }
     }
 

@@ -79,7 +79,7 @@ public class cenaEscolhaSkinPasta : MonoBehaviour {
 		
 		AddSkinsDaPastaNaLista();
 		
-		listaEscolhaSkin.value = UnityEngine.Random.Range(0, listaEscolhaSkin.options.Count-1) ;
+		listaEscolhaSkin.value = UnityEngine.Random.Range(0, listaEscolhaSkin.options.Count) ;
 		
 		listaSkinsTrocouAtualizaVisualizacao();
 	}

@@ -59,7 +59,7 @@ public class cenaEscolhaSkinPastaMod : MonoBehaviour {
 		
 		AddSkinsDaPastaNaLista();
 		
-		listaEscolhaSkin.value = UnityEngine.Random.Range(0, listaEscolhaSkin.options.Count-1) ;
+		listaEscolhaSkin.value = UnityEngine.Random.Range(0, listaEscolhaSkin.options.Count) ;
 		
 		listaSkinsTrocouAtualizaVisualizacao();
 	}
