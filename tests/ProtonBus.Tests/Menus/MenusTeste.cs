@@ -1,0 +1,58 @@
+// Test helper of the menu jobs: the supporter statics and the menu's statics cleared around each test,
+// files written under the test's HOME, the chain walked from the main menu.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public abstract class MenusTeste : JogoTeste, IDisposable
+{
+    // a user's HOME has a Documents folder (.NET's MyDocuments is "" without it, and the mods would go to "/")
+    protected MenusTeste() { Directory.CreateDirectory(Path.Combine(home, "Documents")); LimpaEstaticos(); }
+
+    public new void Dispose() { base.Dispose(); LimpaEstaticos(); }
+
+    static void LimpaEstaticos()
+    {
+        ProtonConstantes.usuarioL0 = ProtonConstantes.usuarioL1GP = ProtonConstantes.usuarioL2GP = ProtonConstantes.usuarioL3GP = false;
+        ProtonConstantes.usuarioAnual2019 = ProtonConstantes.usuarioAnual2020 = ProtonConstantes.userTaBanido = false;
+        CYVEVIACanvasStart.qtdeRuns = 0;
+        CYVEVIACanvasStart.mostrarMsgEspecialNoStartup = CYVEVIACanvasStart.TiposMsgsEspeciais.Nenhuma;
+        OpenFileNameWindowsFuncao.caminhoEscolhido = null;
+    }
+
+    protected static string Pdp => Application.persistentDataPath;
+    protected static string Mods => ProtonPaths.AssociaPastaMods();
+
+    // a file under the test's HOME (folders made); text or a PNG of w x h pixels
+    protected static string Escreve(string caminho, string texto)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(caminho));
+        File.WriteAllText(caminho, texto);
+        return caminho;
+    }
+    protected static string Png(string caminho, int w, int h)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(caminho));
+        File.WriteAllBytes(caminho, new Texture2D(w, h).EncodeToPNG());
+        return caminho;
+    }
+
+    // main menu -> bus screen (notices off), as a returning player does it
+    protected void AteOnibus()
+    {
+        CyveviaPrefs.SetInt("mostrarAvisoDeCompatibilidade", 0);
+        Inicia();
+        EasyMessageBox.OpenBoxes.Clear();
+        Ache<CYVEVIACanvasStart>().IniciarJogo();
+        Frames();
+        Assert.Equal("LOAD1_cenaEscolhaOnibus", Cena);
+    }
+
+    protected static void Tecla(KeyCode k, int frames = 3) { Host.PressKey(k); Frames(frames); }
+
+    // the scene asked for was loaded, or (not registered yet) its load was asked for
+    protected static void PediuCena(string nome) =>
+        Assert.True(Cena == nome || Host.Log.Any(l => l.StartsWith("Scene '" + nome + "' couldn't be loaded")), "no load of " + nome + " (scene " + Cena + ")");
+}
