@@ -43,6 +43,7 @@ public class EscolhaTests : MenusTeste
         Assert.Equal(10, tela.listaEscolhaSkin.options.Count);
         tela.listaEscolhaSkin.value = 2;
         Assert.Same(porto, tela.imgSkin.texture);
+        Assert.InRange(Ache<spawnBusuSkin>().transform.eulerAngles.y, 0.01f, 10f); // the preview bus turns 15 deg/s
         Tecla(KeyCode.Return);
         Assert.Equal("Porto", CyveviaPrefs.GetString("skin", ""));
         Assert.Equal(1, CyveviaPrefs.GetInt("usarSkinEmbutida", 0));
