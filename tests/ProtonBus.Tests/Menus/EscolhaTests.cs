@@ -133,7 +133,7 @@ public class EscolhaTests : MenusTeste
         Assert.Equal(38, tela.listaEscolhaLinha.options.Count);
         Assert.Equal("101C-10 TP", tela.textoLinhaEscolhida.text);
         tela.listaEscolhaLinha.value = tela.listaEscolhaLinha.options.FindIndex(o => o.text == "880 TP");
-        Tecla(KeyCode.Return);
+        Tecla(KeyCode.Return, 2);
         Assert.Equal("880 TP", CyveviaPrefs.GetString("entrypoint", ""));
         Assert.Equal("-3x2", CyveviaPrefs.GetString("tileQueTemOEntryPoint", ""));
         Assert.Matches("^anuncioVideoProprio[0-9]$", Cena);

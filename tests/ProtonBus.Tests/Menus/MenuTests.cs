@@ -59,7 +59,7 @@ public class MenuTests : MenusTeste
         var menu = Ache<CYVEVIACanvasStart>();
         Assert.True(menu.btContinuarJogoBotao.interactable);
         menu.IniciarJogoSalvo();
-        Frames();
+        Frames(1);
         PediuCena("carregaMapa");
         Assert.False(CyveviaPrefs.GetBool("loadSaveGame", true));
     }
@@ -151,7 +151,7 @@ public class MenuTests : MenusTeste
         Frames();
         Assert.Equal("pbc", CyveviaPrefs.GetString("bus", "pbc"));
         Assert.Equal(100, CyveviaPrefs.GetInt("maxCars", 0));
-        Assert.True(CyveviaPrefs.GetInt("qtdeRodadasSalva", 0) >= 2);
+        Assert.Equal(3, CyveviaPrefs.GetInt("qtdeRodadasSalva", 0));
         Assert.Equal("menu", Cena);
     }
 

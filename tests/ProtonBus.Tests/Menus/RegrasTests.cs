@@ -96,7 +96,7 @@ public class RegrasTests : MenusTeste
         AteOnibus();
         SceneManager.LoadScene("LOAD4_cenaEscolhaLinha");
         Frames();
-        Tecla(KeyCode.Return);
+        Tecla(KeyCode.Return, 2); // the scene asked for, before it runs
         if (chave == null) Assert.StartsWith(cena, Cena);
         else PediuCena(cena);
     }
