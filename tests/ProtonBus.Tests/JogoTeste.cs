@@ -14,10 +14,21 @@ public abstract class JogoTeste : IDisposable
     protected JogoTeste()
     {
         home = Path.Combine(Path.GetTempPath(), "protonbus-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(home);
+        Directory.CreateDirectory(Path.Combine(home, "Documents"));
         Environment.SetEnvironmentVariable("HOME", home);
         EasyMessageBox.OpenBoxes.Clear();
         Host.Reset();
+        LimpaEstaticos();
+    }
+
+    // the statics that a new start of the program begins without (the supporter tier above all)
+    static void LimpaEstaticos()
+    {
+        ProtonConstantes.usuarioL0 = ProtonConstantes.usuarioL1GP = ProtonConstantes.usuarioL2GP = ProtonConstantes.usuarioL3GP = false;
+        ProtonConstantes.usuarioAnual2019 = ProtonConstantes.usuarioAnual2020 = ProtonConstantes.userTaBanido = false;
+        CYVEVIACanvasStart.qtdeRuns = 0;
+        CYVEVIACanvasStart.mostrarMsgEspecialNoStartup = CYVEVIACanvasStart.TiposMsgsEspeciais.Nenhuma;
+        OpenFileNameWindowsFuncao.caminhoEscolhido = null;
     }
 
     // the program's start: scenes registered, scene 0 loaded, a few frames
@@ -45,6 +56,7 @@ public abstract class JogoTeste : IDisposable
     {
         Host.Reset();
         EasyMessageBox.OpenBoxes.Clear();
+        LimpaEstaticos();
         try { Directory.Delete(home, true); } catch { }
     }
 }

@@ -1,27 +1,12 @@
-// Test helper of the menu jobs: the supporter statics and the menu's statics cleared around each test,
-// files written under the test's HOME, the chain walked from the main menu.
+// Test helper of the menu jobs: files written under the test's HOME, the chain walked from the main menu.
 using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public abstract class MenusTeste : JogoTeste, IDisposable
+public abstract class MenusTeste : JogoTeste
 {
-    // a user's HOME has a Documents folder (.NET's MyDocuments is "" without it, and the mods would go to "/")
-    protected MenusTeste() { Directory.CreateDirectory(Path.Combine(home, "Documents")); LimpaEstaticos(); }
-
-    public new void Dispose() { base.Dispose(); LimpaEstaticos(); }
-
-    static void LimpaEstaticos()
-    {
-        ProtonConstantes.usuarioL0 = ProtonConstantes.usuarioL1GP = ProtonConstantes.usuarioL2GP = ProtonConstantes.usuarioL3GP = false;
-        ProtonConstantes.usuarioAnual2019 = ProtonConstantes.usuarioAnual2020 = ProtonConstantes.userTaBanido = false;
-        CYVEVIACanvasStart.qtdeRuns = 0;
-        CYVEVIACanvasStart.mostrarMsgEspecialNoStartup = CYVEVIACanvasStart.TiposMsgsEspeciais.Nenhuma;
-        OpenFileNameWindowsFuncao.caminhoEscolhido = null;
-    }
-
     protected static string Pdp => Application.persistentDataPath;
     protected static string Mods => ProtonPaths.AssociaPastaMods();
 
