@@ -216,7 +216,7 @@ public class cenaModManager : MonoBehaviour
         StartCoroutine(ExtraiModBus());
     }
     public IEnumerator ExtraiModBus() {
-        string textoArquivo = "";
+        string textoArquivo = ProtonPaths.pastaTempDownload + Path.GetFileName(listaDados[listaEscolhaBus.value].fileurl);
         string pastaIn = ProtonPaths.pastaModsBuses;
         try
         {
@@ -378,10 +378,10 @@ public class cenaModManager : MonoBehaviour
         cancelled = false;
         client = new WebClient();
         arquivoBaixado = savePath + filename;
-        client.DownloadFileAsync(new Uri(uri), arquivoBaixado);
-        downloading = true;
         client.DownloadProgressChanged += client_DownloadProgressChanged;
         client.DownloadFileCompleted += DownloadFileCompleted;
+        client.DownloadFileAsync(new Uri(uri), arquivoBaixado);
+        downloading = true;
     }
 
     void DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)

@@ -32,6 +32,7 @@ namespace UnityEngine
         {
             objects.Clear(); behaviours.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear();
             endOfFrame.Clear(); pollers.Clear(); created = null; assetMode = false; building = 0; buildScene = null; quitSent = false;
+            MainThreadContext.Clear();
         }
 
         internal static int NewObjectScene() => buildScene ?? SceneManagement.SceneManager.active.handle;
@@ -106,6 +107,7 @@ namespace UnityEngine
         // ---- frames
         internal static void Frame()
         {
+            MainThreadContext.Install();
             Time.Advance();
             Input.NextFrame();
             RunStarts();
@@ -212,6 +214,7 @@ namespace UnityEngine
             foreach (var d in due) DestroyNow(d.obj);
             foreach (var a in endOfFrame.ToArray()) { endOfFrame.RemoveAt(0); a(); }
             foreach (var p in pollers.ToArray()) if (p()) pollers.Remove(p);
+            MainThreadContext.Run();
             behaviours.RemoveAll(b => b.destroyed);
             if (Host.QuitRequested && !quitSent)
             {

@@ -36,7 +36,7 @@ namespace UnityEngine
             Log.Clear();
             OpenedUrls.Clear(); QuitRequested = false;
         }
-        public static void Start() => SceneManager.Start();
+        public static void Start() { MainThreadContext.Install(); SceneManager.Start(); }
         public static void RunFrames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
 
         public static void PressKey(KeyCode k) => Input.Press("key:" + k);

@@ -137,7 +137,7 @@ public class cenaOpcoesExtras : MonoBehaviour
             CyveviaPrefs.SetInt("temColisao", 0);
         }
 
-        CyveviaPrefs.SetInt("tiposPassageirosAUsar", this.dropPassageiros.value);
+        CyveviaPrefs.SetInt("tiposBonecos", this.dropPassageiros.value);
         CyveviaPrefs.SetInt("configAICarros", this.dropCarros.value);
         CyveviaPrefs.SetInt("configAIBuses", this.dropOnibus.value);
         CyveviaPrefs.SetInt("tipoAmbiente", this.dropAmbiente.value);
@@ -171,7 +171,7 @@ public class cenaOpcoesExtras : MonoBehaviour
     private void Awake()
     {
         this.dropAntiAliasing.value = CyveviaPrefs.GetInt("tipoAntiAliasing", 1);
-        this.dropPassageiros.value = CyveviaPrefs.GetInt("tiposPassageirosAUsar", 0);
+        this.dropPassageiros.value = CyveviaPrefs.GetInt("tiposBonecos", 0);
         this.dropCarros.value = CyveviaPrefs.GetInt("configAICarros", 0);
         this.dropOnibus.value = CyveviaPrefs.GetInt("configAIBuses", 0);
         this.dropAmbiente.value = CyveviaPrefs.GetInt("tipoAmbiente", 0);

@@ -1,0 +1,59 @@
+// Helper for the options/mods/saves/purchases tests: a free user (supporter statics cleared, billing unpaid) and
+// helpers to reach a scene, wait for background work and write files into the test's HOME.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
+
+public abstract class OpcoesTeste : JogoTeste, IDisposable
+{
+    protected OpcoesTeste()
+    {
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        StandInBilling.TestAnswersPaid = false;
+        ProtonConstantes.RemoveColaborador();
+        ProtonConstantes.usuarioL0 = false;
+    }
+
+    // the program started without the first-run preset (as on any later run)
+    protected void IniciaSemPrimeiraVez()
+    {
+        Arquivo(Path.Combine(Application.persistentDataPath, "firstrun.check"), "");
+        Inicia();
+        EasyMessageBox.OpenBoxes.Clear();
+    }
+
+    protected static void Vai(string cena) { SceneManager.LoadScene(cena); Frames(); }
+
+    protected static string Arquivo(string caminho, string texto)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(caminho));
+        File.WriteAllText(caminho, texto);
+        return caminho;
+    }
+
+    protected static string Png(string caminho)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(caminho));
+        File.WriteAllBytes(caminho, new Texture2D(2, 2).EncodeToPNG());
+        return caminho;
+    }
+
+    // frames until the condition holds (background downloads finish on a later frame)
+    protected static bool Espera(Func<bool> feito, int segundos = 10)
+    {
+        DateTime fim = DateTime.Now.AddSeconds(segundos);
+        while (!feito() && DateTime.Now < fim) { Frames(1); Thread.Sleep(5); }
+        return feito();
+    }
+
+    public new void Dispose()
+    {
+        StandInBilling.TestAnswersPaid = false;
+        ProtonConstantes.RemoveColaborador();
+        base.Dispose();
+    }
+}
