@@ -13,6 +13,8 @@ public abstract class OpcoesTeste : JogoTeste, IDisposable
     protected OpcoesTeste()
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        // MyDocuments is "" where the folder is missing: the mods folder would be "/Proton Bus Mods", shared by all
+        Directory.CreateDirectory(Path.Combine(home, "Documents"));
         StandInBilling.TestAnswersPaid = false;
         ProtonConstantes.RemoveColaborador();
         ProtonConstantes.usuarioL0 = false;
