@@ -30,7 +30,9 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (var g in Engine.objects.ToArray()) if (!g.destroyed && g.tr.parentField is null) Engine.DestroyNow(g);
+            // again while OnDestroy calls made new objects (e.g. a tile's OnDestroy posting to the plugins' main loop)
+            while (Engine.objects.Any(g => !g.destroyed && g.tr.parentField is null))
+                foreach (var g in Engine.objects.ToArray()) if (!g.destroyed && g.tr.parentField is null) Engine.DestroyNow(g);
             Engine.Clear(); SceneManager.Clear(); Resources.Clear(); Input.Clear(); Time.Clear(); Application.Clear(); RestState.Reset();
             PlayerPrefs.Reload();
             Log.Clear();

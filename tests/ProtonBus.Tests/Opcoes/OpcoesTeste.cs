@@ -16,6 +16,7 @@ public abstract class OpcoesTeste : JogoTeste, IDisposable
         // MyDocuments is "" where the folder is missing: the mods folder would be "/Proton Bus Mods", shared by all
         Directory.CreateDirectory(Path.Combine(home, "Documents"));
         StandInBilling.TestAnswersPaid = false;
+        IAP.m_StoreController = null;
         ProtonConstantes.RemoveColaborador();
         ProtonConstantes.usuarioL0 = false;
     }

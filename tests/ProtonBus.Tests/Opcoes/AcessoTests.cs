@@ -1,0 +1,41 @@
+using System.Collections;
+using UnityEngine;
+using Xunit;
+
+public class AcessoTests : OpcoesTeste
+{
+    [Fact]
+    public void J12_PlanoAnual19ExpiraNaEntradaEVoltaAoGratis()
+    {
+        PrefCrypt.SetString("u", "Ana.A19 ");
+        Assert.Equal("A19/Temporal", ProtonConstantes.GetAndSetCurrentUserAccessLevel());
+        IniciaSemPrimeiraVezSemLimpar();
+        Assert.StartsWith("Your plan has expired.", Caixa);
+        Assert.Null(PrefCrypt.GetString("u"));
+        Assert.StartsWith("L0/Free", Ache<CYVEVIACanvasStart>().txtColaborador.text);
+        Reinicia();
+        Assert.Null(Caixa);
+    }
+
+    void IniciaSemPrimeiraVezSemLimpar()
+    {
+        Arquivo(System.IO.Path.Combine(Application.persistentDataPath, "firstrun.check"), "");
+        Inicia();
+    }
+
+    // only ".a19" ids expire; with no network the ban check changes nothing
+    [Fact]
+    public void SoA19ExpiraEBanSemRedeNaoMudaNada()
+    {
+        PrefCrypt.SetString("u", "bob.a20");
+        Assert.Equal("A20/Temporal", ProtonConstantes.GetAndSetCurrentUserAccessLevel());
+        Assert.False(ProtonConstantes.RemoveColaboradorExpirado("bob.a20"));
+        IniciaSemPrimeiraVezSemLimpar();
+        IEnumerator ban = ProtonConstantes.ChecaBan("bob.a20");
+        Ache<CYVEVIACanvasStart>().StartCoroutine(ban);
+        Assert.True(Espera(() => !Host.WebRequestsPending));
+        Frames();
+        Assert.Equal("bob.a20", PrefCrypt.GetString("u"));
+        Assert.True(ProtonConstantes.usuarioAnual2020);
+    }
+}
