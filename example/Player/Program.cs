@@ -131,6 +131,7 @@ public static class Program
             case Dropdown dd: return dd.value + " [" + string.Join(" | ", dd.options.Select(x => x.text)) + "]";
             case InputField inp: return inp.text;
             case Text tx: return tx.text;
+            case GameObject go when go.GetComponent<Text>() != null: return go.GetComponent<Text>().text;
             case string st: return st;
             case IEnumerable en: return "[" + string.Join(", ", en.Cast<object>().Select(Texto)) + "]";
             case UnityEngine.Object uo: return uo.name;
