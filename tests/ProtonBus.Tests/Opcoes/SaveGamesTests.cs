@@ -42,14 +42,15 @@ public class SaveGamesTests : OpcoesTeste
         return bus;
     }
 
-    // saved in game (the bus on tile 1x2, the line on -3x2), loaded back: the tile where the bus was comes first,
-    // the bus goes back to its place on that tile, the line's tile and entrypoint are kept
+    // saved in game (the bus on tile 1x2, the line on -3x2), loaded back as cenaSavegames leaves it for the map's
+    // GerenciaTiles: the tile where the bus was comes first, the bus goes back to its place on that tile, the line's
+    // tile and entrypoint are kept
     [Fact]
     public void JogoSalvoIdaEVolta()
     {
-        Host.RegisterScene("carregaMapa", 99);
         IniciaSemPrimeiraVez();
-        Host.RegisterScene("Aricanduva_1x2", 98, new ObjectSpec("1x2", typeof(CYVEVIATile)));
+        Host.RegisterScene("teste mapa salvo", 98, new ObjectSpec("GerenciaTiles", typeof(GerenciaTiles)));
+        Host.RegisterScene("Aricanduva_1x2", 97, new ObjectSpec("1x2", typeof(CYVEVIATile)));
         CyveviaPrefs.SetString("mapa", "Aricanduva");
         CyveviaPrefs.SetString("entrypoint", "880 TP");
         CyveviaPrefs.SetString("tileQueTemOEntryPoint", "-3x2");
@@ -65,10 +66,9 @@ public class SaveGamesTests : OpcoesTeste
 
         CyveviaPrefs.SetString("tileQueTemOEntryPoint", "0x0");
         CyveviaPrefs.SetString("entrypoint", "");
-        Vai("cenaSavegames");
-        Ache<cenaCarregaSavegames>().CarregaSavegame(3);
-        Frames(1);
-        if (GerenciaTiles.instance == null) new GameObject("GerenciaTiles").AddComponent<GerenciaTiles>();
+        CyveviaPrefs.SetInt("loadSaveGame", 1);
+        CyveviaPrefs.SetString("arqSaveGame", "3.txt");
+        Vai("teste mapa salvo");
         var bus = Onibus(Vector3.zero, Vector3.zero);
         Frames(10);
         Assert.NotNull(GameObject.Find("1x2"));
