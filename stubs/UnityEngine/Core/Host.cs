@@ -30,13 +30,15 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (var g in Engine.objects.ToArray()) if (!g.destroyed && g.tr.parentField is null) Engine.DestroyNow(g);
+            // again while OnDestroy calls made new objects (e.g. a tile's OnDestroy posting to the plugins' main loop)
+            while (Engine.objects.Any(g => !g.destroyed && g.tr.parentField is null))
+                foreach (var g in Engine.objects.ToArray()) if (!g.destroyed && g.tr.parentField is null) Engine.DestroyNow(g);
             Engine.Clear(); SceneManager.Clear(); Resources.Clear(); Input.Clear(); Time.Clear(); Application.Clear(); RestState.Reset();
             PlayerPrefs.Reload();
             Log.Clear();
             OpenedUrls.Clear(); QuitRequested = false;
         }
-        public static void Start() => SceneManager.Start();
+        public static void Start() { MainThreadContext.Install(); SceneManager.Start(); }
         public static void RunFrames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
 
         public static void PressKey(KeyCode k) => Input.Press("key:" + k);
