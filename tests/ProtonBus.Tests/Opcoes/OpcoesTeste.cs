@@ -13,12 +13,9 @@ public abstract class OpcoesTeste : JogoTeste, IDisposable
     protected OpcoesTeste()
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-        // MyDocuments is "" where the folder is missing: the mods folder would be "/Proton Bus Mods", shared by all
-        Directory.CreateDirectory(Path.Combine(home, "Documents"));
         StandInBilling.TestAnswersPaid = false;
         IAP.m_StoreController = null;
         ProtonConstantes.RemoveColaborador();
-        ProtonConstantes.usuarioL0 = false;
     }
 
     // the program started without the first-run preset (as on any later run)
