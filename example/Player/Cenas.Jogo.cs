@@ -1,15 +1,53 @@
 // The player's scene table, the game scene, the maps and what loads into them: see Cenas.cs.
 using System;
+using System.Linq;
 using Cyvevia;
 using UnityEngine;
+using VehiclePhysics;
 
 public static partial class Cenas
 {
+    // the maps of the map chooser (a mod map is the scene "ModMap", built from its files)
+    static readonly string[] mapas = { "Uipe", "Fiktivdorf", "Aricanduva", "Polo Industrial", "Longeee", "Tests for mods",
+        "empty_test_bus_fps", "MAPA DO RODOVIARIO" };
+
+    // the buses of the bus chooser, each in its own scene
+    static readonly string[] onibus = { "pbc", "t14", "vip4", "tgv", "MiBRTS", "vip14p", "vip12p", "PAR1200", "via3p", "vip2",
+        "Mi2U11", "t07", "riob58", "urplus", "Mond08", "Mi2M", "Mi3UDA", "MiBRTUDA", "JPickup", "bus do rodoviario", "outro etc" };
+
+    // the Resources templates of the bus-mod loader
+    static readonly string[] basesBusMod = { "baseBusMod4x2", "baseBusMod4x2forwarddrive", "baseBusMod4x4", "baseBusMod6x2",
+        "baseBusMod6x2semdirecional", "baseBusMod8x2", "baseBusMod8x2semdirecional", "baseBusModArticPuller", "baseBusModArticPusher",
+        "baseBusModArticUDA", "baseBusModBiartic", "baseBusModCarreta4x2_2eixost1", "baseBusModCarreta4x2_3eixost1",
+        "baseBusModCarreta6x2_2eixost1", "baseBusModCarreta6x2_3eixost1", "baseBusModCarreta6x4_2eixost1", "baseBusModCarreta6x4_3eixost1" };
+
+    static ObjectSpec[] CenaDoJogo(params Type[] extras)
+    {
+        var camera = new ObjectSpec("Main Camera", typeof(Camera), typeof(AudioListener), typeof(MouseOrbitCSHARP)) { tag = "MainCamera" };
+        var buzina = new ObjectSpec("Buzina", typeof(UnityEngine.UI.Image), typeof(Buzina));
+        var objs = Objs(typeof(CyveviaMobileControls), typeof(GerenciaTiles), typeof(MEPAI_Traffic_System_Controller), typeof(CarregaModBusV1));
+        return new[] { camera, buzina }.Concat(objs).Concat(Objs(extras)).ToArray();
+    }
+
+    // a bus: the root (named after the bus) with the components the driving and the mod loader use
+    static ObjectSpec Onibus(string nome) =>
+        new ObjectSpec(nome, typeof(Rigidbody), typeof(BoxCollider), typeof(CYVEVIAControlesBus), typeof(CYVEVIACtrlPortasPeds),
+            typeof(SetupModsCyveviaBus), typeof(VPVehicleController), typeof(VPStandardInputCyvevia), typeof(VPAudio));
+
     static void RegistraJogo()
     {
         Host.RegisterScene("saida", 23, Objs());
         Host.RegisterScene("XXPCPRELOAD", 34, new ObjectSpec("cyveviaRootPreload", typeof(cyveviaRootPreload)));
         for (int i = 0; i < 10; i++)
             Host.RegisterScene("anuncioVideoProprio" + i, 24 + i, Objs(typeof(avisoSoParaColaborador)));
+
+        Host.RegisterScene("carregaMapa", 100, Objs(typeof(CarregaMapaEOnibus)));
+        Host.RegisterScene("ModMap", 101, CenaDoJogo(typeof(GerenciaModMapa1)));
+        for (int i = 0; i < mapas.Length; i++)
+            Host.RegisterScene(mapas[i], 102 + i, CenaDoJogo());
+        for (int i = 0; i < onibus.Length; i++)
+            Host.RegisterScene(onibus[i], 120 + i, Onibus(onibus[i]));
+        foreach (string b in basesBusMod)
+            Host.RegisterPrefab(b, Onibus(b));
     }
 }

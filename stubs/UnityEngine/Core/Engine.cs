@@ -370,20 +370,33 @@ namespace UnityEngine
                 if (ft == typeof(string)) n = "";
                 else if (ft.IsArray) n = Array.CreateInstance(ft.GetElementType(), 0);
                 else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) n = Activator.CreateInstance(ft);
-                else if (typeof(Object).IsAssignableFrom(ft)) { if (withObjects) n = Placeholder(ft, f.Name); }
+                else if (typeof(Object).IsAssignableFrom(ft)) { if (withObjects) n = Own(target, ft) ?? Placeholder(ft, f.Name); }
                 else if (depth < 7) { n = New(ft); if (n != null && ft.Assembly != Asm) FillFields(n, withObjects, depth + 1); }
                 if (n != null) f.SetValue(target, n);
             }
         }
         static object New(Type t) { try { return Activator.CreateInstance(t, true); } catch (Exception) { return null; } }
+        // a reference to a component type that the object itself carries is that component (as wired in the inspector)
+        static Object Own(object target, Type ft) =>
+            target is Component c && typeof(Component).IsAssignableFrom(ft) && ft != typeof(Transform) ? c.go.Get(ft) : null;
+        // in a prefab, the objects and engine components its fields point to belong to the prefab (under a child "refs": Instantiate copies them along)
+        static Transform holder;
+        static GameObject Held(GameObject g)
+        {
+            if (holder is null) return g;
+            var refs = holder.children.FirstOrDefault(t => t.go.name == "refs");
+            if (refs is null) { refs = new GameObject("refs").tr; refs.parentField = holder; holder.children.Add(refs); }
+            g.tr.parentField = refs; refs.children.Add(g.tr);
+            return g;
+        }
         static Object Placeholder(Type ft, string name)
         {
-            if (ft == typeof(GameObject)) return new GameObject(name);
+            if (ft == typeof(GameObject)) return Held(new GameObject(name));
             var ct = Concrete(ft);
             if (ct == null) return null;
             if (typeof(Component).IsAssignableFrom(ct))
             {
-                var g = new GameObject(name);
+                var g = ct.Assembly == Asm ? Held(new GameObject(name)) : new GameObject(name);
                 if (ct == typeof(Transform)) return g.tr;
                 var c = g.AddComponent(ct);
                 if (c != null && ct.Assembly != Asm) FillFields(c, false, 0);
@@ -416,9 +429,9 @@ namespace UnityEngine
             {
                 foreach (var s in specs) Make(s, null);
                 foreach (var c in made.SelectMany(g => g.components).ToList())
-                    if (c.GetType().Assembly != Asm) FillFields(c, true, 0);
+                    if (c.GetType().Assembly != Asm) { holder = asset ? c.go.tr : null; FillFields(c, true, 0); }
             }
-            finally { building--; created = pc; assetMode = pa; buildScene = ps; }
+            finally { building--; created = pc; assetMode = pa; buildScene = ps; holder = null; }
             if (!asset) foreach (var g in made.ToArray()) if (g.tr.parentField is null) ActivateTree(g);
             return made;
         }

@@ -1,0 +1,36 @@
+using System.IO;
+using System.Linq;
+using Cyvevia;
+using UnityEngine;
+using VehiclePhysics;
+using Xunit;
+
+public class CarregaModBusTests : OnibusTeste
+{
+    [Fact]
+    public void ModDaPastaCarregaNoJogo()
+    {
+        Inicia();
+        EscreveModF1();
+        EntraNoJogo();
+        Assert.Equal("Aricanduva", Cena);
+        var bus = Bus;
+        Assert.Equal("test.ini", bus.gameObject.name);
+        Assert.True(bus.gameObject.activeSelf);
+        Assert.True(bus.ehMod);
+        var vp = bus.GetComponent<VPVehicleController>();
+        Assert.True(vp.enabled);
+        Assert.Equal(12000f, bus.GetComponent<Rigidbody>().mass);
+        Assert.Equal(new Vector3(2.5f, 3f, 12f), bus.GetComponent<BoxCollider>().size);
+        Assert.Equal(700f, vp.engine.idleRpm);
+        Assert.Equal(Gearbox.Type.Automatic, vp.gearbox.type);
+        Assert.Equal(3, vp.gearbox.forwardGearRatios.Length);
+        Assert.Equal(3, vp.retarder.levels);
+        Assert.Equal(2500f, bus.GetComponentsInChildren<CyveviaSomMotorManager>().Single(m => m.name == "SomMotorManager").maxRPMLimit);
+        Assert.True(bus.ASsomBuzina.loop);
+        Assert.Equal("VolanteQueGira", bus.transformVolante.name);
+        Assert.Single(bus.GetComponent<CYVEVIACtrlPortasPeds>().PortasDireitas);
+        var skin = bus.GetComponentsInChildren<MeshRenderer>().Single(r => r.name == "x_skin001_");
+        Assert.Equal(4, skin.material.mainTexture.width);
+    }
+}

@@ -1,0 +1,86 @@
+// Test helper of the bus tests: writes a small bus mod (ini files, a .3ds, a .wav, a skin) and enters the game scene as the line chooser does.
+using System;
+using System.IO;
+using System.Text;
+using Cyvevia;
+using UnityEngine;
+
+public abstract class OnibusTeste : JogoTeste
+{
+    protected string Buses => ProtonPaths.pastaModsBuses;
+
+    protected void Escreve(string relativo, string texto)
+    {
+        string p = Path.Combine(Buses, relativo);
+        Directory.CreateDirectory(Path.GetDirectoryName(p));
+        File.WriteAllText(p, texto);
+    }
+
+    // the F1 mod: buses/test.ini and the folder buses/t/
+    protected void EscreveModF1(string extraIni = "", string extraSons = "", string extraLuzes = "")
+    {
+        Escreve("test.ini", "[mod]\nname=Test\n[config]\nbaseDir=t\nmodels1=m.ini\nengine1auto=e.ini\nsounds1=s.ini\nlights1=l.ini\n" +
+            "[data]\ntemplate=4x2\nmass1=12000\n[collision1]\nsizeX=2.5\nsizeY=3\nsizeZ=12\n[doors]\nrightdoor1=d1.ini\n" + extraIni);
+        Escreve("t/m.ini", "[part1_3ds]\nmodel1=b.3ds\n");
+        Escreve("t/e.ini", "[engine]\nidle_rpm=700\n[automatic_gearbox]\nnum_forward_ratios=3\n[retarder]\nlevels=3\n");
+        Escreve("t/s.ini", "[sound_manager]\nmax_rpm=2500\n[horn]\nfile=h.wav\n[turnElectricOn]\nfile=h.wav\n[blinkers]\nfile=h.wav\n" +
+            "[rightDoor1Open]\nfile=h.wav\n[reverse]\nfile=h.wav\nloop=1\n[parkingBrakeOn]\nfile=h.wav\n[parkingBrakeOff]\nfile=h.wav\n" + extraSons);
+        Escreve("t/l.ini", "[lights_settings]\nblinking_speed=0.5\n[right_blinker_1]\nposX=1\n" + extraLuzes);
+        Escreve("t/d1.ini", "[rightdoor1]\nanim_rotate_1=90\n");
+        Escreve("t/skins/a.txt", "[skin]\nskin001=p.png\n");
+        File.WriteAllBytes(Path.Combine(Buses, "t/skins/p.png"), new Texture2D(4, 4).EncodeToPNG());
+        Escreve3ds(Path.Combine(Buses, "t/b.3ds"), "_steering_wheel_", "_rdoor_1x1_", "x_skin001_");
+        EscreveWav(Path.Combine(Buses, "t/h.wav"));
+    }
+
+    // a .3ds with one triangle per named object (chunks main 4D4D > editor 3D3D > object 4000 > mesh 4100 > vertices 4110, faces 4120)
+    protected static void Escreve3ds(string caminho, params string[] objetos)
+    {
+        var editor = new MemoryStream();
+        foreach (string nome in objetos)
+        {
+            var v = new MemoryStream(); var w = new BinaryWriter(v);
+            w.Write((ushort)3); foreach (float f in new float[] { 0, 0, 0, 1, 0, 0, 0, 1, 0 }) w.Write(f);
+            var fc = new MemoryStream(); var wf = new BinaryWriter(fc);
+            wf.Write((ushort)1); wf.Write((ushort)0); wf.Write((ushort)1); wf.Write((ushort)2); wf.Write((ushort)0);
+            byte[] malha = Chunk(0x4100, Chunk(0x4110, v.ToArray()), Chunk(0x4120, fc.ToArray()));
+            Grava(editor, Chunk(0x4000, Encoding.ASCII.GetBytes(nome + "\0"), malha));
+        }
+        File.WriteAllBytes(caminho, Chunk(0x4D4D, Chunk(0x3D3D, editor.ToArray())));
+    }
+
+    static byte[] Chunk(ushort id, params byte[][] partes)
+    {
+        var m = new MemoryStream(); var w = new BinaryWriter(m);
+        int n = 6; foreach (var p in partes) n += p.Length;
+        w.Write(id); w.Write(n); foreach (var p in partes) w.Write(p);
+        return m.ToArray();
+    }
+    static void Grava(Stream s, byte[] b) => s.Write(b, 0, b.Length);
+
+    // 0.1 s of 16-bit mono silence
+    protected static void EscreveWav(string caminho)
+    {
+        int amostras = 4410;
+        var w = new BinaryWriter(File.Create(caminho));
+        w.Write(Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + amostras * 2); w.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+        w.Write(16); w.Write((short)1); w.Write((short)1); w.Write(44100); w.Write(88200); w.Write((short)2); w.Write((short)16);
+        w.Write(Encoding.ASCII.GetBytes("data")); w.Write(amostras * 2); w.Write(new byte[amostras * 2]);
+        w.Close();
+    }
+
+    // a supporter (else the line chooser sends to the ad scene), the prefs the menus write, then the line chooser's last step
+    protected void EntraNoJogo(string mapa = "Aricanduva", string modBus = "test.ini", string skin = "a.txt", string bus = null)
+    {
+        PrefCrypt.SetInt(ProtonConstantes.KEY_USUARIO_OP3_EAFULL, 1);
+        CyveviaPrefs.SetString("mapa", mapa);
+        CyveviaPrefs.SetInt("usarModBus", bus == null ? 1 : 0);
+        CyveviaPrefs.SetString("onibusDaPasta", modBus);
+        CyveviaPrefs.SetString("skinDoMod", skin);
+        if (bus != null) CyveviaPrefs.SetString("bus", bus);
+        ProtonConstantes.CarregaMapaAgora();
+        Frames(6);
+    }
+
+    protected static CYVEVIAControlesBus Bus => CyveviaMobileControls.instance?.busaoJogador?.GetComponent<CYVEVIAControlesBus>();
+}
