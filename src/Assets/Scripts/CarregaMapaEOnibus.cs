@@ -23,6 +23,7 @@ public class CarregaMapaEOnibus : MonoBehaviour {
 		if (busJogavel != null && CyveviaMobileControls.instance != null) {
 			CyveviaMobileControls.instance.busaoJogador = busJogavel;
 			CyveviaMobileControls.instance.scriptControlesBus = busJogavel.GetComponent<Cyvevia.CYVEVIAControlesBus>();
+			CyveviaMobileControls.instance.scriptControlesBus.scriptMobileControls = CyveviaMobileControls.instance;
 			CyveviaMobileControls.instance.scriptInputVPP = busJogavel.GetComponent<VPStandardInputCyvevia>();
 		}
 

@@ -33,4 +33,18 @@ public class CarregaModBusTests : OnibusTeste
         var skin = bus.GetComponentsInChildren<MeshRenderer>().Single(r => r.name == "x_skin001_");
         Assert.Equal(4, skin.material.mainTexture.width);
     }
+
+    [Theory]
+    [InlineData("nenhum.ini", null)]
+    [InlineData("test.ini", "Hey! The bus mod that you tried loading is not compatible")]
+    public void ModSemIniOuDeVersaoNovaVoltaAoMenu(string ini, string aviso)
+    {
+        Inicia();
+        EscreveModF1("busModVersion=3\n");
+        EasyMessageBox.OpenBoxes.Clear();
+        EntraNoJogo(modBus: ini);
+        Assert.Equal("menu", Cena);
+        Assert.Null(Bus);
+        if (aviso == null) Assert.Null(Caixa); else Assert.StartsWith(aviso, Caixa);
+    }
 }

@@ -5,8 +5,15 @@ using System.Text;
 using Cyvevia;
 using UnityEngine;
 
-public abstract class OnibusTeste : JogoTeste
+public abstract class OnibusTeste : JogoTeste, IDisposable
 {
+    // the game keeps the tier it found in a static: the next test starts as a free user again
+    void IDisposable.Dispose()
+    {
+        ProtonConstantes.usuarioL3GP = false;
+        Dispose();
+    }
+
     protected string Buses => ProtonPaths.pastaModsBuses;
 
     protected void Escreve(string relativo, string texto)
@@ -17,15 +24,15 @@ public abstract class OnibusTeste : JogoTeste
     }
 
     // the F1 mod: buses/test.ini and the folder buses/t/
-    protected void EscreveModF1(string extraIni = "", string extraSons = "", string extraLuzes = "")
+    protected void EscreveModF1(string mod = "", string extraSons = "")
     {
-        Escreve("test.ini", "[mod]\nname=Test\n[config]\nbaseDir=t\nmodels1=m.ini\nengine1auto=e.ini\nsounds1=s.ini\nlights1=l.ini\n" +
-            "[data]\ntemplate=4x2\nmass1=12000\n[collision1]\nsizeX=2.5\nsizeY=3\nsizeZ=12\n[doors]\nrightdoor1=d1.ini\n" + extraIni);
+        Escreve("test.ini", "[mod]\nname=Test\n" + mod + "[config]\nbaseDir=t\nmodels1=m.ini\nengine1auto=e.ini\nsounds1=s.ini\nlights1=l.ini\n" +
+            "[data]\ntemplate=4x2\nmass1=12000\n[collision1]\nsizeX=2.5\nsizeY=3\nsizeZ=12\n[doors]\nrightdoor1=d1.ini\n");
         Escreve("t/m.ini", "[part1_3ds]\nmodel1=b.3ds\n");
         Escreve("t/e.ini", "[engine]\nidle_rpm=700\n[automatic_gearbox]\nnum_forward_ratios=3\n[retarder]\nlevels=3\n");
         Escreve("t/s.ini", "[sound_manager]\nmax_rpm=2500\n[horn]\nfile=h.wav\n[turnElectricOn]\nfile=h.wav\n[blinkers]\nfile=h.wav\n" +
             "[rightDoor1Open]\nfile=h.wav\n[reverse]\nfile=h.wav\nloop=1\n[parkingBrakeOn]\nfile=h.wav\n[parkingBrakeOff]\nfile=h.wav\n" + extraSons);
-        Escreve("t/l.ini", "[lights_settings]\nblinking_speed=0.5\n[right_blinker_1]\nposX=1\n" + extraLuzes);
+        Escreve("t/l.ini", "[lights_settings]\nblinking_speed=0.5\n[right_blinker_1]\nposX=1\n");
         Escreve("t/d1.ini", "[rightdoor1]\nanim_rotate_1=90\n");
         Escreve("t/skins/a.txt", "[skin]\nskin001=p.png\n");
         File.WriteAllBytes(Path.Combine(Buses, "t/skins/p.png"), new Texture2D(4, 4).EncodeToPNG());
