@@ -42,4 +42,49 @@ public class DirecaoTests : OnibusTeste
         }
         Assert.Equal((1, 1, 1), (acendeu, apagou, tiques));
     }
+
+    [Fact]
+    public void PortaAbreParadaETravaEmMovimento()
+    {
+        NoJogo();
+        var porta = bus.GetComponent<CYVEVIACtrlPortasPeds>().PortasDireitas[0];
+        Botao("Door 1");
+        Assert.True(porta.tahAberta);
+        Assert.True(bus.ASsomPorta1Abre.isPlaying);
+        Frames(60);
+        Assert.InRange(porta.objPortaFolha1[0].localEulerAngles.y, 45f, 90f);
+        Botao("Door 1");
+        Assert.False(porta.tahAberta);
+        bus.GetComponent<VPVehicleController>().data.Set(Channel.Vehicle, VehicleData.Speed, 1000);
+        Botao("Door 1");
+        Assert.False(porta.tahAberta);
+    }
+
+    [Fact]
+    public void MarchaReAcendeLuzESom()
+    {
+        NoJogo();
+        Botao("Automatic Reverse");
+        Assert.Equal(0, bus.NDR);
+        Botao("Turn on Electric");
+        Botao("Automatic Reverse");
+        Assert.Equal(2, bus.GetComponent<VPVehicleController>().data.Get(Channel.Input, InputData.AutomaticGear));
+        Assert.Equal(2, bus.NDR);
+        Frames(30);
+        Assert.True(bus.luzDeReAtivada);
+        Assert.True(bus.ASsomDeRe.isPlaying);
+    }
+
+    [Fact]
+    public void FreioDeMaoAlternaComSons()
+    {
+        NoJogo();
+        bool antes = bus.freioDeMaoAtivado;
+        Botao("Handbrake");
+        Assert.Equal(!antes, bus.freioDeMaoAtivado);
+        Assert.True((antes ? bus.ASsomFreioDeMaoDesLigando : bus.ASsomFreioDeMaoLigando).isPlaying);
+        Botao("Handbrake");
+        Assert.Equal(antes, bus.freioDeMaoAtivado);
+        Assert.True((antes ? bus.ASsomFreioDeMaoLigando : bus.ASsomFreioDeMaoDesLigando).isPlaying);
+    }
 }
