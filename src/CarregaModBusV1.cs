@@ -294,8 +294,8 @@ public partial class CarregaModBusV1 : MonoBehaviour {
 								break;
 
 								case TiposDeLuz.paradaSolicitada:
-									scriptCyveviaControlesBusProsSons.objluzParadaSolicitada = temp;
-									temp.SetActive(false);
+									if(i == 1) scriptCyveviaControlesBusProsSons.objluzParadaSolicitada = temp;
+									temp.SetActive(i > 1);
 									switch(artic){
 										case 1: temp.transform.SetParent(baseDoBus1.transform); break;
 										case 2: temp.transform.SetParent(scriptSetupMods.rootT1Meshes); break;
@@ -305,12 +305,12 @@ public partial class CarregaModBusV1 : MonoBehaviour {
 
 								case TiposDeLuz.arCondicionadoLigado:
 									temp.transform.SetParent(baseDoBus1.transform);
-									scriptCyveviaControlesBusProsSons.objLuzArCondicionadoLigado = temp;
+									if(i == 1) scriptCyveviaControlesBusProsSons.objLuzArCondicionadoLigado = temp;
 								break;
 
 								case TiposDeLuz.arCondicionadoVentilador:
 									temp.transform.SetParent(baseDoBus1.transform);
-									scriptCyveviaControlesBusProsSons.objLuzArCondicionadoVentilador = temp;
+									if(i == 1) scriptCyveviaControlesBusProsSons.objLuzArCondicionadoVentilador = temp;
 								break;
 							}
 							
@@ -320,6 +320,10 @@ public partial class CarregaModBusV1 : MonoBehaviour {
 							temp.transform.localRotation = Quaternion.Euler(CyveviaUtils.LeRotacaoVector3(ref ini, luzzz));
 							// sacal
 							temp.transform.localScale = CyveviaUtils.LeScaleVector3(ref ini, luzzz);
+							// as seguintes acendem junto com a primeira
+							if(i > 1 && tipo == TiposDeLuz.paradaSolicitada) temp.transform.SetParent(scriptCyveviaControlesBusProsSons.objluzParadaSolicitada.transform, true);
+							if(i > 1 && tipo == TiposDeLuz.arCondicionadoLigado) temp.transform.SetParent(scriptCyveviaControlesBusProsSons.objLuzArCondicionadoLigado.transform, true);
+							if(i > 1 && tipo == TiposDeLuz.arCondicionadoVentilador) temp.transform.SetParent(scriptCyveviaControlesBusProsSons.objLuzArCondicionadoVentilador.transform, true);
 							// textura
 							string arqse = filestexturesFolder+ini.ReadValue(luzzz, "picture", zzz);
 							if (File.Exists(arqse)){

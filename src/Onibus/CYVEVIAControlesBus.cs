@@ -174,7 +174,7 @@ namespace Cyvevia
                             {
                                 if (!ASsomWiper1End.isPlaying)
                                 {
-                                    ASsomWiper1Start.PlayOneShot(ASsomWiper1End.clip);
+                                    ASsomWiper1End.PlayOneShot(ASsomWiper1End.clip);
                                 }
                             }
                             catch
@@ -284,7 +284,7 @@ namespace Cyvevia
                             {
                                 if (!ASsomWiper2End.isPlaying)
                                 {
-                                    ASsomWiper2Start.PlayOneShot(ASsomWiper2End.clip);
+                                    ASsomWiper2End.PlayOneShot(ASsomWiper2End.clip);
                                 }
                             }
                             catch

@@ -561,7 +561,7 @@ namespace Cyvevia {
             }
 
             try {
-                if (scriptCarroTipo == tipoControleCarro.VPPRO)
+                if (scriptCarroTipo != tipoControleCarro.VPPRO)
                     speedFactor = scriptDirigivel.speed / scriptDirigivel.maxSpeedForward;
                 else
                     speedFactor = speedkmh / 120f;

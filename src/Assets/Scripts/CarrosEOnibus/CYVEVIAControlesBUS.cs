@@ -247,7 +247,7 @@ public partial class CYVEVIAControlesBus : MonoBehaviour
 				busFreioDeMao = vpBase.data.Get(0, 3) / 10000.0f;
 				if(ehCambioManual)
 				{
-					busMarchaManual = vpBase.data.Get(0, 5);
+					if(busMarchaManual != vpBase.data.Get(0, 5)) { busMarchaManual = vpBase.data.Get(0, 5); AtualizaCambioManual(); }
 				}
 				else
 				{

@@ -392,13 +392,13 @@ namespace Cyvevia {
 						ASsomPorta4Abre.transform.parent = gameObject.transform;
 						ASsomPorta4Abre.transform.localPosition = new Vector3(0,0,0);
 						ASsomPorta4Abre.AddComponent<AudioSource>();
-						this.ASsomPorta3Abre = ASsomPorta4Abre.GetComponent<AudioSource>();
+						this.ASsomPorta4Abre = ASsomPorta4Abre.GetComponent<AudioSource>();
 
-						this.ASsomPorta3Abre.playOnAwake = false;
-						this.ASsomPorta3Abre.clip = somPorta4Abre;
-						this.ASsomPorta3Abre.maxDistance = 5f;
-						this.ASsomPorta3Abre.minDistance = 0.3f;
-						this.ASsomPorta3Abre.volume = 0.5f;
+						this.ASsomPorta4Abre.playOnAwake = false;
+						this.ASsomPorta4Abre.clip = somPorta4Abre;
+						this.ASsomPorta4Abre.maxDistance = 5f;
+						this.ASsomPorta4Abre.minDistance = 0.3f;
+						this.ASsomPorta4Abre.volume = 0.5f;
 					}
 				} catch {
 				}
@@ -409,13 +409,13 @@ namespace Cyvevia {
 						ASsomPorta4Fecha.transform.parent = gameObject.transform;
 						ASsomPorta4Fecha.transform.localPosition = new Vector3(0,0,0);
 						ASsomPorta4Fecha.AddComponent<AudioSource>();
-						this.ASsomPorta3Fecha = ASsomPorta4Fecha.GetComponent<AudioSource>();
+						this.ASsomPorta4Fecha = ASsomPorta4Fecha.GetComponent<AudioSource>();
 
-						this.ASsomPorta3Fecha.playOnAwake = false;
-						this.ASsomPorta3Fecha.clip = somPorta4Fecha;
-						this.ASsomPorta3Fecha.maxDistance = 5f;
-						this.ASsomPorta3Fecha.minDistance = 0.3f;
-						this.ASsomPorta3Fecha.volume = 0.5f;
+						this.ASsomPorta4Fecha.playOnAwake = false;
+						this.ASsomPorta4Fecha.clip = somPorta4Fecha;
+						this.ASsomPorta4Fecha.maxDistance = 5f;
+						this.ASsomPorta4Fecha.minDistance = 0.3f;
+						this.ASsomPorta4Fecha.volume = 0.5f;
 					}
 				} catch {
 				}
@@ -426,13 +426,13 @@ namespace Cyvevia {
 						ASsomPorta5Abre.transform.parent = gameObject.transform;
 						ASsomPorta5Abre.transform.localPosition = new Vector3(0,0,0);
 						ASsomPorta5Abre.AddComponent<AudioSource>();
-						this.ASsomPorta3Abre = ASsomPorta5Abre.GetComponent<AudioSource>();
+						this.ASsomPorta5Abre = ASsomPorta5Abre.GetComponent<AudioSource>();
 
-						this.ASsomPorta3Abre.playOnAwake = false;
-						this.ASsomPorta3Abre.clip = somPorta5Abre;
-						this.ASsomPorta3Abre.maxDistance = 5f;
-						this.ASsomPorta3Abre.minDistance = 0.3f;
-						this.ASsomPorta3Abre.volume = 0.5f;
+						this.ASsomPorta5Abre.playOnAwake = false;
+						this.ASsomPorta5Abre.clip = somPorta5Abre;
+						this.ASsomPorta5Abre.maxDistance = 5f;
+						this.ASsomPorta5Abre.minDistance = 0.3f;
+						this.ASsomPorta5Abre.volume = 0.5f;
 					}
 				} catch {
 				}
@@ -443,13 +443,13 @@ namespace Cyvevia {
 						ASsomPorta5Fecha.transform.parent = gameObject.transform;
 						ASsomPorta5Fecha.transform.localPosition = new Vector3(0,0,0);
 						ASsomPorta5Fecha.AddComponent<AudioSource>();
-						this.ASsomPorta3Fecha = ASsomPorta5Fecha.GetComponent<AudioSource>();
+						this.ASsomPorta5Fecha = ASsomPorta5Fecha.GetComponent<AudioSource>();
 
-						this.ASsomPorta3Fecha.playOnAwake = false;
-						this.ASsomPorta3Fecha.clip = somPorta5Fecha;
-						this.ASsomPorta3Fecha.maxDistance = 5f;
-						this.ASsomPorta3Fecha.minDistance = 0.3f;
-						this.ASsomPorta3Fecha.volume = 0.5f;
+						this.ASsomPorta5Fecha.playOnAwake = false;
+						this.ASsomPorta5Fecha.clip = somPorta5Fecha;
+						this.ASsomPorta5Fecha.maxDistance = 5f;
+						this.ASsomPorta5Fecha.minDistance = 0.3f;
+						this.ASsomPorta5Fecha.volume = 0.5f;
 					}
 				} catch {
 				}
@@ -460,13 +460,13 @@ namespace Cyvevia {
 						ASsomPorta6Abre.transform.parent = gameObject.transform;
 						ASsomPorta6Abre.transform.localPosition = new Vector3(0,0,0);
 						ASsomPorta6Abre.AddComponent<AudioSource>();
-						this.ASsomPorta3Abre = ASsomPorta6Abre.GetComponent<AudioSource>();
+						this.ASsomPorta6Abre = ASsomPorta6Abre.GetComponent<AudioSource>();
 
-						this.ASsomPorta3Abre.playOnAwake = false;
-						this.ASsomPorta3Abre.clip = somPorta6Abre;
-						this.ASsomPorta3Abre.maxDistance = 5f;
-						this.ASsomPorta3Abre.minDistance = 0.3f;
-						this.ASsomPorta3Abre.volume = 0.5f;
+						this.ASsomPorta6Abre.playOnAwake = false;
+						this.ASsomPorta6Abre.clip = somPorta6Abre;
+						this.ASsomPorta6Abre.maxDistance = 5f;
+						this.ASsomPorta6Abre.minDistance = 0.3f;
+						this.ASsomPorta6Abre.volume = 0.5f;
 					}
 				} catch {
 				}
@@ -477,13 +477,13 @@ namespace Cyvevia {
 						ASsomPorta6Fecha.transform.parent = gameObject.transform;
 						ASsomPorta6Fecha.transform.localPosition = new Vector3(0,0,0);
 						ASsomPorta6Fecha.AddComponent<AudioSource>();
-						this.ASsomPorta3Fecha = ASsomPorta6Fecha.GetComponent<AudioSource>();
+						this.ASsomPorta6Fecha = ASsomPorta6Fecha.GetComponent<AudioSource>();
 
-						this.ASsomPorta3Fecha.playOnAwake = false;
-						this.ASsomPorta3Fecha.clip = somPorta6Fecha;
-						this.ASsomPorta3Fecha.maxDistance = 5f;
-						this.ASsomPorta3Fecha.minDistance = 0.3f;
-						this.ASsomPorta3Fecha.volume = 0.5f;
+						this.ASsomPorta6Fecha.playOnAwake = false;
+						this.ASsomPorta6Fecha.clip = somPorta6Fecha;
+						this.ASsomPorta6Fecha.maxDistance = 5f;
+						this.ASsomPorta6Fecha.minDistance = 0.3f;
+						this.ASsomPorta6Fecha.volume = 0.5f;
 					}
 				} catch {
 				}

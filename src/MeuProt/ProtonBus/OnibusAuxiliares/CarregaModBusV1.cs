@@ -3886,7 +3886,7 @@ public partial class CarregaModBusV1 : MonoBehaviour{
 							objmsent.transform.localEulerAngles = CyveviaUtils.LeRotacaoVector3(ref bp,xcdread);
 							objmsent.transform.SetParent(xoEpe.transform);
 							xemPe.Add(objmsent.transform);
-							scriptLugpos.ehSentado=true;
+							scriptLugpos.ehSentado=false;
 							//ehBeforeTurniket
 							if(bp.ReadValue(xcdread,"isBeforeTurniket",false)){
 								scriptLugpos.ehAntesDaCatraca=true;

@@ -406,6 +406,11 @@ namespace Cyvevia
 			this.luzInterna1Ativada = false;
 			this.luzInterna2Ativada = false;
 			this.luzInterna3Ativada = false;
+			this.LigaDesligaFarolBaixo();
+			this.LigaDesligaFarolAlto();
+			this.LigaDesligaLuzInterna(1);
+			this.LigaDesligaLuzInterna(2);
+			this.LigaDesligaLuzInterna(3);
 			this.ProcessaMaterialIluminado(this.MAtexPaiFreioMaoLuz, false, this.corBranco, this.imgPainelAceso);
 		}
 
