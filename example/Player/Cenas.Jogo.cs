@@ -24,9 +24,11 @@ public static partial class Cenas
     static ObjectSpec[] CenaDoJogo(params Type[] extras)
     {
         var camera = new ObjectSpec("Main Camera", typeof(Camera), typeof(AudioListener), typeof(MouseOrbitCSHARP)) { tag = "MainCamera" };
-        var buzina = new ObjectSpec("Buzina", typeof(UnityEngine.UI.Image), typeof(Buzina));
+        // the hold-to-press buttons of the game's screen: horn, engine on, engine off
+        var botoes = new[] { typeof(Buzina), typeof(BotaoLigaMotor), typeof(BotaoDesligaMotor) }
+            .Select(t => new ObjectSpec(t.Name, typeof(UnityEngine.UI.Image), t));
         var objs = Objs(typeof(CyveviaMobileControls), typeof(GerenciaTiles), typeof(MEPAI_Traffic_System_Controller), typeof(CarregaModBusV1));
-        return new[] { camera, buzina }.Concat(objs).Concat(Objs(extras)).ToArray();
+        return new[] { camera }.Concat(botoes).Concat(objs).Concat(Objs(extras)).ToArray();
     }
 
     // a bus: the root (named after the bus) with the components the driving and the mod loader use

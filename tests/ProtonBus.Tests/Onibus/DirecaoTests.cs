@@ -87,4 +87,95 @@ public class DirecaoTests : OnibusTeste
         Assert.Equal(antes, bus.freioDeMaoAtivado);
         Assert.True((antes ? bus.ASsomFreioDeMaoLigando : bus.ASsomFreioDeMaoDesLigando).isPlaying);
     }
+
+    [Fact]
+    public void MotorLigaPeloBotaoEDesligaComAEletrica()
+    {
+        NoJogo();
+        Botao("Turn on Electric");
+        var liga = Ache<BotaoLigaMotor>();
+        liga.PressEvent(null);
+        Frames(3);
+        liga.ReleaseEvent(null);
+        Frames(1);
+        Assert.True(bus.motorLigado);
+        Assert.True(bus.ASsomLigandoMotor.isPlaying);
+        Botao("Turn on Electric");
+        Frames(2);
+        Assert.False(bus.onibusLigado);
+        Assert.False(bus.motorLigado);
+        Assert.True(bus.ASsomDesligandoMotor.isPlaying);
+    }
+
+    [Fact]
+    public void SomDoMotorSegueORpm()
+    {
+        NoJogo(iniciarLigado: true);
+        Frames(120);
+        Assert.True(bus.motorLigado);
+        var vp = bus.GetComponent<VPVehicleController>();
+        var camada = bus.GetComponentsInChildren<CyveviaSomMotor>().Single().GetComponent<AudioSource>();
+        vp.data.Set(Channel.Vehicle, VehicleData.EngineRpm, 2500 * 1000);
+        Frames(2);
+        Assert.True(camada.isPlaying);
+        Assert.Equal((1f, 1.5f), (camada.volume, camada.pitch));
+        vp.data.Set(Channel.Vehicle, VehicleData.EngineRpm, 1250 * 1000);
+        Frames(2);
+        Assert.Equal((0.6f, 1f), (camada.volume, camada.pitch));
+        Botao("Turn on Electric");
+        Frames(3);
+        Assert.False(camada.isPlaying);
+    }
+
+    [Fact]
+    public void AceleradorFreioEVolanteChegamAoVeiculo()
+    {
+        NoJogo();
+        var vp = bus.GetComponent<VPVehicleController>();
+        Host.HoldButton("Throttle", true);
+        Host.HoldButton("Right Turn", true);
+        Frames(10);
+        Assert.Equal(10000, vp.data.Get(Channel.Input, InputData.Throttle));
+        Assert.Equal(1f, bus.busAcelerador);
+        Assert.True(vp.data.Get(Channel.Input, InputData.Steer) > 0);
+        Assert.True(bus.busSteer > 0);
+        Host.HoldButton("Throttle", false);
+        Host.HoldButton("Right Turn", false);
+        Host.HoldButton("Brake", true);
+        Frames(2);
+        Assert.Equal((0, 10000), (vp.data.Get(Channel.Input, InputData.Throttle), vp.data.Get(Channel.Input, InputData.Brake)));
+        Assert.Equal(1f, bus.busFreio);
+    }
+
+    [Fact]
+    public void BuzinaTocaEnquantoSegura()
+    {
+        NoJogo();
+        Host.HoldButton("Horn", true);
+        Frames(3);
+        Assert.True(bus.ASsomBuzina.isPlaying);
+        Host.HoldButton("Horn", false);
+        Frames(3);
+        Assert.False(bus.ASsomBuzina.isPlaying);
+    }
+
+    [Fact]
+    public void MarchaManualEEmbreagem()
+    {
+        Inicia();
+        CyveviaPrefs.SetInt("usarCambioManual", 1);
+        NoJogo();
+        var vp = bus.GetComponent<VPVehicleController>();
+        Assert.True(bus.ehCambioManual);
+        Assert.Equal(Gearbox.Type.Manual, vp.gearbox.type);
+        CyveviaMobileControls.instance.TocaMarchaManual2();
+        Frames(2);
+        Assert.Equal(2, bus.busMarchaManual);
+        CyveviaMobileControls.instance.TocaMarchaManualR();
+        Frames(2);
+        Assert.Equal(-1, bus.busMarchaManual);
+        Host.HoldButton("Clutch", true);
+        Frames(2);
+        Assert.Equal(10000, vp.data.Get(Channel.Input, InputData.Clutch));
+    }
 }

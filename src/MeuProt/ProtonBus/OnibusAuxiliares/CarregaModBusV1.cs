@@ -745,9 +745,9 @@ public partial class CarregaModBusV1 : MonoBehaviour{
 			posVolante = CyveviaUtils.LePosicaoVector3 (ref bp, "steering_wheel");
 			posRotation = CyveviaUtils.LeRotacaoVector3 (ref bp, "steering_wheel");
 			//carrega o volante + ponteiros velocidade e rpm e configura
-			int tipoDeRotacao = bp.ReadValue ("steering_wheel", "rotate_on_X", 0);
-			int tipoDeRotacao2 = bp.ReadValue ("steering_wheel", "rotate_on_Y", 0);
-			int tipoDeRotacao3 = bp.ReadValue ("steering_wheel", "rotate_on_Z", 0);
+			scriptCyveviaCtrlBus.rotateSteeringWheelOnX = bp.ReadValue ("steering_wheel", "rotate_on_X", 0) == 1;
+			scriptCyveviaCtrlBus.rotateSteeringWheelOnY = bp.ReadValue ("steering_wheel", "rotate_on_Y", 0) == 1;
+			scriptCyveviaCtrlBus.rotateSteeringWheelOnZ = bp.ReadValue ("steering_wheel", "rotate_on_Z", scriptCyveviaCtrlBus.rotateSteeringWheelOnZ ? 1 : 0) == 1;
 			scriptCyveviaCtrlBus.maxGrausGiroVolante = (float)bp.ReadValue ("steering_wheel", "totalTurningAngle", scriptCyveviaCtrlBus.maxGrausGiroVolante);
 			posPointerSpeed = CyveviaUtils.LePosicaoVector3(ref bp,"speed");
 			posRotationSpeed = CyveviaUtils.LeRotacaoVector3 (ref bp, "speed");
