@@ -51,5 +51,6 @@ public static partial class Cenas
             Host.RegisterScene(onibus[i], 120 + i, Onibus(onibus[i]));
         foreach (string b in basesBusMod)
             Host.RegisterPrefab(b, Onibus(b));
+        Host.RegisterPrefab("acessoriosRT/QuadLuzes", new ObjectSpec("QuadLuzes", typeof(MeshFilter), typeof(MeshRenderer)));
     }
 }

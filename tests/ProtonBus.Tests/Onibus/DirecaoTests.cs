@@ -178,4 +178,139 @@ public class DirecaoTests : OnibusTeste
         Frames(2);
         Assert.Equal(10000, vp.data.Get(Channel.Input, InputData.Clutch));
     }
+
+    [Fact]
+    public void PiscaAlertaPiscaAsDuasSetas()
+    {
+        NoJogo();
+        Botao("Turn on Electric");
+        Botao("Emergency Lights");
+        Assert.True(bus.piscaAlertaAtivado);
+        bool direita = false, esquerda = false;
+        for (int i = 0; i < 30; i++)
+        {
+            Frames(1);
+            direita |= bus.objluzSetaDireita.activeSelf;
+            esquerda |= bus.objluzSetaEsquerda.activeSelf;
+        }
+        Assert.True(direita && esquerda);
+    }
+
+    [Fact]
+    public void FarolELuzInternaApagamAoDesligarAEletrica()
+    {
+        NoJogo();
+        Botao("Low Beam");
+        Assert.False(bus.farolBaixoAceso);
+        Botao("Turn on Electric");
+        Botao("Low Beam");
+        Botao("High Beam");
+        Botao("Internal Lights 1");
+        Assert.True(bus.farolBaixoAceso && bus.farolAltoAceso && bus.luzInterna1Ativada);
+        Assert.True(bus.objluzFarolBaixo.activeSelf && bus.objluzFarolAlto.activeSelf);
+        GameObject interna = CyveviaMobileControls.usarLuzLeveNoBusao() ? bus.objLuzInternaUnicaMobile : bus.objluzInterna1;
+        Assert.True(interna.activeSelf);
+        Botao("Turn on Electric");
+        Assert.False(bus.objluzFarolBaixo.activeSelf || bus.objluzFarolAlto.activeSelf || interna.activeSelf);
+    }
+
+    [Fact]
+    public void LimpadoresLigam()
+    {
+        NoJogo();
+        Botao("Turn on Electric");
+        Botao("Wipers");
+        Assert.True(bus.limpadoresAtivados);
+        Frames(1);
+        Assert.True(bus.ASsomWiper1Start.isPlaying);
+        int fim = 0;
+        for (int i = 0; i < 50; i++) { Frames(1); if (bus.ASsomWiper1End.isPlaying) fim++; }
+        Assert.True(fim > 0);
+    }
+
+    [Fact]
+    public void PilotoAutomaticoELimitadorNaVelocidadeAtual()
+    {
+        NoJogo();
+        var vp = bus.GetComponent<VPVehicleController>();
+        vp.data.Set(Channel.Vehicle, VehicleData.Speed, 10000);
+        Frames(1);
+        Botao("Cruise Control");
+        Assert.True(vp.speedControl.cruiseControl);
+        Assert.Equal(10f, vp.speedControl.cruiseSpeed);
+        Botao("Speed Limiter");
+        Assert.False(vp.speedControl.cruiseControl);
+        Assert.True(vp.speedControl.speedLimiter);
+        Assert.Equal(10f, vp.speedControl.speedLimit);
+    }
+
+    [Fact]
+    public void RetarderSobeAteOsNiveisDoModSoParaColaboradorOuModoComMaisAnuncios()
+    {
+        NoJogo();
+        var vp = bus.GetComponent<VPVehicleController>();
+        for (int i = 0; i < 4; i++) Botao("Retarder Up");
+        Assert.Equal(3, vp.data.Get(Channel.Input, InputData.Retarder));
+        Botao("Retarder Down");
+        Assert.Equal(2, vp.data.Get(Channel.Input, InputData.Retarder));
+        PrefCrypt.DeleteKey(ProtonConstantes.KEY_USUARIO_OP3_EAFULL);
+        ProtonConstantes.usuarioL3GP = false;
+        CyveviaPrefs.SetBool("modoFreeComMaisAnuncios", false);
+        Botao("Retarder Up");
+        Assert.Equal(2, vp.data.Get(Channel.Input, InputData.Retarder));
+    }
+
+    [Fact]
+    public void ParadaSolicitadaTocaUmaVezEApagaComAPortaDeSaida()
+    {
+        NoJogo();
+        bus.LigaParadaSolicitada(true);
+        Assert.True(bus.ASsomCampainha.isPlaying);
+        Assert.True(bus.objluzParadaSolicitada.activeSelf);
+        Assert.True(bus.objluzParadaSolicitada.GetComponentsInChildren<MeshRenderer>().Length == 2);
+        Frames(10);
+        bus.LigaParadaSolicitada(true);
+        Assert.False(bus.ASsomCampainha.isPlaying);
+        Botao("Door 1");
+        Assert.False(bus.objluzParadaSolicitada.activeSelf);
+    }
+
+    [Fact]
+    public void ArCondicionadoLigaEAjustaTemperatura()
+    {
+        NoJogo();
+        Assert.True(bus.temArCondicionado);
+        Botao("Turn on Electric");
+        Host.HoldButton("Air Conditioning", true);
+        Host.PressKey(KeyCode.Alpha1);
+        Frames(2);
+        Assert.True(bus.arCondicionadoLigado);
+        int alvo = bus.temperaturaAlvo;
+        Host.PressKey(KeyCode.Alpha6);
+        Frames(2);
+        Assert.Equal(alvo + 1, bus.temperaturaAlvo);
+    }
+
+    [Fact]
+    public void CameraTrocaDeModo()
+    {
+        NoJogo();
+        var antes = MouseOrbitCSHARP.CYVEVIA_SelCamera;
+        Botao("Camera 1");
+        Assert.NotEqual(antes, MouseOrbitCSHARP.CYVEVIA_SelCamera);
+    }
+
+    [Fact]
+    public void JanelasAbertasFicamSalvasParaAProximaVez()
+    {
+        NoJogo();
+        bool antes = bus.janelasAWBKabertas;
+        Botao("Open Windows");
+        Assert.Equal(!antes, bus.janelasAWBKabertas);
+        CyveviaMobileControls.instance.BotaoHome();
+        Frames(2);
+        Assert.Equal("menu", Cena);
+        EntraNoJogo();
+        Assert.Equal(!antes, Bus.janelasAWBKabertas);
+    }
 }
