@@ -7,6 +7,9 @@ using UnityEngine;
 
 public abstract class OnibusTeste : JogoTeste, IDisposable
 {
+    // the mods folder is in the user's Documents (without one the game falls back to "/Proton Bus Mods")
+    protected OnibusTeste() => Directory.CreateDirectory(Path.Combine(home, "Documents"));
+
     // the game keeps the tier it found in a static: the next test starts as a free user again
     void IDisposable.Dispose()
     {
@@ -14,7 +17,7 @@ public abstract class OnibusTeste : JogoTeste, IDisposable
         Dispose();
     }
 
-    protected string Buses => ProtonPaths.pastaModsBuses;
+    protected string Buses => ProtonPaths.pastaModsBuses.StartsWith(home) ? ProtonPaths.pastaModsBuses : throw new InvalidOperationException("mods outside the test's HOME");
 
     protected void Escreve(string relativo, string texto)
     {
