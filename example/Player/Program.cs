@@ -105,7 +105,17 @@ public static class Program
 
     static object Le(string s)
     {
+        int i = s.LastIndexOf('.');
+        // a path Type.member.member: the member of what the path before it reads
+        if (s.IndexOf('.') < i)
+            try { Tipo(s.Substring(0, i)); }
+            catch (ArgumentException) { object o = Le(s.Substring(0, i)); return Membro(o.GetType(), o, s.Substring(i + 1), s); }
         var (t, alvo, nome) = Alvo(s);
+        return Membro(t, alvo, nome, s);
+    }
+
+    static object Membro(Type t, object alvo, string nome, string s)
+    {
         const BindingFlags bf = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         FieldInfo f = t.GetField(nome, bf);
         if (f != null) return f.GetValue(f.IsStatic ? null : alvo);
