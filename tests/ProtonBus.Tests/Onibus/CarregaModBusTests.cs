@@ -47,4 +47,31 @@ public class CarregaModBusTests : OnibusTeste
         Assert.Null(Bus);
         if (aviso == null) Assert.Null(Caixa); else Assert.StartsWith(aviso, Caixa);
     }
+
+    [Fact]
+    public void OnibusEmbutidoVemDaSuaCenaParaOMapa()
+    {
+        Inicia();
+        EntraNoJogo(mapa: "Uipe", bus: "t14");
+        Assert.Equal("Uipe", Cena);
+        Assert.Equal(2, UnityEngine.SceneManagement.SceneManager.sceneCount);
+        Assert.Equal("t14", Bus.gameObject.name);
+        Assert.False(Bus.ehMod);
+    }
+
+    [Fact]
+    public void MapaDeModCarregaACenaQueOMonta()
+    {
+        Inicia();
+        EscreveModF1();
+        string mapas = ProtonPaths.pastaModsMapas;
+        Directory.CreateDirectory(Path.Combine(mapas, "m/tiles/0x0"));
+        File.WriteAllText(Path.Combine(mapas, "m.map.txt"), "[map]\nbaseDir=m\nmodelsDir=0x0\n");
+        Escreve3ds(Path.Combine(mapas, "m/tiles/0x0/rua.3ds"), "rua");
+        CyveviaPrefs.SetString("mapamod", "m.map.txt");
+        EntraNoJogo(mapa: "ModMap");
+        Assert.Equal("ModMap", Cena);
+        Assert.Equal("rua", GameObject.Find("0x0").GetComponentsInChildren<MeshRenderer>().Single().name);
+        Assert.Equal("test.ini", Bus.gameObject.name);
+    }
 }
