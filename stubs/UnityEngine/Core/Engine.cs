@@ -379,8 +379,10 @@ namespace UnityEngine
         // a reference to a component type that the object itself carries is that component (as wired in the inspector)
         static Object Own(object target, Type ft) =>
             target is Component c && typeof(Component).IsAssignableFrom(ft) && ft != typeof(Transform) ? c.go.Get(ft) : null;
-        // in a prefab, the objects and engine components its fields point to belong to the prefab (under a child "refs": Instantiate copies them along)
+        // in a prefab, the objects and components its fields point to belong to the prefab (under a child "refs": Instantiate copies them along)
+        // (but not another script of the game itself: that is an object of the scene the prefab goes into)
         static Transform holder;
+        static System.Reflection.Assembly holderAsm;
         static GameObject Held(GameObject g)
         {
             if (holder is null) return g;
@@ -396,7 +398,7 @@ namespace UnityEngine
             if (ct == null) return null;
             if (typeof(Component).IsAssignableFrom(ct))
             {
-                var g = ct.Assembly == Asm ? Held(new GameObject(name)) : new GameObject(name);
+                var g = ct.Assembly != holderAsm ? Held(new GameObject(name)) : new GameObject(name);
                 if (ct == typeof(Transform)) return g.tr;
                 var c = g.AddComponent(ct);
                 if (c != null && ct.Assembly != Asm) FillFields(c, false, 0);
@@ -429,7 +431,7 @@ namespace UnityEngine
             {
                 foreach (var s in specs) Make(s, null);
                 foreach (var c in made.SelectMany(g => g.components).ToList())
-                    if (c.GetType().Assembly != Asm) { holder = asset ? c.go.tr : null; FillFields(c, true, 0); }
+                    if (c.GetType().Assembly != Asm) { holder = asset ? c.go.tr : null; holderAsm = c.GetType().Assembly; FillFields(c, true, 0); }
             }
             finally { building--; created = pc; assetMode = pa; buildScene = ps; holder = null; }
             if (!asset) foreach (var g in made.ToArray()) if (g.tr.parentField is null) ActivateTree(g);

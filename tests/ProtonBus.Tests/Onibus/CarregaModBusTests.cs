@@ -30,6 +30,11 @@ public class CarregaModBusTests : OnibusTeste
         Assert.True(bus.ASsomBuzina.loop);
         Assert.Equal("VolanteQueGira", bus.transformVolante.name);
         Assert.Single(bus.GetComponent<CYVEVIACtrlPortasPeds>().PortasDireitas);
+        var roda = bus.GetComponent<SetupModsCyveviaBus>().clLeftWheel1;
+        Assert.Equal(0.55f, roda.radius);
+        Assert.Same(bus.transform, roda.transform.root);
+        var lugares = bus.GetComponentsInChildren<lugarNoBusao>();
+        Assert.Equal(new[] { ("sitting1", true), ("standing1", false) }, lugares.Select(l => (l.name, l.ehSentado)).OrderBy(l => l.name));
         var skin = bus.GetComponentsInChildren<MeshRenderer>().Single(r => r.name == "x_skin001_");
         Assert.Equal(4, skin.material.mainTexture.width);
     }
