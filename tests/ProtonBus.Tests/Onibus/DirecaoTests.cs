@@ -313,4 +313,15 @@ public class DirecaoTests : OnibusTeste
         EntraNoJogo();
         Assert.Equal(!antes, Bus.janelasAWBKabertas);
     }
+
+    [Fact]
+    public void AnimacaoCustomTrocaAsPecas()
+    {
+        NoJogo();
+        Assert.True(bus.temCustomAnim001);
+        var (liga, desliga) = (bus.anim001.onObjects.Single(), bus.anim001.offObjects.Single());
+        Assert.Equal((false, true), (liga.activeSelf, desliga.activeSelf));
+        bus.FazAnimacoesCustomAnim(1);
+        Assert.Equal((true, false), (liga.activeSelf, desliga.activeSelf));
+    }
 }
