@@ -61,7 +61,7 @@ public class DirecaoTests : OnibusTeste
     }
 
     [Fact]
-    public void MarchaReAcendeLuzESom()
+    public void MarchasAutomaticasEReComLuzESom()
     {
         NoJogo();
         Botao("Automatic Reverse");
@@ -73,6 +73,10 @@ public class DirecaoTests : OnibusTeste
         Frames(30);
         Assert.True(bus.luzDeReAtivada);
         Assert.True(bus.ASsomDeRe.isPlaying);
+        Botao("Automatic Drive");
+        Assert.Equal(1, bus.NDR);
+        Botao("Automatic Neutral");
+        Assert.Equal(0, bus.NDR);
     }
 
     [Fact]
@@ -108,23 +112,33 @@ public class DirecaoTests : OnibusTeste
     }
 
     [Fact]
-    public void SomDoMotorSegueORpm()
+    public void CamadasDoSomDoMotorSeguemRpmPedalERetarder()
     {
         NoJogo(iniciarLigado: true);
         Frames(120);
         Assert.True(bus.motorLigado);
         var vp = bus.GetComponent<VPVehicleController>();
-        var camada = bus.GetComponentsInChildren<CyveviaSomMotor>().Single().GetComponent<AudioSource>();
+        var camadas = bus.GetComponentsInChildren<CyveviaSomMotor>().ToDictionary(c => c.name, c => c.GetComponent<AudioSource>());
+        var (marchaLenta, retarder, pedal) = (camadas["sound1"], camadas["sound2"], camadas["sound3"]);
         vp.data.Set(Channel.Vehicle, VehicleData.EngineRpm, 2500 * 1000);
         Frames(2);
-        Assert.True(camada.isPlaying);
-        Assert.Equal((1f, 1.5f), (camada.volume, camada.pitch));
+        Assert.True(marchaLenta.isPlaying);
+        Assert.Equal((1f, 1.5f), (marchaLenta.volume, marchaLenta.pitch));
         vp.data.Set(Channel.Vehicle, VehicleData.EngineRpm, 1250 * 1000);
         Frames(2);
-        Assert.Equal((0.6f, 1f), (camada.volume, camada.pitch));
+        Assert.Equal((0.6f, 1f), (marchaLenta.volume, marchaLenta.pitch));
+        Assert.Equal(0f, pedal.volume);
+        Host.HoldButton("Throttle", true);
+        Frames(3);
+        Assert.Equal(0.8f, pedal.volume, 3);
+        Host.HoldButton("Throttle", false);
+        Botao("Retarder Up");
+        vp.data.Set(Channel.Vehicle, 14, (int)(vp.retarder.peakTorque / 2 * 1000));
+        Frames(2);
+        Assert.Equal(0.5f, retarder.volume, 3);
         Botao("Turn on Electric");
         Frames(3);
-        Assert.False(camada.isPlaying);
+        Assert.False(marchaLenta.isPlaying);
     }
 
     [Fact]

@@ -27,7 +27,7 @@ public abstract class OnibusTeste : JogoTeste, IDisposable
     }
 
     // the F1 mod: buses/test.ini and the folder buses/t/
-    protected void EscreveModF1(string mod = "", string extraSons = "")
+    protected void EscreveModF1(string mod = "")
     {
         Escreve("test.ini", "[mod]\nname=Test\n" + mod + "[config]\nbaseDir=t\nmodels1=m.ini\nengine1auto=e.ini\nengine1manual=em.ini\nwheels1=w.ini\nseats1=st.ini\nsounds1=s.ini\nlights1=l.ini\n" +
             "[air_conditioner]\nenabled=1\n[data]\ntemplate=4x2\nmass1=12000\n[collision1]\nsizeX=2.5\nsizeY=3\nsizeZ=12\n[doors]\nrightdoor1=d1.ini\n");
@@ -39,7 +39,9 @@ public abstract class OnibusTeste : JogoTeste, IDisposable
         Escreve("t/s.ini", "[sound_manager]\nmax_rpm=2500\n[horn]\nfile=h.wav\n[turnElectricOn]\nfile=h.wav\n[blinkers]\nfile=h.wav\n" +
             "[rightDoor1Open]\nfile=h.wav\n[reverse]\nfile=h.wav\n[parkingBrakeOn]\nfile=h.wav\n[parkingBrakeOff]\nfile=h.wav\n" +
             "[genericButtonOn]\nfile=h.wav\n[airConditioningSlow]\nfile=h.wav\n[turnEngineOn]\nfile=h.wav\n[turnEngineOff]\nfile=h.wav\n[wiper1Start]\nfile=h.wav\n[wiper1End]\nfile=h.wav\n[stopRequest]\nfile=h.wav\n" +
-            "[sound1]\nfile=h.wav\nis_idle=1\nv1x=0\nv1y=0.2\nv2x=1\nv2y=1\np1x=0\np1y=0.5\np2x=1\np2y=1.5\n" + extraSons);
+            "[sound1]\nfile=h.wav\nis_idle=1\nv1x=0\nv1y=0.2\nv2x=1\nv2y=1\np1x=0\np1y=0.5\np2x=1\np2y=1.5\n" +
+            "[sound2]\nfile=h.wav\nis_retarder_v2=1\nretarderMinVolume=0\nretarderMaxVolume=1\n" +
+            "[sound3]\nfile=h.wav\nplayOnlyWhenAccelerating=1\nv1x=0\nv1y=0.4\nv2x=1\nv2y=0.4\n");
         Escreve("t/l.ini", "[lights_settings]\nblinking_speed=0.5\n[right_blinker_1]\nposX=1\n[stop_request_1]\nposX=1\n[stop_request_2]\nposX=2\n");
         Escreve("t/d1.ini", "[rightdoor1]\nanim_rotate_1=90\nisExit=1\n");
         Escreve("t/skins/a.txt", "[skin]\nskin001=p.png\n");
