@@ -174,7 +174,7 @@ public class DirecaoTests : OnibusTeste
     }
 
     [Fact]
-    public void MarchaManualEEmbreagem()
+    public void MarchaManualComAlavancaEEmbreagem()
     {
         Inicia();
         CyveviaPrefs.SetInt("usarCambioManual", 1);
@@ -185,9 +185,11 @@ public class DirecaoTests : OnibusTeste
         CyveviaMobileControls.instance.TocaMarchaManual2();
         Frames(2);
         Assert.Equal(2, bus.busMarchaManual);
+        Assert.Equal((false, true), (bus.cambioAGB1[0].enabled, bus.cambioAGB2[0].enabled));
         CyveviaMobileControls.instance.TocaMarchaManualR();
         Frames(2);
         Assert.Equal(-1, bus.busMarchaManual);
+        Assert.False(bus.cambioAGB2[0].enabled);
         Host.HoldButton("Clutch", true);
         Frames(2);
         Assert.Equal(10000, vp.data.Get(Channel.Input, InputData.Clutch));

@@ -47,7 +47,7 @@ public abstract class OnibusTeste : JogoTeste, IDisposable
         Escreve("t/skins/a.txt", "[skin]\nskin001=p.png\n");
         File.WriteAllBytes(Path.Combine(Buses, "t/skins/p.png"), new Texture2D(4, 4).EncodeToPNG());
         Escreve3ds(Path.Combine(Buses, "t/b.3ds"), "_steering_wheel_", "_rdoor_1x1_", "x_skin001_", "_wipers1_1", "_wipers1_2", "_wipers1_3", "_wipers1_4",
-            "x_anim001_on_", "x_anim001_off_");
+            "x_anim001_on_", "x_anim001_off_", "_manualgear1_", "_manualgear2_");
         EscreveWav(Path.Combine(Buses, "t/h.wav"));
     }
 
