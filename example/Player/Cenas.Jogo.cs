@@ -34,7 +34,8 @@ public static partial class Cenas
     // a bus: the root (named after the bus) with the components the driving and the mod loader use
     static ObjectSpec Onibus(string nome) =>
         new ObjectSpec(nome, typeof(Rigidbody), typeof(BoxCollider), typeof(CYVEVIAControlesBus), typeof(CYVEVIACtrlPortasPeds),
-            typeof(SetupModsCyveviaBus), typeof(VPVehicleController), typeof(VPStandardInputCyvevia), typeof(VPAudio), typeof(AlternaAutoManualRT), typeof(TrocaItinerario));
+            typeof(SetupModsCyveviaBus), typeof(VPVehicleController), typeof(VPStandardInputCyvevia), typeof(VPAudio),
+            typeof(AlternaAutoManualRT), typeof(TrocaItinerario));
 
     static void RegistraJogo()
     {
