@@ -340,4 +340,16 @@ public class DirecaoTests : OnibusTeste
         bus.FazAnimacoesCustomAnim(1);
         Assert.Equal((true, false), (liga.activeSelf, desliga.activeSelf));
     }
+
+    [Fact]
+    public void TravaDoDiferencialEVoltaAoDoMod()
+    {
+        NoJogo();
+        var vp = bus.GetComponent<VPVehicleController>();
+        Assert.Equal(Differential.Type.Open, vp.differential.type);
+        bus.ClicouTravaDiferencial();
+        Assert.Equal(Differential.Type.Locked, vp.differential.type);
+        bus.ClicouTravaDiferencial();
+        Assert.Equal(Differential.Type.Open, vp.differential.type);
+    }
 }

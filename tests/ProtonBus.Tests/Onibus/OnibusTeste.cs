@@ -32,7 +32,7 @@ public abstract class OnibusTeste : JogoTeste, IDisposable
         Escreve("test.ini", "[mod]\nname=Test\n" + mod + "[config]\nbaseDir=t\nmodels1=m.ini\nengine1auto=e.ini\nengine1manual=em.ini\nwheels1=w.ini\nseats1=st.ini\nsounds1=s.ini\nlights1=l.ini\n" +
             "[air_conditioner]\nenabled=1\n[data]\ntemplate=4x2\nmass1=12000\n[collision1]\nsizeX=2.5\nsizeY=3\nsizeZ=12\n[doors]\nrightdoor1=d1.ini\n");
         Escreve("t/m.ini", "[part1_3ds]\nmodel1=b.3ds\n");
-        Escreve("t/e.ini", "[engine]\nidle_rpm=700\n[automatic_gearbox]\nnum_forward_ratios=3\n[retarder]\nlevels=3\n");
+        Escreve("t/e.ini", "[engine]\nidle_rpm=700\n[automatic_gearbox]\nnum_forward_ratios=3\n[retarder]\nlevels=3\n[differential]\ntype=open\n");
         Escreve("t/w.ini", "[leftwheel1]\nradius=0.55\n");
         Escreve("t/st.ini", "[sitting1]\nposX=1\n[standing1]\nposX=2\n");
         Escreve("t/em.ini", "[manual_gearbox]\nnum_forward_ratios=6\n");
