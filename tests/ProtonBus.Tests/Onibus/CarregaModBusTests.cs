@@ -62,6 +62,8 @@ public class CarregaModBusTests : OnibusTeste
         Assert.Equal(2, UnityEngine.SceneManagement.SceneManager.sceneCount);
         Assert.Equal("t14", Bus.gameObject.name);
         Assert.False(Bus.ehMod);
+        Assert.Same(Bus.somPorta3Abre, Bus.ASsomPorta3Abre.clip);
+        Assert.Same(Bus.somPorta6Fecha, Bus.ASsomPorta6Fecha.clip);
     }
 
     [Fact]
