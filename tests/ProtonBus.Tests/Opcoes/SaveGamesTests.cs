@@ -10,7 +10,6 @@ public class SaveGamesTests : OpcoesTeste
     [Fact]
     public void J9_CarregarJogoSalvoVaiProMapaDoSave()
     {
-        Host.RegisterScene("carregaMapa", 99);
         Arquivo(Path.Combine(Saves, "2.txt"), "[savegame]\nmapa=Aricanduva\n");
         IniciaSemPrimeiraVez();
         Ache<CYVEVIACanvasStart>().CarregarSaveGamme();
@@ -23,7 +22,7 @@ public class SaveGamesTests : OpcoesTeste
 
         sg.CarregaSavegame(2);
         Frames();
-        Assert.Equal("carregaMapa", Cena);
+        Assert.Equal("Aricanduva", Cena);
         Assert.Equal("Aricanduva", CyveviaPrefs.GetString("mapa", ""));
         Assert.Equal(1, CyveviaPrefs.GetInt("loadSaveGame", 0));
         Assert.Equal(0, CyveviaPrefs.GetInt("ehModMapa", 1));
