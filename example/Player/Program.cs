@@ -51,6 +51,7 @@ public static class Program
             case "key": Host.PressKey(Enum.Parse<KeyCode>(resto, true)); break;
             case "button": Host.PressButton(resto); break;
             case "answer": EasyMessageBox.PressButton(int.Parse(resto)); break;
+            case "file": OpenFileNameWindowsFuncao.caminhoEscolhido = resto; return;
             case "frames": Host.RunFrames(int.Parse(resto)); return;
             case "show": Console.WriteLine("= " + Texto(Le(resto))); return;
             default: throw new ArgumentException("unknown command: " + p[0]);
@@ -77,33 +78,29 @@ public static class Program
     {
         string[] p = s.Split(' ', 2);
         var (t, alvo, nome) = Alvo(p[0]);
-        const BindingFlags bf = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
-        MethodInfo m = t.GetMethods(bf).Where(x => x.Name == nome).OrderBy(x => x.GetParameters().Length == (p.Length > 1 ? 1 : 0) ? 0 : 1).First();
-        if (!m.IsStatic && alvo == null) throw new ArgumentException("no live " + t.Name);
+        // what a UI button does: a public method of the live component
+        MethodInfo m = t.GetMethods(BindingFlags.Public | BindingFlags.Instance).Where(x => x.Name == nome)
+            .OrderBy(x => x.GetParameters().Length == (p.Length > 1 ? 1 : 0) ? 0 : 1).FirstOrDefault()
+            ?? throw new ArgumentException("no public method " + p[0]);
+        if (!(alvo is MonoBehaviour)) throw new ArgumentException("no live " + t.Name);
         object[] args = m.GetParameters().Select(x => Converte(p.Length > 1 ? p[1] : null, x.ParameterType)).ToArray();
-        object r = m.Invoke(m.IsStatic ? null : alvo, args);
+        object r = m.Invoke(alvo, args);
         if (r is IEnumerator co && alvo is MonoBehaviour mb) mb.StartCoroutine(co);
     }
 
+    // what a toggle, slider, dropdown or input field does: the control's value set, its event fired
     static void Define(string s)
     {
         string[] p = s.Split(' ', 2);
         string v = p.Length > 1 ? p[1] : "";
-        object atual = Le(p[0]);
-        switch (atual)
+        switch (Le(p[0]))
         {
             case Toggle tg: tg.isOn = bool.Parse(v); return;
             case Slider sl: sl.value = float.Parse(v, CultureInfo.InvariantCulture); return;
             case Dropdown dd: dd.value = int.Parse(v); return;
             case InputField inp: inp.text = v; return;
-            case Text tx: tx.text = v; return;
+            default: throw new ArgumentException(p[0] + " is not a toggle, slider, dropdown or input field");
         }
-        var (t, alvo, nome) = Alvo(p[0]);
-        const BindingFlags bf = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
-        FieldInfo f = t.GetField(nome, bf);
-        if (f != null) { f.SetValue(f.IsStatic ? null : alvo, Converte(v, f.FieldType)); return; }
-        PropertyInfo pr = t.GetProperty(nome, bf) ?? throw new ArgumentException("no member " + p[0]);
-        pr.SetValue(pr.GetMethod.IsStatic ? null : alvo, Converte(v, pr.PropertyType));
     }
 
     static object Le(string s)

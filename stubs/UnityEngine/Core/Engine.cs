@@ -401,7 +401,13 @@ namespace UnityEngine
             if (ct == null) return null;
             if (typeof(Component).IsAssignableFrom(ct))
             {
+                // another script of the game itself: the one the scene holds (as wired in the inspector),
+                // else a blank one on an inactive object (it holds values and runs nothing)
+                bool script = typeof(MonoBehaviour).IsAssignableFrom(ct) && ct.Assembly == holderAsm;
+                var daCena = script ? created.Select(x => x.Get(ct)).FirstOrDefault(x => !(x is null)) : null;
+                if (!(daCena is null)) return daCena;
                 var g = ct.Assembly != holderAsm ? Held(new GameObject(name)) : new GameObject(name);
+                if (script) g.activeSelfField = false;
                 if (ct == typeof(Transform)) return g.tr;
                 var c = g.AddComponent(ct);
                 if (c != null && ct.Assembly != Asm) FillFields(c, false, 0);
