@@ -4,7 +4,44 @@ using UnityEngine;
 
 public static partial class Cenas
 {
+    // the maps of the map list that are cut into 3000 m tiles, {X}x{Y} from -1 to 1
+    static readonly string[] mapasEmTiles = { "Aricanduva", "Uipe", "Fiktivdorf", "Polo Industrial", "Longeee" };
+
     static void RegistraMapas()
     {
+        int i = UnityEngine.SceneManagement.SceneManager.sceneCountInBuildSettings;   // build indices follow on, without gaps
+        foreach (string mapa in mapasEmTiles)
+        {
+            for (int x = -1; x <= 1; x++)
+                for (int y = -1; y <= 1; y++)
+                {
+                    Host.RegisterScene(mapa + "_" + x + "x" + y, i++, Tile(x, y, false));
+                    Host.RegisterScene(mapa + "_" + x + "x" + y + "_det1", i++, Tile(x, y, true));
+                }
+            Host.RegisterScene(mapa + "_det1", i++, new ObjectSpec(mapa + "_det1"));
+            Host.RegisterScene(mapa + "_det2", i++, new ObjectSpec(mapa + "_det2"));
+            foreach (string q in new[] { "low", "mid", "high" })
+                Host.RegisterScene(mapa + "_skins_" + q, i++, new ObjectSpec(mapa + "_skins_" + q, typeof(CyveviaSkinManagerV2)));
+            Host.RegisterScene(mapa + "_ads_high", i++, new ObjectSpec(mapa + "_ads_high", typeof(anunciosCyveviaPontos)));
+        }
+        Host.RegisterScene("pool_umbrellas_high", i++, new ObjectSpec("pool_umbrellas_high"));
+        Host.RegisterPrefab("CyveviaChuvaMaterialsPrefab", new ObjectSpec("CyveviaChuvaMaterialsPrefab", typeof(CyveviaChuvaMaterialsManager)));
+    }
+
+    // a tile root "{X}x{Y}" (detail: "{X}x{Y}_det1") with CYVEVIATile; a tile has a trigger on each side for its neighbours
+    static ObjectSpec Tile(int x, int y, bool detalhes)
+    {
+        string nome = x + "x" + y + (detalhes ? "_det1" : "");
+        var raiz = new ObjectSpec(nome, typeof(CYVEVIATile))
+        {
+            init = g => { var t = g.GetComponent<CYVEVIATile>(); t.coordX = x; t.coordY = y; t.ehCenaDeDetalhes = detalhes; }
+        };
+        if (!detalhes)
+            foreach (int lado in new[] { 4, 6, 8, 2 })
+                raiz.With(new ObjectSpec("trigger" + lado, typeof(CYVEVIATile_Trigger))
+                {
+                    init = g => { var t = g.GetComponent<CYVEVIATile_Trigger>(); t.tipoTile = lado; t.scriptTile = g.transform.parent.GetComponent<CYVEVIATile>(); }
+                });
+        return raiz;
     }
 }

@@ -429,6 +429,7 @@ namespace UnityEngine
             if (!(parent is null)) { g.tr.parentField = parent; parent.children.Add(g.tr); }
             foreach (var t in s.components ?? Type.EmptyTypes) g.AddComponent(t);
             foreach (var ch in s.children) Make(ch, g.tr);
+            s.init?.Invoke(g);
         }
     }
 }

@@ -12,6 +12,7 @@ namespace UnityEngine
         public string tag;
         public bool active = true;
         public Type[] components;
+        public Action<GameObject> init;   // run on the built object (after its children), before Awake: field values, positions
         public List<ObjectSpec> children = new List<ObjectSpec>();
         public ObjectSpec(string name, params Type[] components) { this.name = name; this.components = components; }
         public ObjectSpec With(params ObjectSpec[] children) { this.children.AddRange(children); return this; }

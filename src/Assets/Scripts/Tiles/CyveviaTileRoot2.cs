@@ -53,6 +53,7 @@ public class CyveviaTileRoot2 : MonoBehaviour {
 
                 GerenciaTiles.Loga ("Posição da cena " + nomeDaCena + " solta: " + tileCarregada.transform.position.ToString ());
                 tileCarregada.transform.position = transform.position;
+                jaTemChild = true;
                 GerenciaTiles.Loga ("Posição da cena " + nomeDaCena + " encaixada: " + tileCarregada.transform.position.ToString ());
 
                 Async.Run (() => {

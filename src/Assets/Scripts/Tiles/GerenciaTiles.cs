@@ -95,7 +95,6 @@ public class GerenciaTiles : MonoBehaviour {
 			jaCarregouCenaInicial = true;
 			Async.Run (() => CyveviaMobileControls.AtualizaLuzesDaRua ());
 			DynamicGI.UpdateEnvironment ();
-			contadorCenasCarregando--;
 			objCenaCarregada.GetComponent<CYVEVIATile> ().jaEncaixouOTile = true;
 			textoStatusTiles = "Carregou: " + sceneNameToLoad;
 		}
@@ -103,5 +102,6 @@ public class GerenciaTiles : MonoBehaviour {
 			if (Zebug.Zebugar)
 				Zebug.LogError ("falhou " + sceneNameToLoad + " - Nao achou o obj dela!");
 		}
+		contadorCenasCarregando--;
 	}
 }
