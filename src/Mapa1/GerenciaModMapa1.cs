@@ -485,7 +485,7 @@ public class GerenciaModMapa1 : MonoBehaviour {
                     bool seriaRightBlinker = parserP.ReadValue(defaults, "rightBlinker", false);
                     int seriaIntervalo = parserP.ReadValue(defaults, "spawnInterval", 5);
                     bool seriaUsarVelocidade = parserP.ReadValue(defaults, "applySpeedMultiplier", false);
-                    float seriaVelocidade = parserP.ReadValue(defaults, "speedMultiplier", 1);
+                    float seriaVelocidade = (float)parserP.ReadValue(defaults, "speedMultiplier", 1d);
                     //12/12/2019, snippet pra executar o spawn system da maneira antiga mas dentro do CYVEVIA igual do EFG, resolve os problemas das tonhas de 3d errada
                     //o usuario nao coloca mais os caminhos dentro do GenericSystemAISpawnPointsCars, ele so adciona aqui esse section e todo mundo eh feliz
                     //busca tds os pontos em uma ordem
