@@ -1,0 +1,73 @@
+using UnityEngine;
+using Xunit;
+
+public class ClimaTests : MundoTeste
+{
+    [Fact] // B1
+    public void ChuvaSegueACameraEMostraSoOTipoAtual()
+    {
+        CyveviaMobileControls.TahChovendo = true;
+        CyveviaMobileControls.TipoChuva = 2;
+        CenaDeTeste(Obj("Main Camera", g => g.transform.position = new Vector3(1, 2, 3), typeof(Camera)), new ObjectSpec("chuva", typeof(CyveviaChuva)));
+        var chuva = Ache<CyveviaChuva>();
+        Frames(1);
+        Assert.Equal(new Vector3(1, 2, 3), chuva.transform.position);
+        Assert.True(chuva.chuvaMedia.activeSelf);
+        Assert.False(chuva.chuvaLeve.activeSelf || chuva.chuvaPesada.activeSelf);
+        CyveviaMobileControls.TahChovendo = false;
+        Frames(1);
+        Assert.False(chuva.chuvaMedia.activeSelf);
+    }
+
+    [Fact] // B2
+    public void RuaMolhadaTrocaOShaderNaChuvaEVoltaNoSeco()
+    {
+        CyveviaMobileControls.molharAsfalto = true;
+        CyveviaMobileControls.gpusIntelIntegradas = false;
+        CyveviaMobileControls.tipoAmbiente = CyveviaMobileControls.TipoDataHoraClima.SimplesStaticSkybox;
+        CyveviaMobileControls.TahChovendo = false;
+        var a = Shader.Find("A");
+        CenaDeTeste(Cam(), new ObjectSpec("CyveviaChuvaMaterialsPrefab", typeof(CyveviaChuvaMaterialsManager)),
+            Obj("rua", g => g.GetComponent<MeshRenderer>().sharedMaterials = new[] { new Material(a), new Material(a) }, typeof(MeshRenderer), typeof(AplicaShaderChuvaRuaTipo1)));
+        var s = CyveviaChuvaMaterialsManager.instance.shaderChuvaTipo1;
+        var rua = GameObject.Find("rua").GetComponent<MeshRenderer>();
+        CyveviaMobileControls.TahChovendo = true;
+        Frames(850);
+        Assert.All(rua.sharedMaterials, m => Assert.Same(s, m.shader));
+        CyveviaMobileControls.TahChovendo = false;
+        Frames(600);
+        Assert.All(rua.sharedMaterials, m => Assert.Same(a, m.shader));
+    }
+
+    [Fact] // B4
+    public void ObjetoSoAtivoNaChuva()
+    {
+        CyveviaMobileControls.TahChovendo = true;
+        CenaDeTeste(Cam(), new ObjectSpec("poca", typeof(SoAtivarNaChuva)));
+        var poca = Ache<SoAtivarNaChuva>();
+        poca.objeto.SetActive(false);
+        Frames(251);
+        Assert.True(poca.objeto.activeSelf);
+        CyveviaMobileControls.TahChovendo = false;
+        Frames(750);
+        Assert.False(poca.objeto.activeSelf);
+    }
+
+    [Theory] // B5
+    [InlineData(0, false, true, false)]
+    [InlineData(1, false, true, true)]
+    [InlineData(2, true, false, true)]
+    public void QualidadeDaAguaPelaPreferencia(int agua, bool pc, bool simples, bool aguaBasica)
+    {
+        Inicia();
+        CyveviaPrefs.SetInt("agua", agua);
+        CenaDeTeste(Cam(), new ObjectSpec("aguaPC", typeof(CyveviaDesativaAguaPC)),
+            new ObjectSpec("aguaSimples", typeof(CyveviaDesativaAguaSimples), typeof(WaterBasicCYVEVIA)),
+            new ObjectSpec("aguaSimples2", typeof(CyveviaDesativaAguaSimples2), typeof(WaterBasicCYVEVIA)));
+        Frames(1);
+        Assert.Equal(pc, GameObject.Find("aguaPC") != null);
+        Assert.Equal(simples, GameObject.Find("aguaSimples") != null);
+        Assert.Equal(aguaBasica, GameObject.Find("aguaSimples2").GetComponent<WaterBasicCYVEVIA>() != null);
+        Assert.Null(GameObject.Find("aguaSimples2").GetComponent<CyveviaDesativaAguaSimples2>());
+    }
+}
