@@ -25,6 +25,10 @@ public static partial class Cenas
             Host.RegisterScene(mapa + "_ads_high", i++, new ObjectSpec(mapa + "_ads_high", typeof(anunciosCyveviaPontos)));
         }
         Host.RegisterScene("pool_umbrellas_high", i++, new ObjectSpec("pool_umbrellas_high"));
+        // the console's post-processing presets (e1-e3, eu/eca/ec/el/er/ev 1-3)
+        foreach (string efeito in new[] { "Cyvevia1", "UE", "Camera1", "Cry", "Lomo", "Realistic", "Vice" })
+            foreach (string q in efeito == "Cyvevia1" ? new[] { "" } : new[] { "_Low", "_Med", "_High" })
+                Host.RegisterResource("XXPCEfeitosV2/" + efeito + q, new UnityEngine.Rendering.PostProcessing.PostProcessProfile { name = efeito + q });
         Host.RegisterPrefab("CyveviaChuvaMaterialsPrefab", new ObjectSpec("CyveviaChuvaMaterialsPrefab", typeof(CyveviaChuvaMaterialsManager)));
     }
 
