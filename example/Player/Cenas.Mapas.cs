@@ -25,6 +25,10 @@ public static partial class Cenas
             Host.RegisterScene(mapa + "_ads_high", i++, new ObjectSpec(mapa + "_ads_high", typeof(anunciosCyveviaPontos)));
         }
         Host.RegisterScene("pool_umbrellas_high", i++, new ObjectSpec("pool_umbrellas_high"));
+        // the static skies (day 0-17, night 0-2, rainy day 0-4)
+        foreach (var (pasta, max) in new[] { ("imgsSkyBoxDia", 17), ("imgsSkyBoxNoite", 2), ("imgsSkyBoxDiaChuva", 4) })
+            for (int c = 0; c <= max; c++)
+                Host.RegisterResource(pasta + "/" + c, new Material(Shader.Find("Skybox/6 Sided")) { name = pasta + "/" + c });
         // the console's post-processing presets (e1-e3, eu/eca/ec/el/er/ev 1-3)
         foreach (string efeito in new[] { "Cyvevia1", "UE", "Camera1", "Cry", "Lomo", "Realistic", "Vice" })
             foreach (string q in efeito == "Cyvevia1" ? new[] { "" } : new[] { "_Low", "_Med", "_High" })

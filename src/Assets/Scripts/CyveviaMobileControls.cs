@@ -1066,7 +1066,7 @@ public class CyveviaMobileControls : MonoBehaviour
         posicaoEscondida = new Vector3(0, -900f, 0);
 
         tgForcasRodasAltaVelocidade.isOn = CyveviaPrefs.GetBool("segurarRodasEmAltaVelocidade", true);
-        sliderForcaRodasAltaVelocidade.value = Mathf.Clamp(CyveviaPrefs.GetInt("divisorRodasEmAltaVelocidade", 6), 2, 11);
+        sliderForcaRodasAltaVelocidade.value = Mathf.Clamp(CyveviaPrefs.GetFloat("divisorRodasEmAltaVelocidade", 6), 2, 11);
 
         tgSteeringHelp.isOn = CyveviaPrefs.GetBool("usarSteeringHelp", true);
         sldMaxTiltDeviceAngle.value = CyveviaPrefs.GetFloat("ctrlTiltMaxTiltDeviceAngle", 0.9f);
@@ -1729,6 +1729,7 @@ public class CyveviaMobileControls : MonoBehaviour
 
 
         volumeConfigurado = CyveviaPrefs.GetFloat("volume", 1.0f);
+        AtualizaVolume();
         taPausado = false;
         AtivaPausa(taPausado);
 
@@ -4002,7 +4003,7 @@ public class CyveviaMobileControls : MonoBehaviour
             cameraAtual.allowHDR = TahUsandoEfeitos();
             cameraAtual.allowMSAA = usarAntialiasing;
         }
-        RenderSettings.fog = false;
+        RenderSettings.fog = usarFog;
         switch (usarEfeitos) {
             case tiposEfeios.Nenhum:
                 //Sem efeitos, no antialiasing

@@ -59,7 +59,7 @@ public class ClimaTests : MundoTeste
     [InlineData(2, true, false, true)]
     public void QualidadeDaAguaPelaPreferencia(int agua, bool pc, bool simples, bool aguaBasica)
     {
-        Inicia();
+        Comeca();
         CyveviaPrefs.SetInt("agua", agua);
         CenaDeTeste(Cam(), new ObjectSpec("aguaPC", typeof(CyveviaDesativaAguaPC)),
             new ObjectSpec("aguaSimples", typeof(CyveviaDesativaAguaSimples), typeof(WaterBasicCYVEVIA)),

@@ -88,5 +88,11 @@ public class ConsoleTests : MundoTeste
         Host.HoldKey(KeyCode.LeftAlt, false);
         Frames(2);
         Assert.False(painel.activeSelf);
+
+        Pc.ClicouScreenshot(false);
+        Frames(60);
+        var fotos = System.IO.Directory.GetFiles(ProtonPaths.pastaScreenshots, "*.png");
+        Assert.Single(fotos);
+        Assert.Matches(@"^\d{8}-\d{6}\.png$", System.IO.Path.GetFileName(fotos[0]));
     }
 }

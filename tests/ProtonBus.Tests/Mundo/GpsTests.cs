@@ -25,7 +25,7 @@ public class GpsTests : MundoTeste
     [Fact] // D2
     public void SoALinhaEscolhidaFicaNoGps()
     {
-        Inicia();
+        Comeca();
         CyveviaPrefs.SetString("entrypoint", "L2");
         CenaDeTeste(Cam(), Obj("rootGPS", g => g.GetComponent<rootGPS>().tdsAsLinhas = new[] { g.transform.GetChild(0).gameObject, g.transform.GetChild(1).gameObject }, typeof(rootGPS))
             .With(new ObjectSpec("L1"), new ObjectSpec("L2") { active = false }));

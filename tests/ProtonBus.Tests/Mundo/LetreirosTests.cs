@@ -14,7 +14,7 @@ public class LetreirosTests : MundoTeste
     [Fact] // C1
     public void LetreiroPersonalizadoAlternaAsTresFases()
     {
-        Inicia();
+        Comeca();
         string dest = Path.Combine(Application.persistentDataPath, "dest", "0");
         Directory.CreateDirectory(dest);
         for (int i = 1; i <= 3; i++) File.WriteAllBytes(Path.Combine(dest, i + ".png"), new Texture2D(i, i).EncodeToPNG());
@@ -39,7 +39,7 @@ public class LetreirosTests : MundoTeste
     [Fact] // C1: the map's own sign, from Resources
     public void LetreiroEmbutidoDoMapaVemDosResources()
     {
-        Inicia();
+        Comeca();
         CyveviaPrefs.SetInt("letreiro", -1);
         CyveviaPrefs.SetString("mapa", "Uipe");
         CyveviaPrefs.SetString("entrypoint", "L5");

@@ -6,7 +6,7 @@ public class ModMapaTests : MundoTeste
 {
     void Mapa(string ini)
     {
-        Inicia();
+        Comeca();
         Mods("maps/t.ini", ini);
         Mods("maps/S/tiles/0x0/entrypoints.txt", "[entrypoint_1]\nname=L1\nposX=10\n");
         Mods("maps/S/tiles/0x0/busstops/a.txt", "[busstop]\nname=P1\nposZ=5\nradius=3\nisFirstStop=1\n[standing_1]\nposX=6\n");
@@ -56,7 +56,7 @@ public class ModMapaTests : MundoTeste
     [InlineData("", "nenhum.ini")]
     public void MapaModIncompativelOuAusenteVoltaAoMenu(string ini, string mapamod)
     {
-        Inicia();
+        Comeca();
         Mods("maps/t.ini", ini);
         CyveviaPrefs.SetString("mapamod", mapamod);
         CenaDeTeste(Cam(), new ObjectSpec("GerenciaModMapa1", typeof(GerenciaModMapa1)));

@@ -7,6 +7,9 @@ using UnityEngine.SceneManagement;
 
 public abstract class MundoTeste : JogoTeste
 {
+    // the mods and data folders go to Documents when it exists (else to "/Proton Bus Mods", shared by every test)
+    protected MundoTeste() { Directory.CreateDirectory(Path.Combine(home, "Documents")); }
+
     protected static ObjectSpec Obj(string nome, Action<GameObject> init, params Type[] tipos) => new ObjectSpec(nome, tipos) { init = init };
 
     // the main camera, tagged as in the map scenes
@@ -16,9 +19,17 @@ public abstract class MundoTeste : JogoTeste
     // starts the player (unless the test did), then loads a scene of the test's own holding these objects
     protected void CenaDeTeste(params ObjectSpec[] objs)
     {
-        if (Cena == "") Inicia();
+        if (Cena == "") Comeca();
         RegistraCena("TesteMundo", objs);
         SceneManager.LoadScene("TesteMundo");
+        Frames(1);
+    }
+
+    // the player's start, then out of the menu (which saves its settings when it goes): the test's prefs come after
+    protected void Comeca()
+    {
+        Inicia();
+        SceneManager.LoadScene("saida");
         Frames(1);
     }
 

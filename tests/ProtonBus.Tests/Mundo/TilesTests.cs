@@ -20,7 +20,7 @@ public class TilesTests : MundoTeste
     [Fact] // A1
     public void CenaInicialCarregaATileDaLinhaNaOrigem()
     {
-        Inicia();
+        Comeca();
         RegistraCena("Aricanduva_0x0", new ObjectSpec("0x0", typeof(CYVEVIATile)) { init = g => g.transform.position = new Vector3(50, 0, 0) });
         Jogo();
         Frames(5);
@@ -35,7 +35,7 @@ public class TilesTests : MundoTeste
     [Fact] // A1: a tile whose root is missing, and the start from a saved game
     public void CenaInicialSemRaizOuDoSaveGame()
     {
-        Inicia();
+        Comeca();
         CyveviaPrefs.SetString("tileQueTemOEntryPoint", "7x7");
         Jogo();
         Frames(5);
@@ -58,7 +58,7 @@ public class TilesTests : MundoTeste
     [Fact] // A2
     public void TriggerCarregaAVizinhaDoLadoDaCamera()
     {
-        Inicia();
+        Comeca();
         CyveviaPrefs.SetString("tileQueTemOEntryPoint", "0x0");
         Jogo();
         Frames(5);
@@ -78,7 +78,7 @@ public class TilesTests : MundoTeste
     [Fact] // A3
     public void TileLongeDescarregaSoComCameraInternaEDetalhesEncaixam()
     {
-        Inicia();
+        Comeca();
         CyveviaPrefs.SetInt("usarDetalhesExtras1", 1);
         JogoCom(Cam(typeof(MouseOrbitCSHARP)));
         Frames(150);
@@ -112,7 +112,7 @@ public class TilesTests : MundoTeste
     [InlineData(0, false)]
     public void DetalhesDoMapaInteiro(int usar, bool carrega)
     {
-        Inicia();
+        Comeca();
         CyveviaPrefs.SetString("mapa", "Uipe");
         CyveviaPrefs.SetInt("usarDetalhesExtras1", usar);
         Jogo(new ObjectSpec("load_det1", typeof(load_det1)));

@@ -1,0 +1,196 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class HubTests : MundoTeste
+{
+    // the game scene's camera and hub (CyveviaMobileControls), after the player's start
+    void Jogo(params ObjectSpec[] extras)
+    {
+        if (Cena == "") Comeca();
+        CyveviaCanvasPC.consoleAtivo = false;
+        var objs = new System.Collections.Generic.List<ObjectSpec> { Cam(typeof(MouseOrbitCSHARP)), Obj("hub", g =>
+        {   // the wheel-force slider of the scene goes from 2 to 11
+            var s = new GameObject("sliderForcaRodasAltaVelocidade").AddComponent<Slider>();
+            s.minValue = 2; s.maxValue = 11;
+            g.GetComponent<CyveviaMobileControls>().sliderForcaRodasAltaVelocidade = s;
+        }, typeof(CyveviaMobileControls)) };
+        objs.AddRange(extras);
+        CenaDeTeste(objs.ToArray());
+        Frames(2);
+    }
+
+    static CyveviaMobileControls Hub => CyveviaMobileControls.instance;
+
+    [Theory] // G1
+    [InlineData(40, 50f, 0f)]
+    [InlineData(300, 300f, 120f)]
+    public void DistanciaVisivelDaOPlanoDistanteDaCamera(int distancia, float far, float decorativos)
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("distanciaVisivel", distancia);
+        CyveviaPrefs.SetFloat("camera_near_clip_plane", 0.5f);
+        Jogo();
+        Assert.Equal(far, Camera.main.farClipPlane);
+        Assert.Equal(decorativos, Camera.main.layerCullDistances[21]);
+        Assert.Equal(0.5f, Camera.main.nearClipPlane);
+    }
+
+    [Fact] // G1: prefs and switch files into the hub's settings
+    public void PreferenciasEArquivosViramAjustes()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("tahChovendo", 1);
+        CyveviaPrefs.SetInt("jogarANoite", 1);
+        CyveviaPrefs.SetInt("usarFog", 1);
+        CyveviaPrefs.SetFloat("volume", 0.4f);
+        CyveviaPrefs.SetInt("tipoAmbiente", 0);
+        Mods("showdebug.txt", "");
+        Mods("intelgpu.txt", "");
+        Jogo();
+        Assert.True(CyveviaMobileControls.TahChovendo);
+        Assert.Equal(3, CyveviaMobileControls.TipoChuva);
+        Assert.True(CyveviaMobileControls.EhNoite);
+        Assert.True(CyveviaMobileControls.showDebugOnScreen);
+        Assert.True(CyveviaMobileControls.gpusIntelIntegradas);
+        Assert.False(CyveviaMobileControls.gerarModCodificadoC1);
+        Assert.True(CyveviaMobileControls.esconderControlesMobile);
+        Assert.Equal(CyveviaMobileControls.TipoDataHoraClima.SimplesStaticSkybox, CyveviaMobileControls.tipoAmbiente);
+        Assert.True(RenderSettings.fog);
+        Assert.Equal(0.4f, AudioListener.volume);
+
+        Hub.sliderForcaRodasAltaVelocidade.value = 9;
+        Hub.SalvaControles();
+        Reinicia();
+        Jogo();
+        Assert.Equal(9f, Hub.sliderForcaRodasAltaVelocidade.value);
+    }
+
+    [Fact] // G2
+    public void MapaTrazTrafegoSkinsEAnuncios()
+    {
+        Comeca();
+        CyveviaPrefs.SetString("mapa", "Uipe");
+        CyveviaPrefs.SetInt("configAIBuses", 2);
+        CyveviaPrefs.SetInt("configAICarros", 1);
+        CyveviaPrefs.SetInt("usarSkinsDoMapa", 1);
+        CyveviaPrefs.SetInt("usarGuardaChuva", 1);
+        Jogo();
+        Assert.True(GerenciaTiles.isScene_CurrentlyLoaded("Uipe_skins_high"));
+        Assert.True(GerenciaTiles.isScene_CurrentlyLoaded("Uipe_ads_high"));
+        Assert.True(GerenciaTiles.isScene_CurrentlyLoaded("pool_umbrellas_high"));
+        Assert.NotNull(GameObject.Find("AIVehicles_mid(Clone)"));
+        Assert.NotNull(GameObject.Find("AIBuses_high(Clone)"));
+        Assert.NotNull(anunciosCyveviaPontos.instance);
+    }
+
+    [Fact] // G3
+    public void CeuEstaticoDoDiaETrocaDeCeu()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("tipoAmbiente", 0);
+        CyveviaPrefs.SetInt("jogarANoite", 0);
+        CyveviaPrefs.SetInt("tahChovendo", 0);
+        CyveviaPrefs.SetInt("indexCeu", 3);
+        Jogo();
+        Assert.Equal("imgsSkyBoxDia/3", RenderSettings.skybox.name);
+        CyveviaMobileControls.ClicouTrocaCeu();
+        Assert.Equal("imgsSkyBoxDia/4", RenderSettings.skybox.name);
+        Assert.Equal(4, CyveviaPrefs.GetInt("indexCeu", 0));
+    }
+
+    [Fact] // G5
+    public void RelogiosDeRuaAlternamHoraETemperatura()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("tipoAmbiente", 0);
+        Jogo(new ObjectSpec("relogio", typeof(Leguar.DotMatrix.DotMatrix)) { tag = "RelogiosDeRua" });
+        var tela = GameObject.Find("relogio").GetComponent<Leguar.DotMatrix.DotMatrix>().GetController();
+        Frames(60);
+        string primeiro = tela.CurrentText;
+        Frames(150);
+        string segundo = tela.CurrentText;
+        Assert.Matches(@"^\d+:\d+$", primeiro);
+        Assert.Equal((int)CyveviaMobileControls.temperaturaExterna + " C", segundo);
+    }
+
+    [Fact] // G9
+    public void TrocaLetreiroPersonalizadoCriaAPastaEAtualizaOLetreiro()
+    {
+        Comeca();
+        Directory.CreateDirectory(Path.Combine(Application.persistentDataPath, "dest", "0"));
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, "dest", "0", "intercity.txt"), "");
+        Jogo(new ObjectSpec("busao", typeof(MeshRenderer), typeof(TrocaItinerario)));
+        Hub.busaoJogador = Ache<TrocaItinerario>().gameObject;
+        CyveviaMobileControls.ehLetreiroRodoviario = false;
+        Hub.TrocaLetreiroAcima();
+        Assert.Equal(0, CyveviaPrefs.GetInt("letreiro", -1));
+        Assert.True(CyveviaMobileControls.ehLetreiroRodoviario);
+        Hub.TrocaLetreiroAcima();
+        Assert.True(Directory.Exists(Path.Combine(Application.persistentDataPath, "dest", "1")));
+        Assert.False(CyveviaMobileControls.ehLetreiroRodoviario);
+        Hub.TrocaLetreiro(-5);
+        Assert.Equal(-1, CyveviaPrefs.GetInt("letreiro", 0));
+    }
+
+    [Fact] // G10
+    public void BotaoDeScreenshotGravaAImagemE360SoNoModoComMaisAnuncios()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("modoFreeComMaisAnuncios", 0);
+        Jogo();
+        Host.PressButton("Screenshot");
+        Frames(2);
+        Assert.Matches(@"^\d{8}-\d{6}\.png$", Path.GetFileName(Assert.Single(Directory.GetFiles(ProtonPaths.pastaScreenshots))));
+        Host.HoldKey(KeyCode.LeftShift, true);
+        Host.PressButton("Screenshot");
+        Frames(2);
+        Assert.Empty(Directory.GetFiles(ProtonPaths.pastaScreenshots360));
+        CyveviaPrefs.SetInt("modoFreeComMaisAnuncios", 1);
+        Host.PressButton("Screenshot");
+        Frames(2);
+        Assert.EndsWith(".jpg", Assert.Single(Directory.GetFiles(ProtonPaths.pastaScreenshots360)));
+    }
+
+    [Fact] // G12 and G7: the pause button, and no game keys while Tab is held
+    public void PauseParaOTempoETabBloqueiaAsTeclas()
+    {
+        Jogo();
+        Host.PressButton("Pause");
+        Frames(2);
+        Assert.Equal(0f, Time.timeScale);
+        Host.PressButton("Pause");
+        Frames(2);
+        Assert.Equal(1f, Time.timeScale);
+        Host.HoldKey(KeyCode.Tab, true);
+        Host.HoldKey(KeyCode.LeftControl, true);
+        Host.PressButton("Pause");
+        Frames(2);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(CyveviaMobileControls.allowGameInput);
+        Assert.True(CyveviaMobileControls.apertandoCtrl);
+        Assert.True(CyveviaMobileControls.apertandoTeclaModificadoraGeral());
+    }
+
+    [Fact] // G11
+    public void ModificadorMaisEspacoDeixaAInterfaceTransparente()
+    {
+        CyveviaMobileControls.esconderControlesMobile = false;
+        Comeca();
+        Mods("mostrarControlesMobile.txt", "");
+        Jogo(new ObjectSpec("botao", typeof(Image)));
+        Hub.botoesDaUI = new[] { Ache<Image>() };
+        var botao = Hub.botoesDaUI[0];
+        Host.HoldKey(KeyCode.LeftControl, true);
+        Host.PressKey(KeyCode.Space);   // the game starts at 15%
+        Frames(2);
+        Assert.Equal(0f, botao.color.a);
+        Host.PressKey(KeyCode.Space);
+        Frames(2);
+        Assert.Equal(1f, botao.color.a);
+        Host.PressKey(KeyCode.Space);
+        Frames(2);
+        Assert.Equal(0.15f, botao.color.a);
+    }
+}
