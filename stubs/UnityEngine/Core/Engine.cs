@@ -30,6 +30,7 @@ namespace UnityEngine
 
         internal static void Clear()
         {
+            foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }   // made while the old ones went (OnDestroy)
             objects.Clear(); behaviours.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear();
             endOfFrame.Clear(); pollers.Clear(); created = null; assetMode = false; building = 0; buildScene = null; quitSent = false;
         }
