@@ -23,4 +23,51 @@ public class CenarioTests : MundoTeste
         Assert.False(filho.activeSelf);
         Assert.False(perto.activeSelf);
     }
+
+    [Theory] // A8
+    [InlineData(true)]
+    [InlineData(false)]
+    public void ArvoresMediasViramArvores3DSorteadas(bool arvores3D)
+    {
+        Comeca();
+        Host.RegisterPrefab("arvoreTeste", new ObjectSpec("ipe"));
+        CyveviaMobileControls.usarArvores3D = arvores3D;
+        CenaDeTeste(Cam(),
+            Obj("substituidor", g => g.GetComponent<CyveviaArvoreSubstituidor>().arvores1Medias = new[] { Resources.Load<GameObject>("arvoreTeste") }, typeof(CyveviaArvoreSubstituidor)),
+            new ObjectSpec("arvoreMedia") { tag = "Arvores1Medias", init = g => { g.transform.position = new Vector3(5, 0, 5); g.transform.localScale = new Vector3(2, 2, 2); } });
+        Frames(3);
+        var nova = GameObject.Find("ipe(Clone)");
+        Assert.Equal(arvores3D, nova != null);
+        Assert.Equal(!arvores3D, GameObject.Find("arvoreMedia") != null);
+        Assert.Equal(arvores3D, GameObject.Find("substituidor") != null);
+        if (arvores3D)
+        {
+            Assert.Equal(new Vector3(5, 0, 5), nova.transform.position);
+            Assert.Equal(new Vector3(2, 2, 2), nova.transform.localScale);
+        }
+    }
+
+    [Fact] // A8: objects made near the camera, from Resources, and dropped far from it
+    public void ObjetoAsyncApareceSoPertoDaCamera()
+    {
+        Comeca();
+        Host.RegisterPrefab("posteTeste", new ObjectSpec("poste"));
+        CenaDeTeste(Cam(), Obj("lugarDoPoste", g => { g.transform.position = new Vector3(100, 0, 0); g.GetComponent<InstanciaObjAsync>().resourcePath = "posteTeste"; }, typeof(InstanciaObjAsync)));
+        Frames(60);
+        var poste = GameObject.Find("lugarDoPoste/poste(Clone)");
+        Assert.Equal(new Vector3(100, 0, 0), poste.transform.position);
+        Camera.main.transform.position = new Vector3(1000, 0, 0);
+        Frames(350);
+        Assert.Null(GameObject.Find("lugarDoPoste/poste(Clone)"));
+    }
+
+    [Theory] // A8
+    [InlineData(10000, true)]
+    [InlineData(-1, false)]
+    public void ApareceDeVezEmNuncaPeloSorteio(int soFicaSeForMenorQue, bool fica)
+    {
+        CenaDeTeste(Cam(), Obj("raro", g => g.GetComponent<ApareceDeVezEmNunca>().soFicaSeForMenorQue = soFicaSeForMenorQue, typeof(ApareceDeVezEmNunca)));
+        Frames(1);
+        Assert.Equal(fica, GameObject.Find("raro") != null);
+    }
 }
