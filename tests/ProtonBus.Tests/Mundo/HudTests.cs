@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class HudTests : MundoTeste
+{
+    [Fact] // F3
+    public void SlidesComTabENumero()
+    {
+        Comeca();
+        Mods("slides/enabled.txt", "");
+        File.WriteAllBytes(ProtonPaths.pastaSlides + "2.png", new Texture2D(2, 2).EncodeToPNG());
+        CyveviaMobileControls.apertandoTab = true;
+        CenaDeTeste(Cam(), new ObjectSpec("slides", typeof(SlideFundoCanvas)));
+        var slides = Ache<SlideFundoCanvas>();
+        Frames(1);
+        Host.PressKey(KeyCode.Alpha2);
+        Frames(1);
+        Assert.Equal(2, slides.img.texture.width);
+        Assert.True(slides.obj.activeSelf);
+        Host.PressKey(KeyCode.Alpha5);
+        Frames(1);
+        Assert.Null(slides.img.texture);
+        Assert.False(slides.obj.activeSelf);
+        CyveviaMobileControls.apertandoTab = false;
+    }
+
+    [Fact] // F3
+    public void InfoMostraAjudaEContagens()
+    {
+        CyveviaMobileControls.mostrarInfo = true;
+        MEPAI_Traffic_System_Controller.currentCars = 3;
+        MEPAI_Traffic_System_Controller.maxCars = 10;
+        CenaDeTeste(Cam(), new ObjectSpec("info", typeof(Text), typeof(InfoDisplay)));
+        Frames(1);
+        var texto = Ache<InfoDisplay>().GetComponent<Text>();
+        Assert.Contains("Total de carros: 3/10", texto.text);
+        CyveviaMobileControls.mostrarInfo = false;
+        Frames(1);
+        Assert.False(texto.enabled);
+    }
+
+    [Fact] // F4
+    public void PontosDeOnibusRecebemAnunciosEmSequencia()
+    {
+        var t1 = new Texture2D(1, 1);
+        var t2 = new Texture2D(2, 2);
+        CenaDeTeste(Cam(), Obj("anuncios", g => g.GetComponent<anunciosCyveviaPontos>().texturasPontoAqui = new Texture[] { t1, t2 }, typeof(anunciosCyveviaPontos)),
+            new ObjectSpec("ponto1", typeof(MeshRenderer), typeof(scriptTrocaTexPonto)),
+            new ObjectSpec("ponto2", typeof(MeshRenderer), typeof(scriptTrocaTexPonto)),
+            new ObjectSpec("ponto3", typeof(MeshRenderer), typeof(scriptTrocaTexPonto)));
+        Frames(1);
+        Assert.Same(t1, GameObject.Find("ponto1").GetComponent<MeshRenderer>().material.mainTexture);
+        Assert.Same(t2, GameObject.Find("ponto2").GetComponent<MeshRenderer>().material.mainTexture);
+        Assert.Same(t1, GameObject.Find("ponto3").GetComponent<MeshRenderer>().material.mainTexture);
+    }
+
+    [Fact] // F6
+    public void EpochContaSegundosDesde2018()
+    {
+        double esperado = (DateTime.UtcNow - new DateTime(2018, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
+        Assert.InRange(Epoch.Current(), esperado - 2, esperado + 2);
+        Assert.Equal(5, Epoch.SecondsElapsed(10, 15));
+    }
+}
