@@ -120,4 +120,37 @@ public class TilesTests : MundoTeste
         Assert.Equal(carrega, Carregada("Uipe_det1") && Carregada("Uipe_det2"));
         Assert.Equal(carrega, Raiz("load_det1") != null);
     }
+
+    [Theory] // G4
+    [InlineData(0, "poste", "posteReal")]
+    [InlineData(1, "posteReal", "poste")]
+    public void TileCarregadaFicaComAsLuzesDaRuaDoAmbiente(int ambiente, string fica, string sai)
+    {
+        Comeca();
+        RegistraCena("Aricanduva_0x0", new ObjectSpec("0x0", typeof(CYVEVIATile)).With(
+            new ObjectSpec("poste") { tag = "Nightlights" }, new ObjectSpec("posteReal") { tag = "RealNightlights" }, new ObjectSpec("semaforo_fVermelho")));
+        CyveviaMobileControls.tipoAmbiente = (CyveviaMobileControls.TipoDataHoraClima)ambiente;
+        CyveviaMobileControls.userQuerLuzesSemaforos = true;
+        Jogo();
+        Frames(5);
+        Assert.NotNull(GameObject.Find(fica));
+        Assert.Null(GameObject.Find(sai));
+        Assert.Equal(ambiente == 1, GameObject.Find("semaforo_fVermelho").GetComponent<Light>() != null);
+    }
+
+    [Fact] // G6
+    public void TerrenosDaTileRecebemOsAjustesDoJogador()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("terrPixelError", 9);
+        CyveviaPrefs.SetInt("terrTreeDist", 500);
+        CyveviaPrefs.SetInt("terrDetalhes", 0);
+        RegistraCena("Aricanduva_0x0", new ObjectSpec("0x0", typeof(CYVEVIATile)).With(new ObjectSpec("chao", typeof(Terrain))));
+        Jogo(new ObjectSpec("hub", typeof(CyveviaMobileControls)));
+        Frames(5);
+        var chao = Ache<Terrain>();
+        Assert.Equal(9f, chao.heightmapPixelError);
+        Assert.Equal(500f, chao.treeDistance);
+        Assert.False(chao.drawTreesAndFoliage);
+    }
 }
