@@ -193,4 +193,36 @@ public class HubTests : MundoTeste
         Frames(2);
         Assert.Equal(0.15f, botao.color.a);
     }
+
+    [Fact] // G8
+    public void TrocarALinhaNoDropLevaOOnibusAoPontoDeEntrada()
+    {
+        Comeca();
+        CyveviaPrefs.SetString("entrypoint", "L1");
+        CyveviaPrefs.SetInt("reposicionarOnibus", 1);
+        CyveviaPrefs.SetInt("letreiro", 3);
+        var gps = Obj("rootGPS", g => g.GetComponent<rootGPS>().tdsAsLinhas = new[] { g.transform.GetChild(0).gameObject, g.transform.GetChild(1).gameObject }, typeof(rootGPS))
+            .With(new ObjectSpec("L1"), new ObjectSpec("L2"));
+        var entradas = Obj("Entrypoints", g => g.GetComponent<rootEntrypoints>().entrypointsFilhos = new[] { g.transform.GetChild(0).gameObject, g.transform.GetChild(1).gameObject }, typeof(rootEntrypoints))
+            .With(new ObjectSpec("L1"), new ObjectSpec("L2") { init = g => g.transform.position = new Vector3(100, 0, 50) });
+        CenaDeTeste(Cam(typeof(MouseOrbitCSHARP)), entradas, gps, new ObjectSpec("busao", typeof(MeshRenderer), typeof(TrocaItinerario)),
+            Obj("hub", g =>
+            {   // the line dropdown of the hub's canvas: its caption is textoEntrypoint, a change calls AlterouDropEntrypoints
+                var hub = g.GetComponent<CyveviaMobileControls>();
+                hub.dropEntrypoints = new GameObject("dropEntrypoints").AddComponent<Dropdown>();
+                hub.textoEntrypoint = hub.dropEntrypoints.captionText = new GameObject("textoEntrypoint").AddComponent<Text>();
+                hub.dropEntrypoints.onValueChanged.AddListener(_ => hub.AlterouDropEntrypoints());
+            }, typeof(CyveviaMobileControls)));
+        Frames(2);
+        Hub.busaoJogador = GameObject.Find("busao");
+        Assert.Equal(new[] { "...", "L1", "L2" }, Hub.dropEntrypoints.options.ConvertAll(o => o.text));
+        Hub.dropEntrypoints.value = 2;
+        Assert.Equal("L2", CyveviaPrefs.GetString("entrypoint", ""));
+        Assert.Equal(-1, CyveviaPrefs.GetInt("letreiro", 0));
+        Assert.Equal(new Vector3(100, 0, 50), Hub.busaoJogador.transform.position);
+        Assert.False(GameObject.Find("Entrypoints").transform.GetChild(0).gameObject.activeSelf);
+        var linhas = Ache<rootGPS>().tdsAsLinhas;
+        Assert.True(linhas[1].activeSelf && !linhas[0].activeSelf);
+        Assert.Equal(0, Hub.dropEntrypoints.value);
+    }
 }
