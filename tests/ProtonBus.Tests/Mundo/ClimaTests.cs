@@ -70,4 +70,25 @@ public class ClimaTests : MundoTeste
         Assert.Equal(aguaBasica, GameObject.Find("aguaSimples2").GetComponent<WaterBasicCYVEVIA>() != null);
         Assert.Null(GameObject.Find("aguaSimples2").GetComponent<CyveviaDesativaAguaSimples2>());
     }
+
+    [Fact] // B3
+    public void ChuvaEscorreNoParaBrisaDoJogador()
+    {
+        var gotas = new Texture[] { new Texture2D(1, 1), new Texture2D(2, 2), new Texture2D(3, 3) };
+        var mat = new Material(Shader.Find("Vidro"));
+        CyveviaMobileControls.TahChovendo = false;
+        CyveviaMobileControls.TipoChuva = 3;
+        CenaDeTeste(Cam(), new ObjectSpec("busao") { tag = "Player" }.With(new ObjectSpec("parabrisa_windows_wet_", typeof(MeshRenderer)), new ObjectSpec("lataria", typeof(MeshRenderer))),
+            Obj("chuvaVidros", g => { var c = g.GetComponent<CyveviaChuvaVidrosJogadorUltra>(); c._mat = mat; c._texture = gotas; c.textureName = "_MainTex"; }, typeof(CyveviaChuvaVidrosJogadorUltra)));
+        Frames(3);
+        var vidro = GameObject.Find("parabrisa_windows_wet_").GetComponent<MeshRenderer>();
+        Assert.Same(mat, vidro.sharedMaterial);
+        Assert.NotSame(mat, GameObject.Find("lataria").GetComponent<MeshRenderer>().sharedMaterial);
+        Assert.Null(mat.mainTexture);
+        CyveviaMobileControls.TahChovendo = true;
+        Frames(2);
+        Assert.Same(gotas[1], mat.mainTexture);
+        Frames(2);
+        Assert.Same(gotas[0], mat.mainTexture);
+    }
 }

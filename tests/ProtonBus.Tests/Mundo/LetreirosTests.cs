@@ -85,4 +85,26 @@ public class LetreirosTests : MundoTeste
         var r = Ache<LetreiroRolante1>().GetComponent<MeshRenderer>();
         Assert.Equal(0.05f, r.materials[0].GetTextureOffset("_MainTex").x, 2);
     }
+
+    [Fact] // C2
+    public void LetreiroAntigoTrocaDestinoComHomeEEnd()
+    {
+        Texture[] Tex(params int[] lados) => System.Array.ConvertAll(lados, n => (Texture)new Texture2D(n, n));
+        var destinos = new[] { new TrocaItinerarioOld.DestinoLetreiro { texturasLetreiro = Tex(1, 2, 3) }, new TrocaItinerarioOld.DestinoLetreiro { texturasLetreiro = Tex(4, 5) } };
+        CenaDeTeste(Cam(), Obj("busao", g => { var t = g.GetComponent<TrocaItinerarioOld>(); t.destinosLetreiro = destinos; t.meshsLetreiros = new Renderer[] { g.GetComponent<MeshRenderer>() }; },
+            typeof(MeshRenderer), typeof(TrocaItinerarioOld)));
+        var r = Ache<TrocaItinerarioOld>().GetComponent<MeshRenderer>();
+        AteOSegundo(2.4f);
+        Assert.Equal(2, Lado(r));
+        Host.PressKey(KeyCode.Home);
+        Frames(1);
+        AteOSegundo(4.7f);
+        Assert.Equal(4, Lado(r));    // floor(4.7/2.33) % 2 = 0
+        AteOSegundo(7.0f);
+        Assert.Equal(5, Lado(r));
+        Host.PressKey(KeyCode.End);
+        Frames(1);
+        AteOSegundo(9.4f);
+        Assert.Equal(2, Lado(r));    // the first destination again: floor(9.4/2.33) % 3 = 1
+    }
 }
