@@ -54,4 +54,48 @@ public class CamerasTests : MundoTeste
         Assert.True(troca.ListaDeOnibus[1].activeSelf);
         Assert.False(troca.ListaDeOnibus[0].activeSelf);
     }
+
+    static ObjectSpec Em(string nome, Vector3 pos, params System.Type[] tipos) => Obj(nome, g => g.transform.position = pos, tipos);
+
+    [Fact] // E2
+    public void CameraOrbitaOAlvoOlhandoPraEle()
+    {
+        CenaDeTeste(Cam(), Em("alvo", new Vector3(0, 0, 10)),
+            Obj("orbita", g => g.GetComponent<CyveviaCamera>().target = GameObject.Find("alvo"), typeof(CyveviaCamera)));
+        var orbita = Ache<CyveviaCamera>().transform;
+        Frames(50);
+        Assert.Equal(10f, Vector3.Distance(orbita.position, new Vector3(0, 0, 10)), 3);
+        Assert.NotEqual(0f, orbita.position.x);
+        Assert.True(Vector3.Dot(orbita.forward, (new Vector3(0, 0, 10) - orbita.position).normalized) > 0.99f);
+    }
+
+    [Fact] // E4
+    public void CamerasQueSeguem()
+    {
+        CenaDeTeste(Obj("Main Camera", g => { g.transform.position = new Vector3(7, 5, 9); g.GetComponent<Camera>().fieldOfView = 42; }, typeof(Camera)) ,
+            new ObjectSpec("sombra", typeof(SegueCameraExcetoNoY)),
+            Obj("camRetrovisor", g => g.GetComponent<AcompanhaCamera>().objCamPraAcompanhar = GameObject.Find("Main Camera").transform, typeof(Camera), typeof(AcompanhaCamera)),
+            Obj("seguidora", g => g.GetComponent<SmoothFollow2>().target = GameObject.Find("Main Camera").transform, typeof(SmoothFollow2)));
+        Frames(200);
+        Assert.Equal(new Vector3(7, 0, 9), GameObject.Find("sombra").transform.position);
+        var retro = Ache<AcompanhaCamera>();
+        Assert.Equal(new Vector3(7, 5, 9), retro.transform.position);
+        Assert.Equal(42f, retro.GetComponent<Camera>().fieldOfView);
+        Assert.True(Vector3.Distance(new Vector3(7, 8, 6), GameObject.Find("seguidora").transform.position) < 0.01f);
+    }
+
+    [Theory] // E6
+    [InlineData(true, 2)]
+    [InlineData(false, 3)]
+    public void EspelhoOtimizadoRenderizaDeTantosEmTantosQuadros(bool importante, int periodo)
+    {
+        CyveviaMobileControls.otimizarEspelhos = true;
+        CyveviaMobileControls.mostrarEspelhosVirtuais = false;
+        CenaDeTeste(Cam(), Obj("espelho", g => g.GetComponent<ativadorCamEspelho>().ehEspelhoImportante = importante, typeof(Camera), typeof(ativadorCamEspelho)));
+        var cam = Ache<ativadorCamEspelho>().GetComponent<Camera>();
+        Frames(1);
+        int ligada = 0;
+        for (int i = 0; i < 12; i++) { Frames(1); if (cam.enabled) ligada++; }
+        Assert.Equal(12 / periodo, ligada);
+    }
 }
