@@ -64,4 +64,35 @@ public class HudTests : MundoTeste
         Assert.InRange(Epoch.Current(), esperado - 2, esperado + 2);
         Assert.Equal(5, Epoch.SecondsElapsed(10, 15));
     }
+
+    [Fact] // F5: with the ambient sound on
+    public void SonsDoCenarioTocam()
+    {
+        CyveviaMobileControls.usarSomAmbiente = true;
+        var anuncio = AudioClip.Create("anuncio", 44100 * 25, 1, 44100, false);   // 25 s: still playing at 31 s whenever it started (10-30 s)
+        CenaDeTeste(Cam(),
+            Obj("terminal", g => g.GetComponent<SomTerminal>().sons = new[] { anuncio }, typeof(AudioSource), typeof(SomTerminal)),
+            Obj("carroParado", g => { var s = g.GetComponent<somCarroAleatorioTocaOuNao>(); s.chanceEm100 = 100; s.meuSom = g.GetComponent<AudioSource>(); s.meuSom.clip = anuncio; },
+                typeof(AudioSource), typeof(somCarroAleatorioTocaOuNao)));
+        var radio = GameObject.Find("carroParado").GetComponent<AudioSource>();
+        Assert.True(radio.enabled && radio.loop && radio.isPlaying);
+        var terminal = Ache<SomTerminal>().GetComponent<AudioSource>();
+        Assert.False(terminal.isPlaying);
+        Frames(1550);
+        Assert.True(terminal.isPlaying);
+    }
+
+    [Fact] // F5: with the ambient sound off
+    public void SemSomAmbienteOsSonsSeCalam()
+    {
+        CyveviaMobileControls.usarSomAmbiente = false;
+        CenaDeTeste(Cam(), new ObjectSpec("terminal", typeof(AudioSource), typeof(SomTerminal)),
+            new ObjectSpec("motorParado", typeof(AudioSource), typeof(AtivaDesativaSomIdleEstacionado)),
+            Obj("carroParado", g => g.GetComponent<somCarroAleatorioTocaOuNao>().chanceEm100 = -1, typeof(somCarroAleatorioTocaOuNao)));
+        Frames(1);
+        Assert.Null(GameObject.Find("terminal"));
+        Assert.False(GameObject.Find("motorParado").GetComponent<AudioSource>().enabled);
+        Assert.False(Ache<somCarroAleatorioTocaOuNao>().meuSom.enabled);
+        CyveviaMobileControls.usarSomAmbiente = true;
+    }
 }
