@@ -225,4 +225,33 @@ public class HubTests : MundoTeste
         Assert.True(linhas[1].activeSelf && !linhas[0].activeSelf);
         Assert.Equal(0, Hub.dropEntrypoints.value);
     }
+
+    [Fact] // G8: on a tiled map the bus goes to the tile of the new line
+    public void TrocarALinhaNoMapaEmTilesCarregaATileDaLinha()
+    {
+        Comeca();
+        CyveviaPrefs.SetString("mapa", "Aricanduva");
+        CyveviaPrefs.SetString("tileQueTemOEntryPoint", "0x0");
+        CyveviaPrefs.SetInt("reposicionarOnibus", 1);
+        GerenciaTiles.contadorCenasCarregando = 0;
+        FloatingOrigin.TahAtivado = true;
+        RegistraCena("Aricanduva_1x1", Obj("1x1", g => g.transform.position = new Vector3(3000, 0, 3000), typeof(CYVEVIATile))
+            .With(Obj("L2", g => g.transform.localPosition = new Vector3(10, 0, 0))));
+        var linhas = Obj("LISTADELINHAS", g => { var l = g.GetComponent<rootListaDeLinhas>(); l.tdsAsLinhas = new[] { "L1", "L2" }; l.tdsOsTilesDasLinhas = new[] { "0x0", "1x1" }; }, typeof(rootListaDeLinhas));
+        CenaDeTeste(Cam(typeof(MouseOrbitCSHARP), typeof(FloatingOrigin)), new ObjectSpec("GerenciaTiles", typeof(GerenciaTiles)), linhas,
+            new ObjectSpec("busao", typeof(MeshRenderer), typeof(TrocaItinerario)), new ObjectSpec("hub", typeof(CyveviaMobileControls)));
+        Frames(5);
+        Hub.busaoJogador = GameObject.Find("busao");
+        Hub.textoEntrypoint.text = "L2";
+        Hub.dropEntrypoints.value = 2;
+        Hub.AlterouDropEntrypoints();
+        Frames(10);
+        Assert.Equal(new[] { "...", "L1", "L2" }, Hub.dropEntrypoints.options.ConvertAll(o => o.text));
+        Assert.False(GerenciaTiles.isScene_CurrentlyLoaded("Aricanduva_0x0"));
+        Assert.Equal(Vector3.zero, GameObject.Find("1x1").transform.position);
+        Assert.Equal(new Vector3(10, 0, 0), Hub.busaoJogador.transform.position);
+        Assert.Equal("1x1", CyveviaPrefs.GetString("tileQueTemOEntryPoint", ""));
+        Assert.Equal(MouseOrbitCSHARP.ZipoCamera.camExternaGiro, MouseOrbitCSHARP.CYVEVIA_SelCamera);
+        Assert.True(Camera.main.GetComponent<FloatingOrigin>().enabled);
+    }
 }
