@@ -254,4 +254,25 @@ public class HubTests : MundoTeste
         Assert.Equal(MouseOrbitCSHARP.ZipoCamera.camExternaGiro, MouseOrbitCSHARP.CYVEVIA_SelCamera);
         Assert.True(Camera.main.GetComponent<FloatingOrigin>().enabled);
     }
+
+    [Fact] // G11: loading icon, trip report, the message to non-supporters
+    public void IndicadorDeCarregamentoRelatorioEMensagemAosNaoColaboradores()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("modoFreeComMaisAnuncios", 0);
+        Jogo();
+        GerenciaTiles.contadorCenasCarregando = 1;
+        Frames(1);
+        Assert.True(Hub.indicadorLoading.gameObject.activeSelf);
+        GerenciaTiles.contadorCenasCarregando = 0;
+        Frames(1);
+        Assert.False(Hub.indicadorLoading.gameObject.activeSelf);
+
+        Hub.scriptControlesBus.reclamacaoFreada = 3;
+        Hub.scriptControlesBus.reclamacaoVelocidadeAlta = 2;
+        Hub.MostrarRelatorioFinalDaViagem();
+        Assert.Matches("(Passenger satisfaction|Satisfação dos passageiros): 95%", Caixa);
+
+        Assert.False(string.IsNullOrEmpty(Hub.msgNaoColaborador.text));
+    }
 }
