@@ -95,4 +95,23 @@ public class HudTests : MundoTeste
         Assert.False(Ache<somCarroAleatorioTocaOuNao>().meuSom.enabled);
         CyveviaMobileControls.usarSomAmbiente = true;
     }
+
+    [Fact] // F6 (and A7's entry point marker)
+    public void DemoInspetorEEditorDeMapa()
+    {
+        CenaDeTeste(Cam(typeof(FreeCameraView)), new ObjectSpec("busaoDemo", typeof(rodaBusDemo)),
+            new ObjectSpec("busaoJogador") { tag = "Player" },
+            new ObjectSpec("inspetor", typeof(RuntimeInspectorNamespace.RuntimeInspector), typeof(RuntimeInspectorSelectPlayer)),
+            new ObjectSpec("editor", typeof(ModMapEditor)),
+            new ObjectSpec("entrada", typeof(MeshRenderer), typeof(CYVEVIABus_EntryPoint)));
+        Assert.False(GameObject.Find("entrada").GetComponent<MeshRenderer>().enabled);
+        Frames(151);
+        Assert.Equal(60f, GameObject.Find("busaoDemo").transform.eulerAngles.y, 0);
+        Assert.Same(GameObject.Find("busaoJogador"), Ache<RuntimeInspectorNamespace.RuntimeInspector>().InspectedObject);
+        var livre = Camera.main.GetComponent<FreeCameraView>();
+        Assert.True(livre.enabled);
+        Ache<ModMapEditor>().modoAtual = ModMapEditor.ModosMapEditor.colocandoPontos;
+        Frames(1);
+        Assert.False(livre.enabled);
+    }
 }
