@@ -2339,6 +2339,7 @@ public class CyveviaMobileControls : MonoBehaviour
         switch (mostrarInterface) {
             case 0:
             case 1:
+                tmpMostrarFPSNovo = true;
                 try {
                     objTextoFPS.SetActive(mostrarInfo);
                 }

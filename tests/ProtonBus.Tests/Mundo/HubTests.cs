@@ -179,13 +179,16 @@ public class HubTests : MundoTeste
         CyveviaMobileControls.esconderControlesMobile = false;
         Comeca();
         Mods("mostrarControlesMobile.txt", "");
+        CyveviaPrefs.SetInt("mostrarFPSNovo", 1);
         Jogo(new ObjectSpec("botao", typeof(Image)));
         Hub.botoesDaUI = new[] { Ache<Image>() };
         var botao = Hub.botoesDaUI[0];
         Host.HoldKey(KeyCode.LeftControl, true);
+        Assert.True(FPSDisplayNovo.mostrarFPSNovo);
         Host.PressKey(KeyCode.Space);   // the game starts at 15%
         Frames(2);
         Assert.Equal(0f, botao.color.a);
+        Assert.False(FPSDisplayNovo.mostrarFPSNovo);
         Host.PressKey(KeyCode.Space);
         Frames(2);
         Assert.Equal(1f, botao.color.a);
