@@ -278,4 +278,35 @@ public class HubTests : MundoTeste
 
         Assert.False(string.IsNullOrEmpty(Hub.msgNaoColaborador.text));
     }
+
+    [Fact] // G7: the keyboard scheme, the numeric keypad one, and the speed limiter
+    public void TecladoViraVolanteAceleradorEFreio()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("tipoControleIdSalvo", 4);
+        CyveviaPrefs.SetInt("desativarSensibilidadeTeclado", 1);
+        Jogo();
+        Assert.Equal(CyveviaMobileControls.tdsControles.teclado, CyveviaMobileControls.tipoControleEscolhido);
+        Host.HoldButton("Left Turn", true);
+        Host.HoldButton("Throttle", true);
+        Frames(1);
+        Assert.Equal(-1f, CyveviaMobileControls.inputVolante);
+        Assert.Equal(1f, CyveviaMobileControls.inputAcelerador);
+        Assert.Equal(0f, CyveviaMobileControls.inputFreio);
+        Hub.scriptControlesBus.temLimitadorDeVelocidade = true;
+        Hub.scriptControlesBus.speedLimit = 60;
+        Hub.scriptControlesBus.speedkmh = 70;
+        Frames(1);
+        Assert.Equal(0f, CyveviaMobileControls.inputAcelerador);
+        Host.HoldButton("Left Turn", false);
+        Host.HoldButton("Throttle", false);
+
+        Hub.EscolhaControlesAlterou(6);
+        Host.HoldKey(KeyCode.Keypad8, true);
+        Host.HoldKey(KeyCode.Keypad2, true);
+        Hub.scriptControlesBus.speedkmh = 10;
+        Frames(1);
+        Assert.Equal(0.8f, CyveviaMobileControls.inputAcelerador);
+        Assert.Equal(1f, CyveviaMobileControls.inputFreio);
+    }
 }
