@@ -107,12 +107,11 @@ public class HubTests : MundoTeste
         CyveviaPrefs.SetInt("tipoAmbiente", 0);
         Jogo(new ObjectSpec("relogio", typeof(Leguar.DotMatrix.DotMatrix)) { tag = "RelogiosDeRua" });
         var tela = GameObject.Find("relogio").GetComponent<Leguar.DotMatrix.DotMatrix>().GetController();
-        Frames(60);
-        string primeiro = tela.CurrentText;
-        Frames(150);
-        string segundo = tela.CurrentText;
-        Assert.Matches(@"^\d+:\d+$", primeiro);
-        Assert.Equal((int)CyveviaMobileControls.temperaturaExterna + " C", segundo);
+        Frames(210);   // two turns, 3 s apart: the hour and the temperature, one after the other
+        var textos = tela.Commands.ConvertAll(c => c.Text);
+        Assert.Equal(2, textos.Count);
+        Assert.Contains(textos, t => System.Text.RegularExpressions.Regex.IsMatch(t, @"^\d+:\d+$"));
+        Assert.Contains((int)CyveviaMobileControls.temperaturaExterna + " C", textos);
     }
 
     [Fact] // G9
@@ -308,5 +307,23 @@ public class HubTests : MundoTeste
         Frames(1);
         Assert.Equal(0.8f, CyveviaMobileControls.inputAcelerador);
         Assert.Equal(1f, CyveviaMobileControls.inputFreio);
+    }
+
+    [Fact] // G3 and G5 with Enviro: its hour makes the night and the clocks, its preset the rain
+    public void EnviroDaAHoraEOTempo()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("tipoAmbiente", 1);
+        Jogo(Obj("Enviro Sky Manager", g => { var e = g.GetComponent<EnviroSky>(); e.GameTime.Hours = 20; e.GameTime.Minutes = 5; e.Weather.currentActiveWeatherPreset.Name = "Heavy Rain"; }, typeof(EnviroSky)),
+            new ObjectSpec("relogio", typeof(Leguar.DotMatrix.DotMatrix)) { tag = "RelogiosDeRua" });
+        Frames(210);
+        Assert.True(CyveviaMobileControls.EhNoite);
+        Assert.True(CyveviaMobileControls.TahChovendo);
+        Assert.Equal(2, CyveviaMobileControls.TipoChuva);
+        var tela = GameObject.Find("relogio").GetComponent<Leguar.DotMatrix.DotMatrix>().GetController();
+        Assert.Contains("20:5", tela.Commands.ConvertAll(c => c.Text));
+        EnviroSky.instance.GameTime.Hours = 10;
+        Frames(1);
+        Assert.False(CyveviaMobileControls.EhNoite);
     }
 }
