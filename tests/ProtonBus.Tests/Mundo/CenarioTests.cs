@@ -70,4 +70,36 @@ public class CenarioTests : MundoTeste
         Frames(1);
         Assert.Equal(fica, GameObject.Find("raro") != null);
     }
+
+    [Fact] // A8: the random city: a grid of buildings, the next road piece, street litter
+    public void CidadeAleatoriaSeMontaPertoDaCamera()
+    {
+        Comeca();
+        Host.RegisterPrefab("predioAlto", new ObjectSpec("predioAlto"));
+        Host.RegisterPrefab("predioNYC", new ObjectSpec("predioNYC"));
+        Host.RegisterPrefab("pecaRua", new ObjectSpec("pecaRua"));
+        CenaDeTeste(Cam(),
+            Obj("controladora", g =>
+            {
+                var c = g.GetComponent<RandoControladora>();
+                c.objPrediosAltosAqui = new[] { Resources.Load<GameObject>("predioAlto") };
+                c.objPrediosNYCAqui = new[] { Resources.Load<GameObject>("predioNYC") };
+                c.pecasPraSpawnAqui = new[] { Resources.Load<GameObject>("pecaRua") };
+            }, typeof(RandoControladora)),
+            new ObjectSpec("bairro").With(Obj("area", g => { var a = g.GetComponent<RandoSpawnCasasArea>(); a.mapWidth = 3; a.mapHeight = 2; }, typeof(RandoSpawnCasasArea))),
+            Obj("trecho", g => { var r = g.GetComponent<RandoBaseCenario>(); r.pontoInicio = g.transform.GetChild(0); r.pontoFinal = g.transform.GetChild(1); }, typeof(RandoBaseCenario))
+                .With(new ObjectSpec("inicio"), new ObjectSpec("fim") { init = g => g.transform.localPosition = new Vector3(0, 0, 1000) }),
+            Obj("lixeira", g => { var l = g.GetComponent<LixosDaRua>(); l.chanceMostrarLixoEm100 = 100; l.lixos = new[] { g.transform.GetChild(0).gameObject }; }, typeof(LixosDaRua))
+                .With(new ObjectSpec("saco") { active = false }));
+        Frames(2);
+        var predios = GameObject.Find("bairro").transform;
+        Assert.Equal(7, predios.childCount);   // the area and its 3 x 2 buildings
+        Assert.Equal(new Vector3(60, 0, 30), predios.GetChild(6).position);
+        Assert.StartsWith("predio", predios.GetChild(6).name);
+        Assert.Equal(new Vector3(0, 0, 1000), GameObject.Find("pecaRua(Clone)").transform.position);
+        Assert.True(GameObject.Find("lixeira").transform.GetChild(0).gameObject.activeSelf);
+        Camera.main.transform.position = new Vector3(0, 0, -2000);
+        Frames(2);
+        Assert.Null(GameObject.Find("trecho"));
+    }
 }
