@@ -114,4 +114,30 @@ public class HudTests : MundoTeste
         Frames(1);
         Assert.False(livre.enabled);
     }
+
+    [Fact] // F3: the stats monitor (one, kept across scenes) and the blinking icon
+    public void MonitorDeSistemaEIconePiscando()
+    {
+        CyveviaMobileControls.mostrarSystemInfo = true;
+        CenaDeTeste(Cam(), new ObjectSpec("stats", typeof(CyveviaStatsMonitor)), new ObjectSpec("stats2", typeof(CyveviaStatsMonitor)));
+        Frames(1);
+        Assert.Null(GameObject.Find("stats2"));
+        var monitor = CyveviaStatsMonitor.instac;
+        Assert.True(monitor.obj.activeSelf);
+        CyveviaMobileControls.mostrarSystemInfo = false;
+        Frames(1);
+        Assert.False(monitor.obj.activeSelf);
+        UnityEngine.SceneManagement.SceneManager.LoadScene("saida");
+        Frames(2);
+        Assert.NotNull(GameObject.Find("stats"));
+
+        CenaDeTeste(new ObjectSpec("icone", typeof(Image), typeof(piscaPiscaIcone)));
+        Frames(1);
+        piscaPiscaIcone.instance.ComecaPiscada();
+        var icone = piscaPiscaIcone.instance.GetComponent<Image>();
+        Frames(505);
+        Assert.False(icone.enabled);
+        Frames(500);
+        Assert.True(icone.enabled);
+    }
 }
