@@ -326,4 +326,32 @@ public class HubTests : MundoTeste
         Frames(1);
         Assert.False(CyveviaMobileControls.EhNoite);
     }
+
+    [Fact] // G1: the graphics effects on the camera
+    public void EfeitosDaCameraPelasPreferencias()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("tipoAmbiente", 1);
+        CyveviaPrefs.SetInt("usarEfeitos", 2);
+        CyveviaPrefs.SetInt("usarAntialiasing", 1);
+        CyveviaPrefs.SetInt("tipoAntiAliasing", 2);
+        CyveviaPrefs.SetInt("usarAmpBloom", 1);
+        CyveviaPrefs.SetFloat("abloom_intensity", 0.6f);
+        CyveviaPrefs.SetInt("jogarANoite", 1);
+        CyveviaPrefs.SetInt("usarXFrameAccelerator", 1);
+        CyveviaPrefs.SetBool("forceVertexLit", false);
+        CenaDeTeste(Cam(typeof(MouseOrbitCSHARP), typeof(UnityEngine.Rendering.PostProcessing.PostProcessLayer), typeof(UnityEngine.Rendering.PostProcessing.PostProcessVolume)),
+            new ObjectSpec("hub", typeof(CyveviaMobileControls)));
+        var cam = Camera.main;
+        var camada = cam.GetComponent<UnityEngine.Rendering.PostProcessing.PostProcessLayer>();
+        var volume = cam.GetComponent<UnityEngine.Rendering.PostProcessing.PostProcessVolume>();
+        Assert.True(camada.enabled && volume.enabled && volume.isGlobal);
+        Assert.Equal(UnityEngine.Rendering.PostProcessing.PostProcessLayer.Antialiasing.SubpixelMorphologicalAntialiasing, camada.antialiasingMode);
+        Assert.True(cam.allowHDR);
+        var bloom = cam.GetComponent<AmplifyBloom.AmplifyBloomEffect>();
+        Assert.Equal(0.6f, bloom.OverallIntensity);
+        Assert.Equal(0.52f, bloom.OverallThreshold);
+        Assert.NotNull(cam.GetComponent<XFrameEffect.XFrameManager>());
+        Assert.False(cam.allowMSAA);
+    }
 }
