@@ -76,7 +76,11 @@ public class HubTests : MundoTeste
         CyveviaPrefs.SetInt("configAICarros", 1);
         CyveviaPrefs.SetInt("usarSkinsDoMapa", 1);
         CyveviaPrefs.SetInt("usarGuardaChuva", 1);
+        CyveviaPrefs.SetInt("usarTrensDoMapa", 1);
+        CyveviaPrefs.SetInt("tiposBonecos", 1);
         Jogo();
+        Assert.NotNull(GameObject.Find("AITrains(Clone)"));
+        Assert.NotNull(GameObject.Find("AIPeople_mid(Clone)"));
         Assert.True(GerenciaTiles.isScene_CurrentlyLoaded("Uipe_skins_high"));
         Assert.True(GerenciaTiles.isScene_CurrentlyLoaded("Uipe_ads_high"));
         Assert.True(GerenciaTiles.isScene_CurrentlyLoaded("pool_umbrellas_high"));
@@ -276,6 +280,15 @@ public class HubTests : MundoTeste
         Assert.Matches("(Passenger satisfaction|Satisfação dos passageiros): 95%", Caixa);
 
         Assert.False(string.IsNullOrEmpty(Hub.msgNaoColaborador.text));
+
+        int dica = CyveviaPrefs.GetInt("dicaDoDiaID", -1);
+        Hub.clicouMostrarDica();
+        Assert.Equal(dica + 1, CyveviaPrefs.GetInt("dicaDoDiaID", -1));
+        Assert.NotEqual("", Hub.txtCanvasStatus.text);
+        Assert.True(Hub.fundoCanvasStatus.activeSelf);
+        Frames(1010);
+        Assert.Equal("", Hub.txtCanvasStatus.text);
+        Assert.False(Hub.fundoCanvasStatus.activeSelf);
     }
 
     [Fact] // G7: the keyboard scheme, the numeric keypad one, and the speed limiter
