@@ -367,4 +367,32 @@ public class HubTests : MundoTeste
         Assert.NotNull(cam.GetComponent<XFrameEffect.XFrameManager>());
         Assert.False(cam.allowMSAA);
     }
+
+    [Fact] // G3: the dark night and the rainy day
+    public void CeuDeNoiteEscuraEDeChuva()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("tipoAmbiente", 0);
+        CyveviaPrefs.SetInt("jogarANoite", 1);
+        CyveviaPrefs.SetInt("modoNoiteSimples", (int)CyveviaMobileControls.tiposmodoNoiteSimples.Escura);
+        CyveviaPrefs.SetInt("usarEfeitos", 0);
+        CyveviaPrefs.SetInt("indexCeuNoite", 2);
+        Jogo();
+        Assert.Equal("imgsSkyBoxNoite/2", RenderSettings.skybox.name);
+        Assert.Equal(0.3f, Hub.lampadaSol.intensity);
+        CyveviaMobileControls.ClicouTrocaCeu();
+        Assert.Equal("imgsSkyBoxNoite/0", RenderSettings.skybox.name);
+        Assert.Equal(0, CyveviaPrefs.GetInt("indexCeuNoite", -1));
+
+        Reinicia();
+        UnityEngine.SceneManagement.SceneManager.LoadScene("saida");
+        Frames(1);
+        CyveviaPrefs.SetInt("jogarANoite", 0);
+        CyveviaPrefs.SetInt("tahChovendo", 1);
+        CyveviaPrefs.SetInt("indexCeuChuva", 4);
+        CyveviaPrefs.SetInt("graficosMaisSimples", 1);
+        Jogo();
+        Assert.Equal("imgsSkyBoxDiaChuva/4", RenderSettings.skybox.name);
+        Assert.Equal(0.5f, Hub.lampadaSol.intensity);
+    }
 }
