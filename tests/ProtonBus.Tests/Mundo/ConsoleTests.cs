@@ -10,7 +10,7 @@ public class ConsoleTests : MundoTeste
     {
         CyveviaCanvasPC.consoleAtivo = false;
         CenaDeTeste(Cam(typeof(MouseOrbitCSHARP), typeof(PostProcessVolume), typeof(PostProcessLayer)),
-            new ObjectSpec("hub", typeof(CyveviaMobileControls)),
+            Obj("hub", g => g.GetComponent<CyveviaMobileControls>().scriptMouseOrbit = Camera.main.GetComponent<MouseOrbitCSHARP>(), typeof(CyveviaMobileControls)),
             Obj("canvasPC", g => g.GetComponent<CyveviaCanvasPC>().objConsole = g.transform.GetChild(0).gameObject, typeof(CyveviaCanvasPC))
                 .With(new ObjectSpec("console", typeof(InputField), typeof(CyveviaConsole)) { active = false }));
         Frames(2);

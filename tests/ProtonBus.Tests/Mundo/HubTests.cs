@@ -15,6 +15,7 @@ public class HubTests : MundoTeste
             var s = new GameObject("sliderForcaRodasAltaVelocidade").AddComponent<Slider>();
             s.minValue = 2; s.maxValue = 11;
             g.GetComponent<CyveviaMobileControls>().sliderForcaRodasAltaVelocidade = s;
+            g.GetComponent<CyveviaMobileControls>().scriptMouseOrbit = Camera.main.GetComponent<MouseOrbitCSHARP>();
         }, typeof(CyveviaMobileControls)) };
         objs.AddRange(extras);
         CenaDeTeste(objs.ToArray());
@@ -394,5 +395,31 @@ public class HubTests : MundoTeste
         Jogo();
         Assert.Equal("imgsSkyBoxDiaChuva/4", RenderSettings.skybox.name);
         Assert.Equal(0.5f, Hub.lampadaSol.intensity);
+    }
+
+    [Fact] // G7: the camera buttons go through the camera's MouseOrbitCSHARP
+    public void BotoesDeCameraTrocamOModo()
+    {
+        Jogo();
+        var orbita = Camera.main.GetComponent<MouseOrbitCSHARP>();
+        Assert.Same(orbita, MouseOrbitCSHARP.instance);
+        Assert.Equal(MouseOrbitCSHARP.ZipoCamera.camInterna, MouseOrbitCSHARP.CYVEVIA_SelCamera);
+        Assert.Same(orbita.PosicaoCamF1, Camera.main.transform.parent);
+        Host.PressButton("Camera 1");
+        Frames(2);
+        Assert.Equal(MouseOrbitCSHARP.ZipoCamera.camSalao, MouseOrbitCSHARP.CYVEVIA_SelCamera);
+        Assert.True(CyveviaMobileControls.ehCameraInterna);
+        Host.PressButton("Camera 1");
+        Frames(2);
+        Assert.Equal(MouseOrbitCSHARP.ZipoCamera.camExternaGiro, MouseOrbitCSHARP.CYVEVIA_SelCamera);
+        Assert.False(CyveviaMobileControls.ehCameraInterna);
+        Assert.Null(Camera.main.transform.parent);
+        Host.PressButton("Free Camera");
+        Frames(2);
+        Assert.Equal(MouseOrbitCSHARP.ZipoCamera.camExternaLivre, MouseOrbitCSHARP.CYVEVIA_SelCamera);
+        Host.PressButton("Camera 1");
+        Frames(2);
+        Assert.Equal(MouseOrbitCSHARP.ZipoCamera.camInterna, MouseOrbitCSHARP.CYVEVIA_SelCamera);
+        Assert.True(CyveviaMobileControls.ehCameraInterna);
     }
 }
