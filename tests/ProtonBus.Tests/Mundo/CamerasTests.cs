@@ -84,6 +84,32 @@ public class CamerasTests : MundoTeste
         Assert.True(Vector3.Distance(new Vector3(7, 8, 6), GameObject.Find("seguidora").transform.position) < 0.01f);
     }
 
+    [Fact] // E4: the mouse look
+    public void MouseGiraAVisao()
+    {
+        CenaDeTeste(Cam(), new ObjectSpec("olhar", typeof(SimpleSmoothMouseLook)));
+        var olhar = Ache<SimpleSmoothMouseLook>().transform;
+        olhar.GetComponent<SimpleSmoothMouseLook>().characterBody = null;   // no body: the look itself turns
+        Host.SetAxis("Mouse X", 1);
+        Frames(30);
+        Host.SetAxis("Mouse X", 0);
+        Assert.InRange(olhar.eulerAngles.y, 10f, 180f);
+    }
+
+    [Fact] // E5
+    public void CameraInclinaQuandoOOnibusViraEVoltaNaReta()
+    {
+        CenaDeTeste(Cam(), new ObjectSpec("camInclina", typeof(BusgirarCameraQdVira)));
+        var cam = Ache<BusgirarCameraQdVira>();
+        cam.scriptInput.steerInput = 1;
+        Frames(10);
+        float inclinada = Quaternion.Angle(Quaternion.identity, cam.transform.rotation);
+        Assert.True(inclinada > 0.1f);
+        cam.scriptInput.steerInput = 0;
+        Frames(200);
+        Assert.True(Quaternion.Angle(Quaternion.identity, cam.transform.rotation) < inclinada / 10);
+    }
+
     [Theory] // E6
     [InlineData(true, 2)]
     [InlineData(false, 3)]
