@@ -249,14 +249,14 @@ public class CyveviaCanvasPC : MonoBehaviour
     public void clicouBotaoControleMouse()
     {
         TentaDesativarScriptVolanteEAtivarTecladoVPP();
-        scriptCyveviaMobileCtrl.EscolhaControlesAlterou((int)CyveviaMobileControls.tdsControles.mouse);
+        scriptCyveviaMobileCtrl.EscolhaControlesAlterou(5);
         ResetaMenus();
     }
 
     public void clicouBotaoControleTecladoNumerico()
     {
         TentaDesativarScriptVolanteEAtivarTecladoVPP();
-        scriptCyveviaMobileCtrl.EscolhaControlesAlterou((int)CyveviaMobileControls.tdsControles.tecladoNumerico);
+        scriptCyveviaMobileCtrl.EscolhaControlesAlterou(6);
         ResetaMenus();
     }
 

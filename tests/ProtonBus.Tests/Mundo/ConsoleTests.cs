@@ -89,6 +89,11 @@ public class ConsoleTests : MundoTeste
         Frames(2);
         Assert.False(painel.activeSelf);
 
+        Pc.clicouBotaoControleTecladoNumerico();
+        Assert.Equal(CyveviaMobileControls.tdsControles.tecladoNumerico, CyveviaMobileControls.tipoControleEscolhido);
+        Pc.clicouBotaoControleMouse();
+        Assert.Equal(CyveviaMobileControls.tdsControles.mouse, CyveviaMobileControls.tipoControleEscolhido);
+
         Pc.ClicouScreenshot(false);
         Frames(60);
         var fotos = System.IO.Directory.GetFiles(ProtonPaths.pastaScreenshots, "*.png");
