@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -63,5 +64,25 @@ public class ModMapaTests : MundoTeste
         Frames(2);
         Assert.Equal("menu", Cena);
         Assert.Null(GameObject.Find("0x0"));
+    }
+
+    [Fact] // C1 on a map mod: the sign's images come from the map's dest/<entrypoint>/
+    public void LetreiroDoMapaModVemDaPastaDest()
+    {
+        Comeca();
+        Mods("maps/t.ini", "[map]\nbaseDir=S\nmodelsDir=0x0\nmapModVersion=2\n");
+        for (int i = 1; i <= 3; i++) File.WriteAllBytes(Mods("maps/S/dest/L1/" + i + ".png", ""), new Texture2D(i, i).EncodeToPNG());
+        Mods("maps/S/dest/L1/outofservice.txt", "");
+        CyveviaPrefs.SetInt("ehModMapa", 1);
+        CyveviaPrefs.SetString("mapamod", "t.ini");
+        CyveviaPrefs.SetString("entrypoint", "L1");
+        CyveviaPrefs.SetInt("letreiro", -1);
+        CenaDeTeste(Cam(), new ObjectSpec("GerenciaTiles", typeof(GerenciaTiles)), new ObjectSpec("GerenciaModMapa1", typeof(GerenciaModMapa1)),
+            new ObjectSpec("busao", typeof(MeshRenderer), typeof(TrocaItinerario)));
+        var sign = Ache<TrocaItinerario>();
+        sign.TrocaItinerarioAutomatico();
+        Assert.Equal(3, sign.letreiroDigitalFase3.width);
+        Assert.True(CyveviaMobileControls.ehLetreiroReservado);
+        Assert.False(CyveviaMobileControls.ehLetreiroRodoviario);
     }
 }
