@@ -101,11 +101,11 @@ public class CamerasTests : MundoTeste
     {
         CenaDeTeste(Cam(), new ObjectSpec("camInclina", typeof(BusgirarCameraQdVira)));
         var cam = Ache<BusgirarCameraQdVira>();
-        cam.scriptInput.steerInput = 1;
+        CyveviaMobileControls.inputVolante = 1;   // the hub's steering, read by the bus's input
         Frames(10);
         float inclinada = Quaternion.Angle(Quaternion.identity, cam.transform.rotation);
         Assert.True(inclinada > 0.1f);
-        cam.scriptInput.steerInput = 0;
+        CyveviaMobileControls.inputVolante = 0;
         Frames(200);
         Assert.True(Quaternion.Angle(Quaternion.identity, cam.transform.rotation) < inclinada / 10);
     }

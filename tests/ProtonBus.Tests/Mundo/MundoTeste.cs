@@ -8,7 +8,8 @@ using UnityEngine.SceneManagement;
 public abstract class MundoTeste : JogoTeste
 {
     // the mods and data folders go to Documents when it exists (else to "/Proton Bus Mods", shared by every test)
-    protected MundoTeste() { Directory.CreateDirectory(Path.Combine(home, "Documents")); }
+    // (and the map-mod flag, which only GerenciaTiles sets, starts off as in a fresh program)
+    protected MundoTeste() { Directory.CreateDirectory(Path.Combine(home, "Documents")); GerenciaTiles.ehModMapaStatic = false; }
 
     protected static ObjectSpec Obj(string nome, Action<GameObject> init, params Type[] tipos) => new ObjectSpec(nome, tipos) { init = init };
 
