@@ -44,12 +44,13 @@ public static partial class Cenas
         for (int i = 0; i < 10; i++)
             Host.RegisterScene("anuncioVideoProprio" + i, 24 + i, Objs(typeof(avisoSoParaColaborador)));
 
-        Host.RegisterScene("carregaMapa", 100, Objs(typeof(CarregaMapaEOnibus)));
-        Host.RegisterScene("ModMap", 101, CenaDoJogo(typeof(GerenciaModMapa1)));
-        for (int i = 0; i < mapas.Length; i++)
-            Host.RegisterScene(mapas[i], 102 + i, CenaDoJogo());
-        for (int i = 0; i < onibus.Length; i++)
-            Host.RegisterScene(onibus[i], 120 + i, Onibus(onibus[i]));
+        int n = UnityEngine.SceneManagement.SceneManager.sceneCountInBuildSettings;   // build indices follow on, without gaps
+        Host.RegisterScene("carregaMapa", n++, Objs(typeof(CarregaMapaEOnibus)));
+        Host.RegisterScene("ModMap", n++, CenaDoJogo(typeof(GerenciaModMapa1)));
+        foreach (string mapa in mapas)
+            Host.RegisterScene(mapa, n++, CenaDoJogo());
+        foreach (string bus in onibus)
+            Host.RegisterScene(bus, n++, Onibus(bus));
         foreach (string b in basesBusMod)
             Host.RegisterPrefab(b, Onibus(b));
         Host.RegisterPrefab("acessoriosRT/QuadLuzes", new ObjectSpec("QuadLuzes", typeof(MeshFilter), typeof(MeshRenderer)));

@@ -1,6 +1,10 @@
 // Test helper: each test runs the game from its start, as example/Player does, under a HOME of its own.
 using System;
 using System.IO;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -21,15 +25,25 @@ public abstract class JogoTeste : IDisposable
         LimpaEstaticos();
     }
 
-    // the statics that a new start of the program begins without (the supporter tier above all)
+    // a new start of the program begins with the game's statics as they were first set (collections copied back)
+    static Dictionary<FieldInfo, object> estaticosDoInicio;
     static void LimpaEstaticos()
     {
-        ProtonConstantes.usuarioL0 = ProtonConstantes.usuarioL1GP = ProtonConstantes.usuarioL2GP = ProtonConstantes.usuarioL3GP = false;
-        ProtonConstantes.usuarioAnual2019 = ProtonConstantes.usuarioAnual2020 = ProtonConstantes.userTaBanido = false;
-        CYVEVIACanvasStart.qtdeRuns = 0;
-        CYVEVIACanvasStart.mostrarMsgEspecialNoStartup = CYVEVIACanvasStart.TiposMsgsEspeciais.Nenhuma;
-        OpenFileNameWindowsFuncao.caminhoEscolhido = null;
+        if (estaticosDoInicio == null)
+        {
+            estaticosDoInicio = new Dictionary<FieldInfo, object>();
+            foreach (var t in typeof(CYVEVIACanvasStart).Assembly.GetTypes())
+            {
+                if (t.ContainsGenericParameters) continue;
+                RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral && !f.IsInitOnly) estaticosDoInicio[f] = Copia(f.GetValue(null));
+            }
+        }
+        foreach (var e in estaticosDoInicio) e.Key.SetValue(null, Copia(e.Value));
     }
+    static object Copia(object v) =>
+        v is Array a ? a.Clone() : v is IList || v is IDictionary ? Activator.CreateInstance(v.GetType(), v) : v;
 
     // the program's start: scenes registered, scene 0 loaded, a few frames
     protected void Inicia()

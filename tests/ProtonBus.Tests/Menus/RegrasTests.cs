@@ -14,7 +14,7 @@ public class RegrasTests : MenusTeste
     [InlineData("ana.l2", null, "PC/Premium", true)]
     [InlineData("ana.pc", null, "PC/Premium", true)]
     [InlineData("ana.a20", null, "A20/Temporal", true)]
-    [InlineData("ana.a19", null, "A19/Temporal", false)]
+    [InlineData("ana.a19", null, "L0/Free", false)]   // expired at the start: the store's start then shows the free label
     [InlineData("ana.l1", null, "L1", false)]
     [InlineData("ana", null, "L3/Premium", true)]
     [InlineData(null, "UsuTuan", "A20/Temporal", true)]

@@ -99,7 +99,7 @@ public class CamerasTests : MundoTeste
     [Fact] // E5
     public void CameraInclinaQuandoOOnibusViraEVoltaNaReta()
     {
-        CenaDeTeste(Cam(), new ObjectSpec("camInclina", typeof(BusgirarCameraQdVira)));
+        CenaDeTeste(Cam(), new ObjectSpec("camInclina", typeof(BusgirarCameraQdVira)), new ObjectSpec("bus", typeof(EVP.VehicleStandardInputCyvevia)));
         var cam = Ache<BusgirarCameraQdVira>();
         CyveviaMobileControls.inputVolante = 1;   // the hub's steering, read by the bus's input
         Frames(10);

@@ -143,7 +143,7 @@ public class HubTests : MundoTeste
     {
         Comeca();
         CyveviaPrefs.SetInt("modoFreeComMaisAnuncios", 0);
-        Jogo();
+        Jogo(new ObjectSpec("onibus", typeof(Cyvevia.CYVEVIAControlesBus)));   // the 360 capture fits the bus's parts first
         Host.PressButton("Screenshot");
         Frames(2);
         Assert.Matches(@"^\d{8}-\d{6}\.png$", Path.GetFileName(Assert.Single(Directory.GetFiles(ProtonPaths.pastaScreenshots))));

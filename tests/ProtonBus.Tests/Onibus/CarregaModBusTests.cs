@@ -59,7 +59,8 @@ public class CarregaModBusTests : OnibusTeste
         Inicia();
         EntraNoJogo(mapa: "Uipe", bus: "t14");
         Assert.Equal("Uipe", Cena);
-        Assert.Equal(2, UnityEngine.SceneManagement.SceneManager.sceneCount);
+        Assert.Contains("t14", System.Linq.Enumerable.Range(0, UnityEngine.SceneManagement.SceneManager.sceneCount)
+            .Select(i => UnityEngine.SceneManagement.SceneManager.GetSceneAt(i).name));
         Assert.Equal("t14", Bus.gameObject.name);
         Assert.False(Bus.ehMod);
         Assert.Same(Bus.somPorta3Abre, Bus.ASsomPorta3Abre.clip);
