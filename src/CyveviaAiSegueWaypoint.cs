@@ -260,6 +260,8 @@ public class NovoAI_SegueWaypoint : MonoBehaviour
 
     public void MataCarroAgora()
     {
+        if (jaPediuPraMatar) return;
+        jaPediuPraMatar = true;
         MEPAI_Traffic_System_Controller.RemoveCar(gameObject);
     }
 

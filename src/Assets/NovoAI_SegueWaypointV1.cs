@@ -327,6 +327,8 @@ public class NovoAI_SegueWaypointV1 : MonoBehaviour
 
 	public void MataCarroAgora()
 	{
+		if (jaPediuPraMatar) return;
+		jaPediuPraMatar = true;
 		MEPAI_Traffic_System_Controller.RemoveCar(base.gameObject);
 	}
 

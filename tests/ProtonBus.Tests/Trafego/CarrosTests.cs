@@ -1,0 +1,214 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using TSC = MEPAI_Traffic_System_Controller;
+
+public class CarrosTests : TrafegoTeste
+{
+    void Controlador(int maxCars, int maxPeds, int maxBuses, int tipos, int limiteCarros, GameObject carro)
+    {
+        CyveviaPrefs.SetInt("maxCars", maxCars);
+        CyveviaPrefs.SetInt("maxPeds", maxPeds);
+        CyveviaPrefs.SetInt("maxBuses", maxBuses);
+        CyveviaPrefs.SetInt("tiposBonecos", tipos);
+        Novo<MEPAI_Traffic_System_Controller>("trafego", Vector3.zero);
+        Novo<MEPAI_VehicleSlots>("slots", Vector3.zero, s => { s.prefabsCars = new[] { carro }; s.prefabsSpecials = new[] { carro }; });
+        Novo<MEPAI_BusesSlots>("slotsOnibus", Vector3.zero, s => s.prefabsBusesRight = new[] { carro });
+        Novo<LimitarTrafegoNesseMapa>("limite", Vector3.zero, l => { l.limitAICars = limiteCarros; l.limitAIBuses = 0; });
+        Frames(1);
+    }
+
+    [Fact]
+    public void J1_PoolDeCarrosLimitadoPeloMapa()
+    {
+        Controlador(3, 0, 0, 1, 2, PrefabCarro());
+        Assert.Equal(2, TSC.poolCar.Count);
+        Assert.All(TSC.poolCar, c => Assert.False(c.activeSelf));
+        Assert.Equal(V(0, -1000, 0), TSC.poolCar[0].transform.parent.position);
+        Assert.Equal("aaa_root_ai", TSC.poolCar[0].transform.parent.name);
+        Assert.Equal(2f, TSC.intervaloPraSpawnFatorCars);
+        Assert.False(TSC.usarCiclistas);
+    }
+
+    [Theory]
+    [InlineData(600, 0, 500, 1f)]
+    [InlineData(60, 0, 60, 1.5f)]
+    [InlineData(5, 10, 5, 2f)]
+    public void J1_LimitesDoPoolEFatorDeIntervalo(int prefs, int limite, int pool, float fator)
+    {
+        Controlador(prefs, 0, 0, 1, limite, PrefabCarro());
+        Assert.Equal(pool, TSC.poolCar.Count);
+        Assert.Equal(fator, TSC.intervaloPraSpawnFatorCars);
+    }
+
+    [Fact]
+    public void J1_PedestresCiclistasEOnibusNoPool()
+    {
+        Controlador(0, 4, 2, 3, 0, PrefabCarro(typeof(MEPAI_Bus)));
+        Assert.True(TSC.usarCiclistas);
+        Assert.Equal(4, TSC.poolPeople.Count);
+        Assert.All(TSC.poolPeople, p => Assert.NotNull(p.GetComponent<PedsCYVEVIASegueWayPointSoPedestre>()));
+        Assert.Equal(5, TSC.poolCiclistas.Count);
+        Assert.All(TSC.poolCiclistas, p => Assert.NotNull(p.GetComponent<PedsCYVEVIASegueWayPointCiclista>()));
+        Assert.Equal(2, TSC.poolBuses.Count);
+        Assert.All(TSC.poolBuses.Concat(TSC.poolPeople), p => Assert.False(p.activeSelf));
+    }
+
+    [Fact]
+    public void J2_SpawnerColocaOsCarrosDoPoolNoCircuito()
+    {
+        TSC.poolCar.Clear();
+        CarroNoPool(); CarroNoPool();
+        var w = Caminho(V(0, 0, 300), V(0, 0, 320));
+        w[1].nextWayPoint = w[0].transform;
+        var w0 = w[0].gameObject; w0.SetActive(false); w[0].isSpawner = true; w0.SetActive(true);
+        Frames(1000);
+        Assert.Empty(TSC.poolCar);
+        var carros = Object.FindObjectsOfType<NovoAI_SegueWaypoint>();
+        Assert.Equal(2, carros.Length);
+        Assert.All(carros, c => Assert.InRange(c.transform.position.z, 299f, 321f));
+        Assert.All(carros, c => Assert.True(c.currentSpeed > 0));
+    }
+
+    [Fact]
+    public void J3_CarroSegueOsWaypointsEVoltaAoPool()
+    {
+        var carro = CarroNoPool();
+        var w = Caminho(V(0, 0, 0), V(0, 0, 20), V(20, 0, 20));
+        TSC.CYVEVIASpawnCarroAgora(w[0].transform.position, Quaternion.identity, w[1].transform);
+        Assert.Empty(TSC.poolCar);
+        float pertoDeB = 99; Vector3 ultima = default;
+        for (int i = 0; i < 250 && carro.gameObject.activeSelf; i++)
+        {
+            ultima = carro.transform.position;
+            pertoDeB = Mathf.Min(pertoDeB, Vector3.Distance(ultima, w[1].transform.position));
+            Frames(1);
+        }
+        Assert.False(carro.gameObject.activeSelf);
+        Assert.True(pertoDeB < 2f);
+        Assert.True(Vector3.Distance(ultima, w[2].transform.position) < 2.5f);
+        Assert.Equal(carro.speedLimit, carro.currentSpeed);
+        Assert.Single(TSC.poolCar);
+    }
+}
+
+public class SinalizacaoTests : TrafegoTeste
+{
+    [Fact]
+    public void J4_CarroParaNoWaypointComParadaObrigatoriaESegueQuandoLibera()
+    {
+        var carro = CarroNoPool();
+        var x = Obj("pare", Vector3.zero);
+        var w = Caminho((i, p) => { if (i == 1) { p.useForceStop = true; p.objForceStop = x; } }, V(0, 0, 0), V(0, 0, 20), V(20, 0, 20));
+        TSC.CYVEVIASpawnCarroAgora(w[0].transform.position, Quaternion.identity, w[1].transform);
+        Frames(200);
+        Assert.True(carro.gameObject.activeSelf);
+        Assert.Equal(0f, carro.currentSpeed);
+        Assert.InRange(Vector3.Distance(carro.transform.position, w[1].transform.position), 0f, 4f);
+        x.SetActive(false);
+        Frames(27);
+        Assert.True(carro.currentSpeed > 0f);
+        Frames(200);
+        Assert.False(carro.gameObject.activeSelf);
+        Assert.Single(TSC.poolCar);
+    }
+
+    [Fact]
+    public void J4_PreferenciaBloqueiaEnquantoHaCarroEColisorFrontalParaOCarro()
+    {
+        var bloqueio = Obj("bloqueio", Vector3.zero);
+        bloqueio.SetActive(false);
+        var pref = Novo<MEPAI_PreferenciaY>("preferencia", Vector3.zero, p => p.objBloqueio = bloqueio);
+        var outro = Obj("outro", Vector3.zero, tag: "AIBus").AddComponent<BoxCollider>();
+        Frames(1);
+        Toca(pref, "OnTriggerStay", outro);
+        Assert.True(bloqueio.activeSelf);
+        Frames(40);
+        Assert.True(bloqueio.activeSelf);
+        Frames(20);
+        Assert.False(bloqueio.activeSelf);
+
+        var carro = CarroNoPool();
+        var w = Caminho((i, p) => p.doExtraCheckAtFront = i == 1, V(0, 0, 0), V(0, 0, 5), V(0, 0, 100));
+        TSC.CYVEVIASpawnCarroAgora(w[0].transform.position, Quaternion.identity, w[1].transform);
+        Frames(50);
+        var frontal = Resources.FindObjectsOfTypeAll(typeof(MEPAI_CarFrontalCollider)).Cast<MEPAI_CarFrontalCollider>().Single(f => f.meuAI == carro.transform);
+        var z = carro.transform.position.z;
+        Assert.True(frontal.gameObject.activeSelf);
+        Toca(frontal, "OnTriggerStay", outro);
+        Frames(10);
+        Assert.Equal(0f, carro.currentSpeed);
+        Assert.Equal(z, carro.transform.position.z, 1);
+        Frames(60);
+        Assert.True(carro.transform.position.z > z + 1f);
+    }
+
+    [Fact]
+    public void J4_BloqueioDoPontoEDoJogador()
+    {
+        var b1 = Obj("b1", Vector3.zero);
+        var b2 = Obj("b2", Vector3.zero);
+        var respeito = Novo<respeitoBusJogador>("respeito", Vector3.zero, r => r.objBloqueios = b1);
+        Novo<pontoBusAIv1>("pontoAI", Vector3.zero, p => p.objBloqueio = b2);
+        var jogador = Obj("bus", Vector3.zero, tag: "Player").AddComponent<BoxCollider>();
+        Frames(2);
+        Assert.False(b2.activeSelf);
+        Toca(respeito, "OnTriggerStay", jogador);
+        Frames(60);
+        Assert.True(b1.activeSelf);
+        Frames(150);
+        Assert.False(b1.activeSelf);
+        int t = 0;
+        while (!b2.activeSelf && t++ < 1500) Frames(1);
+        Assert.InRange(t, 250, 1500);
+    }
+}
+
+public class ColisaoTests : TrafegoTeste
+{
+    [Fact]
+    public void J6_CarroSobrepostoSemColisaoVoltaAoPool()
+    {
+        var c = CarroNoPool();
+        var outro = CarroNoPool().gameObject.AddComponent<BoxCollider>();
+        var w = Caminho(V(0, 0, 0), V(0, 0, 50));
+        TSC.CYVEVIASpawnCarroAgora(w[0].transform.position, Quaternion.identity, w[1].transform);
+        Frames(5);
+        Toca(c, "OnTriggerStay", outro);
+        Assert.False(c.gameObject.activeSelf);
+        Assert.Equal(2, TSC.poolCar.Count(g => g == c.gameObject || g == outro.gameObject));
+    }
+
+    [Fact]
+    public void J6_BatidaComJogadorParaOCarroEPiscaAlerta()
+    {
+        CyveviaMobileControls.temColisao = true;
+        var c = CarroNoPool();
+        var w = Caminho(V(0, 0, 0), V(0, 0, 200));
+        TSC.CYVEVIASpawnCarroAgora(w[0].transform.position, Quaternion.identity, w[1].transform);
+        Frames(260);
+        var jogador = Obj("bus", c.transform.position, tag: "Player").AddComponent<BoxCollider>();
+        Toca(c, "OnCollisionEnter", new Collision { collider = jogador });
+        var z = c.transform.position.z;
+        Frames(550);
+        Assert.True(c.hasCrashed);
+        Assert.False(c.GetComponent<Rigidbody>().isKinematic);
+        Assert.Equal(z, c.transform.position.z);
+        Assert.True(c.ativaLuzSetaD && c.ativaLuzSetaE);
+    }
+
+    [Fact]
+    public void J6_ZonasQueMatamCarrosEPedestres()
+    {
+        var c = CarroNoPool();
+        var w = Caminho(V(0, 0, 0), V(0, 0, 50));
+        TSC.CYVEVIASpawnCarroAgora(w[0].transform.position, Quaternion.identity, w[1].transform);
+        var ped = Obj("ped", Vector3.zero, tag: "CYVEVIAPeds");
+        Toca(Novo<CYVEVIAKillBus>("mataBus", Vector3.zero), "OnTriggerEnter", c.gameObject.AddComponent<BoxCollider>());
+        Toca(Novo<CYVEVIAKillPessoas>("mataPed", Vector3.zero), "OnTriggerEnter", ped.AddComponent<CapsuleCollider>());
+        Assert.False(c.gameObject.activeSelf);
+        Assert.Single(TSC.poolCar);
+        Assert.False(ped.activeSelf);
+        Assert.Single(TSC.poolPeople);
+    }
+}
