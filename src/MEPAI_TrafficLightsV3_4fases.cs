@@ -38,7 +38,7 @@ public class MEPAI_TrafficLightsV3_4fases : MonoBehaviour
 
     void AtivaSoOAtual(ref GameObject[] objs)
     {
-        foreach (var item in objs)
+        foreach (var item in tdsADesativar)
         {
             try
             {
@@ -73,9 +73,32 @@ public class MEPAI_TrafficLightsV3_4fases : MonoBehaviour
 
     IEnumerator UpdateTrafficLights()
     {
-        yield return new WaitForSeconds(timeFase1Pre);
-        yield return new WaitForSeconds(timeFase1Real);
-        yield return new WaitForSeconds(timeFase1Pos);
-        yield return null;
+        while (true)
+        {
+            AtivaSoOAtual(ref fase1PreOn);
+            yield return new WaitForSeconds(timeFase1Pre);
+            AtivaSoOAtual(ref fase1RealOn);
+            yield return new WaitForSeconds(timeFase1Real);
+            AtivaSoOAtual(ref fase1PosOn);
+            yield return new WaitForSeconds(timeFase1Pos);
+            AtivaSoOAtual(ref fase2Pre);
+            yield return new WaitForSeconds(timeFase2Pre);
+            AtivaSoOAtual(ref fase2Real);
+            yield return new WaitForSeconds(timeFase2Real);
+            AtivaSoOAtual(ref fase2Pos);
+            yield return new WaitForSeconds(timeFase2Pos);
+            AtivaSoOAtual(ref fase3Pre);
+            yield return new WaitForSeconds(timeFase3Pre);
+            AtivaSoOAtual(ref fase3Real);
+            yield return new WaitForSeconds(timeFase3Real);
+            AtivaSoOAtual(ref fase3Pos);
+            yield return new WaitForSeconds(timeFase3Pos);
+            AtivaSoOAtual(ref fase4Pre);
+            yield return new WaitForSeconds(timeFase4Pre);
+            AtivaSoOAtual(ref fase4Real);
+            yield return new WaitForSeconds(timeFase4Real);
+            AtivaSoOAtual(ref fase4Pos);
+            yield return new WaitForSeconds(timeFase4Pos);
+        }
     }
 }

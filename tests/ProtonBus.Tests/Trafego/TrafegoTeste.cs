@@ -32,9 +32,22 @@ public abstract class TrafegoTeste : JogoTeste
         var g = Obj(nome, pos, pai, tag);
         g.SetActive(false);
         var c = g.AddComponent<T>();
+        Serializa(c);
         monta?.Invoke(c);
         g.SetActive(true);
         return c;
+    }
+
+    // as Unity's serializer leaves a scene component: no null public arrays, lists or strings
+    protected static void Serializa(object c)
+    {
+        foreach (var f in c.GetType().GetFields())
+            if (f.GetValue(c) == null && !f.IsStatic && !f.IsInitOnly)
+            {
+                if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                else if (f.FieldType == typeof(string)) f.SetValue(c, "");
+                else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+            }
     }
 
     protected static GameObject Obj(string nome, Vector3 pos, Transform pai = null, string tag = null)
