@@ -133,9 +133,9 @@ public class WaiPointTrem : MonoBehaviour
       go.transform.LookAt(this.nextWayPoint.position);
       try
       {
-        foreach (NovoAI_SegueWaypointTrem componentsInChild in go.GetComponentsInChildren(typeof (NovoAI_SegueWaypointTrem)))
+        foreach (NovoAI_SegueWaypointTrem componentsInChild in go.GetComponentsInChildren(typeof (NovoAI_SegueWaypointTrem), true))
           componentsInChild.waypoint = this.nextWayPoint;
-        foreach (NovoAI_SegueWaypointTremVagao componentsInChild in go.GetComponentsInChildren(typeof (NovoAI_SegueWaypointTremVagao)))
+        foreach (NovoAI_SegueWaypointTremVagao componentsInChild in go.GetComponentsInChildren(typeof (NovoAI_SegueWaypointTremVagao), true))
           componentsInChild.waypoint = this.nextWayPoint;
       }
       catch

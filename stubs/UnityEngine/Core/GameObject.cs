@@ -70,6 +70,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => InChildren(includeInactive).OfType<T>().ToArray();
         public Component[] GetComponentsInChildren(Type type) => InChildren(false).Where(type.IsInstanceOfType).ToArray();
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive) => InChildren(includeInactive).Where(type.IsInstanceOfType).ToArray();
         internal IEnumerable<Component> InChildren(bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy) yield break;
