@@ -34,7 +34,7 @@ public class WaiPointPeds : MonoBehaviour
   {
     if ((double) UnityEngine.Random.Range(0, 100) < (double) this.chanceDePular)
       return;
-    if (this.podeInstanciarCiclista && (double) UnityEngine.Random.Range(0, 100) <= 15.0)
+    if (this.podeInstanciarCiclista && MEPAI_Traffic_System_Controller.usarCiclistas && (double) UnityEngine.Random.Range(0, 100) <= 15.0)
       MEPAI_Traffic_System_Controller.CYVEVIASpawnCiclistaAgora(this.transform.position, this.transform.rotation, ref this.nextWayPoint);
     else
       MEPAI_Traffic_System_Controller.CYVEVIASpawnPedAgora(this.transform.position, this.transform.rotation, ref this.nextWayPoint);
@@ -51,7 +51,7 @@ public class WaiPointPeds : MonoBehaviour
         {
           try
           {
-            this.nextWayPoint = colliderArray[index].GetComponent<WaiPointCYVEVIA>().nextWayPoint;
+            this.nextWayPoint = colliderArray[index].GetComponent<WaiPointPeds>().nextWayPoint;
           }
           catch
           {
@@ -71,7 +71,7 @@ public class WaiPointPeds : MonoBehaviour
     {
       try
       {
-        WaiPointCYVEVIA component = colliderArray[index].GetComponent<WaiPointCYVEVIA>();
+        WaiPointPeds component = colliderArray[index].GetComponent<WaiPointPeds>();
         if (!component.nextWayPoint && component.ehFinal)
           component.nextWayPoint = this.nextWayPoint;
       }

@@ -91,12 +91,12 @@ public class PedsCYVEVIASegueWayPointSoPedestre : MonoBehaviour
         switch (sexo)
         {
             case VozesPassageiros.Sexo.Homem:
-                int r = Random.Range(0, PeopleContainer.instance.homens.Length - 1);
+                int r = Random.Range(0, PeopleContainer.instance.homens.Length);
                 modelo = Instantiate(PeopleContainer.instance.homens[r], transform) as GameObject;
                 modeloEmPe = Instantiate(PeopleContainer.instance.homensEmPe[r], transform) as GameObject;
                 break;
             case VozesPassageiros.Sexo.Mulher:
-                int r1 = Random.Range(0, PeopleContainer.instance.mulheres.Length - 1);
+                int r1 = Random.Range(0, PeopleContainer.instance.mulheres.Length);
                 modelo = Instantiate(PeopleContainer.instance.mulheres[r1], transform) as GameObject;
                 modeloEmPe = Instantiate(PeopleContainer.instance.mulheresEmPe[r1], transform) as GameObject;
                 break;

@@ -145,13 +145,13 @@ public class SpawnPedParado : MonoBehaviour
             switch (tipoNovoFigurante)
             {
                 case VozesPassageiros.Sexo.Homem:
-                    int id1 = UnityEngine.Random.Range(0 , PeopleContainer.instance.homensFigurantes.Length - 1);
+                    int id1 = UnityEngine.Random.Range(0 , PeopleContainer.instance.homensFigurantes.Length);
                     this.modelo = Instantiate(PeopleContainer.instance.homensFigurantes[id1] , container.transform);
                     this.modeloEmPe = Instantiate(PeopleContainer.instance.homensEmPe[id1] , container.transform);
                     this.modeloSentado = Instantiate(PeopleContainer.instance.homensSentados[id1] , container.transform);
                     break;
                 case VozesPassageiros.Sexo.Mulher:
-                    int id2 = UnityEngine.Random.Range(0 , PeopleContainer.instance.mulheresFigurantes.Length - 1);
+                    int id2 = UnityEngine.Random.Range(0 , PeopleContainer.instance.mulheresFigurantes.Length);
                     this.modelo = Instantiate(PeopleContainer.instance.mulheresFigurantes[id2] , container.transform);
                     this.modeloEmPe = Instantiate(PeopleContainer.instance.mulheresEmPe[id2] , container.transform);
                     this.modeloSentado = Instantiate(PeopleContainer.instance.mulheresSentados[id2] , container.transform);

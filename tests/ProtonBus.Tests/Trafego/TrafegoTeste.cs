@@ -11,6 +11,7 @@ public abstract class TrafegoTeste : JogoTeste
     protected TrafegoTeste()
     {
         Cenas.Registra();
+        UnityEngine.Random.InitState(10);
         camera = new GameObject("Main Camera").transform;
         CyveviaMobileControls.transformCamera = camera;
         CyveviaMobileControls.usarSomCarros = false;
@@ -91,6 +92,26 @@ public abstract class TrafegoTeste : JogoTeste
         c.transform.SetParent(raiz.transform);
         MEPAI_Traffic_System_Controller.poolCar.Add(c);
         return c.GetComponent<NovoAI_SegueWaypoint>();
+    }
+
+    // the scene's PeopleContainer: n male and n female models (with their Animator) for each use
+    protected static PeopleContainer Pessoas(int n = 2)
+    {
+        GameObject[] M(string nome) { var a = new GameObject[n]; for (int i = 0; i < n; i++) { a[i] = Obj(nome + i, V(0, -500, 0)); a[i].AddComponent<Animator>(); } return a; }
+        return Novo<PeopleContainer>("PeopleContainer", V(0, -500, 0), c =>
+        {
+            c.homens = M("homem"); c.mulheres = M("mulher"); c.homensEmPe = M("homemEmPe"); c.mulheresEmPe = M("mulherEmPe");
+            c.homensSentados = M("homemSentado"); c.mulheresSentados = M("mulherSentada");
+            c.homensFigurantes = M("homemFigurante"); c.mulheresFigurantes = M("mulherFigurante");
+        });
+    }
+
+    protected static WaiPointPeds[] Calcada(params Vector3[] pontos)
+    {
+        var w = new WaiPointPeds[pontos.Length];
+        for (int i = pontos.Length - 1; i >= 0; i--)
+            w[i] = Novo<WaiPointPeds>("calcada" + i, pontos[i], p => p.nextWayPoint = i + 1 < pontos.Length ? w[i + 1].transform : null);
+        return w;
     }
 
     protected static Vector3 V(float x, float y, float z) => new Vector3(x, y, z);

@@ -1,0 +1,83 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using TSC = MEPAI_Traffic_System_Controller;
+
+public class PedestresTests : TrafegoTeste
+{
+    [Fact]
+    public void J11_PedestreAndaPelaCalcadaEVoltaAoPoolNoFim()
+    {
+        Pessoas();
+        var ped = TSC.ReturnRandomPeopleNovo(TSC.TipoPessoaASpawn.pedestre);
+        TSC.poolPeople.Add(ped);
+        var p = Calcada(V(0, 0, 0), V(0, 0, 5), V(5, 0, 5));
+        var prox = p[1].transform;
+        TSC.CYVEVIASpawnPedAgora(p[0].transform.position, Quaternion.identity, ref prox);
+        Assert.True(ped.activeSelf);
+        float pertoDeP1 = 99; Vector3 ultima = default;
+        for (int i = 0; i < 1000 && ped.activeSelf; i++)
+        {
+            ultima = ped.transform.position;
+            pertoDeP1 = Mathf.Min(pertoDeP1, Vector3.Distance(ultima, p[1].transform.position));
+            Frames(1);
+        }
+        Assert.False(ped.activeSelf);
+        Assert.True(pertoDeP1 < 0.5f);
+        Assert.InRange(Vector3.Distance(ultima, p[2].transform.position), 0f, 2.2f);
+        Assert.Single(TSC.poolPeople);
+        var modelo = ped.GetComponent<PedsCYVEVIASegueWayPointSoPedestre>().modelo;
+        Assert.Matches("^(homem|mulher)[01]\\(Clone\\)$", modelo.name);
+    }
+
+    [Fact]
+    public void J11_PedestreLongeDaCameraVoltaAoPool()
+    {
+        Pessoas();
+        var ped = TSC.ReturnRandomPeopleNovo(TSC.TipoPessoaASpawn.pedestre);
+        TSC.poolPeople.Add(ped);
+        var p = Calcada(V(0, 0, 0), V(0, 0, 100));
+        var prox = p[1].transform;
+        TSC.CYVEVIASpawnPedAgora(p[0].transform.position, Quaternion.identity, ref prox);
+        Frames(200);
+        Assert.True(ped.activeSelf);
+        camera.position = V(0, 0, 400);
+        Frames(200);
+        Assert.False(ped.activeSelf);
+        Assert.Single(TSC.poolPeople);
+    }
+
+    [Fact]
+    public void J11_SpawnersSoltamPedestresSoNaFaixaDeDistancia()
+    {
+        Pessoas();
+        TSC.usarCiclistas = false;
+        TSC.poolCiclistas = null;
+        for (int i = 0; i < 4; i++) TSC.poolPeople.Add(TSC.ReturnRandomPeopleNovo(TSC.TipoPessoaASpawn.pedestre));
+        var perto = Calcada(V(0, 0, 100), V(0, 0, 110));
+        var longe = Calcada(V(0, 0, 200), V(0, 0, 210));
+        foreach (var w in new[] { perto[0], longe[0] }) { w.gameObject.SetActive(false); w.isSpawner = true; w.gameObject.SetActive(true); }
+        Novo<CYVEVIASpawnPED>("spawnPed", V(0, 0, -200), s => s.proximoPathProAI = Calcada(V(0, 0, -210))[0].transform);
+        Frames(3000);
+        var andando = Object.FindObjectsOfType<PedsCYVEVIASegueWayPointSoPedestre>();
+        Assert.NotEmpty(andando);
+        Assert.DoesNotContain(andando, a => a.transform.position.z < 150 && a.transform.position.z > 0);
+        Assert.Contains(andando, a => a.transform.position.z > 150);
+        Assert.Contains(andando, a => a.transform.position.z < -150);
+    }
+
+    [Fact]
+    public void J11_CiclistaPedalaAteOFimEVoltaAoPool()
+    {
+        var cic = TSC.ReturnRandomCiclista();
+        TSC.poolCiclistas.Add(cic);
+        var p = Calcada(V(0, 0, 0), V(0, 0, 10));
+        var prox = p[1].transform;
+        TSC.CYVEVIASpawnCiclistaAgora(p[0].transform.position, Quaternion.identity, ref prox);
+        Frames(10);
+        Assert.True(cic.transform.position.z > 0.1f);
+        Frames(1000);
+        Assert.False(cic.activeSelf);
+        Assert.Single(TSC.poolCiclistas);
+    }
+}
