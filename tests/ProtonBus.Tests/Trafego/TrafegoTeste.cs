@@ -22,7 +22,9 @@ public abstract class TrafegoTeste : JogoTeste
         MEPAI_Traffic_System_Controller.poolBuses = new List<GameObject>();
         MEPAI_Traffic_System_Controller.poolPeople = new List<GameObject>();
         MEPAI_Traffic_System_Controller.poolCiclistas = new List<GameObject>();
-        MEPAI_Traffic_System_Controller.intervaloPraSpawnFatorCars = 1f;
+        MEPAI_Traffic_System_Controller.intervaloPraSpawnFatorCars = MEPAI_Traffic_System_Controller.intervaloPraSpawnFatorPeds = 1f;
+        MEPAI_Traffic_System_Controller.maxCars = MEPAI_Traffic_System_Controller.maxPeds = MEPAI_Traffic_System_Controller.maxBuses = 10;
+        MEPAI_Traffic_System_Controller.usarCiclistas = true;
         MEPAI_Traffic_System_Controller.speedBoost = 1.2f;
         MEPAI_Traffic_System_Controller.useRealisticMovement = false;
     }
