@@ -81,3 +81,30 @@ public class PedestresTests : TrafegoTeste
         Assert.Single(TSC.poolCiclistas);
     }
 }
+
+public class PedestresLegadoTests : TrafegoTeste
+{
+    [Fact]
+    public void J12_CaminhanteAntigoAndaProWaypointETrocaDeAlvoNoTrigger()
+    {
+        var w2 = Novo<PedsCYVEVIAWayPoint>("pedWp2", V(10, 0, 10));
+        var w1 = Novo<PedsCYVEVIAWayPoint>("pedWp1", V(0, 0, 10), p => p.nextWayPoint = w2.transform);
+        var andante = Novo<CYVEVIATraffic_PedWalk>("andante", Vector3.zero, a => { a.waypoint = w1.transform; a.posicaoDosRaycast = a.transform; a.speedLimit = 1f; }, tag: "CYVEVIAPeds");
+        andante.gameObject.AddComponent<Animator>();
+        Frames(300);
+        Assert.InRange(andante.transform.position.z, 5f, 11f);
+        Assert.InRange(andante.transform.position.x, -0.5f, 0.5f);
+
+        var ped = Obj("passante", w1.transform.position, tag: "CYVEVIAPeds");
+        ped.SetActive(false);
+        var segue = ped.AddComponent<PedsCYVEVIASegueWayPoint>();
+        segue.waypoint = w1.transform;
+        var col = ped.AddComponent<CapsuleCollider>();
+        Toca(w2, "OnTriggerEnter", col);
+        Assert.Same(w1.transform, segue.waypoint);
+        Toca(w1, "OnTriggerEnter", col);
+        Assert.Same(w2.transform, segue.waypoint);
+        Toca(w2, "OnTriggerEnter", col);
+        Assert.Contains(ped, MEPAI_Traffic_System_Controller.poolPeople);
+    }
+}

@@ -53,14 +53,14 @@ public class CYVEVIATraffic_PedWalk : MonoBehaviour {
 			if (hit2.collider.gameObject.CompareTag ("Player") && hit2.distance < 7) {
 				achouPlayerPerto = true;
 				functionState = 1;
-				Slow ();
+				StartCoroutine (Slow ());
 			}
 		}
 		if (Physics.Raycast (rayRightSide, forwardWeird2, out hit3, 30)) {
 			if (hit3.collider.gameObject.CompareTag ("Player") && hit3.distance < 7) {
 				achouPlayerPerto = true;
 				functionState = 1;
-				Slow ();
+				StartCoroutine (Slow ());
 			}
 		}
 
