@@ -108,3 +108,34 @@ public class PedestresLegadoTests : TrafegoTeste
         Assert.Contains(ped, MEPAI_Traffic_System_Controller.poolPeople);
     }
 }
+
+public class FigurantesTests : TrafegoTeste
+{
+    [Fact]
+    public void J13_FiguranteApareceAnimadoPertoEParadoLonge()
+    {
+        CyveviaMobileControls.usarPessoasParadasCenario = CyveviaMobileControls.usarPessoasNoCenario = true;
+        Pessoas();
+        var lugar = Novo<SpawnPedParado>("pessoaParada", V(0, 0, 50), s => s.tipo = SpawnPedParado.TipoAnim.sentadoSozinho);
+        Frames(260);
+        var fig = lugar.transform.Find("figurante");
+        Assert.Equal(3, fig.childCount);
+        Assert.True(lugar.modelo.activeSelf);
+        Assert.False(lugar.modeloSentado.activeSelf);
+        Assert.False(lugar.modeloEmPe.activeSelf);
+        camera.position = V(0, 0, 200);
+        Frames(80);
+        Assert.False(lugar.modelo.activeSelf);
+        Assert.True(lugar.modeloSentado.activeSelf);
+        Assert.False(lugar.modeloEmPe.activeSelf);
+    }
+
+    [Fact]
+    public void J13_SemPessoasParadasNasOpcoesOLugarSome()
+    {
+        CyveviaMobileControls.usarPessoasParadasCenario = false;
+        var lugar = Novo<SpawnPedParado>("pessoaParada", V(0, 0, 50));
+        Frames(2);
+        Assert.True(lugar == null);
+    }
+}

@@ -17,7 +17,7 @@ public abstract class TrafegoTeste : JogoTeste
         CyveviaMobileControls.usarSomCarros = false;
         CyveviaMobileControls.temColisao = false;
         CyveviaMobileControls.porcentagemPassageiros = 10f;
-        CyveviaMobileControls.EhNoite = CyveviaMobileControls.TahChovendo = false;
+        CyveviaMobileControls.EhNoite = CyveviaMobileControls.TahChovendo = CyveviaMobileControls.usarPessoasParadasCenario = false;
         MEPAI_Traffic_System_Controller.poolCar = new List<GameObject>();
         MEPAI_Traffic_System_Controller.poolBuses = new List<GameObject>();
         MEPAI_Traffic_System_Controller.poolPeople = new List<GameObject>();
