@@ -116,5 +116,77 @@ public abstract class TrafegoTeste : JogoTeste
         return w;
     }
 
+    // a bus stop with its standing and seated slots (children of posicoesEmPe / posicoesSentados)
+    protected static CYVEVIABusStop Ponto(Vector3 pos, int emPe, int sentados, Action<CYVEVIABusStop> monta = null)
+    {
+        Transform Vagas(string nome, int n, float z)
+        {
+            var t = Obj(nome, pos).transform;
+            for (int i = 0; i < n; i++) Obj(nome + i, pos + V(2 + i, 0, z), t);
+            return t;
+        }
+        var emPeT = Vagas("posicoesEmPe", emPe, 0);
+        var sentadosT = Vagas("posicoesSentados", sentados, 1);
+        return Novo<CYVEVIABusStop>("ponto", pos, s =>
+        {
+            s.posicoesEmPe = emPeT; s.posicoesSentados = sentadosT; s.qtdePedsEntrando = 10;
+            monta?.Invoke(s);
+        }, tag: "CYVEVIABusStop");
+    }
+
+    // the player's bus as the passengers see it: tagged Player, its controls (kept still: driving is not tested here),
+    // one right entry/exit door R1 whose child(0) holds the inside paths p1, p2, a seat by p2, the turnstile, the hub
+    protected class Bus
+    {
+        public GameObject go; public Cyvevia.CYVEVIAControlesBus ctrl; public CYVEVIACtrlPortasPeds portas; public CYVEVIACadaPortaBus porta;
+        public Transform folha, p1, p2, assento; public Catraca catraca; public BoxCollider colisor; public CyveviaMobileControls hub;
+    }
+
+    protected static Bus Onibus(Vector3 pos)
+    {
+        var b = new Bus { go = Obj("onibus", pos, tag: "Player") };
+        b.go.SetActive(false);
+        var t = b.go.transform;
+        var rb = b.go.AddComponent<Rigidbody>();
+        rb.mass = 10000;
+        b.colisor = b.go.AddComponent<BoxCollider>();
+        b.ctrl = b.go.AddComponent<Cyvevia.CYVEVIAControlesBus>();
+        Serializa(b.ctrl);
+        b.ctrl.enabled = false;
+        b.ctrl.corpoRigido = rb;
+        b.ctrl.temNovaSuspensao = true;
+        b.ctrl.objluzParadaSolicitada = Obj("luzParadaSolicitada", pos, t);
+        var porta = Obj("portaR1", pos + V(1.5f, 0, 3), t);
+        var internos = Obj("pathsInternos", pos + V(1, 0, 3), porta.transform);
+        b.p1 = Obj("p1", pos + V(1, 0, 3), internos.transform).transform;
+        b.p2 = Obj("p2", pos + V(0, 0, 3), internos.transform).transform;
+        b.folha = Obj("folha", pos + V(1.5f, 0, 3), t).transform;
+        b.folha.localRotation = Quaternion.Euler(-90, 0, 0);
+        b.porta = porta.AddComponent<CYVEVIACadaPortaBus>();
+        Serializa(b.porta);
+        b.porta.ehEntrada = b.porta.ehSaida = true;
+        b.porta.grausGirarFolha1 = 90;
+        b.porta.objPortaFolha1 = new[] { b.folha };
+        b.porta.scriptCyveviaControlesBus = b.ctrl;
+        var assento = Obj("assento", pos + V(0, 0, 2), t);
+        var lugar = assento.AddComponent<lugarNoBusao>();
+        lugar.ehSentado = lugar.ehAntesDaCatraca = true;
+        b.assento = assento.transform;
+        b.catraca = Obj("catraca", b.p2.position, t).AddComponent<Catraca>();
+        b.ctrl.posCatraca = b.catraca.transform;
+        b.portas = b.go.AddComponent<CYVEVIACtrlPortasPeds>();
+        Serializa(b.portas);
+        b.portas.PortasDireitas = new[] { b.porta };
+        b.portas.pedsSentados = new[] { b.assento };
+        var hub = Obj("hub", Vector3.zero);
+        hub.SetActive(false);
+        b.hub = hub.AddComponent<CyveviaMobileControls>();
+        b.hub.busaoJogador = b.go;
+        b.hub.botaoAlternarPortaEsquerda = Obj("botaoAlternarPortaEsquerda", Vector3.zero);
+        CyveviaMobileControls.instance = b.hub;
+        b.go.SetActive(true);
+        return b;
+    }
+
     protected static Vector3 V(float x, float y, float z) => new Vector3(x, y, z);
 }
