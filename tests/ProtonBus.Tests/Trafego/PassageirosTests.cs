@@ -77,3 +77,70 @@ public class PortasTests : TrafegoTeste
         Assert.True(b.porta.tahAberta);
     }
 }
+
+public class AcenoTests : TrafegoTeste
+{
+    [Fact]
+    public void J15_PassageiroAcenaProOnibusQueChega()
+    {
+        Pessoas();
+        var b = Onibus(V(0, 0, 30));
+        var ponto = Ponto(V(0, 0, 0), 0, 0);
+        var p = PassageiroNoPonto(ponto, V(2, 0, 0));
+        var andante = p.GetComponent<PedsCYVEVIASegueWayPoint>();
+        int f = 0;
+        while (!p.jaAcenou && f++ < 500) Frames(1);
+        Assert.True(p.jaAcenou);
+        Assert.Equal(1, ponto.qtdeQueAcenaramAqui);
+        Assert.True(andante.modelo.activeSelf);
+        Assert.False(andante.modeloEmPe.activeSelf);
+        Assert.True(Vector3.Dot(p.transform.forward, (b.go.transform.position - p.transform.position).normalized) > 0.99f);
+        Frames(160);
+        Assert.False(andante.modelo.activeSelf);
+        Assert.True(andante.modeloEmPe.activeSelf);
+        Assert.Equal(1, ponto.qtdeQueAcenaramAqui);
+    }
+
+    [Fact]
+    public void J15_SoAcenaComOnibusA5a60mForaDoFinalEAte5PorPonto()
+    {
+        Pessoas();
+        var b = Onibus(V(0, 0, 100));
+        var ponto = Ponto(V(0, 0, 0), 0, 0);
+        var final = Ponto(V(-10, 0, 0), 0, 0, s => s.ehFinal = true);
+        var ps = Enumerable.Range(0, 7).Select(i => PassageiroNoPonto(ponto, V(i, 0, 0))).ToArray();
+        var noFinal = PassageiroNoPonto(final, V(-10, 0, 2));
+        Frames(400);
+        Assert.Equal(0, ponto.qtdeQueAcenaramAqui);
+        b.go.transform.position = V(0, 0, 40);
+        Frames(400);
+        Assert.Equal(5, ps.Count(p => p.jaAcenou));
+        Assert.Equal(5, ponto.qtdeQueAcenaramAqui);
+        Assert.False(noFinal.jaAcenou);
+    }
+}
+
+public class EmbarqueTests : TrafegoTeste
+{
+    [Fact]
+    public void J17_PassageiroEntraPassaNaCatracaESenta()
+    {
+        Pessoas();
+        var b = Onibus(V(0, 0, 0));
+        var ponto = Ponto(V(3, 0, 3), 0, 0);
+        var p = PassageiroNoPonto(ponto, b.porta.transform.position + V(0.3f, 0, 0));
+        Frames(2);
+        Toca(ponto, "OnTriggerEnter", b.colisor);
+        b.portas.AbreFechaPortaDir1();
+        bool passouNaCatraca = false;
+        for (int i = 0; i < 250; i++) { Frames(1); passouNaCatraca |= b.catraca.passageiroNaCatraca == p; }
+        Assert.Same(b.assento, p.transform.parent);
+        Assert.Equal(b.assento.position, p.transform.position);
+        Assert.Equal(1, b.ctrl.qtdePassageirosNoBusao);
+        Assert.InRange(b.go.GetComponent<Rigidbody>().mass, 10060f, 10089f);
+        Assert.True(b.assento.GetComponent<lugarNoBusao>().tahOcupado);
+        Assert.True(p.GetComponent<PedsCYVEVIASegueWayPoint>().tahSentado);
+        Assert.True(passouNaCatraca);
+        Assert.True(VozesPassageiros.acabouDeTocarVozesSaudacoes);
+    }
+}

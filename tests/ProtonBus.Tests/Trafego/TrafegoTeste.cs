@@ -135,7 +135,7 @@ public abstract class TrafegoTeste : JogoTeste
     }
 
     // the player's bus as the passengers see it: tagged Player, its controls (kept still: driving is not tested here),
-    // one right entry/exit door R1 whose child(0) holds the inside paths p1, p2, a seat by p2, the turnstile, the hub
+    // one right entry/exit door R1 whose child(0) holds the inside paths p1, p2, the turnstile between them, a seat by p2, the hub
     protected class Bus
     {
         public GameObject go; public Cyvevia.CYVEVIAControlesBus ctrl; public CYVEVIACtrlPortasPeds portas; public CYVEVIACadaPortaBus porta;
@@ -156,6 +156,7 @@ public abstract class TrafegoTeste : JogoTeste
         b.ctrl.corpoRigido = rb;
         b.ctrl.temNovaSuspensao = true;
         b.ctrl.objluzParadaSolicitada = Obj("luzParadaSolicitada", pos, t);
+        b.ctrl.posicaoCamF1 = Obj("posicaoCamF1", pos, Obj("cabine", pos, t).transform).transform;
         var porta = Obj("portaR1", pos + V(1.5f, 0, 3), t);
         var internos = Obj("pathsInternos", pos + V(1, 0, 3), porta.transform);
         b.p1 = Obj("p1", pos + V(1, 0, 3), internos.transform).transform;
@@ -172,12 +173,17 @@ public abstract class TrafegoTeste : JogoTeste
         var lugar = assento.AddComponent<lugarNoBusao>();
         lugar.ehSentado = lugar.ehAntesDaCatraca = true;
         b.assento = assento.transform;
-        b.catraca = Obj("catraca", b.p2.position, t).AddComponent<Catraca>();
+        b.catraca = Obj("catraca", pos + V(0.5f, 0, 3), t).AddComponent<Catraca>();
         b.ctrl.posCatraca = b.catraca.transform;
         b.portas = b.go.AddComponent<CYVEVIACtrlPortasPeds>();
         Serializa(b.portas);
         b.portas.PortasDireitas = new[] { b.porta };
         b.portas.pedsSentados = new[] { b.assento };
+        var vozes = b.go.AddComponent<VozesPassageiros>();
+        foreach (var f in typeof(VozesPassageiros).GetFields())
+            if (f.FieldType == typeof(AudioClip[])) f.SetValue(vozes, new[] { AudioClip.Create(f.Name, 22050, 1, 44100, false) });
+        b.ctrl.scriptVoz = vozes;
+        b.ctrl.temScriptVoz = true;
         var hub = Obj("hub", Vector3.zero);
         hub.SetActive(false);
         b.hub = hub.AddComponent<CyveviaMobileControls>();
@@ -186,6 +192,20 @@ public abstract class TrafegoTeste : JogoTeste
         CyveviaMobileControls.instance = b.hub;
         b.go.SetActive(true);
         return b;
+    }
+
+    // a passenger taken from the pool and placed at a stop, as CYVEVIABusStop does
+    protected static Passageiros PassageiroNoPonto(CYVEVIABusStop ponto, Vector3 pos, float velocidade = 1f)
+    {
+        var g = PassageirosPool.GetPassageirosFromPool();
+        g.transform.position = pos;
+        var p = g.GetComponent<Passageiros>();
+        p.meuPonto = ponto;
+        var andante = g.GetComponent<PedsCYVEVIASegueWayPoint>();
+        andante.tipoMovimento = 0;
+        andante.speed = velocidade;
+        g.SetActive(true);
+        return p;
     }
 
     protected static Vector3 V(float x, float y, float z) => new Vector3(x, y, z);
