@@ -122,16 +122,23 @@ public class AcenoTests : TrafegoTeste
 
 public class EmbarqueTests : TrafegoTeste
 {
-    [Fact]
-    public void J17_PassageiroEntraPassaNaCatracaESenta()
+    // a passenger 0.3 m from the open entry door of the bus stopped at its stop
+    Passageiros Embarcando(Bus b)
     {
         Pessoas();
-        var b = Onibus(V(0, 0, 0));
         var ponto = Ponto(V(3, 0, 3), 0, 0);
         var p = PassageiroNoPonto(ponto, b.porta.transform.position + V(0.3f, 0, 0));
         Frames(2);
         Toca(ponto, "OnTriggerEnter", b.colisor);
         b.portas.AbreFechaPortaDir1();
+        return p;
+    }
+
+    [Fact]
+    public void J17_PassageiroEntraPassaNaCatracaESenta()
+    {
+        var b = Onibus(V(0, 0, 0));
+        var p = Embarcando(b);
         bool passouNaCatraca = false;
         for (int i = 0; i < 250; i++) { Frames(1); passouNaCatraca |= b.catraca.passageiroNaCatraca == p; }
         Assert.Same(b.assento, p.transform.parent);
@@ -142,5 +149,57 @@ public class EmbarqueTests : TrafegoTeste
         Assert.True(p.GetComponent<PedsCYVEVIASegueWayPoint>().tahSentado);
         Assert.True(passouNaCatraca);
         Assert.True(VozesPassageiros.acabouDeTocarVozesSaudacoes);
+    }
+
+    // seated in the bus, wanting to get off (DecideSeVaiDescer) by the exit path s0 (what OverlapSphere would find)
+    Passageiros Sentado(Bus b)
+    {
+        var p = Embarcando(b);
+        Frames(250);
+        b.portas.AbreFechaPortaDir1();
+        Frames(5);
+        return p;
+    }
+
+    [Fact]
+    public void J18_PassageiroEsperaAPortaReclamaDoPontoPassadoEDesceContado()
+    {
+        var b = Onibus(V(0, 0, 0));
+        var p = Sentado(b);
+        var andante = p.GetComponent<PedsCYVEVIASegueWayPoint>();
+        p.vaiDescer = p.jaAchouPathCandidato = true;
+        p.pathDeSaidaMaisProximoCandidato = b.saida0;
+        Frames(300);
+        Assert.Same(b.go.transform, p.transform.parent);
+        Assert.Equal(b.saida0.position, p.transform.position);
+        var outroPonto = Ponto(V(0, 0, 50), 0, 0).gameObject.AddComponent<BoxCollider>();
+        Toca(p, "OnTriggerExit", outroPonto);
+        Assert.Equal(1, b.ctrl.reclamacaoNaoParouDesembarque);
+        Assert.True(VozesPassageiros.acabouDeTocarVozesPassouDoPonto);
+        b.portas.AbreFechaPortaDir1();
+        Frames(100);
+        Assert.True(p == null);
+        Assert.Equal(0, b.ctrl.qtdePassageirosNoBusao);
+        Assert.Equal(1, b.ctrl.qtdeCatracadosSessao);
+        Assert.Equal(10000f, b.go.GetComponent<Rigidbody>().mass);
+        Assert.False(b.assento.GetComponent<lugarNoBusao>().tahOcupado);
+    }
+
+    [Fact]
+    public void J18_ReclamacoesDeVelocidadeEFreadaACada10s()
+    {
+        var b = Onibus(V(0, 0, 0));
+        var p = Sentado(b);
+        b.ctrl.tahMuitoRapido = true;
+        b.ctrl.tahFreiandoBruscamente = true;
+        Frames(500);
+        Assert.Equal(1, b.ctrl.reclamacaoVelocidadeAlta);
+        Assert.Equal(1, b.ctrl.reclamacaoFreada);
+        b.ctrl.tahMuitoRapido = b.ctrl.tahFreiandoBruscamente = false;
+        b.ctrl.tahDevagar = true;
+        Frames(500);
+        Assert.Equal(1, b.ctrl.reclamacaoVelocidadeAlta);
+        Assert.Equal(1, b.ctrl.reclamacaoVelocidadeBaixa);
+        Assert.False(p.possoFalar);
     }
 }

@@ -135,11 +135,12 @@ public abstract class TrafegoTeste : JogoTeste
     }
 
     // the player's bus as the passengers see it: tagged Player, its controls (kept still: driving is not tested here),
-    // one right entry/exit door R1 whose child(0) holds the inside paths p1, p2, the turnstile between them, a seat by p2, the hub
+    // one right entry/exit door R1 whose child(0) holds the inside paths p1, p2, the turnstile between them, a seat by p2,
+    // the exit paths s0 (waits for the door) and s1 (leaves the bus) under bus/saidas/saidaR1, the hub
     protected class Bus
     {
         public GameObject go; public Cyvevia.CYVEVIAControlesBus ctrl; public CYVEVIACtrlPortasPeds portas; public CYVEVIACadaPortaBus porta;
-        public Transform folha, p1, p2, assento; public Catraca catraca; public BoxCollider colisor; public CyveviaMobileControls hub;
+        public Transform folha, p1, p2, assento, saida0, saida1; public Catraca catraca; public BoxCollider colisor; public CyveviaMobileControls hub;
     }
 
     protected static Bus Onibus(Vector3 pos)
@@ -169,6 +170,13 @@ public abstract class TrafegoTeste : JogoTeste
         b.porta.grausGirarFolha1 = 90;
         b.porta.objPortaFolha1 = new[] { b.folha };
         b.porta.scriptCyveviaControlesBus = b.ctrl;
+        var saidas = Obj("saidaR1", pos, Obj("saidas", pos, t).transform).transform;
+        b.saida0 = Obj("s0", pos + V(1.2f, 0, 3), saidas, "PathsSaidaBus").transform;
+        b.saida1 = Obj("s1", pos + V(2.5f, 0, 3), saidas, "PathsSaidaBus").transform;
+        var s0 = b.saida0.gameObject.AddComponent<PathBus>();
+        s0.esperaNaPortaDeSaida = true;
+        s0.scriptDaPortaDeSaida = b.porta;
+        b.saida1.gameObject.AddComponent<PathBus>().releaseParent = true;
         var assento = Obj("assento", pos + V(0, 0, 2), t);
         var lugar = assento.AddComponent<lugarNoBusao>();
         lugar.ehSentado = lugar.ehAntesDaCatraca = true;
