@@ -19,7 +19,7 @@ public static partial class Cenas
     {
         Host.RegisterPrefab(caminho, new ObjectSpec(nome, typeof(Rigidbody), typeof(CapsuleCollider), typeof(Passageiros), typeof(PedsCYVEVIASegueWayPoint)) { tag = "CYVEVIAPeds" }
             .With(new ObjectSpec("triggerNasCostas", typeof(SphereCollider), typeof(pessoaNaFrente)) { tag = "CYVEVIAPeds" }));
-        var p = Resources.Load<GameObject>(caminho);
+        var p = (GameObject)Resources.Load(caminho);
         var costas = p.transform.GetChild(0).GetComponent<pessoaNaFrente>();
         var passageiro = p.GetComponent<Passageiros>();
         passageiro.objTriggerNasCostas = costas.gameObject;

@@ -202,4 +202,39 @@ public class EmbarqueTests : TrafegoTeste
         Assert.Equal(1, b.ctrl.reclamacaoVelocidadeBaixa);
         Assert.False(p.possoFalar);
     }
+
+    [Fact]
+    public void J19_SegundoDaFilaEsperaOPrimeiroEntrar()
+    {
+        Pessoas();
+        var b = Onibus(V(0, 0, 0));
+        var ponto = Ponto(V(3, 0, 3), 0, 0);
+        var porta = b.porta.transform.position;
+        var a = PassageiroNoPonto(ponto, porta + V(0.3f, 0, 0));
+        var c = PassageiroNoPonto(ponto, porta + V(0.9f, 0, 0));
+        var contato = Obj("fisica", Vector3.zero).AddComponent<ContatoTrigger>();
+        contato.receptor = c.scriptTriggerPessoaNaFrente;
+        contato.outro = a.objTriggerNasCostas.GetComponent<SphereCollider>();
+        Frames(2);
+        Toca(ponto, "OnTriggerEnter", b.colisor);
+        b.portas.AbreFechaPortaDir1();
+        Frames(3);
+        Assert.True(c.GetComponent<PedsCYVEVIASegueWayPoint>().temGenteNaFrenteAndando);
+        var parado = c.transform.position;
+        for (int i = 0; i < 50 && !a.jaEntrou; i++)
+        {
+            Assert.Equal(parado, c.transform.position);
+            Frames(1);
+        }
+        Assert.True(a.jaEntrou);
+        Assert.False(c.jaEntrou);
+        Frames(5);
+        Assert.False(c.GetComponent<PedsCYVEVIASegueWayPoint>().temGenteNaFrenteAndando);
+        Assert.True(c.transform.position.x < parado.x);
+        Frames(500);
+        Assert.True(c.jaEntrou);
+        Assert.Equal(2, b.ctrl.qtdePassageirosNoBusao);
+        Assert.Same(b.assento, a.transform.parent);
+        Assert.Same(b.portas.pedsEmPe[0], c.transform.parent);
+    }
 }

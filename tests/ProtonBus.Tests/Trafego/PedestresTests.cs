@@ -139,3 +139,24 @@ public class FigurantesTests : TrafegoTeste
         Assert.True(lugar == null);
     }
 }
+
+public class MotoristaTests : TrafegoTeste
+{
+    [Fact]
+    public void J20_MotoristaSentadoNoBanco()
+    {
+        Pessoas();
+        var banco = Novo<spawnMotorista>("spawnMotorista", V(1, 1, 5));
+        Frames(5);
+        var m = banco.cloneAI;
+        Assert.Equal("Model_M_Salesman(Clone)", m.name);
+        Assert.Same(banco.transform, m.transform.parent);
+        Assert.Equal(banco.transform.position, m.transform.position);
+        Assert.Equal("Untagged", m.tag);
+        Assert.Null(m.GetComponent<Rigidbody>());
+        var andante = m.GetComponent<PedsCYVEVIASegueWayPoint>();
+        Assert.True(andante.tahSentado);
+        Assert.True(andante.modeloSentado.activeSelf);
+        Assert.False(andante.modeloEmPe.activeSelf);
+    }
+}

@@ -135,7 +135,7 @@ public abstract class TrafegoTeste : JogoTeste
     }
 
     // the player's bus as the passengers see it: tagged Player, its controls (kept still: driving is not tested here),
-    // one right entry/exit door R1 whose child(0) holds the inside paths p1, p2, the turnstile between them, a seat by p2,
+    // one right entry/exit door R1 whose child(0) holds the inside paths p1, p2, the turnstile between them, a seat by p2 and a standing place,
     // the exit paths s0 (waits for the door) and s1 (leaves the bus) under bus/saidas/saidaR1, the hub
     protected class Bus
     {
@@ -187,6 +187,7 @@ public abstract class TrafegoTeste : JogoTeste
         Serializa(b.portas);
         b.portas.PortasDireitas = new[] { b.porta };
         b.portas.pedsSentados = new[] { b.assento };
+        b.portas.pedsEmPe = new[] { Obj("lugarEmPe", pos + V(0, 0, 2.5f), t).AddComponent<lugarNoBusao>().transform };
         var vozes = b.go.AddComponent<VozesPassageiros>();
         foreach (var f in typeof(VozesPassageiros).GetFields())
             if (f.FieldType == typeof(AudioClip[])) f.SetValue(vozes, new[] { AudioClip.Create(f.Name, 22050, 1, 44100, false) });
