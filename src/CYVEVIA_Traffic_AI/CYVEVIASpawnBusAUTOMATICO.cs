@@ -16,7 +16,7 @@ public class CYVEVIASpawnBusAUTOMATICO : MonoBehaviour
     /// </summary>
     public void SpawnAgora()
     {
-        Instantiate(carrosPraSpawn, transform.localPosition, transform.rotation);
+        Instantiate(carrosPraSpawn, transform.position, transform.rotation);
     }
 
     void OnTriggerEnter(Collider carroQueEntrou)

@@ -48,10 +48,6 @@ public class CYVEVIASpawnCarCustom : MonoBehaviour
         {
 
         }
-        if (Vector3.Distance(transform.position, CyveviaMobileControls.transformCamera.position) < MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawn)
-        {
-            SpawnCarrosAgora();
-        }
     }
     /// <summary>
     ///     Instantiate a vehicle.
@@ -68,6 +64,10 @@ public class CYVEVIASpawnCarCustom : MonoBehaviour
 
     private void Start()
     {
+        if (Vector3.Distance(transform.position, CyveviaMobileControls.transformCamera.position) < MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawn)
+        {
+            SpawnCarrosAgora();
+        }
         intervaloPraSpawn = (int)(MEPAI_Traffic_System_Controller.intervaloPraSpawnFatorBuses * intervaloPraSpawn); //aplicando tempo pra spawnar
         InvokeRepeating(nameof(SpawnAgora), 5, intervaloPraSpawn); //Begins the cycle of spawning vehicles
     }

@@ -5,7 +5,8 @@ using TSC = MEPAI_Traffic_System_Controller;
 
 public class CarrosTests : TrafegoTeste
 {
-    void Controlador(int maxCars, int maxPeds, int maxBuses, int tipos, int limiteCarros, GameObject carro)
+    // the controller, the slots and the limiter of the scene (then the spawners the scene also holds), one frame
+    void Controlador(int maxCars, int maxPeds, int maxBuses, int tipos, int limiteCarros, GameObject carro, System.Action spawners = null)
     {
         CyveviaPrefs.SetInt("maxCars", maxCars);
         CyveviaPrefs.SetInt("maxPeds", maxPeds);
@@ -15,6 +16,7 @@ public class CarrosTests : TrafegoTeste
         Novo<MEPAI_VehicleSlots>("slots", Vector3.zero, s => { s.prefabsCars = new[] { carro }; s.prefabsSpecials = new[] { carro }; });
         Novo<MEPAI_BusesSlots>("slotsOnibus", Vector3.zero, s => s.prefabsBusesRight = new[] { carro });
         Novo<LimitarTrafegoNesseMapa>("limite", Vector3.zero, l => { l.limitAICars = limiteCarros; l.limitAIBuses = 0; });
+        spawners?.Invoke();
         Frames(1);
     }
 
@@ -90,6 +92,39 @@ public class CarrosTests : TrafegoTeste
         Assert.False(carro.gameObject.activeSelf);
         Assert.InRange(Vector3.Distance(ultima, V(20, 0, 320)), 0f, 2.5f);
         Assert.Single(TSC.poolCar);
+    }
+
+    [Fact]
+    public void J2_OnibusSaemDoPoolDeOnibusNoInicioEVoltamPraEle()
+    {
+        TSC.poolBuses = null;
+        var onibus = PrefabCarro(typeof(MEPAI_Bus));
+        Controlador(0, 0, 2, 1, 0, onibus, () =>
+        {
+            Caminho((i, p) => p.isCustomSpawner = i == 0, V(0, 0, 300), V(0, 0, 320));
+            var fim = Caminho(V(0, 0, -320));
+            Novo<CYVEVIASpawnCarCustom>("spawnOnibus", V(0, 0, -300), s => s.proximoPathProAI = fim[0].transform);
+        });
+        Assert.Empty(TSC.poolBuses);
+        var ativos = Object.FindObjectsOfType<MEPAI_Bus>();
+        Assert.Equal(2, ativos.Length);
+        Assert.Contains(ativos, b => b.transform.position.z > 299);
+        Assert.Contains(ativos, b => b.transform.position.z < -299);
+        Frames(150);
+        Assert.Equal(2, TSC.poolBuses.Count);
+        Assert.Empty(TSC.poolCar);
+    }
+
+    [Fact]
+    public void J2_SpawnerAutomaticoPoeOOnibusOndeEleEsta()
+    {
+        var modelo = Obj("onibusAuto", V(0, -50, 0));
+        var pai = Obj("quarteirao", V(100, 0, 0));
+        Novo<CYVEVIASpawnBusAUTOMATICO>("spawnAuto", V(100, 0, 10), s => { s.carrosPraSpawn = modelo; s.gameObject.AddComponent<MeshRenderer>(); }, pai.transform);
+        Frames(1);
+        var clones = Object.FindObjectsOfType<Transform>().Where(t => t.name == "onibusAuto(Clone)").ToArray();
+        Assert.NotEmpty(clones);
+        Assert.All(clones, c => Assert.Equal(V(100, 0, 10), c.position));
     }
 
     [Fact]
