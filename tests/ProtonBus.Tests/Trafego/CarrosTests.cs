@@ -149,6 +149,44 @@ public class CarrosTests : TrafegoTeste
     }
 }
 
+public class CarrosLuzesEVarianteTests : TrafegoTeste
+{
+    [Fact]
+    public void J3_FarolANoitePiscaDoWaypointEApagaLonge()
+    {
+        CyveviaMobileControls.EhNoite = true;
+        var carro = CarroNoPool();
+        var w = Caminho((i, p) => p.rightBlinker = i == 2, V(0, 0, 0), V(0, 0, 10), V(0, 0, 80));
+        TSC.CYVEVIASpawnCarroAgora(w[0].transform.position, Quaternion.identity, w[1].transform);
+        Frames(60);
+        Assert.True(carro.objLuzFarol.activeSelf);
+        bool acesa = false, apagada = false;
+        for (int i = 0; i < 60; i++) { Frames(1); acesa |= carro.objLuzSetaD.activeSelf; apagada |= !carro.objLuzSetaD.activeSelf; Assert.False(carro.objLuzSetaE.activeSelf); }
+        Assert.True(acesa && apagada);
+        camera.position = V(0, 0, -150);
+        Frames(1);
+        Assert.False(carro.objLuzFarol.activeSelf);
+        Assert.False(carro.objLuzSetaD.activeSelf);
+    }
+
+    [Fact]
+    public void J3_VarianteV1SegueEVoltaAoPoolUmaVez()
+    {
+        Host.RegisterPrefab("testes/carroV1", new ObjectSpec("carroV1", typeof(Rigidbody), typeof(NovoAI_SegueWaypointV1)) { tag = "AIBus" });
+        var raiz = Obj("aaa_root_ai", V(0, -1000, 0));
+        var c = Object.Instantiate(Resources.Load<GameObject>("testes/carroV1"));
+        c.transform.SetParent(raiz.transform);
+        var w = Caminho(V(0, 0, 0), V(0, 0, 20));
+        c.transform.position = w[0].transform.position;
+        c.GetComponent<NovoAI_SegueWaypointV1>().waypoint = w[1].transform;
+        c.SetActive(true);
+        int f = 0;
+        for (; f < 200 && c.activeSelf; f++) Frames(1);
+        Assert.InRange(f, 60, 199);
+        Assert.Single(TSC.poolCar);
+    }
+}
+
 public class SinalizacaoTests : TrafegoTeste
 {
     [Fact]
