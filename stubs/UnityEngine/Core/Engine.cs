@@ -87,8 +87,9 @@ namespace UnityEngine
         static void ActivateTree(GameObject g)
         {
             if (g.destroyed || g.isAsset || !g.activeInHierarchy) return;
+            var filhos = g.tr.children.ToArray();
             foreach (var c in g.components.ToArray()) if (c is MonoBehaviour b && !b.destroyed && g.activeInHierarchy) Awaken(b);
-            foreach (var t in g.tr.children.ToArray()) ActivateTree(t.go);
+            foreach (var t in filhos) ActivateTree(t.go);
         }
         internal static void ActiveChanged(GameObject g, bool was)
         {

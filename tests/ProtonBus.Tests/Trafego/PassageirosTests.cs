@@ -32,8 +32,8 @@ public class PontoTests : TrafegoTeste
         var poucos = Ponto(V(0, 0, 10), 3, 2);
         var longe = Ponto(V(0, 0, 300), 3, 2, p => p.qtdePedsEntrando = 90);
         Frames(150);
-        Assert.Single(NoPonto(poucos).Where(p => !p.GetComponent<PedsCYVEVIASegueWayPoint>().tahSentado));
-        Assert.Single(NoPonto(poucos).Where(p => p.GetComponent<PedsCYVEVIASegueWayPoint>().tahSentado));
+        Assert.Single(NoPonto(poucos), p => !p.GetComponent<PedsCYVEVIASegueWayPoint>().tahSentado);
+        Assert.Single(NoPonto(poucos), p => p.GetComponent<PedsCYVEVIASegueWayPoint>().tahSentado);
         Assert.Empty(NoPonto(longe));
     }
 }

@@ -67,6 +67,25 @@ public class PedestresTests : TrafegoTeste
     }
 
     [Fact]
+    public void J11_NaChuvaPedestresPegamGuardaChuvaEDevolvemNoFim()
+    {
+        Pessoas();
+        CyveviaMobileControls.TahChovendo = CyveviaMobileControls.usarGuardaChuva = true;
+        Novo<PoolUmbrellas>("guardaChuvas", V(0, -500, 0), u => u.umbrellasMale = new[] { Obj("guardaChuva", V(0, -500, 0)) });
+        var p = Calcada(V(0, 0, 0), V(0, 0, 4));
+        var peds = Enumerable.Range(0, 5).Select(_ => TSC.ReturnRandomPeopleNovo(TSC.TipoPessoaASpawn.pedestre)).ToArray();
+        TSC.poolPeople.AddRange(peds);
+        foreach (var _ in peds) { var prox = p[1].transform; TSC.CYVEVIASpawnPedAgora(p[0].transform.position, Quaternion.identity, ref prox); }
+        Frames(75);
+        var abertos = Object.FindObjectsOfType<Transform>().Where(t => t.name == "guardaChuva(Clone)").ToArray();
+        Assert.NotEmpty(abertos);
+        Assert.All(abertos, g => Assert.Contains(g.parent.gameObject, peds));
+        Frames(500);
+        Assert.All(peds, ped => Assert.False(ped.activeSelf));
+        Assert.DoesNotContain(Object.FindObjectsOfType<Transform>(), t => t.name == "guardaChuva(Clone)");
+    }
+
+    [Fact]
     public void J11_CiclistaPedalaAteOFimEVoltaAoPool()
     {
         var cic = TSC.ReturnRandomCiclista();

@@ -86,4 +86,29 @@ public class TrensTests : TrafegoTeste
         Assert.InRange(maiorDesvio, 0f, 0.5f);
         Assert.Empty(Object.FindObjectsOfType<NovoAI_SegueWaypointTremVagao>());
     }
+
+    [Fact]
+    public void J10_ReboqueSegueOCaminhaoESomeComEle()
+    {
+        Host.RegisterPrefab("testes/caminhao", new ObjectSpec("caminhao", typeof(Rigidbody), typeof(NovoAI_SegueWaypoint)) { tag = "AIBus" }
+            .With(new ObjectSpec("reboque", typeof(AudioSource), typeof(Rigidbody), typeof(CyveviaTremTrailer))));
+        var p = Resources.Load<GameObject>("testes/caminhao");
+        var reboqueP = p.transform.GetChild(0);
+        reboqueP.localPosition = V(0, 0, -8);
+        var r = reboqueP.GetComponent<CyveviaTremTrailer>();
+        r.vagaoDaFrente = p.transform;
+        r.scriptDoVagaoDaFrente = p.GetComponent<NovoAI_SegueWaypoint>();
+        p.GetComponent<NovoAI_SegueWaypoint>().trailers = new[] { reboqueP.gameObject };
+        var caminhao = CarroNoPool(p);
+        var reboque = caminhao.trailers[0].GetComponent<CyveviaTremTrailer>();
+        var w = Caminho(V(0, 0, 0), V(0, 0, 40));
+        MEPAI_Traffic_System_Controller.CYVEVIASpawnCarroAgora(w[0].transform.position, Quaternion.identity, w[1].transform);
+        reboque.transform.position = V(0, 0, -8);
+        Frames(150);
+        Assert.True(caminhao.transform.position.z > 20);
+        Assert.InRange(Vector3.Distance(caminhao.transform.position, reboque.transform.position), 9f, 10.5f);
+        Frames(150);
+        Assert.False(caminhao.gameObject.activeSelf);
+        Assert.False(reboque.gameObject.activeSelf);
+    }
 }
