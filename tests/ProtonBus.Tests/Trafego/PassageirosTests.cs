@@ -186,6 +186,19 @@ public class EmbarqueTests : TrafegoTeste
     }
 
     [Fact]
+    public void J18_QuemDecideDescerTocaACampainha()
+    {
+        var b = Onibus(V(0, 0, 0));
+        var p = Sentado(b);
+        b.ctrl.objluzParadaSolicitada.SetActive(false);
+        var decide = typeof(Passageiros).GetMethod("DecideSeVaiDescer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        for (int i = 0; i < 30 && !p.vaiDescer; i++) decide.Invoke(p, null);
+        Assert.True(p.vaiDescer && p.jaTocouSinal);
+        Assert.True(b.ctrl.objluzParadaSolicitada.activeSelf);
+        Assert.True(b.ctrl.jaTocouCampainha);
+    }
+
+    [Fact]
     public void J18_ReclamacoesDeVelocidadeEFreadaACada10s()
     {
         var b = Onibus(V(0, 0, 0));
