@@ -57,6 +57,67 @@ public class CarrosTests : TrafegoTeste
     }
 
     [Fact]
+    public void J1_SkinDosOnibusDaIAEmbutidaOuDaPasta()
+    {
+        TSC.skPBC_skinAI = null;
+        var azul = new Texture2D(2, 2);
+        Host.RegisterResource("onibus/pbc/skins/azul", azul);
+        CyveviaPrefs.SetString("skin", "azul");
+        Controlador(0, 0, 0, 1, 0, PrefabCarro());
+        Assert.Same(azul, TSC.skPBC_skinAI);
+
+        Host.Reset();
+        TSC.skPBC_skinAI = null;
+        var pasta = System.IO.Path.Combine(Application.persistentDataPath, "skins", "pbc");
+        System.IO.Directory.CreateDirectory(pasta);
+        System.IO.File.WriteAllBytes(System.IO.Path.Combine(pasta, "minha.png"), new Texture2D(4, 2).EncodeToPNG());
+        CyveviaPrefs.SetInt("usarSkinEmbutida", 0);
+        CyveviaPrefs.SetString("skinDaPasta", "minha.png");
+        Controlador(0, 0, 0, 1, 0, PrefabCarro());
+        Assert.Equal(4, TSC.skPBC_skinAI.width);
+    }
+
+    [Fact]
+    public void J1_AtivaTrafegoConformeAsOpcoes()
+    {
+        CyveviaPrefs.SetInt("maxCars", 0);
+        CyveviaPrefs.SetInt("maxPeds", 5);
+        CyveviaPrefs.SetInt("maxBuses", 0);
+        var carros = Obj("spawnersCarros", Vector3.zero);
+        var peds = Obj("spawnersPeds", Vector3.zero);
+        peds.SetActive(false);
+        var onibus = Obj("spawnersOnibus", Vector3.zero);
+        Novo<AtivaTrafegoStart>("ativaTrafego", Vector3.zero, a =>
+        {
+            a.objsDoTrafegoCarros = new[] { carros }; a.objsDoTrafegoPeds = new[] { peds }; a.objsDoTrafegoOnibus = new[] { onibus };
+        });
+        Assert.False(carros.activeSelf);
+        Assert.True(peds.activeSelf);
+        Assert.False(onibus.activeSelf);
+    }
+
+    [Fact]
+    public void J1_OnibusDaIAPegaASkinDoSetorDoMapa()
+    {
+        CyveviaMobileControls.usarSkinsDoMapa = true;
+        var skins = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
+        Novo<VariaveisDoMapa>("variaveisDoMapa", Vector3.zero, v => v.qtdeIdsSkins = 3);
+        Novo<CyveviaSkinManager>("skins", Vector3.zero, m => m.grupoDeSkins = skins.Select(t => new CyveviaSkinManager.skinsDoBusao { skinsPBC = new Texture[] { t } }).ToArray());
+        Host.RegisterPrefab("testes/onibusSkin", new ObjectSpec("onibus", typeof(Rigidbody), typeof(MeshRenderer), typeof(TrocaSkin_AI), typeof(MEPAI_Bus), typeof(NovoAI_SegueWaypoint)) { tag = "AIBus" });
+        var p = Resources.Load<GameObject>("testes/onibusSkin");
+        p.GetComponent<TrocaSkin_AI>().pecasPraMudarSkin = new Renderer[] { p.GetComponent<MeshRenderer>() };
+        p.GetComponent<MEPAI_Bus>().scriptTrocadorSkin = p.GetComponent<TrocaSkin_AI>();
+        var bus = Object.Instantiate(p);
+        TSC.poolBuses.Add(bus);
+        var w = Caminho(V(0, 0, 0), V(0, 0, 50));
+        TSC.CYVEVIASpawnBusaoAgora(w[0].transform.position, Quaternion.identity, w[1].transform, "");
+        var setor = bus.GetComponent<MEPAI_Bus>().setorDesteBus;
+        Assert.InRange(setor, 0, 2);
+        Assert.Same(skins[setor], bus.GetComponent<MeshRenderer>().material.mainTexture);
+        Assert.True(bus.GetComponent<TrocaSkin_AI>().jaAplicouSkin);
+    }
+
+    [Fact]
     public void J2_SpawnerColocaOsCarrosDoPoolNoCircuito()
     {
         TSC.poolCar.Clear();
