@@ -18,6 +18,7 @@ public class PontoTests : TrafegoTeste
         Assert.Equal(5, ps.Length);
         Assert.Equal(2, ps.Count(p => p.GetComponent<PedsCYVEVIASegueWayPoint>().tahSentado));
         Assert.All(ps, p => Assert.Same(ponto, p.meuPonto));
+        Assert.True(ponto.GetComponent<Rigidbody>().isKinematic);
         Assert.All(ps, p => Assert.Equal(p.transform.parent.position, p.transform.position));
         Frames(350);
         Assert.Equal(5, NoPonto(ponto).Length);

@@ -128,6 +128,27 @@ public class PedestresLegadoTests : TrafegoTeste
     }
 }
 
+public class PedsAndamTests : TrafegoTeste
+{
+    [Fact]
+    public void J12_PedsAndamVaiProAlvoDaCamera()
+    {
+        var alvo = Obj("alvo", V(10, 0, 0));
+        camera.gameObject.SetActive(false);
+        camera.gameObject.tag = "MainCamera";
+        camera.gameObject.AddComponent<Camera>();
+        var orbita = camera.gameObject.AddComponent<MouseOrbitCSHARP>();
+        orbita.Target = alvo.transform;
+        orbita.enabled = false;
+        camera.gameObject.SetActive(true);
+        var ped = Novo<PedsAndam>("pedsAndam", Vector3.zero, p => { p.gameObject.AddComponent<Animator>(); p.gameObject.AddComponent<UnityEngine.AI.NavMeshAgent>(); p.speed = 1f; });
+        Frames(100);
+        Assert.Equal(alvo.transform.position, ped.destination);
+        Assert.InRange(ped.transform.position.x, 8f, 9.5f);
+        Assert.Equal(0f, ped.transform.position.z, 3);
+    }
+}
+
 public class FigurantesTests : TrafegoTeste
 {
     [Fact]

@@ -111,4 +111,31 @@ public class TrensTests : TrafegoTeste
         Assert.False(caminhao.gameObject.activeSelf);
         Assert.False(reboque.gameObject.activeSelf);
     }
+
+    [Fact]
+    public void J10_RodasDoReboqueNasPosesDosColisoresETremParadoPorSorte()
+    {
+        var reboque = Obj("reboque", V(0, 0, 0));
+        var colisor = Obj("rodaColisor", V(1, 0.4f, 2), reboque.transform).AddComponent<WheelCollider>();
+        var roda = Obj("rodaMesh", Vector3.zero, reboque.transform).transform;
+        reboque.SetActive(false);
+        var t = reboque.AddComponent<Trailer>();
+        t.RodasMesh = new[] { roda };
+        t.RodasCOLISOR = new[] { colisor };
+        t.CentroDaGravidade = Obj("cg", V(0, -1, 0), reboque.transform).transform;
+        reboque.SetActive(true);
+        colisor.transform.localRotation = Quaternion.Euler(30, 0, 0);
+        Frames(2);
+        Assert.Equal(3000f, reboque.GetComponent<Rigidbody>().mass);
+        Assert.Equal(V(0, -1, 0), reboque.GetComponent<Rigidbody>().centerOfMass);
+        Assert.Equal(colisor.transform.position, roda.position);
+        Assert.Equal(colisor.transform.rotation, roda.rotation);
+
+        var sempre = Obj("tremParado", Vector3.zero);
+        var nunca = Obj("tremParado2", Vector3.zero);
+        Novo<CyveviaTremParadoRandom>("sorteio", Vector3.zero, s => { s.objPraAtivar = sempre; s.chanceDeAparecerEm100 = 100; });
+        Novo<CyveviaTremParadoRandom>("sorteio2", Vector3.zero, s => { s.objPraAtivar = nunca; s.chanceDeAparecerEm100 = -1; });
+        Assert.True(sempre.activeSelf);
+        Assert.False(nunca.activeSelf);
+    }
 }
