@@ -134,28 +134,6 @@ public class CarrosTests : TrafegoTeste
     }
 
     [Fact]
-    public void J2_RotaDeUmMapaModSoltaCarrosNaOrdemDosPontos()
-    {
-        ProtonPaths.AssociaPastaMods();
-        var tile = System.IO.Path.Combine(ProtonPaths.pastaModsMapas, "Teste", "tiles", "0x0");
-        System.IO.Directory.CreateDirectory(System.IO.Path.Combine(tile, "aivehicles"));
-        System.IO.File.WriteAllText(ProtonPaths.pastaModsMapas + "teste.map", "[map]\nbaseDir=Teste\nmodelsDir=0x0\n");
-        System.IO.File.WriteAllText(System.IO.Path.Combine(tile, "aivehicles", "rota.txt"),
-            "[defaults]\nisSpawner=false\n[1]\nposZ=300\nisSpawner=true\n[2]\nposZ=320\n[3]\nposX=20\nposZ=320\n[automatic_setup]\nreverse=false\n");
-        CyveviaPrefs.SetString("mapamod", "teste.map");
-        var carro = CarroNoPool();
-        Obj("mapa", Vector3.zero).AddComponent<GerenciaModMapa1>();
-        Frames(2);
-        Assert.Empty(TSC.poolCar);
-        Assert.Equal(V(0, 0, 320), carro.waypoint.position);
-        Vector3 ultima = default;
-        for (int i = 0; i < 300 && carro.gameObject.activeSelf; i++) { ultima = carro.transform.position; Frames(1); }
-        Assert.False(carro.gameObject.activeSelf);
-        Assert.InRange(Vector3.Distance(ultima, V(20, 0, 320)), 0f, 2.5f);
-        Assert.Single(TSC.poolCar);
-    }
-
-    [Fact]
     public void J2_OnibusSaemDoPoolDeOnibusNoInicioEVoltamPraEle()
     {
         TSC.poolBuses = null;

@@ -5,7 +5,7 @@ using Xunit;
 public class TrensTests : TrafegoTeste
 {
     // a train prefab (an asset): root, locomotive and one wagon 15 m behind, wired as in the editor
-    static GameObject PrefabTrem()
+    internal static GameObject PrefabTrem()
     {
         Host.RegisterPrefab("testes/trem", new ObjectSpec("trem", typeof(CyveviaTremRoot)).With(
             new ObjectSpec("locomotiva", typeof(AudioSource), typeof(Rigidbody), typeof(NovoAI_SegueWaypointTrem)) { tag = "AIBus" },
