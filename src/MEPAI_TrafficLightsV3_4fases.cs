@@ -73,32 +73,15 @@ public class MEPAI_TrafficLightsV3_4fases : MonoBehaviour
 
     IEnumerator UpdateTrafficLights()
     {
+        GameObject[][] fases = { fase1PreOn, fase1RealOn, fase1PosOn, fase2Pre, fase2Real, fase2Pos, fase3Pre, fase3Real, fase3Pos, fase4Pre, fase4Real, fase4Pos };
+        float[] tempos = { timeFase1Pre, timeFase1Real, timeFase1Pos, timeFase2Pre, timeFase2Real, timeFase2Pos, timeFase3Pre, timeFase3Real, timeFase3Pos, timeFase4Pre, timeFase4Real, timeFase4Pos };
         while (true)
         {
-            AtivaSoOAtual(ref fase1PreOn);
-            yield return new WaitForSeconds(timeFase1Pre);
-            AtivaSoOAtual(ref fase1RealOn);
-            yield return new WaitForSeconds(timeFase1Real);
-            AtivaSoOAtual(ref fase1PosOn);
-            yield return new WaitForSeconds(timeFase1Pos);
-            AtivaSoOAtual(ref fase2Pre);
-            yield return new WaitForSeconds(timeFase2Pre);
-            AtivaSoOAtual(ref fase2Real);
-            yield return new WaitForSeconds(timeFase2Real);
-            AtivaSoOAtual(ref fase2Pos);
-            yield return new WaitForSeconds(timeFase2Pos);
-            AtivaSoOAtual(ref fase3Pre);
-            yield return new WaitForSeconds(timeFase3Pre);
-            AtivaSoOAtual(ref fase3Real);
-            yield return new WaitForSeconds(timeFase3Real);
-            AtivaSoOAtual(ref fase3Pos);
-            yield return new WaitForSeconds(timeFase3Pos);
-            AtivaSoOAtual(ref fase4Pre);
-            yield return new WaitForSeconds(timeFase4Pre);
-            AtivaSoOAtual(ref fase4Real);
-            yield return new WaitForSeconds(timeFase4Real);
-            AtivaSoOAtual(ref fase4Pos);
-            yield return new WaitForSeconds(timeFase4Pos);
+            for (int i = 0; i < fases.Length; i++)
+            {
+                AtivaSoOAtual(ref fases[i]);
+                yield return new WaitForSeconds(tempos[i]);
+            }
         }
     }
 }

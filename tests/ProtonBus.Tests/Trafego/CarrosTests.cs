@@ -130,7 +130,9 @@ public class CarrosTests : TrafegoTeste
         var carros = Object.FindObjectsOfType<NovoAI_SegueWaypoint>();
         Assert.Equal(2, carros.Length);
         Assert.All(carros, c => Assert.InRange(c.transform.position.z, 299f, 321f));
-        Assert.All(carros, c => Assert.True(c.currentSpeed > 0));
+        var antes = carros.Select(c => c.transform.position).ToArray();
+        Frames(10);
+        Assert.All(carros.Zip(antes), x => Assert.True(Vector3.Distance(x.First.transform.position, x.Second) > 1f));
     }
 
     [Fact]
