@@ -19,7 +19,7 @@ namespace UnityEngine
         {
             var type = systemTypeInstance;
             if (assets.TryGetValue(path, out var a) && type.IsInstanceOfType(a)) return a;
-            string key = path + "|" + type.FullName;
+            string key = path + "|" + (type == typeof(Object) ? typeof(GameObject) : type).FullName;
             if (cache.TryGetValue(key, out var o)) return o;
             var label = path.Substring(path.LastIndexOf('/') + 1);
             prefabs.TryGetValue(path, out var spec);
