@@ -135,7 +135,7 @@ public abstract class TrafegoTeste : JogoTeste
     }
 
     // the player's bus as the passengers see it: tagged Player, its controls (kept still: driving is not tested here),
-    // one right entry/exit door R1 whose child(0) holds the inside paths p1, p2, the turnstile between them, a seat by p2 and a standing place,
+    // one right entry/exit door R1 whose child(0) holds the inside paths p1, p2 (turnstile between them), child(1) q1, q2, a seat by p2 and a standing place,
     // the exit paths s0 (waits for the door) and s1 (leaves the bus) under bus/saidas/saidaR1, the hub
     protected class Bus
     {
@@ -162,6 +162,9 @@ public abstract class TrafegoTeste : JogoTeste
         var internos = Obj("pathsInternos", pos + V(1, 0, 3), porta.transform);
         b.p1 = Obj("p1", pos + V(1, 0, 3), internos.transform).transform;
         b.p2 = Obj("p2", pos + V(0, 0, 3), internos.transform).transform;
+        var depois = Obj("pathsDepoisDaCatraca", pos + V(1, 0, 3.5f), porta.transform);
+        Obj("q1", pos + V(1, 0, 3.5f), depois.transform);
+        Obj("q2", pos + V(0, 0, 3.5f), depois.transform);
         b.folha = Obj("folha", pos + V(1.5f, 0, 3), t).transform;
         b.folha.localRotation = Quaternion.Euler(-90, 0, 0);
         b.porta = porta.AddComponent<CYVEVIACadaPortaBus>();
