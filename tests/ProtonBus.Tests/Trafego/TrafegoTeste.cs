@@ -18,6 +18,11 @@ public abstract class TrafegoTeste : JogoTeste
         CyveviaMobileControls.temColisao = false;
         CyveviaMobileControls.porcentagemPassageiros = 10f;
         CyveviaMobileControls.EhNoite = CyveviaMobileControls.TahChovendo = CyveviaMobileControls.usarPessoasParadasCenario = false;
+        CyveviaMobileControls.soEntrarComLetreiroCerto = CyveviaMobileControls.ehLetreiroReservado = CyveviaMobileControls.ehLetreiroRodoviario = false;
+        CyveviaMobileControls.usarSkinsDoMapa = CyveviaMobileControls.audioTrafegoAlto = false;
+        CyveviaMobileControls.usarGuardaChuva = CyveviaMobileControls.usarPessoasNoCenario = CyveviaMobileControls.otimizarPassageirosEsperandoEmPe = true;
+        CyveviaMobileControls.tipoAmbiente = CyveviaMobileControls.TipoDataHoraClima.SimplesStaticSkybox;
+        CyveviaMobileControls.instance = null;
         MEPAI_Traffic_System_Controller.poolCar = new List<GameObject>();
         MEPAI_Traffic_System_Controller.poolBuses = new List<GameObject>();
         MEPAI_Traffic_System_Controller.poolPeople = new List<GameObject>();
