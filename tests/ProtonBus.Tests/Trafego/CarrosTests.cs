@@ -130,9 +130,14 @@ public class CarrosTests : TrafegoTeste
         var carros = Object.FindObjectsOfType<NovoAI_SegueWaypoint>();
         Assert.Equal(2, carros.Length);
         Assert.All(carros, c => Assert.InRange(c.transform.position.z, 299f, 321f));
-        var antes = carros.Select(c => c.transform.position).ToArray();
-        Frames(10);
-        Assert.All(carros.Zip(antes), x => Assert.True(Vector3.Distance(x.First.transform.position, x.Second) > 1f));
+        var andou = new float[2];
+        for (int i = 0; i < 10; i++)
+        {
+            var antes = carros.Select(c => c.transform.position).ToArray();
+            Frames(1);
+            for (int k = 0; k < 2; k++) andou[k] += Vector3.Distance(carros[k].transform.position, antes[k]);
+        }
+        Assert.All(andou, d => Assert.True(d > 1f));
     }
 
     [Fact]

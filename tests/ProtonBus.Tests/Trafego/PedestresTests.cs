@@ -58,12 +58,19 @@ public class PedestresTests : TrafegoTeste
         var longe = Calcada(V(0, 0, 200), V(0, 0, 210));
         foreach (var w in new[] { perto[0], longe[0] }) { w.gameObject.SetActive(false); w.isSpawner = true; w.gameObject.SetActive(true); }
         Novo<CYVEVIASpawnPED>("spawnPed", V(0, 0, -200), s => s.proximoPathProAI = Calcada(V(0, 0, -210))[0].transform);
-        Frames(3000);
-        var andando = Object.FindObjectsOfType<PedsCYVEVIASegueWayPointSoPedestre>();
-        Assert.NotEmpty(andando);
-        Assert.DoesNotContain(andando, a => a.transform.position.z < 150 && a.transform.position.z > 0);
-        Assert.Contains(andando, a => a.transform.position.z > 150);
-        Assert.Contains(andando, a => a.transform.position.z < -150);
+        // after the spawners' first spawn at Start (within 400 m), only the 150-350 m band spawns
+        var vistos = new System.Collections.Generic.HashSet<PedsCYVEVIASegueWayPointSoPedestre>();
+        var ondeApareceram = new System.Collections.Generic.List<float>();
+        for (int i = 0; i < 5000; i++)
+        {
+            Frames(1);
+            foreach (var a in Object.FindObjectsOfType<PedsCYVEVIASegueWayPointSoPedestre>())
+                if (vistos.Add(a) && i > 5) ondeApareceram.Add(a.transform.position.z);
+            foreach (var a in vistos.ToArray()) if (!a.gameObject.activeSelf) vistos.Remove(a);
+        }
+        Assert.DoesNotContain(ondeApareceram, z => z > 0 && z < 150);
+        Assert.Contains(ondeApareceram, z => z > 150);
+        Assert.Contains(ondeApareceram, z => z < -150);
     }
 
     [Fact]
