@@ -8,7 +8,7 @@ public class PontoTests : TrafegoTeste
         p.posicoesEmPe.GetComponentsInChildren<Passageiros>()).Concat(p.posicoesSentados.GetComponentsInChildren<Passageiros>()).ToArray();
 
     [Fact]
-    public void J14_PontoEnchePerdoDaCameraUmaVezSo()
+    public void J14_PontoEnchePertoDaCameraUmaVezSo()
     {
         CyveviaMobileControls.porcentagemPassageiros = 1f;
         Pessoas();
