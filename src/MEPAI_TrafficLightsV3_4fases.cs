@@ -38,7 +38,7 @@ public class MEPAI_TrafficLightsV3_4fases : MonoBehaviour
 
     void AtivaSoOAtual(ref GameObject[] objs)
     {
-        foreach (var item in objs)
+        foreach (var item in tdsADesativar)
         {
             try
             {
@@ -73,9 +73,15 @@ public class MEPAI_TrafficLightsV3_4fases : MonoBehaviour
 
     IEnumerator UpdateTrafficLights()
     {
-        yield return new WaitForSeconds(timeFase1Pre);
-        yield return new WaitForSeconds(timeFase1Real);
-        yield return new WaitForSeconds(timeFase1Pos);
-        yield return null;
+        GameObject[][] fases = { fase1PreOn, fase1RealOn, fase1PosOn, fase2Pre, fase2Real, fase2Pos, fase3Pre, fase3Real, fase3Pos, fase4Pre, fase4Real, fase4Pos };
+        float[] tempos = { timeFase1Pre, timeFase1Real, timeFase1Pos, timeFase2Pre, timeFase2Real, timeFase2Pos, timeFase3Pre, timeFase3Real, timeFase3Pos, timeFase4Pre, timeFase4Real, timeFase4Pos };
+        while (true)
+        {
+            for (int i = 0; i < fases.Length; i++)
+            {
+                AtivaSoOAtual(ref fases[i]);
+                yield return new WaitForSeconds(tempos[i]);
+            }
+        }
     }
 }
