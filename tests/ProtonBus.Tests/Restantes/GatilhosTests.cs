@@ -1,0 +1,96 @@
+using UnityEngine;
+using Xunit;
+
+// issue 11, A7 (triggers and visibility) and D3: a contact or a visibility change the engine stand-in does not
+// simulate is the component's own message called with the collider, as the engine would
+public class GatilhosTests : MundoTeste
+{
+    static void Envia(Component c, string mensagem, params object[] args) =>
+        c.GetType().GetMethod(mensagem, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Invoke(c, args);
+
+    static ObjectSpec Colisor(string nome, string tag) => new ObjectSpec(nome, typeof(BoxCollider)) { tag = tag };
+
+    [Fact] // A7
+    public void BlocoSomeQuandoOJogadorEntraEVoltaQuandoSai()
+    {
+        CenaDeTeste(Cam(), Obj("bloco", g => g.GetComponent<CYVEVIABlocos>().objetoPraAtivarOuDesativar = g.transform.GetChild(0).gameObject, typeof(BoxCollider), typeof(CYVEVIABlocos))
+            .With(new ObjectSpec("predios")), Colisor("busJogador", "Player"), Colisor("carroAI", "AIBus"));
+        var bloco = Ache<CYVEVIABlocos>();
+        var predios = bloco.objetoPraAtivarOuDesativar;
+        Envia(bloco, "OnTriggerEnter", GameObject.Find("carroAI").GetComponent<Collider>());
+        Assert.True(predios.activeSelf);
+        Envia(bloco, "OnTriggerEnter", GameObject.Find("busJogador").GetComponent<Collider>());
+        Assert.False(predios.activeSelf);
+        Envia(bloco, "OnTriggerExit", GameObject.Find("busJogador").GetComponent<Collider>());
+        Assert.True(predios.activeSelf);
+    }
+
+    [Fact] // A7: shown while the player is inside the sphere; Z/X widen or narrow it by 100 m
+    public void ObjetoViaTriggerApareceComOJogadorDentroETeclasMudamORaio()
+    {
+        CenaDeTeste(Cam(), Obj("area", g =>
+        {
+            var a = g.GetComponent<AtivaDesativaObjetoViaTrigger>();
+            a.objPraDesativar = g.transform.GetChild(0).gameObject;
+            a.c = g.GetComponent<SphereCollider>();
+            a.distanciaPraChecar = 300;
+        }, typeof(SphereCollider), typeof(AtivaDesativaObjetoViaTrigger)).With(new ObjectSpec("estacao") { active = false }), Colisor("busJogador", "Player"));
+        var area = Ache<AtivaDesativaObjetoViaTrigger>();
+        var bus = GameObject.Find("busJogador").GetComponent<Collider>();
+        Envia(area, "OnTriggerEnter", bus);
+        Assert.True(area.objPraDesativar.activeSelf);
+        Envia(area, "OnTriggerExit", bus);
+        Assert.False(area.objPraDesativar.activeSelf);
+        Host.PressKey(KeyCode.Z);
+        Frames(3);
+        Assert.Equal(400f, area.c.radius);
+        Host.PressKey(KeyCode.X);
+        Frames(3);
+        Assert.Equal(300f, area.c.radius);
+    }
+
+    [Fact] // A7: the mirror's camera renders only while the mirror is seen
+    public void EspelhoLigaACameraSoQuandoVisivel()
+    {
+        CenaDeTeste(Cam(), Obj("espelho", g => g.GetComponent<AtivaDesativaEspelhoAutomatico>().cameraToDisable = g.transform.GetChild(0).GetComponent<Camera>(), typeof(AtivaDesativaEspelhoAutomatico))
+            .With(new ObjectSpec("camEspelho", typeof(Camera))));
+        var espelho = GameObject.Find("espelho").GetComponent<AtivaDesativaEspelhoAutomatico>();
+        Envia(espelho, "OnBecameInvisible");
+        Assert.False(espelho.cameraToDisable.enabled);
+        Envia(espelho, "OnBecameVisible");
+        Assert.True(espelho.cameraToDisable.enabled);
+    }
+
+    [Fact] // A7
+    public void EntryPointDoBusFicaInvisivel()
+    {
+        CenaDeTeste(Cam(), new ObjectSpec("entryPoint", typeof(MeshRenderer), typeof(CYVEVIABus_EntryPoint)));
+        Assert.False(GameObject.Find("entryPoint").GetComponent<Renderer>().enabled);
+    }
+
+    [Fact] // D3: from 10 s, every 5 s, a ray 300 m down the GPS camera's view: a hit on a "ZoomGPS" object widens the view three times, on another sets it back, no hit leaves it
+    public void CameraDoGpsAbreOZoomSobreAreaZoomGPS()
+    {
+        CenaDeTeste(Cam(), Obj("camGPS", g =>
+        {
+            g.GetComponent<Camera>().orthographicSize = 100;
+            g.transform.position = new Vector3(0, 200, 0);
+            g.transform.rotation = Quaternion.Euler(90, 0, 0);
+        }, typeof(Camera), typeof(camGPSsemFog)),
+            Obj("zonaZoom", g => g.GetComponent<BoxCollider>().size = new Vector3(50, 1, 50), typeof(BoxCollider)));
+        var cam = GameObject.Find("camGPS").GetComponent<Camera>();
+        var zona = GameObject.Find("zonaZoom");
+        zona.tag = "ZoomGPS";
+        Frames(480);
+        Assert.Equal(100f, cam.orthographicSize);
+        Frames(40);
+        Assert.Equal(300f, cam.orthographicSize);
+        zona.transform.position = new Vector3(0, -150, 0);
+        Frames(250);
+        Assert.Equal(300f, cam.orthographicSize);
+        zona.transform.position = Vector3.zero;
+        zona.tag = "Untagged";
+        Frames(250);
+        Assert.Equal(100f, cam.orthographicSize);
+    }
+}
