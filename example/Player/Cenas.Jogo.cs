@@ -28,7 +28,10 @@ public static partial class Cenas
         var botoes = new[] { typeof(Buzina), typeof(BotaoLigaMotor), typeof(BotaoDesligaMotor) }
             .Select(t => new ObjectSpec(t.Name, typeof(UnityEngine.UI.Image), t));
         var objs = Objs(typeof(CyveviaMobileControls), typeof(GerenciaTiles), typeof(MEPAI_Traffic_System_Controller), typeof(CarregaModBusV1));
-        return new[] { camera }.Concat(botoes).Concat(objs).Concat(Objs(extras)).ToArray();
+        // the PC overlay and its console (hidden until Pause)
+        var pc = new ObjectSpec("CyveviaCanvasPC", typeof(Canvas), typeof(CyveviaCanvasPC)) { init = g => g.GetComponent<CyveviaCanvasPC>().objConsole = g.transform.GetChild(0).gameObject }
+            .With(new ObjectSpec("CyveviaConsole", typeof(UnityEngine.UI.InputField), typeof(CyveviaConsole)) { active = false });
+        return new[] { camera }.Concat(botoes).Concat(objs).Append(pc).Concat(Objs(extras)).ToArray();
     }
 
     // a bus: the root (named after the bus) with the components the driving and the mod loader use
@@ -36,6 +39,14 @@ public static partial class Cenas
         new ObjectSpec(nome, typeof(Rigidbody), typeof(BoxCollider), typeof(CYVEVIAControlesBus), typeof(CYVEVIACtrlPortasPeds),
             typeof(SetupModsCyveviaBus), typeof(VPVehicleController), typeof(VPStandardInputCyvevia), typeof(VPAudio),
             typeof(AlternaAutoManualRT), typeof(TrocaItinerario));
+
+    // a built-in bus, in its scene: the driver's head holds the interior camera's place (CamPos/CabecaMotorista/Motorista)
+    static ObjectSpec OnibusEmbutido(string nome)
+    {
+        var bus = Onibus(nome).With(new ObjectSpec("CamPos").With(new ObjectSpec("CabecaMotorista").With(new ObjectSpec("Motorista"))));
+        bus.init = g => g.GetComponent<CYVEVIAControlesBus>().posicaoCamF1 = g.transform.Find("CamPos/CabecaMotorista/Motorista");
+        return bus;
+    }
 
     static void RegistraJogo()
     {
@@ -50,7 +61,7 @@ public static partial class Cenas
         foreach (string mapa in mapas)
             Host.RegisterScene(mapa, n++, CenaDoJogo());
         foreach (string bus in onibus)
-            Host.RegisterScene(bus, n++, Onibus(bus));
+            Host.RegisterScene(bus, n++, OnibusEmbutido(bus));
         foreach (string b in basesBusMod)
             Host.RegisterPrefab(b, Onibus(b));
         Host.RegisterPrefab("acessoriosRT/QuadLuzes", new ObjectSpec("QuadLuzes", typeof(MeshFilter), typeof(MeshRenderer)));
