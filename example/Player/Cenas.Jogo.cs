@@ -23,7 +23,8 @@ public static partial class Cenas
 
     static ObjectSpec[] CenaDoJogo(params Type[] extras)
     {
-        var camera = new ObjectSpec("Main Camera", typeof(Camera), typeof(AudioListener), typeof(MouseOrbitCSHARP)) { tag = "MainCamera" };
+        var camera = new ObjectSpec("Main Camera", typeof(Camera), typeof(AudioListener), typeof(MouseOrbitCSHARP),
+            typeof(UnityEngine.Rendering.PostProcessing.PostProcessLayer), typeof(UnityEngine.Rendering.PostProcessing.PostProcessVolume)) { tag = "MainCamera" };
         // the hold-to-press buttons of the game's screen: horn, engine on, engine off
         var botoes = new[] { typeof(Buzina), typeof(BotaoLigaMotor), typeof(BotaoDesligaMotor) }
             .Select(t => new ObjectSpec(t.Name, typeof(UnityEngine.UI.Image), t));

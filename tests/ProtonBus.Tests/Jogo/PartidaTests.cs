@@ -30,7 +30,7 @@ public class PartidaTests : OnibusTeste
         EscreveMapaMod();
         Inicia();
         Digita("answer 1", "call CYVEVIACanvasStart.IniciarJogo", "call avisoCompatibilidade.Continuar false", "call avisoRecursos.Continuar false",
-            "key LeftArrow", "key Return", "key Return", "key Return", "key Return", "key Return");
+            "key LeftArrow", "key Return", "key Return", "key Return", "key Return");
         Assert.Matches("^anuncioVideoProprio[0-9]$", Cena);
 
         Reinicia();
