@@ -55,6 +55,8 @@ public class PartidaTests : OnibusTeste
         Assert.False(CyveviaCanvasPC.consoleAtivo);
         Assert.False(Ache<CyveviaCanvasPC>().objConsole.activeSelf);
 
+        Digita("button Camera 1");
+        Assert.Equal(MouseOrbitCSHARP.ZipoCamera.camSalao, MouseOrbitCSHARP.CYVEVIA_SelCamera);
         Digita("button Pause");
         Assert.Equal(0f, Time.timeScale);
         Digita("button Pause");
