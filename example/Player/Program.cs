@@ -118,9 +118,10 @@ public static class Program
     {
         const BindingFlags bf = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         FieldInfo f = t.GetField(nome, bf);
-        if (f != null) return f.GetValue(f.IsStatic ? null : alvo);
-        PropertyInfo pr = t.GetProperty(nome, bf) ?? throw new ArgumentException("no member " + s);
-        return pr.GetValue(pr.GetMethod.IsStatic ? null : alvo);
+        PropertyInfo pr = f == null ? t.GetProperty(nome, bf) ?? throw new ArgumentException("no member " + s) : null;
+        bool estatico = f != null ? f.IsStatic : pr.GetMethod.IsStatic;
+        if (!estatico && alvo == null) throw new ArgumentException("no live " + t.Name);
+        return f != null ? f.GetValue(estatico ? null : alvo) : pr.GetValue(estatico ? null : alvo);
     }
 
     static object Converte(string v, Type t)
