@@ -1,12 +1,14 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-//liga os WaiPointCYVEVIA filhos deste objeto um no outro, na ordem da hierarquia
-public class AutoNextWaypoints : MonoBehaviour {
+//liga os waypoints (do tipo T) filhos deste objeto um no outro, na ordem da hierarquia
+public abstract class AutoNextWaypointsBase<T> : MonoBehaviour where T : Component {
     public bool setOnAwake = false;
     public bool SetStartEndPoints = true;
     public bool reverseOrder = false;
     public bool loop = false;
+
+    protected abstract void Liga(T ponto, Transform proximo, bool inicio, bool final);
 
     void Awake() {
         if(setOnAwake) {
@@ -15,21 +17,22 @@ public class AutoNextWaypoints : MonoBehaviour {
     }
 
     public void AtribuiNextWaypointsAgoraLegacy() {
-        List<WaiPointCYVEVIA> pontos = new List<WaiPointCYVEVIA>();
+        List<T> pontos = new List<T>();
         for(int i = 0; i < transform.childCount; i++) {
-            WaiPointCYVEVIA w = transform.GetChild(i).GetComponent<WaiPointCYVEVIA>();
+            T w = transform.GetChild(i).GetComponent<T>();
             if(w != null) pontos.Add(w);
         }
         if(reverseOrder) pontos.Reverse();
+        bool marca = SetStartEndPoints && !loop;
         for(int i = 0; i < pontos.Count; i++) {
-            pontos[i].ehInicio = false;
-            pontos[i].ehFinal = false;
-            if(i < pontos.Count - 1) pontos[i].nextWayPoint = pontos[i + 1].transform;
-            else pontos[i].nextWayPoint = loop && pontos.Count > 1 ? pontos[0].transform : null;
+            Transform proximo = i < pontos.Count - 1 ? pontos[i + 1].transform : (loop && pontos.Count > 1 ? pontos[0].transform : null);
+            Liga(pontos[i], proximo, marca && i == 0, marca && i == pontos.Count - 1);
         }
-        if(SetStartEndPoints && !loop && pontos.Count > 0) {
-            pontos[0].ehInicio = true;
-            pontos[pontos.Count - 1].ehFinal = true;
-        }
+    }
+}
+
+public class AutoNextWaypoints : AutoNextWaypointsBase<WaiPointCYVEVIA> {
+    protected override void Liga(WaiPointCYVEVIA p, Transform proximo, bool inicio, bool final) {
+        p.nextWayPoint = proximo; p.ehInicio = inicio; p.ehFinal = final;
     }
 }
