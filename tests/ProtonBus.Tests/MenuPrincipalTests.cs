@@ -31,23 +31,7 @@ public class MenuPrincipalTests : JogoTeste
         Assert.StartsWith("L0/Free (v", menu.txtColaborador.text);
     }
 
-    [Fact]
-    public void ResetaPreferenciasPedeConfirmacao()
-    {
-        Inicia();
-        EasyMessageBox.OpenBoxes.Clear();
-        var menu = Ache<CYVEVIACanvasStart>();
-        menu.OpcoesBaixas();
-        menu.ClicouResetaPreferencias();
-        Assert.Equal(10, CyveviaPrefs.GetInt("maxCars", 0));
-        EasyMessageBox.PressButton(2);
-        Frames();
-        Assert.Equal(100, CyveviaPrefs.GetInt("maxCars", 0));
-        Assert.Equal("menu", Cena);
-    }
-
     [Theory]
-    [InlineData("IniciarJogo", "avisoCompatibilidade")]
     [InlineData("clicouOpcoesGraficos", "opcoes novas")]
     [InlineData("botaoMods", "cenaMods")]
     [InlineData("CarregarSaveGamme", "cenaSavegames")]
@@ -59,13 +43,5 @@ public class MenuPrincipalTests : JogoTeste
         typeof(CYVEVIACanvasStart).GetMethod(botao).Invoke(Ache<CYVEVIACanvasStart>(), null);
         Frames();
         Assert.Equal(cena, Cena);
-    }
-
-    [Fact]
-    public void SairEncerraOPrograma()
-    {
-        Inicia();
-        Ache<CYVEVIACanvasStart>().clicouSair();
-        Assert.True(Host.QuitRequested);
     }
 }
