@@ -44,8 +44,15 @@ public static partial class Cenas
     // a built-in bus, in its scene: the driver's head holds the interior camera's place (CamPos/CabecaMotorista/Motorista)
     static ObjectSpec OnibusEmbutido(string nome)
     {
-        var bus = Onibus(nome).With(new ObjectSpec("CamPos").With(new ObjectSpec("CabecaMotorista").With(new ObjectSpec("Motorista"))));
-        bus.init = g => g.GetComponent<CYVEVIAControlesBus>().posicaoCamF1 = g.transform.Find("CamPos/CabecaMotorista/Motorista");
+        // and its body takes the chosen skin (carregaSkin)
+        var bus = Onibus(nome).With(new ObjectSpec("CamPos").With(new ObjectSpec("CabecaMotorista").With(new ObjectSpec("Motorista"))),
+            new ObjectSpec("carroceria", typeof(MeshFilter), typeof(MeshRenderer), typeof(carregaSkin)));
+        bus.init = g =>
+        {
+            g.GetComponent<CYVEVIAControlesBus>().posicaoCamF1 = g.transform.Find("CamPos/CabecaMotorista/Motorista");
+            var carroceria = g.transform.Find("carroceria");
+            carroceria.GetComponent<carregaSkin>().pecasPraMudarSkin = new Renderer[] { carroceria.GetComponent<MeshRenderer>() };
+        };
         return bus;
     }
 
