@@ -26,15 +26,6 @@ public static partial class Cenas
         Host.RegisterScene("cenaSenha", 22, Objs(typeof(TraduzCenaSenha)));
     }
 
-    // What the scene files author (dropdown options, slider ranges, linked objects), set before the scene's own Awake.
-    static ObjectSpec[] Autor(string cena, Action autoria, params Type[] tipos)
-    {
-        AutoriaDaCena.porCena[cena] = autoria;
-        return new[] { new ObjectSpec(cena, typeof(AutoriaDaCena)) }.Concat(Objs(tipos)).ToArray();
-    }
-
-    static T Cena<T>() where T : UnityEngine.Object => (T)UnityEngine.Object.FindObjectOfType(typeof(T));
-
     static void Faixa(Slider s, float min, float max) { s.minValue = min; s.maxValue = max; s.wholeNumbers = true; }
 
     static void Opcoes(Dropdown d, params string[] textos) => d.AddOptions(textos.ToList());
@@ -82,11 +73,4 @@ public static partial class Cenas
         loja.obrigado = new GameObject("obrigado");
         loja.obrigado.AddComponent<Text>();
     }
-}
-
-// Placed first in a scene: runs what that scene's file authors (Cenas.Autor), keyed by this object's name.
-public class AutoriaDaCena : MonoBehaviour
-{
-    internal static readonly Dictionary<string, Action> porCena = new Dictionary<string, Action>();
-    void Awake() => porCena[name]();
 }
