@@ -34,9 +34,6 @@ namespace Leguar.DotMatrix
 
     public class Display_Sprite : MonoBehaviour
     {
-        // colour per dot state (0 = off, 1 = on)
-        public readonly Dictionary<int, Color> Colors = new Dictionary<int, Color>();
-
-        public void SetColor(int state, Color color) { Colors[state] = color; }
+        public void SetColor(int state, Color color) { }
     }
 }

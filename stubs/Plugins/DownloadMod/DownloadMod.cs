@@ -2,14 +2,12 @@
 using System.Collections;
 using System.IO;
 using System.IO.Compression;
-using System.Net.Http;
-using System.Threading.Tasks;
 using UnityEngine;
+using UnityEngine.Networking;
 
 public class DownloadMod : MonoBehaviour
 {
     static DownloadMod _instance;
-    static readonly HttpClient http = new HttpClient();
 
     // made on first use when no scene holds one
     public static DownloadMod instance
@@ -26,10 +24,6 @@ public class DownloadMod : MonoBehaviour
         }
     }
 
-    // what the dialog shows: "downloading", "done" or "failed: <reason>", and the file saved
-    public string status = "";
-    public string downloadedFile;
-
     void Awake() { if (_instance == null) _instance = this; }
 
     public void ShowDownloadDialog(string url, string downloadFolder, bool extract, string extractFolder)
@@ -39,29 +33,24 @@ public class DownloadMod : MonoBehaviour
 
     IEnumerator Baixa(string url, string pasta, bool extrair, string destino)
     {
-        status = "downloading";
         string arquivo = Path.Combine(pasta, Path.GetFileName(new System.Uri(url).LocalPath));
-        Task<byte[]> t = http.GetByteArrayAsync(url);
-        while (!t.IsCompleted) yield return null;
-        if (!t.IsCompletedSuccessfully)
+        UnityWebRequest pedido = UnityWebRequest.Get(url);
+        yield return pedido.SendWebRequest();
+        if (pedido.error != null)
         {
-            status = "failed: " + t.Exception?.GetBaseException().Message;
-            Debug.LogError("DownloadMod: " + url + " " + status);
+            Debug.LogError("DownloadMod: " + url + " failed: " + pedido.error);
             yield break;
         }
         try
         {
             Directory.CreateDirectory(pasta);
-            File.WriteAllBytes(arquivo, t.Result);
-            downloadedFile = arquivo;
+            File.WriteAllBytes(arquivo, pedido.downloadHandler.data);
             // an installed mod is never overwritten
             if (extrair) { Directory.CreateDirectory(destino); ZipFile.ExtractToDirectory(arquivo, destino, false); }
-            status = "done";
         }
         catch (System.Exception e)
         {
-            status = "failed: " + e.Message;
-            Debug.LogError("DownloadMod: " + url + " " + status);
+            Debug.LogError("DownloadMod: " + url + " failed: " + e.Message);
         }
     }
 }

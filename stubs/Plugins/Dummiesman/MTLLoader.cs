@@ -45,7 +45,7 @@ namespace Dummiesman
             return mats;
         }
 
-        static float F(string[] p, int i)
+        internal static float F(string[] p, int i)
         {
             return i < p.Length ? float.Parse(p[i], CultureInfo.InvariantCulture) : 0f;
         }

@@ -20,14 +20,11 @@ namespace Dummiesman
             public List<List<int>> triangulos = new List<List<int>>();
         }
 
-        public GameObject Load(string path) { return Load(path, null); }
-
         // Vertices keep the file's values with x mirrored (the .obj is right-handed, Unity left-handed), so faces are wound the other way.
-        public GameObject Load(string path, string mtlPath)
+        public GameObject Load(string path)
         {
             string pasta = Path.GetDirectoryName(path);
             var mats = new Dictionary<string, Material>();
-            if (mtlPath != null && File.Exists(mtlPath)) mats = new MTLLoader().Load(mtlPath);
             var v = new List<Vector3>(); var vt = new List<Vector2>(); var vn = new List<Vector3>();
             var objetos = new List<Objeto>();
             Objeto atual = null;
@@ -39,12 +36,12 @@ namespace Dummiesman
                 string resto = linha.Trim().Substring(p[0].Length).Trim();
                 switch (p[0])
                 {
-                    case "v": v.Add(new Vector3(-F(p, 1), F(p, 2), F(p, 3))); break;
-                    case "vt": vt.Add(new Vector2(F(p, 1), F(p, 2))); break;
-                    case "vn": vn.Add(new Vector3(-F(p, 1), F(p, 2), F(p, 3))); break;
+                    case "v": v.Add(new Vector3(-MTLLoader.F(p, 1), MTLLoader.F(p, 2), MTLLoader.F(p, 3))); break;
+                    case "vt": vt.Add(new Vector2(MTLLoader.F(p, 1), MTLLoader.F(p, 2))); break;
+                    case "vn": vn.Add(new Vector3(-MTLLoader.F(p, 1), MTLLoader.F(p, 2), MTLLoader.F(p, 3))); break;
                     case "mtllib":
                         string mtl = Path.Combine(pasta, resto);
-                        if (mtlPath == null && File.Exists(mtl))
+                        if (File.Exists(mtl))
                             foreach (var kv in new MTLLoader().Load(mtl)) mats[kv.Key] = kv.Value;
                         break;
                     case "o": case "g":
@@ -88,11 +85,6 @@ namespace Dummiesman
                 filho.AddComponent<MeshRenderer>().sharedMaterials = materiais;
             }
             return raiz;
-        }
-
-        static float F(string[] p, int i)
-        {
-            return i < p.Length ? float.Parse(p[i], CultureInfo.InvariantCulture) : 0f;
         }
 
         // one mesh vertex per distinct "v/vt/vn" of the object; negative indices count from the end

@@ -33,7 +33,6 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id, storeSpecificId;
-        public ProductType type;
     }
 
     public class ProductMetadata
@@ -73,7 +72,7 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            produtos.Add(new ProductDefinition { id = id, storeSpecificId = id, type = type });
+            produtos.Add(new ProductDefinition { id = id, storeSpecificId = id });
             return this;
         }
     }

@@ -105,7 +105,7 @@ namespace VehiclePhysics
     [Serializable]
     public class TireFriction
     {
-        public enum Model { Linear, Parametric }
+        public enum Model { Parametric }
 
         [Serializable]
         public class Settings

@@ -34,9 +34,8 @@ namespace VehiclePhysics
     public class VehicleBase : MonoBehaviour
     {
         public DataBus data = new DataBus();
-        public int collidersChangedCount;
 
-        public void NotifyCollidersChanged() { collidersChangedCount++; }
+        public void NotifyCollidersChanged() { }
 
         // the ignition key (Input channel) starts or stops the engine as reported on the Vehicle channel
         public virtual void FixedUpdate()

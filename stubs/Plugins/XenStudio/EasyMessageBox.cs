@@ -5,7 +5,7 @@ using XenStudio.UI;
 
 namespace XenStudio.UI
 {
-    public enum Buttons { Button1, Button2, Button3 }
+    public enum Buttons { Button1 }
     public enum DragTypes { TitleOnly }
     public enum MessageLayout { Horizontal }
     public enum InAnimationTypes { Popup }
@@ -17,7 +17,7 @@ public static class EasyMessageBox
 {
     public class Box
     {
-        public string Message, Caption, InputButtonText, InputPlaceholder, InputText = "";
+        public string Message, InputText = "";
         // labels of buttons 1..3 (null where the box has none; a box given no label shows one "OK")
         public string[] ButtonLabels = new string[3];
         internal Action[] clicks = new Action[3];
@@ -45,7 +45,7 @@ public static class EasyMessageBox
     {
         var b = new Box
         {
-            Message = message, Caption = caption, InputButtonText = inputButtonText, InputPlaceholder = inputPlaceholder, InputText = inputDefault ?? "",
+            Message = message, InputText = inputDefault ?? "",
             onClose = onClose, onInput = inputCallback
         };
         b.ButtonLabels[0] = btnOkText; b.ButtonLabels[1] = btnNoText; b.ButtonLabels[2] = btnCancelText;
