@@ -1,4 +1,4 @@
-// Stand-in for the asynchronous callbacks of Xefier Threading, Unity IAP and DownloadMod (main-loop runner shared by those stand-ins): PluginMainLoop, running queued work in the engine's next Update. Not any asset's code.
+// Stand-in for the asynchronous callbacks of Xefier Threading and Unity IAP (main-loop runner shared by those stand-ins): PluginMainLoop, running queued work in the engine's next Update. Not any asset's code.
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Stand-in for the DownloadMod dialog (mod download/installer component the game calls): ShowDownloadDialog downloads over HTTP, polled on the main loop, and unzips the mod. Not the asset's code.
+// Stand-in for the DownloadMod dialog (mod download/installer component the game calls): ShowDownloadDialog downloads over HTTP in a coroutine (the engine's web request) and unzips the mod. Not the asset's code.
 using System.Collections;
 using System.IO;
 using System.IO.Compression;
