@@ -23,14 +23,6 @@ namespace UnityEngine
             Array.Copy(values, 0, data, start, n);
             return true;
         }
-        public bool GetData(float[] values, int offsetSamples)
-        {
-            int start = offsetSamples * channels, n = Math.Min(values.Length, data.Length - start);
-            if (n <= 0) return false;
-            Array.Copy(data, start, values, 0, n);
-            return true;
-        }
-        public bool LoadAudioData() => true;
     }
 
     public class AudioSource : Behaviour

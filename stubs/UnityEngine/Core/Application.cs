@@ -4,9 +4,9 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-    public enum SystemLanguage { English = 10, Portuguese = 28, Unknown = 42 }
-    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
+    public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum SystemLanguage { English = 10, Portuguese = 28 }
+    public enum ThreadPriority { Low = 0, BelowNormal = 1, High = 4 }
 
     public sealed class SleepTimeout
     {
@@ -19,7 +19,6 @@ namespace UnityEngine
         static string Home => Environment.GetEnvironmentVariable("HOME") ?? Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
         static string Made(string p) { Directory.CreateDirectory(p); return p; }
         public static string persistentDataPath => Made(Path.Combine(Home, ".config", "unity3d", "Cyvevia", "ProtonBus"));
-        public static string dataPath => Made(Path.Combine(persistentDataPath, "Data"));
         public static string version => "1.0";
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
         public static SystemLanguage systemLanguage =>

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine (UnityEngine): yield instructions, Coroutine, AsyncOperation. Not Unity's code.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -24,12 +23,6 @@ namespace UnityEngine
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        float end;
-        public WaitForSecondsRealtime(float time) { end = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting => Time.realtimeSinceStartup < end;
-    }
     public sealed class WaitForFixedUpdate : YieldInstruction { }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
@@ -40,23 +33,10 @@ namespace UnityEngine
         public bool MoveNext() => keepWaiting;
         public virtual void Reset() { }
     }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => !predicate();
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
-    }
 
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
         internal void Done() => isDone = true;
     }
     public class ResourceRequest : AsyncOperation

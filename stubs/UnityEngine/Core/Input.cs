@@ -34,13 +34,13 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Pause = 19, Escape = 27, Space = 32,
+        Backspace = 8, Tab = 9, Return = 13, Pause = 19, Escape = 27, Space = 32,
         Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
         A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Keypad0 = 256, Keypad1, Keypad2, Keypad3, Keypad4, Keypad5, Keypad6, Keypad7, Keypad8, Keypad9,
-        KeypadDivide = 267, KeypadMultiply, KeypadMinus, KeypadPlus, KeypadEnter,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow, Insert, Home, End, PageUp, PageDown,
-        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        Keypad2 = 258, Keypad4 = 260, Keypad5, Keypad6, Keypad8 = 264,
+        KeypadDivide = 267, KeypadMultiply, KeypadMinus, KeypadEnter = 271,
+        RightArrow = 275, LeftArrow, Home = 278, End, PageUp, PageDown,
+        F5 = 286, F6, F7, F8,
         RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt
     }
 }

@@ -30,7 +30,6 @@ namespace UnityEngine
             return co;
         }
         public void StopCoroutine(IEnumerator routine) { foreach (var co in Engine.routines) if (ReferenceEquals(co.owner, this) && co.root == routine) co.done = true; }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopAllCoroutines() { foreach (var co in Engine.routines) if (ReferenceEquals(co.owner, this)) co.done = true; }
     }
 

@@ -42,10 +42,7 @@ namespace UnityEngine.Networking
         public string text => data == null ? "" : Encoding.UTF8.GetString(data);
     }
 
-    public class UnityWebRequestAsyncOperation : AsyncOperation
-    {
-        public UnityWebRequest webRequest { get; internal set; }
-    }
+    public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
     public class UnityWebRequest : IDisposable
     {
@@ -53,19 +50,18 @@ namespace UnityEngine.Networking
         public DownloadHandler downloadHandler { get; set; } = new DownloadHandler();
         public string error { get; private set; }
         public long responseCode { get; private set; }
-        public bool isDone { get; private set; }
         public bool isNetworkError { get; private set; }
         public bool isHttpError => responseCode >= 400;
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest { url = uri };
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
-            var op = new UnityWebRequestAsyncOperation { webRequest = this };
+            var op = new UnityWebRequestAsyncOperation();
             Web.OnDone(Web.Fetch(url), r =>
             {
                 if (downloadHandler != null) downloadHandler.data = r.data;
                 error = r.error; responseCode = r.code; isNetworkError = r.network;
-                isDone = true; op.Done();
+                op.Done();
             });
             return op;
         }
@@ -77,16 +73,13 @@ namespace UnityEngine
 {
     public class WWW : CustomYieldInstruction, IDisposable
     {
-        public string url { get; }
         public bool isDone { get; private set; }
         public string error { get; private set; }
         public byte[] bytes { get; private set; }
-        public string text => bytes == null ? "" : Encoding.UTF8.GetString(bytes);
         public override bool keepWaiting => !isDone;
 
         public WWW(string url)
         {
-            this.url = url;
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
             {
                 try { bytes = File.ReadAllBytes(Web.LocalPath(url)); }

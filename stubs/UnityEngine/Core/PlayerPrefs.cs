@@ -35,7 +35,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f) { var s = Get(key, "float"); return s == null ? defaultValue : float.Parse(s, CultureInfo.InvariantCulture); }
         public static void SetString(string key, string value) => Set(key, "string", value ?? "");
         public static string GetString(string key, string defaultValue = "") => Get(key, "string") ?? defaultValue;
-        public static bool HasKey(string key) => Data.ContainsKey(key);
         public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
         public static void DeleteAll() { Data.Clear(); Save(); }
         public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Data));

@@ -54,7 +54,7 @@ namespace UnityEngine.SceneManagement
             }
             var s = new Scene { handle = nextHandle++, sceneName = r.name, index = r.index };
             loaded.Add(s);
-            if (mode == LoadSceneMode.Single || loaded.Count == 1) { active = s; Time.levelLoad = Time.t; }
+            if (mode == LoadSceneMode.Single || loaded.Count == 1) active = s;
             Engine.Build(r.specs, s.handle, false);
         }
         internal static void Start()

@@ -4,19 +4,16 @@ namespace UnityEngine
     public static class Time
     {
         internal const float Step = 0.02f;
-        internal static double t, ut, levelLoad;
+        internal static double t;
         internal static bool inFixed;
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = Step;
         public static float deltaTime => inFixed ? fixedDeltaTime : Step * timeScale;
         public static float unscaledDeltaTime => Step;
         public static float time => (float)t;
-        public static float unscaledTime => (float)ut;
-        public static float realtimeSinceStartup => (float)ut;
-        public static float timeSinceLevelLoad => (float)(t - levelLoad);
         public static int frameCount { get; private set; }
 
-        internal static void Advance() { frameCount++; t += Step * timeScale; ut += Step; }
-        internal static void Clear() { t = ut = levelLoad = 0; inFixed = false; timeScale = 1f; fixedDeltaTime = Step; frameCount = 0; }
+        internal static void Advance() { frameCount++; t += Step * timeScale; }
+        internal static void Clear() { t = 0; inFixed = false; timeScale = 1f; fixedDeltaTime = Step; frameCount = 0; }
     }
 }

@@ -17,8 +17,6 @@ namespace UnityEngine
     {
         readonly List<Keyframe> list = new List<Keyframe>();
         public AnimationCurve(params Keyframe[] keys) { foreach (Keyframe k in keys) AddKey(k); }
-        public Keyframe[] keys { get => list.ToArray(); set { list.Clear(); foreach (Keyframe k in value) AddKey(k); } }
-        public int length => list.Count;
         public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
         public int AddKey(Keyframe key)
         {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): puts the static state of the rendering/audio/UI stand-ins back to its start values (for Host.Reset). Not Unity's code.
+// Stand-in for the Unity engine (UnityEngine): puts the static state of the rendering/audio stand-ins back to its start values (for Host.Reset). Not Unity's code.
 using UnityEngine.Rendering;
 
 namespace UnityEngine
@@ -17,7 +17,6 @@ namespace UnityEngine
             Display.displays = new[] { new Display() };
             AudioListener.volume = 1f;
             Gizmos.color = Color.white;
-            EventSystems.EventSystem.current = null;
         }
     }
 }

@@ -23,7 +23,7 @@ namespace UnityEngine
     public class CapsuleCollider : Collider { }
 
     [Flags]
-    public enum MeshColliderCookingOptions { None = 0, CookForFasterSimulation = 2, EnableMeshCleaning = 4, WeldColocatedVertices = 8 }
+    public enum MeshColliderCookingOptions { CookForFasterSimulation = 2, EnableMeshCleaning = 4, WeldColocatedVertices = 8 }
 
     public class MeshCollider : Collider
     {

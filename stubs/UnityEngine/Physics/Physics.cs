@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
+    public enum QueryTriggerInteraction { Ignore = 1 }
 
     public struct RaycastHit
     {

@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): Rigidbody, ForceMode, CollisionDetectionMode (values held, nothing simulated). Not Unity's code.
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-    public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic, ContinuousSpeculative }
+    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2 }
+    public enum CollisionDetectionMode { Discrete, ContinuousDynamic = 2, ContinuousSpeculative }
 
     public class Rigidbody : Component
     {

@@ -1,8 +1,8 @@
 // Stand-in for the Unity engine (UnityEngine): Light, LightType, LightShadows (hold values, light nothing). Not Unity's code.
 namespace UnityEngine
 {
-    public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
-    public enum LightShadows { None, Hard, Soft }
+    public enum LightType { Spot = 0, Point = 2 }
+    public enum LightShadows { None, Soft = 2 }
 
     public class Light : Behaviour
     {

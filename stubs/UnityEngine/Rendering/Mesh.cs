@@ -10,7 +10,6 @@ namespace UnityEngine
         public Vector3[] vertices { get => (Vector3[])verts.Clone(); set { verts = value == null ? new Vector3[0] : (Vector3[])value.Clone(); RecalculateBounds(); } }
         public Vector3[] normals { get; set; } = new Vector3[0];
         public Vector2[] uv { get; set; } = new Vector2[0];
-        public int vertexCount => verts.Length;
         public Bounds bounds { get; set; }
         public int subMeshCount
         {
@@ -24,7 +23,6 @@ namespace UnityEngine
         }
         public void SetTriangles(int[] triangles, int submesh) { if (submesh >= subs.Count) subMeshCount = submesh + 1; subs[submesh] = (int[])triangles.Clone(); }
         public void SetTriangles(List<int> triangles, int submesh) { SetTriangles(triangles.ToArray(), submesh); }
-        public int[] GetTriangles(int submesh) => (int[])subs[submesh].Clone();
         public void RecalculateBounds()
         {
             if (verts.Length == 0) { bounds = new Bounds(); return; }

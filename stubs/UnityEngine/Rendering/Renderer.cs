@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): Renderer, MeshRenderer, ParticleSystemRenderer, LineRenderer, ShadowCastingMode. Not Unity's code.
 namespace UnityEngine.Rendering
 {
-    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
+    public enum ShadowCastingMode { Off, On }
 }
 
 namespace UnityEngine

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 
 namespace UnityEngine.Rendering
 {
-    public enum AmbientMode { Skybox = 0, Trilight = 1, Flat = 3, Custom = 4 }
+    public enum AmbientMode { Skybox = 0, Trilight = 1, Flat = 3 }
     public enum GraphicsDeviceType { Null = 4 }
 }
 
@@ -45,8 +45,7 @@ namespace UnityEngine
     public class Display
     {
         public static Display[] displays = { new Display() };
-        public bool active { get; private set; }
-        public void Activate() { active = true; }
+        public void Activate() { }
     }
 
     public static class SystemInfo

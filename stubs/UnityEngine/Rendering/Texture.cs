@@ -5,7 +5,7 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, DXT1 = 10, DXT5 = 12 }
+    public enum TextureFormat { RGB24 = 3, ARGB32 = 5, DXT1 = 10 }
 
     public class Texture : Object
     {
@@ -19,8 +19,7 @@ namespace UnityEngine
         internal byte[] loadedBytes;          // the bytes given to LoadImage, while the pixels are not changed
         public Texture2D() : this(2, 2) { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height) { format = textureFormat; }
-        public TextureFormat format { get; private set; } = TextureFormat.RGBA32;
+        public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height) { }
 
         public Color[] GetPixels()
         {

@@ -9,14 +9,10 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
-        public virtual void Select() { if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject); }
+        public virtual void Select() { }
     }
 
-    public class Button : Selectable
-    {
-        [Serializable] public class ButtonClickedEvent : UnityEvent { }
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-    }
+    public class Button : Selectable { }
 
     public class Toggle : Selectable
     {
@@ -51,7 +47,7 @@ namespace UnityEngine.UI
 
     public class Dropdown : Selectable
     {
-        [Serializable] public class OptionData { public OptionData() { } public OptionData(string text) { this.text = text; } public string text { get; set; } }
+        [Serializable] public class OptionData { public OptionData(string text) { this.text = text; } public string text { get; set; } }
         [Serializable] public class DropdownEvent : UnityEvent<int> { }
         public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
         public Text captionText { get; set; }
@@ -78,13 +74,10 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
-        [Serializable] public class SubmitEvent : UnityEvent<string> { }
         public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
-        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
         string t = "";
         public string text { get => t; set { string n = value ?? ""; if (n == t) return; t = n; onValueChanged.Invoke(n); } }
-        public bool isFocused { get; private set; }
-        public void ActivateInputField() { isFocused = true; }
+        public void ActivateInputField() { }
     }
 
     public class ScrollRect : UIBehaviour

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): UnityEngine.EventSystems (UIBehaviour, EventSystem, BaseEventData, EventTrigger). Not Unity's code.
+// Stand-in for the Unity engine (UnityEngine): UnityEngine.EventSystems (UIBehaviour, BaseEventData, EventTrigger). Not Unity's code.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -7,22 +7,11 @@ namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour { }
 
-    public class EventSystem : UIBehaviour
-    {
-        public static EventSystem current { get; set; }
-        public GameObject currentSelectedGameObject { get; private set; }
-        public void SetSelectedGameObject(GameObject selected) { currentSelectedGameObject = selected; }
-    }
-
-    public class BaseEventData
-    {
-        public BaseEventData(EventSystem eventSystem) { }
-    }
+    public class BaseEventData { }
 
     public enum EventTriggerType
     {
-        PointerEnter, PointerExit, PointerDown, PointerUp, PointerClick, Drag, Drop, Scroll, UpdateSelected,
-        Select, Deselect, Move, InitializePotentialDrag, BeginDrag, EndDrag, Submit, Cancel
+        PointerDown = 2, PointerUp, PointerClick
     }
 
     // the host fires an event by invoking the callbacks of the entries with that eventID

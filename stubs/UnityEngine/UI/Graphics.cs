@@ -11,7 +11,6 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
-        public bool raycastTarget { get; set; } = true;
     }
 
     public abstract class MaskableGraphic : Graphic { }
