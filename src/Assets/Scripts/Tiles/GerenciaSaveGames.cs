@@ -80,8 +80,8 @@ public static class GerenciaSaveGames {
 		string entrypoint = ini.ReadValue ("savegame", "entrypoint", "");
 		string tileDaLinha = ini.ReadValue ("savegame", "tileQueTemOEntryPoint", "");
 		bool temPosicao = ini.ReadValue ("savegame", "posX", "") != "";
-		Vector3 pos = new Vector3 ((float)ini.ReadValue ("savegame", "posX", 0d), (float)ini.ReadValue ("savegame", "posY", 0d), (float)ini.ReadValue ("savegame", "posZ", 0d));
-		Vector3 rot = new Vector3 ((float)ini.ReadValue ("savegame", "rotX", 0d), (float)ini.ReadValue ("savegame", "rotY", 0d), (float)ini.ReadValue ("savegame", "rotZ", 0d));
+		Vector3 pos = CyveviaUtils.LePosicaoVector3 (ref ini, "savegame");
+		Vector3 rot = CyveviaUtils.LeRotacaoVector3 (ref ini, "savegame");
 		ini.Close ();
 
 		if (entrypoint != "")
