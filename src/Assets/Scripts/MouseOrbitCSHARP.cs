@@ -40,11 +40,7 @@ public class MouseOrbitCSHARP : MonoBehaviour {
     private float pitchFreeCam = 0.0f;
     private float camSens = 0.25f;
     private Vector3 lastMouse = new Vector3(255, 255, 255);
-    private float totalRun = 1.0f;
-    private float mainSpeed = 10f;
-    private float shiftAdd = 100f;
-    private float ctrlAdd = 0.2f;
-    private float maxShift = 1000.0f;
+    private MouseOrbitCSDemo camLivre; //anda com a camera livre (WASD, Shift, Ctrl, Espaco)
 
     private float xGiro = 0f, yGiro = 15f;
     private float yawInterno = 0f, pitchInterno = 0f, yawAtual = 0f;
@@ -52,6 +48,8 @@ public class MouseOrbitCSHARP : MonoBehaviour {
 
     void Awake() {
         instance = this;
+        camLivre = gameObject.AddComponent<MouseOrbitCSDemo>();
+        camLivre.enabled = false;
     }
 
     void Start() {
@@ -335,53 +333,6 @@ public class MouseOrbitCSHARP : MonoBehaviour {
     }
 
     public void MoveCameraLivre(int tipoSentido) {
-        Vector3 p = Vector3.zero;
-        switch (tipoSentido) {
-            case -1: p = GetBaseInput(); break;
-            case 4: p += new Vector3(-1, 0, 0); break;
-            case 6: p += new Vector3(1, 0, 0); break;
-            case 8: p += new Vector3(0, 0, 1); break;
-            case 2: p += new Vector3(0, 0, -1); break;
-        }
-
-        if (CyveviaMobileControls.apertandoShift) {
-            totalRun += Time.deltaTime;
-            p = p * totalRun * shiftAdd;
-            p.x = Mathf.Clamp(p.x, -maxShift, maxShift);
-            p.y = Mathf.Clamp(p.y, -maxShift, maxShift);
-            p.z = Mathf.Clamp(p.z, -maxShift, maxShift);
-        }
-        else if (CyveviaMobileControls.apertandoCtrl) {
-            totalRun += Time.deltaTime;
-            p = p * totalRun * ctrlAdd;
-            p.x = Mathf.Clamp(p.x, -maxShift, maxShift);
-            p.y = Mathf.Clamp(p.y, -maxShift, maxShift);
-            p.z = Mathf.Clamp(p.z, -maxShift, maxShift);
-        }
-        else {
-            totalRun = Mathf.Clamp(totalRun * 0.5f, 1f, 1000f);
-            p = p * mainSpeed;
-        }
-
-        p = p * Time.deltaTime;
-        if (Input.GetKey(KeyCode.Space)) {
-            Vector3 newPosition = transform.position;
-            transform.Translate(p);
-            newPosition.x = transform.position.x;
-            newPosition.z = transform.position.z;
-            transform.position = newPosition;
-        }
-        else {
-            transform.Translate(p);
-        }
-    }
-
-    private Vector3 GetBaseInput() {
-        Vector3 p_Velocity = new Vector3();
-        if (Input.GetKey(KeyCode.W)) p_Velocity += new Vector3(0, 0, 1);
-        if (Input.GetKey(KeyCode.S)) p_Velocity += new Vector3(0, 0, -1);
-        if (Input.GetKey(KeyCode.A)) p_Velocity += new Vector3(-1, 0, 0);
-        if (Input.GetKey(KeyCode.D)) p_Velocity += new Vector3(1, 0, 0);
-        return p_Velocity;
+        camLivre.MoveCameraLivre(tipoSentido);
     }
 }
