@@ -66,6 +66,24 @@ public abstract class JogoTeste : IDisposable
     protected static void Frames(int n = 5) => Host.RunFrames(n);
     protected static string Caixa => EasyMessageBox.OpenBoxes.Count > 0 ? EasyMessageBox.OpenBoxes[^1].Message : null;
 
+    // a contact the engine stand-in does not simulate: the component's own message called with the collider, as the engine would
+    protected static void Toca(Component c, string mensagem, params object[] args) =>
+        c.GetType().GetMethod(mensagem, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(c, args);
+
+    // a file under the test's HOME (folders made); text or a PNG of w x h pixels
+    protected static string Arquivo(string caminho, string texto)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(caminho));
+        File.WriteAllText(caminho, texto);
+        return caminho;
+    }
+    protected static string Png(string caminho, int w = 2, int h = 2)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(caminho));
+        File.WriteAllBytes(caminho, new Texture2D(w, h).EncodeToPNG());
+        return caminho;
+    }
+
     public void Dispose()
     {
         Host.Reset();

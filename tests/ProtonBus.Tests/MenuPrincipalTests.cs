@@ -32,10 +32,6 @@ public class MenuPrincipalTests : JogoTeste
     }
 
     [Theory]
-    [InlineData("clicouOpcoesGraficos", "opcoes novas")]
-    [InlineData("botaoMods", "cenaMods")]
-    [InlineData("CarregarSaveGamme", "cenaSavegames")]
-    [InlineData("clicouSobre", "cenaAgradecimentos")]
     [InlineData("clicouTelaSenha", "cenaSenha")]
     public void BotoesDoMenuCarregamSuasCenas(string botao, string cena)
     {

@@ -10,7 +10,7 @@ public class EscolhaTests : MenusTeste
     [Fact] // J10
     public void EscolheOnibusEmbutidoOuMod()
     {
-        Escreve(Mods + "/buses/mybus.ini", "[config]\nbaseDir=mybus\n[mod]\npreview=p.png\n");
+        Arquivo(Mods + "/buses/mybus.ini", "[config]\nbaseDir=mybus\n[mod]\npreview=p.png\n");
         Png(Mods + "/buses/mybus/p.png", 64, 32);
         AteOnibus();
         var tela = Ache<cenaEscolhaOnibus>();
@@ -79,8 +79,8 @@ public class EscolhaTests : MenusTeste
     [Fact] // J13
     public void SkinDoOnibusMod()
     {
-        Escreve(Mods + "/buses/mybus.ini", "[config]\nbaseDir=mybus\n[folders]\nskins=pinturas\n");
-        Escreve(Mods + "/buses/mybus/pinturas/azul.txt", "[skin]\nskin001=azul.png\n");
+        Arquivo(Mods + "/buses/mybus.ini", "[config]\nbaseDir=mybus\n[folders]\nskins=pinturas\n");
+        Arquivo(Mods + "/buses/mybus/pinturas/azul.txt", "[skin]\nskin001=azul.png\n");
         Png(Mods + "/buses/mybus/pinturas/azul.png", 24, 12);
         AteOnibus();
         Tecla(KeyCode.LeftArrow);
@@ -97,7 +97,7 @@ public class EscolhaTests : MenusTeste
     [Fact] // J14
     public void EscolheMapaEmbutidoOuMod()
     {
-        Escreve(Mods + "/maps/mymap.map.txt", "[map]\nbaseDir=mymap\npreview=prev.png\nmodelsDir=m1\n");
+        Arquivo(Mods + "/maps/mymap.map.txt", "[map]\nbaseDir=mymap\npreview=prev.png\nmodelsDir=m1\n");
         Png(Mods + "/maps/mymap/prev.png", 30, 10);
         AteOnibus();
         Tecla(KeyCode.Return);
@@ -142,8 +142,8 @@ public class EscolhaTests : MenusTeste
     [Fact] // J15, mod map: the lines come from the map's entrypoints list
     public void LinhasDoMapaModVemDoArquivo()
     {
-        Escreve(Mods + "/maps/mymap.map.txt", "[map]\nbaseDir=mymap\nmodelsDir=m1\n");
-        Escreve(Mods + "/maps/mymap/tiles/m1/entrypoints_list.txt", "L1 Centro\nL2 Bairro\n");
+        Arquivo(Mods + "/maps/mymap.map.txt", "[map]\nbaseDir=mymap\nmodelsDir=m1\n");
+        Arquivo(Mods + "/maps/mymap/tiles/m1/entrypoints_list.txt", "L1 Centro\nL2 Bairro\n");
         CyveviaPrefs.SetString("mapamod", "mymap.map.txt");
         CyveviaPrefs.SetInt("ehModMapa", 1);
         AteOnibus();

@@ -1,6 +1,5 @@
 // Test helper of the menu jobs: files written under the test's HOME, the chain walked from the main menu.
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,20 +8,6 @@ public abstract class MenusTeste : JogoTeste
 {
     protected static string Pdp => Application.persistentDataPath;
     protected static string Mods => ProtonPaths.AssociaPastaMods();
-
-    // a file under the test's HOME (folders made); text or a PNG of w x h pixels
-    protected static string Escreve(string caminho, string texto)
-    {
-        Directory.CreateDirectory(Path.GetDirectoryName(caminho));
-        File.WriteAllText(caminho, texto);
-        return caminho;
-    }
-    protected static string Png(string caminho, int w, int h)
-    {
-        Directory.CreateDirectory(Path.GetDirectoryName(caminho));
-        File.WriteAllBytes(caminho, new Texture2D(w, h).EncodeToPNG());
-        return caminho;
-    }
 
     // main menu -> bus screen (notices off), as a returning player does it
     protected void AteOnibus()

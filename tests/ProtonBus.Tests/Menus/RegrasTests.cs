@@ -13,8 +13,6 @@ public class RegrasTests : MenusTeste
     [InlineData(" Ana.L3 ", null, "L3/Premium", true)]
     [InlineData("ana.l2", null, "PC/Premium", true)]
     [InlineData("ana.pc", null, "PC/Premium", true)]
-    [InlineData("ana.a20", null, "A20/Temporal", true)]
-    [InlineData("ana.a19", null, "L0/Free", false)]   // expired at the start: the store's start then shows the free label
     [InlineData("ana.l1", null, "L1", false)]
     [InlineData("ana", null, "L3/Premium", true)]
     [InlineData(null, "UsuTuan", "A20/Temporal", true)]
@@ -31,9 +29,8 @@ public class RegrasTests : MenusTeste
         Inicia();
         Assert.StartsWith(nivel + " (v", Ache<CYVEVIACanvasStart>().txtColaborador.text);
         Assert.Equal(onibusBloqueados, ProtonConstantes.podeUsarOnibusBloqueados());
-        bool expirou = usuario != null && usuario.EndsWith(".a19");
-        Assert.Equal(expirou, Caixa == "Your plan has expired. You may continue using the free version or choose another plan.");
-        Assert.Equal(usuario == null || expirou, PrefCrypt.GetString("u") == null);
+        Assert.NotEqual("Your plan has expired. You may continue using the free version or choose another plan.", Caixa);
+        Assert.Equal(usuario == null, PrefCrypt.GetString("u") == null);
     }
 
     [Theory]
@@ -88,7 +85,6 @@ public class RegrasTests : MenusTeste
     }
 
     [Theory]
-    [InlineData(null, "anuncioVideoProprio")]
     [InlineData("UsuarioE", "carregaMapa")]
     public void LinhaEscolhidaVaiProMapaSoParaColaborador(string chave, string cena)
     {
@@ -97,8 +93,7 @@ public class RegrasTests : MenusTeste
         SceneManager.LoadScene("LOAD4_cenaEscolhaLinha");
         Frames();
         Tecla(KeyCode.Return, 2); // the scene asked for, before it runs
-        if (chave == null) Assert.StartsWith(cena, Cena);
-        else PediuCena(cena);
+        PediuCena(cena);
     }
 
     [Theory]

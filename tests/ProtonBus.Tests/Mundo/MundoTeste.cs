@@ -7,10 +7,6 @@ using UnityEngine.SceneManagement;
 
 public abstract class MundoTeste : JogoTeste
 {
-    // the mods and data folders go to Documents when it exists (else to "/Proton Bus Mods", shared by every test)
-    // (and the map-mod flag, which only GerenciaTiles sets, starts off as in a fresh program)
-    protected MundoTeste() { Directory.CreateDirectory(Path.Combine(home, "Documents")); GerenciaTiles.ehModMapaStatic = false; }
-
     protected static ObjectSpec Obj(string nome, Action<GameObject> init, params Type[] tipos) => new ObjectSpec(nome, tipos) { init = init };
 
     // the main camera, tagged as in the map scenes
@@ -42,13 +38,7 @@ public abstract class MundoTeste : JogoTeste
         Host.RegisterScene(nome, i, objs);
     }
 
-    protected string Mods(string rel, string conteudo)
-    {
-        string p = Path.Combine(ProtonPaths.pastaMods, rel);
-        Directory.CreateDirectory(Path.GetDirectoryName(p));
-        File.WriteAllText(p, conteudo);
-        return p;
-    }
+    protected string Mods(string rel, string conteudo) => Arquivo(Path.Combine(ProtonPaths.pastaMods, rel), conteudo);
 
     protected static string Erros => string.Join("\n", Host.Log.Where(l => l.Contains("Exception")));
 }

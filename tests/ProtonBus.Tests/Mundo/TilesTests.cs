@@ -32,8 +32,8 @@ public class TilesTests : MundoTeste
         Assert.Contains("0x0", GerenciaTiles.listaDeCenas);
     }
 
-    [Fact] // A1: a tile whose root is missing, and the start from a saved game
-    public void CenaInicialSemRaizOuDoSaveGame()
+    [Fact] // A1: a tile whose root is missing
+    public void CenaInicialSemRaiz()
     {
         Comeca();
         CyveviaPrefs.SetString("tileQueTemOEntryPoint", "7x7");
@@ -41,18 +41,6 @@ public class TilesTests : MundoTeste
         Frames(5);
         Assert.False(GerenciaTiles.jaCarregouCenaInicial);
         Assert.Equal(0, GerenciaTiles.contadorCenasCarregando);
-
-        System.IO.Directory.CreateDirectory(Application.persistentDataPath + "/savegames");
-        System.IO.File.WriteAllText(Application.persistentDataPath + "/savegames/s1.txt", "[savegame]\nmapa=Uipe\nentrypoint=L9\ntile=1x0\ntileQueTemOEntryPoint=0x0\n");
-        CyveviaPrefs.SetString("mapa", "Uipe");
-        CyveviaPrefs.SetInt("loadSaveGame", 1);
-        CyveviaPrefs.SetString("arqSaveGame", "s1.txt");
-        Jogo();
-        Frames(5);
-        Assert.True(Carregada("Uipe_1x0"));
-        Assert.False(Carregada("Uipe_0x0"));
-        Assert.Equal("L9", CyveviaPrefs.GetString("entrypoint", ""));
-        Assert.Equal("0x0", CyveviaPrefs.GetString("tileQueTemOEntryPoint", ""));
     }
 
     [Fact] // A2

@@ -21,7 +21,7 @@ public class DirecaoTests : OnibusTeste
 
     static void Botao(string nome) { Host.PressButton(nome); Frames(2); }
 
-    [Fact]
+    [Fact] // bus.md F2
     public void EletricaLigaESetaPiscaComTique()
     {
         NoJogo();
@@ -43,7 +43,7 @@ public class DirecaoTests : OnibusTeste
         Assert.Equal((1, 1, 1), (acendeu, apagou, tiques));
     }
 
-    [Fact]
+    [Fact] // bus.md F3
     public void PortaAbreParadaETravaEmMovimento()
     {
         NoJogo();
@@ -60,7 +60,7 @@ public class DirecaoTests : OnibusTeste
         Assert.False(porta.tahAberta);
     }
 
-    [Fact]
+    [Fact] // bus.md F4
     public void MarchasAutomaticasEReComLuzESom()
     {
         NoJogo();
@@ -79,7 +79,7 @@ public class DirecaoTests : OnibusTeste
         Assert.Equal(0, bus.NDR);
     }
 
-    [Fact]
+    [Fact] // bus.md F5
     public void FreioDeMaoAlternaComSons()
     {
         NoJogo();
@@ -305,15 +305,6 @@ public class DirecaoTests : OnibusTeste
         Host.PressKey(KeyCode.Alpha6);
         Frames(2);
         Assert.Equal(alvo + 1, bus.temperaturaAlvo);
-    }
-
-    [Fact]
-    public void CameraTrocaDeModo()
-    {
-        NoJogo();
-        var antes = MouseOrbitCSHARP.CYVEVIA_SelCamera;
-        Botao("Camera 1");
-        Assert.NotEqual(antes, MouseOrbitCSHARP.CYVEVIA_SelCamera);
     }
 
     [Fact]

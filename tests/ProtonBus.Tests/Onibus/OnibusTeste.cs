@@ -5,26 +5,11 @@ using System.Text;
 using Cyvevia;
 using UnityEngine;
 
-public abstract class OnibusTeste : JogoTeste, IDisposable
+public abstract class OnibusTeste : JogoTeste
 {
-    // the mods folder is in the user's Documents (without one the game falls back to "/Proton Bus Mods")
-    protected OnibusTeste() => Directory.CreateDirectory(Path.Combine(home, "Documents"));
-
-    // the game keeps the tier it found in a static: the next test starts as a free user again
-    void IDisposable.Dispose()
-    {
-        ProtonConstantes.usuarioL3GP = false;
-        Dispose();
-    }
-
     protected string Buses => ProtonPaths.pastaModsBuses.StartsWith(home) ? ProtonPaths.pastaModsBuses : throw new InvalidOperationException("mods outside the test's HOME");
 
-    protected void Escreve(string relativo, string texto)
-    {
-        string p = Path.Combine(Buses, relativo);
-        Directory.CreateDirectory(Path.GetDirectoryName(p));
-        File.WriteAllText(p, texto);
-    }
+    protected void Escreve(string relativo, string texto) => Arquivo(Path.Combine(Buses, relativo), texto);
 
     // the F1 mod: buses/test.ini and the folder buses/t/
     protected void EscreveModF1(string mod = "")
@@ -45,7 +30,7 @@ public abstract class OnibusTeste : JogoTeste, IDisposable
         Escreve("t/l.ini", "[lights_settings]\nblinking_speed=0.5\n[right_blinker_1]\nposX=1\n[stop_request_1]\nposX=1\n[stop_request_2]\nposX=2\n");
         Escreve("t/d1.ini", "[rightdoor1]\nanim_rotate_1=90\nisExit=1\n");
         Escreve("t/skins/a.txt", "[skin]\nskin001=p.png\n");
-        File.WriteAllBytes(Path.Combine(Buses, "t/skins/p.png"), new Texture2D(4, 4).EncodeToPNG());
+        Png(Path.Combine(Buses, "t/skins/p.png"), 4, 4);
         Escreve3ds(Path.Combine(Buses, "t/b.3ds"), "_steering_wheel_", "_rdoor_1x1_", "x_skin001_", "_wipers1_1", "_wipers1_2", "_wipers1_3", "_wipers1_4",
             "x_anim001_on_", "x_anim001_off_", "_manualgear1_", "_manualgear2_");
         EscreveWav(Path.Combine(Buses, "t/h.wav"));

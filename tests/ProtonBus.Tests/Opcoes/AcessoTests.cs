@@ -9,18 +9,12 @@ public class AcessoTests : OpcoesTeste
     {
         PrefCrypt.SetString("u", "Ana.A19 ");
         Assert.Equal("A19/Temporal", ProtonConstantes.GetAndSetCurrentUserAccessLevel());
-        IniciaSemPrimeiraVezSemLimpar();
+        IniciaSemPrimeiraVez(false);
         Assert.StartsWith("Your plan has expired.", Caixa);
         Assert.Null(PrefCrypt.GetString("u"));
         Assert.StartsWith("L0/Free", Ache<CYVEVIACanvasStart>().txtColaborador.text);
         Reinicia();
         Assert.Null(Caixa);
-    }
-
-    void IniciaSemPrimeiraVezSemLimpar()
-    {
-        Arquivo(System.IO.Path.Combine(Application.persistentDataPath, "firstrun.check"), "");
-        Inicia();
     }
 
     // only ".a19" ids expire; with no network the ban check changes nothing
@@ -30,7 +24,7 @@ public class AcessoTests : OpcoesTeste
         PrefCrypt.SetString("u", "bob.a20");
         Assert.Equal("A20/Temporal", ProtonConstantes.GetAndSetCurrentUserAccessLevel());
         Assert.False(ProtonConstantes.RemoveColaboradorExpirado("bob.a20"));
-        IniciaSemPrimeiraVezSemLimpar();
+        IniciaSemPrimeiraVez(false);
         IEnumerator ban = ProtonConstantes.ChecaBan("bob.a20");
         Ache<CYVEVIACanvasStart>().StartCoroutine(ban);
         Assert.True(Espera(() => !Host.WebRequestsPending));

@@ -19,28 +19,14 @@ public abstract class OpcoesTeste : JogoTeste, IDisposable
     }
 
     // the program started without the first-run preset (as on any later run)
-    protected void IniciaSemPrimeiraVez()
+    protected void IniciaSemPrimeiraVez(bool fechaAvisos = true)
     {
         Arquivo(Path.Combine(Application.persistentDataPath, "firstrun.check"), "");
         Inicia();
-        EasyMessageBox.OpenBoxes.Clear();
+        if (fechaAvisos) EasyMessageBox.OpenBoxes.Clear();
     }
 
     protected static void Vai(string cena) { SceneManager.LoadScene(cena); Frames(); }
-
-    protected static string Arquivo(string caminho, string texto)
-    {
-        Directory.CreateDirectory(Path.GetDirectoryName(caminho));
-        File.WriteAllText(caminho, texto);
-        return caminho;
-    }
-
-    protected static string Png(string caminho)
-    {
-        Directory.CreateDirectory(Path.GetDirectoryName(caminho));
-        File.WriteAllBytes(caminho, new Texture2D(2, 2).EncodeToPNG());
-        return caminho;
-    }
 
     // frames until the condition holds (background downloads finish on a later frame)
     protected static bool Espera(Func<bool> feito, int segundos = 10)

@@ -5,9 +5,6 @@ using Xunit;
 // simulate is the component's own message called with the collider, as the engine would
 public class GatilhosTests : MundoTeste
 {
-    static void Envia(Component c, string mensagem, params object[] args) =>
-        c.GetType().GetMethod(mensagem, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Invoke(c, args);
-
     static ObjectSpec Colisor(string nome, string tag) => new ObjectSpec(nome, typeof(BoxCollider)) { tag = tag };
 
     [Fact] // A7
@@ -17,11 +14,11 @@ public class GatilhosTests : MundoTeste
             .With(new ObjectSpec("predios")), Colisor("busJogador", "Player"), Colisor("carroAI", "AIBus"));
         var bloco = Ache<CYVEVIABlocos>();
         var predios = bloco.objetoPraAtivarOuDesativar;
-        Envia(bloco, "OnTriggerEnter", GameObject.Find("carroAI").GetComponent<Collider>());
+        Toca(bloco, "OnTriggerEnter", GameObject.Find("carroAI").GetComponent<Collider>());
         Assert.True(predios.activeSelf);
-        Envia(bloco, "OnTriggerEnter", GameObject.Find("busJogador").GetComponent<Collider>());
+        Toca(bloco, "OnTriggerEnter", GameObject.Find("busJogador").GetComponent<Collider>());
         Assert.False(predios.activeSelf);
-        Envia(bloco, "OnTriggerExit", GameObject.Find("busJogador").GetComponent<Collider>());
+        Toca(bloco, "OnTriggerExit", GameObject.Find("busJogador").GetComponent<Collider>());
         Assert.True(predios.activeSelf);
     }
 
@@ -37,9 +34,9 @@ public class GatilhosTests : MundoTeste
         }, typeof(SphereCollider), typeof(AtivaDesativaObjetoViaTrigger)).With(new ObjectSpec("estacao") { active = false }), Colisor("busJogador", "Player"));
         var area = Ache<AtivaDesativaObjetoViaTrigger>();
         var bus = GameObject.Find("busJogador").GetComponent<Collider>();
-        Envia(area, "OnTriggerEnter", bus);
+        Toca(area, "OnTriggerEnter", bus);
         Assert.True(area.objPraDesativar.activeSelf);
-        Envia(area, "OnTriggerExit", bus);
+        Toca(area, "OnTriggerExit", bus);
         Assert.False(area.objPraDesativar.activeSelf);
         Host.PressKey(KeyCode.Z);
         Frames(3);
@@ -55,9 +52,9 @@ public class GatilhosTests : MundoTeste
         CenaDeTeste(Cam(), Obj("espelho", g => g.GetComponent<AtivaDesativaEspelhoAutomatico>().cameraToDisable = g.transform.GetChild(0).GetComponent<Camera>(), typeof(AtivaDesativaEspelhoAutomatico))
             .With(new ObjectSpec("camEspelho", typeof(Camera))));
         var espelho = GameObject.Find("espelho").GetComponent<AtivaDesativaEspelhoAutomatico>();
-        Envia(espelho, "OnBecameInvisible");
+        Toca(espelho, "OnBecameInvisible");
         Assert.False(espelho.cameraToDisable.enabled);
-        Envia(espelho, "OnBecameVisible");
+        Toca(espelho, "OnBecameVisible");
         Assert.True(espelho.cameraToDisable.enabled);
     }
 

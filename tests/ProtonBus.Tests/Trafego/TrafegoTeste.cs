@@ -77,11 +77,6 @@ public abstract class TrafegoTeste : JogoTeste
         return w;
     }
 
-    // a contact the engine stand-in does not simulate: the component's own message called with the collider, as the engine would
-    protected static void Toca(Component c, string mensagem, object outro) =>
-        c.GetType().GetMethod(mensagem, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
-            .Invoke(c, new[] { outro });
-
     // an AI car prefab (an asset, as the slots hold them): tagged AIBus, a Rigidbody, the AI script
     protected static GameObject PrefabCarro(params Type[] mais)
     {

@@ -53,7 +53,6 @@ public class TrensTests : TrafegoTeste
 
     [Theory]
     [InlineData(450f)]
-    [InlineData(-600f)]
     public void J9_ForaDaFaixaDeDistanciaNaoSoltaTrem(float zCamera)
     {
         camera.position = V(0, 0, zCamera);
