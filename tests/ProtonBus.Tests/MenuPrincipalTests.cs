@@ -31,13 +31,12 @@ public class MenuPrincipalTests : JogoTeste
         Assert.StartsWith("L0/Free (v", menu.txtColaborador.text);
     }
 
-    [Theory]
-    [InlineData("clicouTelaSenha", "cenaSenha")]
-    public void BotoesDoMenuCarregamSuasCenas(string botao, string cena)
+    [Fact]
+    public void BotaoDaSenhaCarregaSuaCena()
     {
         Inicia();
-        typeof(CYVEVIACanvasStart).GetMethod(botao).Invoke(Ache<CYVEVIACanvasStart>(), null);
+        Ache<CYVEVIACanvasStart>().clicouTelaSenha();
         Frames();
-        Assert.Equal(cena, Cena);
+        Assert.Equal("cenaSenha", Cena);
     }
 }
