@@ -32,14 +32,14 @@ public static partial class Cenas
         // the PC overlay and its console (hidden until Pause)
         var pc = new ObjectSpec("CyveviaCanvasPC", typeof(Canvas), typeof(CyveviaCanvasPC)) { init = g => g.GetComponent<CyveviaCanvasPC>().objConsole = g.transform.GetChild(0).gameObject }
             .With(new ObjectSpec("CyveviaConsole", typeof(UnityEngine.UI.InputField), typeof(CyveviaConsole)) { active = false });
-        return new[] { camera }.Concat(botoes).Concat(objs).Append(pc).Concat(Objs(extras)).ToArray();
+        return new[] { camera }.Concat(botoes).Concat(objs).Append(pc).Concat(ObjsMundo()).Concat(ObjsHud()).Concat(ObjsTrafego()).Concat(Objs(extras)).ToArray();
     }
 
     // a bus: the root (named after the bus) with the components the driving and the mod loader use
-    static ObjectSpec Onibus(string nome) =>
+    static ObjectSpec Onibus(string nome) => PecasDoOnibusTrafego(PecasDoOnibus(
         new ObjectSpec(nome, typeof(Rigidbody), typeof(BoxCollider), typeof(CYVEVIAControlesBus), typeof(CYVEVIACtrlPortasPeds),
             typeof(SetupModsCyveviaBus), typeof(VPVehicleController), typeof(VPStandardInputCyvevia), typeof(VPAudio),
-            typeof(AlternaAutoManualRT), typeof(TrocaItinerario));
+            typeof(AlternaAutoManualRT), typeof(TrocaItinerario))));
 
     // a built-in bus, in its scene: the driver's head holds the interior camera's place (CamPos/CabecaMotorista/Motorista)
     static ObjectSpec OnibusEmbutido(string nome)

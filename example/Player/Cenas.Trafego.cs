@@ -1,5 +1,6 @@
 // The player's scene table, the traffic, trains and people of the game scene: see Cenas.cs.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -42,6 +43,12 @@ public static partial class Cenas
                 }
             });
     }
+
+    // what the map scenes hold of the traffic and the people
+    static IEnumerable<ObjectSpec> ObjsTrafego() => new ObjectSpec[0];
+
+    // what the player's bus holds for the traffic and the stops
+    static ObjectSpec PecasDoOnibusTrafego(ObjectSpec bus) => bus;
 
     static GameObject Prefab(string caminho) => (GameObject)Resources.Load(caminho);
 
