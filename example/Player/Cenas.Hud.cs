@@ -1,11 +1,118 @@
 // The player's scene table, what the map scenes hold of the HUD and screens, and what the bus prefabs hold: see Cenas.cs.
 using System.Collections.Generic;
+using System.Linq;
+using Cyvevia;
+using Leguar.DotMatrix;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static partial class Cenas
 {
-    static IEnumerable<ObjectSpec> ObjsHud() => new ObjectSpec[0];
+    static IEnumerable<ObjectSpec> ObjsHud()
+    {
+        // the touch controls (the hub hides them unless mostrarControlesMobile.txt is there)
+        var toque = new[] { typeof(Accelerator), typeof(Brake), typeof(controleSetaDir), typeof(controleSetaEsq) }.Select(t => new ObjectSpec(t.Name, typeof(Image), t))
+            .Concat(new[] { 1, 2, 3, 4 }.Select(d => new ObjectSpec("seta" + d, typeof(Image), typeof(ctrlGenericoSetasDirecionais)) { init = g => g.GetComponent<ctrlGenericoSetasDirecionais>().direcaoSeta = d }));
+        var som = AudioClip.Create("som", 44100, 1, 44100, false);
+        return new[]
+        {
+            // the game's canvas: its texts in the chosen language, the help and FPS texts, the loading icon, the slides, the touch controls
+            new ObjectSpec("CanvasGame", typeof(Canvas), typeof(TraduzCanvasGame)).With(
+                new ObjectSpec("InfoDisplay", typeof(Text), typeof(InfoDisplay)),
+                new ObjectSpec("FPSDisplayNovo", typeof(Text), typeof(FPSDisplayNovo)),
+                new ObjectSpec("iconeLoading", typeof(Image), typeof(piscaPiscaIcone)),
+                new ObjectSpec("SlideFundoCanvas", typeof(SlideFundoCanvas)) { init = g => { var s = g.GetComponent<SlideFundoCanvas>(); s.obj = g.transform.GetChild(0).gameObject; s.img = s.obj.GetComponent<RawImage>(); } }
+                    .With(new ObjectSpec("slide", typeof(RawImage)) { active = false }),
+                new ObjectSpec("ControlesMobile") { init = g => Cena<CyveviaMobileControls>().botoesDaUI = g.GetComponentsInChildren<Image>() }.With(toque.ToArray())),
+            new ObjectSpec("CanvasPCTextos", typeof(TraduzCanvasPC)),
+            new ObjectSpec("CyveviaStatsMonitor", typeof(CyveviaStatsMonitor)) { init = g => g.GetComponent<CyveviaStatsMonitor>().obj = g.transform.GetChild(0).gameObject }
+                .With(new ObjectSpec("systemInfo", typeof(Text))),
+            // the console's inspector canvas (hidden until "inspector")
+            new ObjectSpec("CanvasInspector", typeof(RuntimeInspectorNamespace.RuntimeInspector), typeof(RuntimeInspectorSelectPlayer)) { active = false, init = g => Host.Find<CyveviaConsole>().objCanvasInspector = g },
+            new ObjectSpec("ModMapEditor", typeof(ModMapEditor)) { init = g => Camera.main.gameObject.AddComponent<FreeCameraView>() },
+            new ObjectSpec("CyveviaCanvasCarregaBusEMapa", typeof(CyveviaCanvasCarregaBusEMapa)),
+            new ObjectSpec("DicCacheMods", typeof(DicCacheMods)),
+            // the older skin manager of the traffic's buses (one group per sector)
+            new ObjectSpec("CyveviaSkinManager", typeof(CyveviaSkinManager)) { init = g => g.GetComponent<CyveviaSkinManager>().grupoDeSkins = Enumerable.Range(0, 3).Select(_ => new CyveviaSkinManager.skinsDoBusao()).ToArray() },
+            // under the map: a bus that falls through it reloads the map
+            new ObjectSpec("recarregaCenaAtual", typeof(BoxCollider), typeof(recarregaCenaAtual))
+                { init = g => { var c = g.GetComponent<BoxCollider>(); c.isTrigger = true; c.size = new Vector3(20000, 10, 20000); g.transform.position = new Vector3(0, -200, 0); } },
+            // after the stop: the next stop is on the left
+            new ObjectSpec("AlteraLadoDasPortasAoSair", typeof(BoxCollider), typeof(AlteraLadoDasPortasAoSair)) { init = g => g.GetComponent<BoxCollider>().isTrigger = true },
+            // the broken-down bus by the road, shown on a rare day
+            new ObjectSpec("CyveviaBusaoQuebrado", typeof(CyveviaBusaoQuebrado)) { init = g => g.GetComponent<CyveviaBusaoQuebrado>().objPraAtivar = g.transform.GetChild(0).gameObject }
+                .With(new ObjectSpec("busaoQuebrado", typeof(MeshRenderer))),
+            // the sounds of the terminal, of the parked cars and of the demo voice
+            new ObjectSpec("SomTerminal", typeof(AudioSource), typeof(SomTerminal)) { init = g => g.GetComponent<SomTerminal>().sons = new[] { som } },
+            new ObjectSpec("somCarroAleatorioTocaOuNao", typeof(AudioSource), typeof(somCarroAleatorioTocaOuNao)) { init = g => { var s = g.GetComponent<somCarroAleatorioTocaOuNao>(); s.meuSom = g.GetComponent<AudioSource>(); s.meuSom.clip = som; } },
+            new ObjectSpec("AtivaDesativaSomIdleEstacionado", typeof(AudioSource), typeof(AtivaDesativaSomIdleEstacionado)),
+            new ObjectSpec("audioDemo", typeof(AudioSource), typeof(audioDemo)) { init = g => { var a = g.GetComponent<audioDemo>(); a.demoPT = a.demoENG = new[] { som }; } },
+        };
+    }
+
+    // the air-con display that the bus loader puts on a mod bus ([air_conditioner] enabled=1)
+    // and the ticket taker of the buses that have one (CYVEVIAControlesBus.InstanciaCobrador)
+    static void RegistraHud()
+    {
+        Host.RegisterPrefab("basesModsBus/dotMatrixArCondicionado", MatrixAr());
+        Host.RegisterPrefab("cobrador", new ObjectSpec("cobrador", typeof(Animator), typeof(AudioSource), typeof(cobradorFala))
+            { init = g => g.GetComponent<AudioSource>().clip = AudioClip.Create("cobrador", 44100, 1, 44100, false) });
+    }
+
+    static ObjectSpec MatrixAr() =>
+        new ObjectSpec("dotMatrixArCondicionado", typeof(CyveviaDotMatrix))
+        {
+            init = g => { var m = g.GetComponent<CyveviaDotMatrix>(); m.objMatrixAr = g.transform.GetChild(0).gameObject; m.scriptMatrixAr = m.objMatrixAr.GetComponent<DotMatrix>(); }
+        }.With(new ObjectSpec("matrixAr", typeof(DotMatrix), typeof(Display_Sprite)));
 
     // the parts of the bus template and the built-in buses
-    static ObjectSpec PecasDoOnibus(ObjectSpec bus) => bus;
+    static ObjectSpec PecasDoOnibus(ObjectSpec bus)
+    {
+        bool embutido = !bus.name.StartsWith("baseBusMod");
+        bus.tag = "Player";
+        bus.components = bus.components.Concat(new[] { typeof(carregaModScript), typeof(CYVEVIALigaVentoinhaMotor) }).ToArray();
+        // the light parents that the loader fills with the lights' quads are the lights the bus switches
+        var luzes = new ObjectSpec("luzes")
+        {
+            init = g =>
+            {
+                var s = g.transform.parent.GetComponent<SetupModsCyveviaBus>();
+                var c = g.transform.parent.GetComponent<CYVEVIAControlesBus>();
+                Transform L(int i) => g.transform.GetChild(i);
+                s.parentSetaDireita = L(0); s.parentSetaEsquerda = L(1); s.parentFarolBaixo = L(2); s.parentFarolAlto = L(3); s.parentRe = L(4); s.parentFreio = L(5);
+                c.objluzSetaDireita = L(0).gameObject; c.objluzSetaEsquerda = L(1).gameObject; c.objluzFarolBaixo = L(2).gameObject;
+                c.objluzFarolAlto = L(3).gameObject; c.objluzRe = L(4).gameObject; c.objluzFreio = L(5).gameObject;
+                c.posCatraca = g.transform.parent.Find("catraca");
+                g.transform.parent.GetComponent<CYVEVIALigaVentoinhaMotor>().ventoinha = g.transform.parent.Find("ventoinha").GetComponent<AudioSource>();
+            }
+        }.With(new[] { "setaDireita", "setaEsquerda", "farolBaixo", "farolAlto", "re", "freio" }.Select(n => new ObjectSpec(n)).ToArray());
+        bus.With(new ObjectSpec("catraca", typeof(Catraca)), new ObjectSpec("ventoinha", typeof(AudioSource)), luzes,
+            new ObjectSpec("particulas", typeof(CyveviaDestroyParticulas)),
+            // the driver in his seat
+            new ObjectSpec("motorista", typeof(spawnMotorista)) { init = g => g.GetComponent<spawnMotorista>().cloneAI = (GameObject)Object.Instantiate(Resources.Load("pedsAI/Model_M_Salesman")) });
+        if (bus.name.Contains("Carreta"))
+            bus.With(new ObjectSpec("trailer", typeof(Rigidbody), typeof(Trailer)) { init = g => g.GetComponent<Trailer>().CentroDaGravidade = g.transform.GetChild(0) }.With(new ObjectSpec("CoM")));
+        if (!embutido) return bus;
+        // a built-in bus: its air-con display, its three right doors (leaves "1R1", "1R2", ...: CYVEVIAControlesBus.RetornaPortasEncontradas)
+        var matriz = MatrixAr();
+        var m = matriz.init;
+        matriz.init = g => { m(g); g.GetComponent<CyveviaDotMatrix>().scriptCtrlsBus = g.transform.parent.GetComponent<CYVEVIAControlesBus>(); };
+        var portas = new ObjectSpec("portas")
+        {
+            init = g =>
+            {
+                var p = g.GetComponentsInChildren<CYVEVIACadaPortaBus>();
+                for (int i = 0; i < p.Length; i++)
+                {
+                    p[i].tipoPorta = (CYVEVIACadaPortaBus.idPorta)i; p[i].ehEntrada = i == 0; p[i].ehSaida = i > 0;
+                    p[i].grausGirarFolha1 = 90; p[i].grausGirarFolha2 = -90; p[i].scriptCyveviaControlesBus = g.transform.parent.GetComponent<CYVEVIAControlesBus>();
+                    p[i].objPortaFolha1 = new[] { p[i].transform.GetChild(0) }; p[i].objPortaFolha2 = new[] { p[i].transform.GetChild(1) };
+                }
+                g.transform.parent.GetComponent<CYVEVIACtrlPortasPeds>().PortasDireitas = g.transform.parent.GetComponent<PortasBusNOVO>().PortasDireitas = p;
+                g.transform.parent.GetComponent<CYVEVIAControlesBus>().qtdePortasEsquerdas = 0;
+            }
+        }.With(Enumerable.Range(1, 3).Select(i => new ObjectSpec("porta" + i, typeof(CYVEVIACadaPortaBus)).With(new ObjectSpec(i + "R1"), new ObjectSpec(i + "R2"))).ToArray());
+        bus.components = bus.components.Append(typeof(PortasBusNOVO)).ToArray();
+        return bus.With(matriz, portas);
+    }
 }

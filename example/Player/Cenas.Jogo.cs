@@ -46,12 +46,15 @@ public static partial class Cenas
     {
         // and its body takes the chosen skin (carregaSkin)
         var bus = Onibus(nome).With(new ObjectSpec("CamPos").With(new ObjectSpec("CabecaMotorista").With(new ObjectSpec("Motorista"))),
-            new ObjectSpec("carroceria", typeof(MeshFilter), typeof(MeshRenderer), typeof(carregaSkin)));
+            new ObjectSpec("carroceria", typeof(MeshFilter), typeof(MeshRenderer), typeof(carregaSkin), typeof(carregaSkinPC)));
         bus.init = g =>
         {
             g.GetComponent<CYVEVIAControlesBus>().posicaoCamF1 = g.transform.Find("CamPos/CabecaMotorista/Motorista");
             var carroceria = g.transform.Find("carroceria");
             carroceria.GetComponent<carregaSkin>().pecasPraMudarSkin = new Renderer[] { carroceria.GetComponent<MeshRenderer>() };
+            var pc = carroceria.GetComponent<carregaSkinPC>();
+            pc.pecasPraMudarSkin = new Renderer[] { carroceria.GetComponent<MeshRenderer>() };
+            pc.texturasEmbutidas = new Texture[] { new Texture2D(4, 4) { name = nome } };
         };
         return bus;
     }

@@ -1,5 +1,6 @@
 // The player's scene table, the map tiles and the scenes loaded into a map: see Cenas.cs.
 using System;
+using System.Linq;
 using UnityEngine;
 
 public static partial class Cenas
@@ -21,7 +22,7 @@ public static partial class Cenas
             Host.RegisterScene(mapa + "_det1", i++, new ObjectSpec(mapa + "_det1"));
             Host.RegisterScene(mapa + "_det2", i++, new ObjectSpec(mapa + "_det2"));
             foreach (string q in new[] { "low", "mid", "high" })
-                Host.RegisterScene(mapa + "_skins_" + q, i++, new ObjectSpec(mapa + "_skins_" + q, typeof(CyveviaSkinManagerV2)));
+                Host.RegisterScene(mapa + "_skins_" + q, i++, new ObjectSpec(mapa + "_skins_" + q, typeof(CyveviaSkinManagerV2)) { init = SkinsDoMapa });
             Host.RegisterScene(mapa + "_ads_high", i++, new ObjectSpec(mapa + "_ads_high", typeof(anunciosCyveviaPontos)));
         }
         Host.RegisterScene("pool_umbrellas_high", i++, new ObjectSpec("pool_umbrellas_high"));
@@ -33,7 +34,31 @@ public static partial class Cenas
         foreach (string efeito in new[] { "Cyvevia1", "UE", "Camera1", "Cry", "Lomo", "Realistic", "Vice" })
             foreach (string q in efeito == "Cyvevia1" ? new[] { "" } : new[] { "_Low", "_Med", "_High" })
                 Host.RegisterResource("XXPCEfeitosV2/" + efeito + q, new UnityEngine.Rendering.PostProcessing.PostProcessProfile { name = efeito + q });
+        Host.RegisterPrefab("trafego/onibusAIMapa", OnibusAIDoMapa());
         Host.RegisterPrefab("CyveviaChuvaMaterialsPrefab", new ObjectSpec("CyveviaChuvaMaterialsPrefab", typeof(CyveviaChuvaMaterialsManager)));
+    }
+
+    // the bus of the map's traffic whose skins the map's skin scenes hold (one group per sector, each with the map's own skin)
+    const string onibusDasSkins = "pbc";
+    static void SkinsDoMapa(GameObject g)
+    {
+        var m = g.GetComponent<CyveviaSkinManagerV2>();
+        m.nomeDoBus = onibusDasSkins;
+        m.grupoDeSkins = Enumerable.Range(0, 3).Select(i => new CyveviaSkinManagerV2.skinsDoBusao { skins = new Texture[] { new Texture2D(4, 4) { name = g.name + i } } }).ToArray();
+    }
+
+    static ObjectSpec OnibusAIDoMapa()
+    {
+        var bus = CarroAI("onibusAI", typeof(MEPAI_Bus), typeof(TrocaSkin_AI)).With(new ObjectSpec("carroceria", typeof(MeshFilter), typeof(MeshRenderer)));
+        var raycast = bus.init;
+        bus.init = g =>
+        {
+            raycast(g);
+            var t = g.GetComponent<TrocaSkin_AI>();
+            t.nomeDoBus = onibusDasSkins;
+            t.pecasPraMudarSkin = new Renderer[] { g.transform.Find("carroceria").GetComponent<MeshRenderer>() };
+        };
+        return bus;
     }
 
     // a tile root "{X}x{Y}" (detail: "{X}x{Y}_det1") with CYVEVIATile; a tile has a trigger on each side for its neighbours

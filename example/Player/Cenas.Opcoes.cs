@@ -51,6 +51,8 @@ public static partial class Cenas
         Opcoes(c.dropCarros, "Simple", "Medium", "Detailed");
         Opcoes(c.dropOnibus, "Simple", "Medium", "Detailed");
         Opcoes(c.dropLuzNoturnaSimples, "Clear", "Dark", "Dynamic");
+        c.ativarColisao.onValueChanged.AddListener(_ => c.AvisoColisao());
+        c.dropAmbiente.onValueChanged.AddListener(_ => c.AtualizaDropLuzNoturnaSimples());
     }
 
     static void AutoriaLetreiros()

@@ -27,7 +27,7 @@ public static partial class Cenas
                 });
                 Host.RegisterPrefab("objsMapas/" + mapa + "/AIBuses_" + q, new ObjectSpec("AIBuses_" + q, typeof(MEPAI_BusesSlots))
                 {
-                    init = g => { var s = g.GetComponent<MEPAI_BusesSlots>(); s.prefabsBusesRight = s.prefabsBusesLeft = new[] { Prefab("trafego/onibusAI") }; }
+                    init = g => { var s = g.GetComponent<MEPAI_BusesSlots>(); s.prefabsBusesRight = s.prefabsBusesLeft = new[] { Prefab("trafego/onibusAIMapa") }; }
                 });
             }
         foreach (string sexo in new[] { "homem", "mulher" })

@@ -23,11 +23,12 @@ public static partial class Cenas
         RegistraJogo();
         RegistraTrafego();
         RegistraMapas();
+        RegistraHud();
     }
 
     static void RegistraMenus()
     {
-        Host.RegisterScene("menu", 0, Autor("menu", AutoriaMenu, typeof(CYVEVIACanvasStart), typeof(scriptVersao), typeof(IAP)));
+        Host.RegisterScene("menu", 0, Autor("menu", AutoriaMenu, typeof(CYVEVIACanvasStart), typeof(scriptVersao), typeof(IAP), typeof(CyveviaSettings)));
         Host.RegisterScene("avisoCompatibilidade", 1, Objs(typeof(avisoCompatibilidade)));
         Host.RegisterScene("avisoRecursos", 2, Objs(typeof(avisoRecursos)).Append(new ObjectSpec("txtUmAnuncio", typeof(Text), typeof(TraduzUmAdPoderaAparecer))).ToArray());
         Host.RegisterScene("LOAD1_cenaEscolhaOnibus", 3, Autor("LOAD1_cenaEscolhaOnibus", AutoriaOnibus, typeof(cenaEscolhaOnibus), typeof(listaOnibusRestritos)));
@@ -52,10 +53,11 @@ public static partial class Cenas
 
     static T Cena<T>() where T : UnityEngine.Object => (T)UnityEngine.Object.FindObjectOfType(typeof(T));
 
-    // the menu's toggles start off and call their handlers
+    // the menu's toggles start off and call their handlers; its button group starts hidden, as its flag starts
     static void AutoriaMenu()
     {
         var m = Cena<CYVEVIACanvasStart>();
+        m.grupoBotoesUIEntrada.SetActive(false);
         m.jogarANoite.isOn = m.jogarTempoLocal.isOn = m.jogarComChuva.isOn = m.tgMaisAds.isOn = m.tgSystemInfo.isOn = false;
         m.jogarANoite.onValueChanged.AddListener(_ => m.ToggleTempoAlterouNoite());
         m.jogarTempoLocal.onValueChanged.AddListener(_ => m.ToggleTempoAlterouHorarioLocal());

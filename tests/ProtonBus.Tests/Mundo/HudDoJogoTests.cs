@@ -1,0 +1,81 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// what the map scenes hold of the HUD, the map's skin scenes and the menus' wiring, entered as the line chooser does
+public class HudDoJogoTests : MundoTeste
+{
+    void NoMapa(string idioma = "en-US")
+    {
+        if (Cena == "") Comeca();
+        PrefCrypt.SetInt(ProtonConstantes.KEY_USUARIO_OP3_EAFULL, 1);
+        CyveviaPrefs.SetString("idioma", idioma);
+        CyveviaPrefs.SetString("mapa", "Uipe");
+        CyveviaPrefs.SetInt("usarModBus", 0);
+        CyveviaPrefs.SetString("bus", "pbc");
+        ProtonConstantes.CarregaMapaAgora();
+        Frames(6);
+    }
+
+    [Fact] // world-hud.md F1: the map's texts in the chosen language (English: the scene's own texts are the Portuguese ones)
+    public void TextosDoMapaNoIdiomaEscolhido()
+    {
+        NoMapa();
+        Assert.Equal("Uipe", Cena);
+        Assert.Equal("Home", Ache<TraduzCanvasGame>().botaoHome.text);
+        Assert.Equal("Exit Game", Ache<TraduzCanvasPC>().Sair.text);
+    }
+
+    [Fact] // world-hud.md G2: the map's skin scene loads the skins of its bus, which the map's AI buses take
+    public void SkinsDoMapaVaoProsOnibusDaIA()
+    {
+        Png(Path.Combine(Application.persistentDataPath, "skinsAI/Uipe/0/pbc/a.png"), 3, 3);
+        NoMapa();
+        var gerente = Ache<CyveviaSkinManagerV2>();
+        Assert.Equal(3, gerente.grupoDeSkins[0].skins[0].width);
+        var onibusAI = ((GameObject)Resources.Load("objsMapas/Uipe/AIBuses_high")).GetComponent<MEPAI_BusesSlots>().prefabsBusesRight[0];
+        var trocaSkin = Object.Instantiate(onibusAI).GetComponent<TrocaSkin_AI>();
+        trocaSkin.AlteraSkinDoMapa();
+        Assert.Equal(3, trocaSkin.pecasPraMudarSkin[0].material.mainTexture.width);
+    }
+
+    [Fact] // world-hud.md F3 with mostrarControlesMobile.txt: the touch pedal drives the throttle; without it the hub hides them
+    public void ControlesDeToqueAparecemComOArquivo()
+    {
+        Comeca();
+        Mods("mostrarControlesMobile.txt", "");
+        NoMapa();
+        var pedal = Ache<Accelerator>();
+        Assert.NotEqual(0, pedal.GetComponent<UnityEngine.UI.Image>().color.a);
+        pedal.PressEvent(null);
+        Frames(60);
+        Assert.True(Accelerator.acceleration > 0);
+    }
+
+    [Fact] // menus.md: the main menu's buttons start hidden, as their flag; Escape shows them
+    public void BotoesDoMenuComecamComoABandeira()
+    {
+        Comeca();
+        SceneManager.LoadScene("menu");
+        Frames();
+        var menu = Ache<CYVEVIACanvasStart>();
+        Assert.False(menu.grupoBotoesUIEntrada.activeSelf);
+        Host.PressKey(KeyCode.Escape);
+        Frames();
+        Assert.True(menu.grupoBotoesUIEntrada.activeSelf);
+    }
+
+    [Fact] // the older options scene: the ambience dropdown enables the simple night light only on the static sky
+    public void OpcoesExtrasLigamAmbienteALuzNoturna()
+    {
+        Comeca();
+        SceneManager.LoadScene("op extras");
+        Frames();
+        var ex = Ache<cenaOpcoesExtras>();
+        ex.dropAmbiente.value = 1;
+        Assert.False(ex.dropLuzNoturnaSimples.interactable);
+        ex.dropAmbiente.value = 0;
+        Assert.True(ex.dropLuzNoturnaSimples.interactable);
+    }
+}

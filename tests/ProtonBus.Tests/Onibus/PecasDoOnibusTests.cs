@@ -1,0 +1,60 @@
+using Cyvevia;
+using UnityEngine;
+using Xunit;
+
+// the parts that the bus template and the built-in bus scenes hold (example/Player/Cenas.Hud.cs PecasDoOnibus)
+public class PecasDoOnibusTests : OnibusTeste
+{
+    static void Botao(string nome) { Host.PressButton(nome); Frames(2); }
+
+    [Fact] // bus.md B9 on a mod bus: the blinker lights the quads that the loader put under the template's light parent
+    public void SetaDoOnibusModAcendeSeusQuads()
+    {
+        Inicia();
+        EscreveModF1();
+        EntraNoJogo();
+        var quad = Bus.GetComponent<SetupModsCyveviaBus>().parentSetaDireita.GetChild(0).gameObject;
+        Botao("Turn on Electric");
+        Botao("Right Blinker");
+        bool aceso = quad.activeInHierarchy, mudou = false;
+        for (int i = 0; i < 60 && !mudou; i++) { Frames(1); mudou = quad.activeInHierarchy != aceso; }
+        Assert.True(mudou);
+    }
+
+    [Fact] // bus.md B15 on a built-in bus: Door 1 opens its leaves
+    public void Porta1DoOnibusEmbutidoAbre()
+    {
+        Inicia();
+        EntraNoJogo(bus: "pbc");
+        var porta = Bus.GetComponent<CYVEVIACtrlPortasPeds>().PortasDireitas[0];
+        Botao("Door 1");
+        Assert.True(porta.tahAberta);
+        var fechada = porta.objPortaFolha1[0].localRotation;
+        Frames(60);
+        Assert.InRange(Quaternion.Angle(fechada, porta.objPortaFolha1[0].localRotation), 20f, 180f);
+    }
+
+    [Fact] // world-hud.md C3 on a built-in bus: the air-con display shows the target temperature
+    public void DisplayDoArCondicionadoMostraATemperatura()
+    {
+        Inicia();
+        EntraNoJogo(bus: "pbc");
+        var matriz = Bus.transform.Find("dotMatrixArCondicionado").GetComponent<CyveviaDotMatrix>();
+        CyveviaMobileControls.ehCameraInterna = true;
+        Bus.arCondicionadoLigado = Bus.arCondicionadoTelaMostraAlvo = true;
+        Bus.temperaturaAlvo = 20;
+        Frames(2);
+        Assert.True(matriz.objMatrixAr.activeSelf);
+        Assert.Equal("20", matriz.scriptMatrixAr.GetController().CurrentText);
+    }
+
+    [Fact] // the driver sits in the bus
+    public void MotoristaSentadoNoOnibus()
+    {
+        Inicia();
+        EntraNoJogo(bus: "pbc");
+        var motorista = Bus.transform.Find("motorista").GetChild(0).GetComponent<PedsCYVEVIASegueWayPoint>();
+        Assert.True(motorista.tahSentado);
+        Assert.Null(motorista.GetComponent<Rigidbody>());
+    }
+}
