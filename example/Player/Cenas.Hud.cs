@@ -70,7 +70,7 @@ public static partial class Cenas
     {
         bool embutido = !bus.name.StartsWith("baseBusMod");
         bus.tag = "Player";
-        bus.components = bus.components.Concat(new[] { typeof(carregaModScript), typeof(CYVEVIALigaVentoinhaMotor) }).ToArray();
+        bus.components = bus.components.Concat(new[] { typeof(carregaModScript), typeof(CYVEVIALigaVentoinhaMotor), typeof(CyveviaVPPInvertWheelRotation) }).ToArray();
         // the light parents that the loader fills with the lights' quads are the lights the bus switches
         var luzes = new ObjectSpec("luzes")
         {
@@ -86,7 +86,18 @@ public static partial class Cenas
                 g.transform.parent.GetComponent<CYVEVIALigaVentoinhaMotor>().ventoinha = g.transform.parent.Find("ventoinha").GetComponent<AudioSource>();
             }
         }.With(new[] { "setaDireita", "setaEsquerda", "farolBaixo", "farolAlto", "re", "freio" }.Select(n => new ObjectSpec(n)).ToArray());
-        bus.With(new ObjectSpec("catraca", typeof(Catraca)), new ObjectSpec("ventoinha", typeof(AudioSource)), luzes,
+        // the VPP wheels (the left ones turn the other way), which AlternaAutoManualRT keeps on a VPP bus
+        var rodas = new ObjectSpec("rodasVPP")
+        {
+            init = g =>
+            {
+                var s = g.transform.parent.GetComponent<SetupModsCyveviaBus>();
+                s.clLeftWheel1 = g.transform.GetChild(0).GetComponent<VehiclePhysics.VPWheelCollider>(); s.clLeftWheel2 = g.transform.GetChild(1).GetComponent<VehiclePhysics.VPWheelCollider>();
+                g.transform.parent.GetComponent<CyveviaVPPInvertWheelRotation>().wheelColliders = new[] { s.clLeftWheel1, s.clLeftWheel2 };
+                g.transform.parent.GetComponent<AlternaAutoManualRT>().rodasVPP = g;
+            }
+        }.With(new ObjectSpec("leftWheel1", typeof(VehiclePhysics.VPWheelCollider)), new ObjectSpec("leftWheel2", typeof(VehiclePhysics.VPWheelCollider)));
+        bus.With(rodas, new ObjectSpec("catraca", typeof(Catraca)), new ObjectSpec("ventoinha", typeof(AudioSource)), luzes,
             new ObjectSpec("particulas", typeof(CyveviaDestroyParticulas)),
             // the driver in his seat
             new ObjectSpec("motorista", typeof(spawnMotorista)) { init = g => g.GetComponent<spawnMotorista>().cloneAI = (GameObject)Object.Instantiate(Resources.Load("pedsAI/Model_M_Salesman")) });

@@ -48,6 +48,15 @@ public class PecasDoOnibusTests : OnibusTeste
         Assert.Equal("20", matriz.scriptMatrixAr.GetController().CurrentText);
     }
 
+    [Fact] // the VPP bus's left wheels turn the other way
+    public void RodasEsquerdasDoVPPInvertidas()
+    {
+        Inicia();
+        EscreveModF1();
+        EntraNoJogo();
+        Assert.True(Bus.GetComponent<SetupModsCyveviaBus>().clLeftWheel1.invertedRotation);
+    }
+
     [Fact] // the driver sits in the bus
     public void MotoristaSentadoNoOnibus()
     {
