@@ -2,6 +2,7 @@
 // typed commands for what a player clicks (see README.md).
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -13,7 +14,8 @@ using UnityEngine.UI;
 public static class Program
 {
     const int framesPorComando = 5;
-    static int urlsVistas, caixasVistas = -1;
+    static int urlsVistas;
+    static List<EasyMessageBox.Box> caixasVistas = new List<EasyMessageBox.Box>();
     static string cenaVista;
 
     public static int Main(string[] args)
@@ -50,6 +52,10 @@ public static class Program
             case "set": Define(resto); break;
             case "key": Host.PressKey(Enum.Parse<KeyCode>(resto, true)); break;
             case "button": Host.PressButton(resto); break;
+            case "hold": Segura(resto, true); break;
+            case "release": Segura(resto, false); break;
+            case "speed": Velocidade(float.Parse(resto, CultureInfo.InvariantCulture)); break;
+            case "type": (EasyMessageBox.OpenBoxes.LastOrDefault() ?? throw new ArgumentException("no message box is open")).InputText = resto; return;
             case "answer": EasyMessageBox.PressButton(int.Parse(resto)); break;
             case "file": OpenFileNameWindowsFuncao.caminhoEscolhido = resto; return;
             case "frames": Host.RunFrames(int.Parse(resto)); return;
@@ -57,6 +63,27 @@ public static class Program
             default: throw new ArgumentException("unknown command: " + p[0]);
         }
         Host.RunFrames(framesPorComando);
+    }
+
+    // a key (KeyCode) or an Input Manager button ("Button Name") held down from the next frame until released
+    static void Segura(string s, bool down)
+    {
+        if (s.StartsWith("Button ")) Host.HoldButton(s.Substring(7).Trim(), down);
+        else Host.HoldKey(Enum.Parse<KeyCode>(s, true), down);
+    }
+
+    // the player's bus speed (km/h) as the physics engine reports it: VPP's Vehicle channel, or EVP's speed and the body's velocity
+    static void Velocidade(float kmh)
+    {
+        var bus = (CyveviaMobileControls.instance?.busaoJogador ?? throw new ArgumentException("no player's bus")).GetComponent<Cyvevia.CYVEVIAControlesBus>();
+        float ms = kmh / 3.6f;
+        if (bus.scriptCarroTipo == Cyvevia.CYVEVIAControlesBus.tipoControleCarro.VPPRO)
+            bus.vpBase.data.Set(VehiclePhysics.Channel.Vehicle, VehiclePhysics.VehicleData.Speed, Mathf.RoundToInt(ms * 1000));
+        else
+        {
+            bus.GetComponent<EVP.VehicleController>().speed = ms;
+            bus.corpoRigido.velocity = bus.transform.forward * ms;
+        }
     }
 
     static Type Tipo(string nome)
@@ -116,9 +143,20 @@ public static class Program
 
     static object Membro(Type t, object alvo, string nome, string s)
     {
+        // member[i]: element i of the array or list the member holds
+        int k = nome.IndexOf('[');
+        if (k > 0)
+            return nome.Substring(k + 1).TrimEnd(']').Split("][").Aggregate(Membro(t, alvo, nome.Substring(0, k), s),
+                (o, i) => ((IEnumerable)o).Cast<object>().ElementAt(int.Parse(i)));
         const BindingFlags bf = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
         FieldInfo f = t.GetField(nome, bf);
-        PropertyInfo pr = f == null ? t.GetProperty(nome, bf) ?? throw new ArgumentException("no member " + s) : null;
+        PropertyInfo pr = f == null ? t.GetProperty(nome, bf) : null;
+        // of an object: a child part by name, else its component of that type
+        Transform tr = (alvo as GameObject)?.transform ?? (alvo as Component)?.transform;
+        if (f == null && pr == null && tr != null)
+            return (object)tr.GetComponentsInChildren<Transform>(true).FirstOrDefault(x => x != tr && x.name == nome)?.gameObject
+                ?? tr.GetComponentsInChildren<Component>(true).FirstOrDefault(x => x.transform == tr && x.GetType().Name == nome) ?? throw new ArgumentException("no member " + s);
+        if (f == null && pr == null) throw new ArgumentException("no member " + s);
         bool estatico = f != null ? f.IsStatic : pr.GetMethod.IsStatic;
         if (!estatico && alvo == null) throw new ArgumentException("no live " + t.Name);
         return f != null ? f.GetValue(estatico ? null : alvo) : pr.GetValue(estatico ? null : alvo);
@@ -157,12 +195,15 @@ public static class Program
         if (cena != cenaVista) Console.WriteLine("> scene: " + cena);
         cenaVista = cena;
         for (; urlsVistas < Host.OpenedUrls.Count; urlsVistas++) Console.WriteLine("> url: " + Host.OpenedUrls[urlsVistas]);
-        if (EasyMessageBox.OpenBoxes.Count != caixasVistas && EasyMessageBox.OpenBoxes.Count > 0)
+        // each box that opened, else the one a closed box uncovered
+        var caixas = EasyMessageBox.OpenBoxes.Where(x => !caixasVistas.Contains(x)).ToList();
+        if (caixas.Count == 0 && EasyMessageBox.OpenBoxes.Count > 0 && EasyMessageBox.OpenBoxes.Last() != caixasVistas.LastOrDefault())
+            caixas.Add(EasyMessageBox.OpenBoxes.Last());
+        foreach (var b in caixas)
         {
-            var b = EasyMessageBox.OpenBoxes.Last();
             Console.WriteLine("> box: " + b.Message.Replace("\n", " "));
             for (int i = 0; i < 3; i++) if (b.ButtonLabels[i] != null) Console.WriteLine("    " + (i + 1) + ": " + b.ButtonLabels[i]);
         }
-        caixasVistas = EasyMessageBox.OpenBoxes.Count;
+        caixasVistas = EasyMessageBox.OpenBoxes.ToList();
     }
 }
