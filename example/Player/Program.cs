@@ -182,8 +182,8 @@ public static class Program
             case Text tx: return tx.text;
             case GameObject go when go.GetComponent<Text>() != null: return go.GetComponent<Text>().text;
             case string st: return st;
-            case IEnumerable en: return "[" + string.Join(", ", en.Cast<object>().Select(Texto)) + "]";
             case UnityEngine.Object uo: return uo.name;
+            case IEnumerable en: return "[" + string.Join(", ", en.Cast<object>().Select(Texto)) + "]";
             default: return Convert.ToString(o, CultureInfo.InvariantCulture);
         }
     }
