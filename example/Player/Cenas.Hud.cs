@@ -17,14 +17,14 @@ public static partial class Cenas
         return new[]
         {
             // the game's canvas: its texts in the chosen language, the help and FPS texts, the loading icon, the slides, the touch controls
-            new ObjectSpec("CanvasGame", typeof(Canvas), typeof(TraduzCanvasGame)).With(
+            Textos<TraduzCanvasGame>("CanvasGame", textosCanvasGame).With(
                 new ObjectSpec("InfoDisplay", typeof(Text), typeof(InfoDisplay)),
                 new ObjectSpec("FPSDisplayNovo", typeof(Text), typeof(FPSDisplayNovo)),
                 new ObjectSpec("iconeLoading", typeof(Image), typeof(piscaPiscaIcone)),
                 new ObjectSpec("SlideFundoCanvas", typeof(SlideFundoCanvas)) { init = g => { var s = g.GetComponent<SlideFundoCanvas>(); s.obj = g.transform.GetChild(0).gameObject; s.img = s.obj.GetComponent<RawImage>(); } }
                     .With(new ObjectSpec("slide", typeof(RawImage)) { active = false }),
                 new ObjectSpec("ControlesMobile") { init = g => Cena<CyveviaMobileControls>().botoesDaUI = g.GetComponentsInChildren<Image>() }.With(toque.ToArray())),
-            new ObjectSpec("CanvasPCTextos", typeof(TraduzCanvasPC)),
+            Textos<TraduzCanvasPC>("CanvasPCTextos", textosCanvasPC),
             new ObjectSpec("CyveviaStatsMonitor", typeof(CyveviaStatsMonitor)) { init = g => g.GetComponent<CyveviaStatsMonitor>().obj = g.transform.GetChild(0).gameObject }
                 .With(new ObjectSpec("systemInfo", typeof(Text))),
             // the console's inspector canvas (hidden until "inspector")
@@ -49,6 +49,47 @@ public static partial class Cenas
             new ObjectSpec("audioDemo", typeof(AudioSource), typeof(audioDemo)) { init = g => { var a = g.GetComponent<audioDemo>(); a.demoPT = a.demoENG = new[] { som }; } },
         };
     }
+
+    // a canvas whose Text fields are its texts, as the scene writes them (in Portuguese: the translators put the English ones)
+    static ObjectSpec Textos<T>(string nome, string textos) where T : Component
+    {
+        var campos = typeof(T).GetFields().Where(f => f.FieldType == typeof(Text)).ToArray();
+        var escritos = textos.Split('|').Select(x => x.Split('=', 2)).ToDictionary(x => x[0], x => x[1]);
+        return new ObjectSpec(nome, typeof(Canvas), typeof(T))
+        {
+            init = g =>
+            {
+                for (int i = 0; i < campos.Length; i++)
+                {
+                    var t = g.transform.GetChild(i).GetComponent<Text>();
+                    t.text = escritos.TryGetValue(campos[i].Name, out string x) ? x : "";
+                    campos[i].SetValue(g.GetComponent<T>(), t);
+                }
+            }
+        }.With(campos.Select(f => new ObjectSpec(f.Name, typeof(Text))).ToArray());
+    }
+
+    const string textosCanvasGame = "botaoHome=Início|botaoSair=Sair|rotSol=Rotação do Sol|iluminacao=Iluminação|trocarCeu=Trocar Céu|forcarDesembarque=Forçar Desembarque|" +
+        "ctrlVolGiroMax=Giro máx. do volante|ctrlVolVelRetorno=Velocidade de retorno|ctrlTiltMaxTiltAngulo=Inclinação máxima|ctrlTiltZonaMorta=Zona morta|" +
+        "ctrlTiltVelLerp=Velocidade|ctrlTiltMaxAnguloAlvo=Ângulo alvo máximo|ctrlSetasSensibilidade=Sensibilidade|ctrlSetasSensibilidadeDesativar=Desativar sensibilidade|" +
+        "ctrlTecladoSensibilidade=Sensibilidade|ctrlTecladoVelRetorno=Velocidade de centralização|ctrlTecladoDesativarSensibilidade=Desativar sensibilidade|" +
+        "reposicionarOnibus=Colocar o ônibus neste lugar|espelhosVirtuais=Espelhos Virtuais|limparColisoes=Limpar Colisões|btTeclado=Teclado|btMouse=Mouse|" +
+        "btTecNumerico=Teclado\nNumérico|btMouseTeclado=Mouse\n+ Teclado|btTilt=Inclinação|btSetas=Setas|btVolante=Volante|opBancosGiroHorizontal=Giro Horizontal|" +
+        "opBancosGiroVertical=Giro Vertical|opBancosPosLateral=Posição lateral|opBancosPosVertical=Sobe/Desce|opBancosPosFrenteTras=Frente/Trás|opBancosFOV=Campo\nde Visão|" +
+        "opBancosTestar=OK|opBancosSalvar=Salvar|opBancosUltimoSalvo=Último Salvo|opBancosReset=Restaurar Padrões|saveHome=Início|saveCarregar=Carregar jogo|" +
+        "saveSair=Sair do jogo|saveExplicacao=Clique no espaço desejado para salvar o estado do jogo.\nIsso só funciona nos mapas contínuos.|" +
+        "btOpcoesTerreno=Opções do Terreno|btOpcoesTerrAplicarSalvar=Aplicar e Salvar|btOpcoesTerrResetar=Restaurar Anterior|btOpcoesTerrDetails=Detalhes (árvores, grama)|" +
+        "btOpcoesTerrDetailsPatches=Detalhes (manchas)|btGostoEQueroApoiar=Gosto deste projeto e quero apoiá-lo!|btNaoApoiar=Pular mensagem...|" +
+        "txtSobreApoio=Saiba mais em www.busgame.example|espVTxt1=Espelhos virtuais|" +
+        "espVTxt2=Os espelhos virtuais só aparecem se os espelhos estiverem ativados. Esta opção é salva para cada veículo.|espVEsq=Esquerdo|espVDir=Direito|" +
+        "espVSoNaRe=Mostrar só na marcha ré|acompanheNossosCanais=Acompanhe nossos canais oficiais:|btReposicionarBus=Colocar o ônibus aqui|" +
+        "btPrenderSoltarCam=Seguir/Soltar|btCamInternaAqui=Câmera interna = aqui|forcaNasRodasAltaVelocidade=Limitar o giro em velocidades altas|" +
+        "steeringHelp=Ajuda na direção (experimente para ajudar com o volante)";
+
+    const string textosCanvasPC = "Entrada=Tela Inicial|Letreiros=Letreiro|Controles=Controles|HoraEClima=Hora e Data|Sair=Sair do Jogo|Teclado=Teclado|Mouse=Mouse|" +
+        "TecladoNumerico=Teclado Numérico|MouseETeclado=Mouse + Teclado|VolanteLogitech=Volante L Antigo|VolanteThrustmaster=Volante T Antigo|" +
+        "VolanteGenerico=Volante 900 graus|SensibilidadeTeclado=Sensibilidade...|SeuOnibus=Seu Ônibus|AjusteDoBanco=Ajuste do Banco|SalvarJogo=Salvar jogo...|" +
+        "CarregarJogo=Carregar jogo..|Relatorio=Relatório";
 
     // the air-con display that the bus loader puts on a mod bus ([air_conditioner] enabled=1)
     // and the ticket taker of the buses that have one (CYVEVIAControlesBus.InstanciaCobrador)

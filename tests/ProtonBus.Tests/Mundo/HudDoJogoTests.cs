@@ -18,11 +18,14 @@ public class HudDoJogoTests : MundoTeste
         Frames(6);
     }
 
-    [Fact] // world-hud.md F1: the map's texts in the chosen language (English: the scene's own texts are the Portuguese ones)
+    [Fact] // world-hud.md F1: the map's texts in the chosen language (the scene's own are the Portuguese ones)
     public void TextosDoMapaNoIdiomaEscolhido()
     {
-        NoMapa();
+        NoMapa("pt-BR");
         Assert.Equal("Uipe", Cena);
+        Assert.Equal("Início", Ache<TraduzCanvasGame>().botaoHome.text);
+        Assert.Equal("Sair do Jogo", Ache<TraduzCanvasPC>().Sair.text);
+        NoMapa();
         Assert.Equal("Home", Ache<TraduzCanvasGame>().botaoHome.text);
         Assert.Equal("Exit Game", Ache<TraduzCanvasPC>().Sair.text);
     }
