@@ -56,6 +56,35 @@ public class HudDoJogoTests : MundoTeste
         Assert.True(Accelerator.acceleration > 0);
     }
 
+    [Fact] // world-hud.md F2/F6: the console's "inspector" shows the inspector, which picks the player's bus after 3 s
+    public void InspetorDoConsoleSelecionaOOnibus()
+    {
+        NoMapa();
+        Host.PressKey(KeyCode.Pause);
+        Frames(2);
+        Ache<CyveviaCanvasPC>().objConsole.GetComponent<CyveviaConsole>().txtField.text = "inspector";
+        Host.PressKey(KeyCode.Return);
+        Frames(Mathf.CeilToInt(3.2f / Time.deltaTime));
+        var inspetor = Ache<RuntimeInspectorNamespace.RuntimeInspector>();
+        Assert.True(inspetor.gameObject.activeInHierarchy);
+        Assert.Same(CyveviaMobileControls.instance.busaoJogador, inspetor.InspectedObject);
+    }
+
+    [Fact] // the map's triggers: leaving the stop's sets the side of the next one; falling under the map reloads it
+    public void GatilhosDoMapa()
+    {
+        NoMapa();
+        var bus = CyveviaMobileControls.instance.busaoJogador.GetComponent<BoxCollider>();
+        var lado = Ache<AlteraLadoDasPortasAoSair>();
+        lado.proximoPontoEhEsquerda = true;
+        Toca(lado, "OnTriggerExit", bus);
+        Assert.True(bus.GetComponent<Cyvevia.CYVEVIAControlesBus>().proximoPontoEhEsquerda);
+        Toca(Ache<recarregaCenaAtual>(), "OnTriggerEnter", bus);
+        Frames();
+        Assert.Equal("Uipe", Cena);
+        Assert.NotSame(bus, CyveviaMobileControls.instance?.busaoJogador?.GetComponent<BoxCollider>());
+    }
+
     [Fact] // menus.md: the main menu's buttons start hidden, as their flag; Escape shows them
     public void BotoesDoMenuComecamComoABandeira()
     {
