@@ -25,6 +25,10 @@ public static partial class Cenas
                 Host.RegisterScene(mapa + "_skins_" + q, i++, new ObjectSpec(mapa + "_skins_" + q, typeof(CyveviaSkinManagerV2)) { init = SkinsDoMapa });
             Host.RegisterScene(mapa + "_ads_high", i++, new ObjectSpec(mapa + "_ads_high", typeof(anunciosCyveviaPontos)));
         }
+        // the skin scenes of the other maps of the list and of a mod map (the hub loads one for every map)
+        foreach (string mapa in mapas.Append("ModMap").Except(mapasEmTiles))
+            foreach (string q in new[] { "low", "mid", "high" })
+                Host.RegisterScene(mapa + "_skins_" + q, i++, new ObjectSpec(mapa + "_skins_" + q, typeof(CyveviaSkinManagerV2)) { init = SkinsDoMapa });
         Host.RegisterScene("pool_umbrellas_high", i++, new ObjectSpec("pool_umbrellas_high"));
         // the static skies (day 0-17, night 0-2, rainy day 0-4)
         foreach (var (pasta, max) in new[] { ("imgsSkyBoxDia", 17), ("imgsSkyBoxNoite", 2), ("imgsSkyBoxDiaChuva", 4) })

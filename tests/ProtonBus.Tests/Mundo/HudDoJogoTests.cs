@@ -6,12 +6,12 @@ using Xunit;
 // what the map scenes hold of the HUD, the map's skin scenes and the menus' wiring, entered as the line chooser does
 public class HudDoJogoTests : MundoTeste
 {
-    void NoMapa(string idioma = "en-US")
+    void NoMapa(string idioma = "en-US", string mapa = "Uipe")
     {
         if (Cena == "") Comeca();
         PrefCrypt.SetInt(ProtonConstantes.KEY_USUARIO_OP3_EAFULL, 1);
         CyveviaPrefs.SetString("idioma", idioma);
-        CyveviaPrefs.SetString("mapa", "Uipe");
+        CyveviaPrefs.SetString("mapa", mapa);
         CyveviaPrefs.SetInt("usarModBus", 0);
         CyveviaPrefs.SetString("bus", "pbc");
         ProtonConstantes.CarregaMapaAgora();
@@ -41,6 +41,19 @@ public class HudDoJogoTests : MundoTeste
         var trocaSkin = Object.Instantiate(onibusAI).GetComponent<TrocaSkin_AI>();
         trocaSkin.AlteraSkinDoMapa();
         Assert.Equal(3, trocaSkin.pecasPraMudarSkin[0].material.mainTexture.width);
+    }
+
+    [Fact] // world-hud.md G2 on a mod map: the skins come from the map's own skins folder
+    public void SkinsDoMapaModVemDaPastaDoMapa()
+    {
+        Comeca();
+        Mods("maps/t.ini", "[map]\nbaseDir=S\nmodelsDir=0x0\n");
+        Png(Path.Combine(ProtonPaths.pastaModsMapas, "S/skins/0/pbc/a.png"), 5, 5);
+        CyveviaPrefs.SetString("mapamod", "t.ini");
+        CyveviaPrefs.SetInt("ehModMapa", 1);
+        NoMapa(mapa: "ModMap");
+        Assert.Equal("ModMap", Cena);
+        Assert.Equal(5, Ache<CyveviaSkinManagerV2>().grupoDeSkins[0].skins[0].width);
     }
 
     [Fact] // world-hud.md F3 with mostrarControlesMobile.txt: the touch pedal drives the throttle; without it the hub hides them
