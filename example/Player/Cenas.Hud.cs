@@ -12,7 +12,7 @@ public static partial class Cenas
     {
         // the touch controls (the hub hides them unless mostrarControlesMobile.txt is there)
         var toque = new[] { typeof(Accelerator), typeof(Brake), typeof(controleSetaDir), typeof(controleSetaEsq) }.Select(t => new ObjectSpec(t.Name, typeof(Image), t))
-            .Concat(new[] { 1, 2, 3, 4 }.Select(d => new ObjectSpec("seta" + d, typeof(Image), typeof(ctrlGenericoSetasDirecionais)) { init = g => g.GetComponent<ctrlGenericoSetasDirecionais>().direcaoSeta = d }));
+            .Concat(new[] { 4, 6, 8, 2 }.Select(d => new ObjectSpec("seta" + d, typeof(Image), typeof(ctrlGenericoSetasDirecionais)) { init = g => g.GetComponent<ctrlGenericoSetasDirecionais>().direcaoSeta = d }));
         var som = AudioClip.Create("som", 44100, 1, 44100, false);
         return new[]
         {

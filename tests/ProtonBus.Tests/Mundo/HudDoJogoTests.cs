@@ -69,6 +69,16 @@ public class HudDoJogoTests : MundoTeste
         Assert.True(Accelerator.acceleration > 0);
     }
 
+    [Fact] // world-hud.md F3: the hub's button shows the help text with the counts; the FPS text shows the bus's speed
+    public void AjudaEFpsNoMapa()
+    {
+        NoMapa();
+        CyveviaMobileControls.instance.ClicouBotaoMostrarEsconderFPS();
+        Frames(1);
+        Assert.Contains("Total de carros: ", Ache<InfoDisplay>().GetComponent<UnityEngine.UI.Text>().text);
+        Assert.EndsWith(" km/h", Ache<FPSDisplayNovo>().textoFPS.text);
+    }
+
     [Fact] // world-hud.md F2/F6: the console's "inspector" shows the inspector, which picks the player's bus after 3 s
     public void InspetorDoConsoleSelecionaOOnibus()
     {

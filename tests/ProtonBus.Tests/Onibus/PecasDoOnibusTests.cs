@@ -34,6 +34,16 @@ public class PecasDoOnibusTests : OnibusTeste
         Assert.InRange(Quaternion.Angle(fechada, porta.objPortaFolha1[0].localRotation), 20f, 180f);
     }
 
+    [Fact] // the built-in bus's PC skins: Page Up puts its next built-in skin on the body
+    public void PageUpTrocaASkinEmbutida()
+    {
+        Inicia();
+        EntraNoJogo(bus: "pbc");
+        Host.PressKey(KeyCode.PageUp);
+        Frames(2);
+        Assert.Equal("pbc", Bus.transform.Find("carroceria").GetComponent<MeshRenderer>().material.mainTexture.name);
+    }
+
     [Fact] // world-hud.md C3 on a built-in bus: the air-con display shows the target temperature
     public void DisplayDoArCondicionadoMostraATemperatura()
     {
