@@ -28,7 +28,7 @@ public static partial class Cenas
         // the hold-to-press buttons of the game's screen: horn, engine on, engine off
         var botoes = new[] { typeof(Buzina), typeof(BotaoLigaMotor), typeof(BotaoDesligaMotor) }
             .Select(t => new ObjectSpec(t.Name, typeof(UnityEngine.UI.Image), t));
-        var objs = Objs(typeof(CyveviaMobileControls), typeof(GerenciaTiles), typeof(MEPAI_Traffic_System_Controller), typeof(CarregaModBusV1));
+        var objs = Objs(typeof(CyveviaMobileControls), typeof(GerenciaTiles), typeof(MEPAI_Traffic_System_Controller), typeof(CarregaModBusV1), typeof(ModBanV1));
         // the PC overlay and its console (hidden until Pause)
         var pc = new ObjectSpec("CyveviaCanvasPC", typeof(Canvas), typeof(CyveviaCanvasPC)) { init = g => g.GetComponent<CyveviaCanvasPC>().objConsole = g.transform.GetChild(0).gameObject }
             .With(new ObjectSpec("CyveviaConsole", typeof(UnityEngine.UI.InputField), typeof(CyveviaConsole)) { active = false });
@@ -61,7 +61,8 @@ public static partial class Cenas
         Host.RegisterScene("saida", 23, Objs());
         Host.RegisterScene("XXPCPRELOAD", 34, new ObjectSpec("cyveviaRootPreload", typeof(cyveviaRootPreload)));
         for (int i = 0; i < 10; i++)
-            Host.RegisterScene("anuncioVideoProprio" + i, 24 + i, Objs(typeof(avisoSoParaColaborador)));
+            Host.RegisterScene("anuncioVideoProprio" + i, 24 + i, Objs().Append(new ObjectSpec("anuncioVideo", typeof(AnuncioVideo))
+                { init = g => g.GetComponent<AnuncioVideo>().aoTerminar = ProtonConstantes.CarregaMapaAgora }).ToArray());
 
         int n = UnityEngine.SceneManagement.SceneManager.sceneCountInBuildSettings;   // build indices follow on, without gaps
         Host.RegisterScene("carregaMapa", n++, Objs(typeof(CarregaMapaEOnibus)));

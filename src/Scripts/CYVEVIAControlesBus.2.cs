@@ -10,6 +10,7 @@ namespace Cyvevia {
 
         private void Awake() {
             instance = this;
+            scriptMobileControls = CyveviaMobileControls.instance;
 
             shaderStandard = Shader.Find("Standard");
             shaderEmissive = Shader.Find("Self-Illumin/Diffuse");

@@ -9,6 +9,12 @@ public class CarregaMapaEOnibus : MonoBehaviour {
 		DontDestroyOnLoad(gameObject);
 
 		yield return SceneManager.LoadSceneAsync(CyveviaPrefs.GetString("mapa", "Aricanduva"), LoadSceneMode.Single);
+		yield return null;
+		//o mapa recusou (mod de mapa voltou pro menu): para aqui
+		if (SceneManager.GetActiveScene().buildIndex == 0) {
+			Destroy(gameObject);
+			yield break;
+		}
 
 		GameObject busJogavel = null;
 		if (CyveviaPrefs.GetInt("usarModBus", 0) == 1) {
@@ -23,8 +29,27 @@ public class CarregaMapaEOnibus : MonoBehaviour {
 		if (busJogavel != null && CyveviaMobileControls.instance != null) {
 			CyveviaMobileControls.instance.busaoJogador = busJogavel;
 			CyveviaMobileControls.instance.scriptControlesBus = busJogavel.GetComponent<Cyvevia.CYVEVIAControlesBus>();
-			CyveviaMobileControls.instance.scriptControlesBus.scriptMobileControls = CyveviaMobileControls.instance;
 			CyveviaMobileControls.instance.scriptInputVPP = busJogavel.GetComponent<VPStandardInputCyvevia>();
+
+			//comeca na linha escolhida: no entrypoint dela (so ele ativo), com o letreiro e o GPS dela
+			string linha = CyveviaPrefs.GetString("entrypoint", "");
+			GameObject entrada = GameObject.Find("Entrypoints/" + linha);
+			rootEntrypoints scriptEntrypoints = (rootEntrypoints)FindObjectOfType(typeof(rootEntrypoints));
+			if (scriptEntrypoints != null) {
+				foreach (GameObject e in scriptEntrypoints.entrypointsFilhos) {
+					e.SetActive(e.name == linha);
+					if (e.name == linha) entrada = e;
+				}
+			}
+			if (entrada != null) {
+				busJogavel.transform.position = entrada.transform.position;
+				busJogavel.transform.rotation = entrada.transform.rotation;
+				CyveviaMobileControls.instance.scriptControlesBus.AcertaUltimaPosicao();
+			}
+			busJogavel.GetComponent<TrocaItinerario>().TrocaItinerarioAutomatico();
+			foreach (rootGPS c in FindObjectsOfType(typeof(rootGPS)) as rootGPS[]) {
+				c.AtivaSoLinhaAtual();
+			}
 		}
 
 		Destroy(gameObject);

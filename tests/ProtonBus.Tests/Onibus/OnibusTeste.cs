@@ -73,7 +73,8 @@ public abstract class OnibusTeste : JogoTeste
     }
 
     // a supporter (else the line chooser sends to the ad scene), the prefs the menus write, then the line chooser's last step
-    protected void EntraNoJogo(string mapa = "Aricanduva", string modBus = "test.ini", string skin = "a.txt", string bus = null)
+    // (the mod ban check asks a loopback address: by default one where nothing answers, the check's no-network path)
+    protected void EntraNoJogo(string mapa = "Aricanduva", string modBus = "test.ini", string skin = "a.txt", string bus = null, string urlBan = "http://127.0.0.1:9/?mod=")
     {
         PrefCrypt.SetInt(ProtonConstantes.KEY_USUARIO_OP3_EAFULL, 1);
         CyveviaPrefs.SetString("mapa", mapa);
@@ -82,6 +83,8 @@ public abstract class OnibusTeste : JogoTeste
         CyveviaPrefs.SetString("skinDoMod", skin);
         if (bus != null) CyveviaPrefs.SetString("bus", bus);
         ProtonConstantes.CarregaMapaAgora();
+        for (int i = 0; i < 6 && Ache<ModBanV1>() == null; i++) Frames(1);
+        if (Ache<ModBanV1>() != null) Ache<ModBanV1>().sURLChecaBanMod = urlBan;
         Frames(6);
     }
 

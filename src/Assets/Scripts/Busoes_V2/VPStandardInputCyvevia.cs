@@ -26,9 +26,24 @@ public class VPStandardInputCyvevia : VPStandardInput
         // chave: eletrica desligada desliga o motor; os botoes de ligar/desligar motor giram a chave
         int chave = 0;
         if (controles != null && !controles.onibusLigado) chave = -1;
-        else if (BotaoLigaMotor.botaoLigaMotorTahApertado) chave = 1;
-        else if (BotaoDesligaMotor.botaoDesligaMotorTahApertado) chave = -1;
+        else if (BotaoLigaMotor.botaoLigaMotorTahApertado || Input.GetButton(CyveviaInputConstants.strTurnOnEngine)) chave = 1;
+        else if (BotaoDesligaMotor.botaoDesligaMotorTahApertado || Input.GetButton(CyveviaInputConstants.strTurnOffEngine)) chave = -1;
         veiculo.data.Set(Channel.Input, InputData.Key, chave);
+
+        // botoes do cambio manual (Input Manager), como os outros botoes do onibus
+        if (!CyveviaMobileControls.allowGameInput) return;
+        int marcha = veiculo.data.Get(Channel.Input, InputData.ManualGear);
+        bool manual = veiculo.gearbox.type == Gearbox.Type.Manual;
+        if (Input.GetButtonUp(CyveviaInputConstants.strManualGear1)) TocaMarcha1();
+        else if (Input.GetButtonUp(CyveviaInputConstants.strManualGear2)) TocaMarcha2();
+        else if (Input.GetButtonUp(CyveviaInputConstants.strManualGear3)) TocaMarcha3();
+        else if (Input.GetButtonUp(CyveviaInputConstants.strManualGear4)) TocaMarcha4();
+        else if (Input.GetButtonUp(CyveviaInputConstants.strManualGear5)) TocaMarcha5();
+        else if (Input.GetButtonUp(CyveviaInputConstants.strManualGear6)) TocaMarcha6();
+        else if (Input.GetButtonUp(CyveviaInputConstants.strManualNeutral)) TocaMarchaN(true);
+        else if (Input.GetButtonUp(CyveviaInputConstants.strManualReverse)) TocaMarchaR();
+        else if (Input.GetButtonUp(CyveviaInputConstants.strManualGearUp) && manual && marcha < veiculo.gearbox.forwardGearRatios.Length) TrocaMarcha(marcha + 1, 4, true);
+        else if (Input.GetButtonUp(CyveviaInputConstants.strManualGearDown) && manual && marcha > -1) TrocaMarcha(marcha - 1, 4, true);
     }
 
     void SetaEntrada(int qual, float valor)

@@ -682,6 +682,7 @@ public partial class CarregaModBusV1 : MonoBehaviour{
 				if (Zebug.Zebugar) Zebug.Log ("Carregar 3ds: " + meuModel);
 				if (File.Exists (meuModel)) {
 					GameObject objetoCarregado=null;
+					scriptModBan.ChecaHashMD5(CyveviaUtils.CalculateMD5FromFile(meuModel));
 
 					bool ehFormatoMEPc1 = meuModel.Contains (CyveviaMobileControls.sSufixoArquivoC1);
 					bool ehFormatoMEPc2 = meuModel.Contains (CyveviaMobileControls.sSufixoArquivoC2);
@@ -717,6 +718,7 @@ public partial class CarregaModBusV1 : MonoBehaviour{
 					}
 					if(objetoCarregado==null){
 						if (Zebug.Zebugar) Zebug.LogError ("Nao carregou o modelo!");
+						SceneManager.LoadScene (0);//retorna pra main menu
 						return null;
 					}
 					objetoCarregado.transform.SetParent (posNosMesh); //"BaseDoBus"
