@@ -66,7 +66,7 @@ public abstract class JogoTeste : IDisposable
     protected static void Frames(int n = 5) => Host.RunFrames(n);
     protected static string Caixa => EasyMessageBox.OpenBoxes.Count > 0 ? EasyMessageBox.OpenBoxes[^1].Message : null;
 
-    // a contact the engine stand-in does not simulate: the component's own message called with the collider, as the engine would
+    // a message the engine would send (a contact of objects the test does not lay out, a visibility change): the component's own method called
     protected static void Toca(Component c, string mensagem, params object[] args) =>
         c.GetType().GetMethod(mensagem, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(c, args);
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): the engine's inner loop (lifecycle, frames, destroy, cloning, scene building). Not Unity's code.
+// Stand-in for the Unity engine (UnityEngine): the engine's inner loop (lifecycle, frames with the physics step's contacts, messages with an argument, destroy, cloning, scene building). Not Unity's code.
 #pragma warning disable SYSLIB0050
 using System;
 using System.Collections;
@@ -32,7 +32,7 @@ namespace UnityEngine
         {
             foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }   // made while the old ones went (OnDestroy)
             objects.Clear(); behaviours.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear();
-            endOfFrame.Clear(); pollers.Clear(); created = null; assetMode = false; building = 0; buildScene = null; quitSent = false;
+            endOfFrame.Clear(); pollers.Clear(); Physics.touching.Clear(); created = null; assetMode = false; building = 0; buildScene = null; quitSent = false;
             MainThreadContext.Clear();
         }
 
@@ -50,22 +50,28 @@ namespace UnityEngine
         }
 
         // ---- messages and lifecycle
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-        internal static MethodInfo Method(Type type, string name)
+        // a message method: parameterless, or (a message with an argument) taking one of type arg or none
+        static readonly Dictionary<(Type, string, Type), MethodInfo> methods = new Dictionary<(Type, string, Type), MethodInfo>();
+        internal static MethodInfo Method(Type type, string name, Type arg = null)
         {
-            if (methods.TryGetValue((type, name), out var m)) return m;
+            if (methods.TryGetValue((type, name, arg), out var m)) return m;
             for (var t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                m = t.GetMethod(name, Decl, null, Type.EmptyTypes, null);
-            return methods[(type, name)] = m;
+                m = (arg == null ? null : t.GetMethod(name, Decl, null, new[] { arg }, null)) ?? t.GetMethod(name, Decl, null, Type.EmptyTypes, null);
+            return methods[(type, name, arg)] = m;
         }
         internal static object Call(MonoBehaviour b, string name)
         {
             var m = Method(b.GetType(), name);
             return m == null ? null : Call(b, m);
         }
-        static object Call(MonoBehaviour b, MethodInfo m)
+        internal static void Call(MonoBehaviour b, string name, Type argType, object arg)
         {
-            try { return m.Invoke(b, null); }
+            var m = Method(b.GetType(), name, argType);
+            if (m != null) Call(b, m, m.GetParameters().Length == 1 ? new[] { arg } : null);
+        }
+        static object Call(MonoBehaviour b, MethodInfo m, object[] args = null)
+        {
+            try { return m.Invoke(b, args); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
             return null;
         }
@@ -117,6 +123,7 @@ namespace UnityEngine
             {
                 Time.inFixed = true; phase++;
                 Each("FixedUpdate");
+                Physics.Step();
                 Time.inFixed = false; phase++;
                 Resume(1);
             }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Collider, BoxCollider, SphereCollider, CapsuleCollider, MeshCollider, WheelCollider (values held, nothing simulated). Not Unity's code.
+// Stand-in for the Unity engine (UnityEngine): Collider, BoxCollider, SphereCollider, CapsuleCollider, MeshCollider, WheelCollider (values held; the shapes meet in Physics, wheels are not simulated). Not Unity's code.
 using System;
 
 namespace UnityEngine
@@ -20,7 +20,13 @@ namespace UnityEngine
         public float radius { get; set; } = 0.5f;
     }
 
-    public class CapsuleCollider : Collider { }
+    public class CapsuleCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public float radius { get; set; } = 0.5f;
+        public float height { get; set; } = 2f;
+        public int direction { get; set; } = 1;   // 0 x, 1 y, 2 z
+    }
 
     [Flags]
     public enum MeshColliderCookingOptions { CookForFasterSimulation = 2, EnableMeshCleaning = 4, WeldColocatedVertices = 8 }

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -28,20 +27,19 @@ public class OutrosTests : OpcoesTeste
         Assert.Equal("v1.0", Ache<scriptVersao>().txtVersao.text);
     }
 
-    // the physics stand-in simulates nothing: the trigger is called as the engine would call it
+    // a car, then the player's bus (each with a Rigidbody) within the trigger
     [Fact]
     public void J14_GatilhoRecarregaOMapaSoComOJogador()
     {
         Host.RegisterScene("MOBILE1_cidade", 97);
         IniciaSemPrimeiraVez();
-        var gatilho = new GameObject("reset").AddComponent<recarregaCenaAtual>();
-        MethodInfo entra = typeof(recarregaCenaAtual).GetMethod("OnTriggerEnter", BindingFlags.NonPublic | BindingFlags.Instance);
-        var carro = new GameObject("carro").AddComponent<BoxCollider>();
-        entra.Invoke(gatilho, new object[] { carro });
+        var gatilho = new GameObject("reset").AddComponent<BoxCollider>();
+        gatilho.isTrigger = true;
+        gatilho.gameObject.AddComponent<recarregaCenaAtual>();
+        new GameObject("carro").AddComponent<Rigidbody>().gameObject.AddComponent<BoxCollider>();
         Frames();
         Assert.Equal("menu", Cena);
-        var jogador = new GameObject("busao") { tag = "Player" }.AddComponent<BoxCollider>();
-        entra.Invoke(gatilho, new object[] { jogador });
+        new GameObject("busao") { tag = "Player" }.AddComponent<Rigidbody>().gameObject.AddComponent<BoxCollider>();
         Frames();
         Assert.Equal("MOBILE1_cidade", Cena);
     }

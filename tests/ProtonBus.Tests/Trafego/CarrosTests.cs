@@ -338,16 +338,21 @@ public class ColisaoTests : TrafegoTeste
         Assert.True(c.ativaLuzSetaD && c.ativaLuzSetaE);
     }
 
-    [Fact]
+    [Fact] // the car driving into the kill zone's trigger, a pedestrian standing in the other's
     public void J6_ZonasQueMatamCarrosEPedestres()
     {
-        var c = CarroNoPool();
+        var c = CarroNoPool(PrefabCarro(typeof(BoxCollider)));
         var w = Caminho(V(0, 0, 0), V(0, 0, 50));
+        Novo<CYVEVIAKillBus>("mataBus", V(0, 0, 20), k => Gatilho(k, 3f));
+        Novo<CYVEVIAKillPessoas>("mataPed", V(30, 0, 0), k => Gatilho(k, 3f));
+        var ped = Obj("ped", V(31, 0, 0), tag: "CYVEVIAPeds");
+        ped.AddComponent<Rigidbody>();
+        ped.AddComponent<CapsuleCollider>();
         TSC.CYVEVIASpawnCarroAgora(w[0].transform.position, Quaternion.identity, w[1].transform);
-        var ped = Obj("ped", Vector3.zero, tag: "CYVEVIAPeds");
-        Toca(Novo<CYVEVIAKillBus>("mataBus", Vector3.zero), "OnTriggerEnter", c.gameObject.AddComponent<BoxCollider>());
-        Toca(Novo<CYVEVIAKillPessoas>("mataPed", Vector3.zero), "OnTriggerEnter", ped.AddComponent<CapsuleCollider>());
+        float z = 0;
+        for (int i = 0; i < 400 && c.gameObject.activeSelf; i++) { z = c.transform.position.z; Frames(1); }
         Assert.False(c.gameObject.activeSelf);
+        Assert.InRange(z, 15f, 20f);
         Assert.Single(TSC.poolCar);
         Assert.False(ped.activeSelf);
         Assert.Single(TSC.poolPeople);

@@ -125,14 +125,14 @@ public class AcenoTests : TrafegoTeste
 
 public class EmbarqueTests : TrafegoTeste
 {
-    // a passenger 0.3 m from the open entry door of the bus stopped at its stop
+    // a passenger 0.3 m from the open entry door of the bus stopped at its stop (the bus within the stop's trigger)
     Passageiros Embarcando(Bus b)
     {
         Pessoas();
-        var ponto = Ponto(V(3, 0, 3), 0, 0);
+        var ponto = Ponto(V(3, 0, 3), 0, 0, s => Gatilho(s, 5f));
         var p = PassageiroNoPonto(ponto, b.porta.transform.position + V(0.3f, 0, 0));
         Frames(2);
-        Toca(ponto, "OnTriggerEnter", b.colisor);
+        Assert.Same(b.go, ponto.busaoQueTaNoPonto);
         b.portas.AbreFechaPortaDir1();
         return p;
     }
@@ -188,13 +188,16 @@ public class EmbarqueTests : TrafegoTeste
         Assert.False(b.assento.GetComponent<lugarNoBusao>().tahOcupado);
     }
 
-    [Fact]
+    [Fact] // not within 25 m of a stop (what OverlapSphere finds)
     public void J18_QuemDecideDescerTocaACampainha()
     {
         var b = Onibus(V(0, 0, 0));
         var p = Sentado(b);
         b.ctrl.objluzParadaSolicitada.SetActive(false);
         var decide = typeof(Passageiros).GetMethod("DecideSeVaiDescer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+        for (int i = 0; i < 30; i++) decide.Invoke(p, null);
+        Assert.False(p.vaiDescer);
+        b.go.transform.position = V(0, 0, 40);
         for (int i = 0; i < 30 && !p.vaiDescer; i++) decide.Invoke(p, null);
         Assert.True(p.vaiDescer && p.jaTocouSinal);
         Assert.True(b.ctrl.objluzParadaSolicitada.activeSelf);
@@ -224,7 +227,7 @@ public class EmbarqueTests : TrafegoTeste
     {
         Pessoas();
         var b = Onibus(V(0, 0, 0));
-        var ponto = Ponto(V(3, 0, 3), 0, 0);
+        var ponto = Ponto(V(3, 0, 3), 0, 0, s => Gatilho(s, 5f));
         var porta = b.porta.transform.position;
         var a = PassageiroNoPonto(ponto, porta + V(0.3f, 0, 0));
         var c = PassageiroNoPonto(ponto, porta + V(0.9f, 0, 0));
@@ -232,7 +235,6 @@ public class EmbarqueTests : TrafegoTeste
         contato.receptor = c.scriptTriggerPessoaNaFrente;
         contato.outro = a.objTriggerNasCostas.GetComponent<SphereCollider>();
         Frames(2);
-        Toca(ponto, "OnTriggerEnter", b.colisor);
         b.portas.AbreFechaPortaDir1();
         Frames(3);
         Assert.True(c.GetComponent<PedsCYVEVIASegueWayPoint>().temGenteNaFrenteAndando);

@@ -58,6 +58,14 @@ public abstract class TrafegoTeste : JogoTeste
             }
     }
 
+    // a trigger sphere of radius raio on the component's object (as GerenciaModMapa1 gives a map mod's bus stop)
+    protected static void Gatilho(Component c, float raio)
+    {
+        var s = c.gameObject.AddComponent<SphereCollider>();
+        s.radius = raio;
+        s.isTrigger = true;
+    }
+
     protected static GameObject Obj(string nome, Vector3 pos, Transform pai = null, string tag = null)
     {
         var g = new GameObject(nome);
