@@ -1,7 +1,8 @@
-// Stand-in for the Unity engine (UnityEngine): Texture, Texture2D, TextureFormat, ImageConversion, Sprite. Not Unity's code.
+// Stand-in for the Unity engine (UnityEngine): Texture, Texture2D (PNG and JPEG decoded by StbImageSharp, PNG encoded), TextureFormat, ImageConversion, Sprite. Not Unity's code.
 using System;
 using System.IO;
 using System.IO.Compression;
+using StbImageSharp;
 
 namespace UnityEngine
 {
@@ -34,42 +35,23 @@ namespace UnityEngine
         public void Apply() { }
         public bool Reinitialize(int width, int height) { this.width = width; this.height = height; pixels = null; loadedBytes = null; return true; }
 
-        // width and height read from a PNG or JPEG header; the pixels themselves are not decoded
+        // a PNG or JPEG decoded (by StbImageSharp) into the pixels, rows from the bottom up as Unity keeps them
         internal bool Load(byte[] data)
         {
-            int w, h;
-            if (!ReadSize(data, out w, out h)) return false;
-            width = w; height = h; pixels = null; loadedBytes = data;
-            return true;
-        }
-
-        static bool ReadSize(byte[] d, out int w, out int h)
-        {
-            w = h = 0;
-            if (d == null || d.Length < 24) return false;
-            if (d[0] == 0x89 && d[1] == 'P' && d[2] == 'N' && d[3] == 'G')
-            {
-                w = (d[16] << 24) | (d[17] << 16) | (d[18] << 8) | d[19];
-                h = (d[20] << 24) | (d[21] << 16) | (d[22] << 8) | d[23];
-                return w > 0 && h > 0;
-            }
-            if (d[0] != 0xFF || d[1] != 0xD8) return false;
-            int i = 2;
-            while (i + 9 < d.Length)
-            {
-                if (d[i] != 0xFF) { i++; continue; }
-                byte mk = d[i + 1];
-                if (mk == 0xFF) { i++; continue; }
-                if (mk == 0xD8 || mk == 0x01 || (mk >= 0xD0 && mk <= 0xD7)) { i += 2; continue; }
-                int len = (d[i + 2] << 8) | d[i + 3];
-                if (mk >= 0xC0 && mk <= 0xCF && mk != 0xC4 && mk != 0xC8 && mk != 0xCC)
+            if (data == null || data.Length < 8 || !((data[0] == 0x89 && data[1] == 'P') || (data[0] == 0xFF && data[1] == 0xD8))) return false;
+            ImageResult img;
+            try { img = ImageResult.FromMemory(data, ColorComponents.RedGreenBlueAlpha); }
+            catch (Exception) { return false; }
+            width = img.Width; height = img.Height;
+            pixels = new Color[width * height];
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
                 {
-                    h = (d[i + 5] << 8) | d[i + 6]; w = (d[i + 7] << 8) | d[i + 8];
-                    return w > 0 && h > 0;
+                    int o = ((height - 1 - y) * width + x) * 4;
+                    pixels[y * width + x] = new Color(img.Data[o] / 255f, img.Data[o + 1] / 255f, img.Data[o + 2] / 255f, img.Data[o + 3] / 255f);
                 }
-                i += 2 + len;
-            }
-            return false;
+            loadedBytes = data;
+            return true;
         }
 
         // an RGBA PNG of the pixels (or the loaded PNG bytes as they were)
