@@ -1,24 +1,29 @@
 using UnityEngine;
 using Xunit;
 
-// issue 11, A7 (triggers and visibility) and D3: a contact or a visibility change the engine stand-in does not
-// simulate is the component's own message called with the collider, as the engine would
+// issue 11, A7 (triggers and visibility) and D3: the contacts made by the engine's physics step as objects move in
+// and out of a trigger; a visibility change is the component's own message called, as the engine would
 public class GatilhosTests : MundoTeste
 {
-    static ObjectSpec Colisor(string nome, string tag) => new ObjectSpec(nome, typeof(BoxCollider)) { tag = tag };
+    // a body with a collider, 50 m away
+    static ObjectSpec Colisor(string nome, string tag) =>
+        new ObjectSpec(nome, typeof(Rigidbody), typeof(BoxCollider)) { tag = tag, init = g => g.transform.position = new Vector3(0, 0, 50) };
+    static void Move(string nome, float z) { GameObject.Find(nome).transform.position = new Vector3(0, 0, z); Frames(1); }
 
     [Fact] // A7
     public void BlocoSomeQuandoOJogadorEntraEVoltaQuandoSai()
     {
-        CenaDeTeste(Cam(), Obj("bloco", g => g.GetComponent<CYVEVIABlocos>().objetoPraAtivarOuDesativar = g.transform.GetChild(0).gameObject, typeof(BoxCollider), typeof(CYVEVIABlocos))
-            .With(new ObjectSpec("predios")), Colisor("busJogador", "Player"), Colisor("carroAI", "AIBus"));
-        var bloco = Ache<CYVEVIABlocos>();
-        var predios = bloco.objetoPraAtivarOuDesativar;
-        Toca(bloco, "OnTriggerEnter", GameObject.Find("carroAI").GetComponent<Collider>());
+        CenaDeTeste(Cam(), Obj("bloco", g =>
+        {
+            g.GetComponent<CYVEVIABlocos>().objetoPraAtivarOuDesativar = g.transform.GetChild(0).gameObject;
+            g.GetComponent<BoxCollider>().isTrigger = true;
+        }, typeof(BoxCollider), typeof(CYVEVIABlocos)).With(new ObjectSpec("predios")), Colisor("busJogador", "Player"), Colisor("carroAI", "AIBus"));
+        var predios = Ache<CYVEVIABlocos>().objetoPraAtivarOuDesativar;
+        Move("carroAI", 0);
         Assert.True(predios.activeSelf);
-        Toca(bloco, "OnTriggerEnter", GameObject.Find("busJogador").GetComponent<Collider>());
+        Move("busJogador", 0);
         Assert.False(predios.activeSelf);
-        Toca(bloco, "OnTriggerExit", GameObject.Find("busJogador").GetComponent<Collider>());
+        Move("busJogador", 50);
         Assert.True(predios.activeSelf);
     }
 
@@ -30,13 +35,13 @@ public class GatilhosTests : MundoTeste
             var a = g.GetComponent<AtivaDesativaObjetoViaTrigger>();
             a.objPraDesativar = g.transform.GetChild(0).gameObject;
             a.c = g.GetComponent<SphereCollider>();
+            a.c.isTrigger = true;
             a.distanciaPraChecar = 300;
         }, typeof(SphereCollider), typeof(AtivaDesativaObjetoViaTrigger)).With(new ObjectSpec("estacao") { active = false }), Colisor("busJogador", "Player"));
         var area = Ache<AtivaDesativaObjetoViaTrigger>();
-        var bus = GameObject.Find("busJogador").GetComponent<Collider>();
-        Toca(area, "OnTriggerEnter", bus);
+        Move("busJogador", 0);
         Assert.True(area.objPraDesativar.activeSelf);
-        Toca(area, "OnTriggerExit", bus);
+        Move("busJogador", 50);
         Assert.False(area.objPraDesativar.activeSelf);
         Host.PressKey(KeyCode.Z);
         Frames(3);

@@ -1,5 +1,5 @@
-// Test helper: the physics contact the engine stand-in does not simulate. While the two colliders are within
-// raio, calls the receiver's OnTriggerStay(outro) in the physics step, as the engine would.
+// Test helper: a trigger contact made by hand (the back spheres of the scene table's passengers are no triggers, so the
+// engine's physics step makes none between them). While the two are within raio, calls the receiver's OnTriggerStay(outro) in the physics step.
 using UnityEngine;
 
 public class ContatoTrigger : MonoBehaviour
