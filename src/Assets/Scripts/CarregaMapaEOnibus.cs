@@ -10,7 +10,7 @@ public class CarregaMapaEOnibus : MonoBehaviour {
 
 		yield return SceneManager.LoadSceneAsync(CyveviaPrefs.GetString("mapa", "Aricanduva"), LoadSceneMode.Single);
 		yield return null;
-		//o mapa recusou (mod de mapa voltou pro menu): para aqui
+		//um frame depois: se o mapa recusou (mod de mapa voltou pro menu), para aqui
 		if (SceneManager.GetActiveScene().buildIndex == 0) {
 			Destroy(gameObject);
 			yield break;
