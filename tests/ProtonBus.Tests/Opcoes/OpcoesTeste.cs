@@ -28,8 +28,8 @@ public abstract class OpcoesTeste : JogoTeste, IDisposable
 
     protected static void Vai(string cena) { SceneManager.LoadScene(cena); Frames(); }
 
-    // frames until the condition holds (background downloads finish on a later frame)
-    protected static bool Espera(Func<bool> feito, int segundos = 10)
+    // frames until the condition holds (background downloads finish on a later frame; a name lookup with no network may take seconds)
+    protected static bool Espera(Func<bool> feito, int segundos = 40)
     {
         DateTime fim = DateTime.Now.AddSeconds(segundos);
         while (!feito() && DateTime.Now < fim) { Frames(1); Thread.Sleep(5); }
