@@ -126,7 +126,7 @@ public class CyveviaTremTrailer : MonoBehaviour
         }
         else if (distanciaDoPlayer > MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawn)
         {
-            MEPAI_Traffic_System_Controller.RemoveCar(gameObject);
+            gameObject.SetActive(false);
 
 
         }
