@@ -50,6 +50,7 @@ public static partial class Cenas
                 {
                     init = g => { var t = g.GetComponent<CYVEVIATile_Trigger>(); t.tipoTile = lado; t.scriptTile = g.transform.parent.GetComponent<CYVEVIATile>(); }
                 });
+        if (!detalhes) raiz.With(VagasDoTile());
         return raiz;
     }
 }

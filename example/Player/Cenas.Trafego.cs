@@ -87,9 +87,12 @@ public static partial class Cenas
         RuasDoMapa()
     };
 
+    // the parking spots of a map tile, along its road A (a spot shows a parked car once its tile is in place)
+    static ObjectSpec[] VagasDoTile() => new[] { -50, -44, -38 }.Select((x, i) => Em("vaga" + i, x, 0, 46, typeof(CYVEVIACarPark))).ToArray();
+
     // a built-in map's streets by the start, as its scene holds them: road A east along z=40 (cars; the v1 light, the give-way of
     // the crossing, the player's bus pulling out of the stop), road B north along x=40 (buses; an AI bus stop, the v2 and v3 lights),
-    // the sidewalk along z=50, parked cars, the stops, figurants, legacy walkers, a stopped train. Fields the scene leaves unset are
+    // the sidewalk along z=50, the stops, figurants, legacy walkers, a stopped train. Fields the scene leaves unset are
     // cleared as the root wakes (AutoriaDaCena, before the children wake).
     static ObjectSpec RuasDoMapa()
     {
@@ -112,7 +115,6 @@ public static partial class Cenas
             Em("spawnPedestres", -200, 0, 50, typeof(CYVEVIASpawnPED)),
             Em("c1", -100, 0, 50, typeof(WaiPointPeds)), Em("c2", 0, 0, 50, typeof(WaiPointPeds)),
             Em("c3", 100, 0, 50, typeof(WaiPointPeds), typeof(BoxCollider), typeof(CYVEVIAKillPessoas)),
-            Em("vaga0", -50, 0, 46, typeof(CYVEVIACarPark)), Em("vaga1", -44, 0, 46, typeof(CYVEVIACarPark)), Em("vaga2", -38, 0, 46, typeof(CYVEVIACarPark)),
             PontoDeOnibus("pontoInicial", 3, 0), PontoDeOnibus("pontoDireitaCorredor", -3, 200, typeof(PontoDireitaOpcionalNoCorredor)),
             Em("figurante0", 8, 0, -6, typeof(SpawnPedParado)), Em("figurante1", 9, 0, -6, typeof(SpawnPedParado)),
             Em("caminhoAntigo0", 10, 0, -20, typeof(SphereCollider), typeof(PedsCYVEVIAWayPoint)), Em("caminhoAntigo1", 20, 0, -20, typeof(SphereCollider), typeof(PedsCYVEVIAWayPoint)),

@@ -1,0 +1,140 @@
+// The traffic and the people as the player's scenes hold them (example/Player/Cenas.Trafego.cs): a built-in map's streets,
+// its tiles' parking spots, the AI cars' prefab, each map's trains, the player's bus tagged Player, entered as the line chooser does.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class CenasTrafegoTests : TrafegoTeste
+{
+    // the program's start, then the prefs the menus write (a supporter's game, the built-in bus Mi2M), then the line chooser's last step
+    void Entra(string mapa = "Aricanduva", int carros = 3, int pessoas = 0, int onibus = 0)
+    {
+        Inicia();
+        PrefCrypt.SetInt(ProtonConstantes.KEY_USUARIO_OP3_EAFULL, 1);
+        CyveviaPrefs.SetString("mapa", mapa);
+        CyveviaPrefs.SetInt("ehModMapa", mapa == "ModMap" ? 1 : 0);
+        CyveviaPrefs.SetInt("usarModBus", 0);
+        CyveviaPrefs.SetString("bus", "Mi2M");
+        CyveviaPrefs.SetInt("maxCars", carros);
+        CyveviaPrefs.SetInt("maxPeds", pessoas);
+        CyveviaPrefs.SetInt("maxBuses", onibus);
+        ProtonConstantes.CarregaMapaAgora();
+        Frames(6);
+    }
+
+    // a map mod "teste.map" whose tile 0x0 holds these route files (folder, text)
+    static void MapaMod(params (string pasta, string texto)[] rotas)
+    {
+        ProtonPaths.AssociaPastaMods();
+        foreach (var r in rotas)
+            Arquivo(Path.Combine(ProtonPaths.pastaModsMapas, "Teste", "tiles", "0x0", r.pasta, "rota.txt"), r.texto);
+        File.WriteAllText(ProtonPaths.pastaModsMapas + "teste.map", "[map]\nbaseDir=Teste\nmodelsDir=0x0\n");
+        CyveviaPrefs.SetString("mapamod", "teste.map");
+    }
+
+    static GameObject Ruas(string nome) => GameObject.Find("ruasDoMapa").transform.Find(nome).gameObject;
+
+    [Fact] // J5, J2: the map's car spawner sends cars down road A; the v1 light's red holds the first car at its stop line, green lets it go
+    public void SemaforoDoMapaTrocaECarroEsperaNoVermelho()
+    {
+        Entra();
+        GameObject vermelho = Ruas("semaforoA/fVermelhoA"), verde = Ruas("semaforoA/fVerdeA");
+        Frames(1400);
+        var primeiro = Object.FindObjectsOfType<NovoAI_SegueWaypoint>().OrderByDescending(c => c.transform.position.x).First();
+        Assert.True(vermelho.activeSelf && !verde.activeSelf);
+        Assert.InRange(primeiro.transform.position.x, -22f, -18f);
+        Assert.Equal(0f, primeiro.currentSpeed, 1);
+        Frames(300);
+        Assert.True(!vermelho.activeSelf && verde.activeSelf);
+        Assert.True(primeiro.transform.position.x > 0f);
+    }
+
+    [Fact] // J7: the parked-car pool fills from the map's slots, and the spots of the start tile show a parked car each once the tile is in place
+    public void VagasDoTileRecebemCarrosEstacionados()
+    {
+        Entra(carros: 0);
+        int cheio = CYVEVIACarParkPool.poolParkedCars.Count;
+        Frames(200);
+        var vagas = Object.FindObjectsOfType<CYVEVIACarPark>().Where(v => v.transform.parent.name == "0x0").ToArray();
+        Assert.Equal(3, vagas.Length);
+        var estacionados = Object.FindObjectsOfType<Transform>().Where(t => t.name == "carroEstacionado(Clone)").Select(t => t.position).ToList();
+        Assert.All(vagas, v => Assert.Contains(v.transform.position, estacionados));
+        Assert.Equal(cheio - estacionados.Count, CYVEVIACarParkPool.poolParkedCars.Count);
+    }
+
+    [Fact] // J3, J8: a map mod's AI car comes up behind the player's bus (tagged Player: its rays meet the bus's collider) and waits there, its engine sound playing
+    public void CarroDaIAParaAtrasDoOnibusDoJogadorComMotorSoando()
+    {
+        MapaMod(("aivehicles", "[defaults]\nisSpawner=false\n[1]\nposZ=-300\nisSpawner=true\n[2]\nposZ=-100\n[3]\nposZ=100\n"));
+        Entra("ModMap", carros: 1);
+        var onibus = CyveviaMobileControls.instance.busaoJogador;
+        Assert.Equal("Player", onibus.tag);
+        var carro = Object.FindObjectsOfType<NovoAI_SegueWaypoint>().Single();
+        Frames(1500);
+        Assert.InRange(carro.transform.position.z, onibus.transform.position.z - 15f, onibus.transform.position.z - 2f);
+        Assert.Equal(0f, carro.currentSpeed, 1);
+        var motor = carro.GetComponentsInChildren<CyveviaSomMotorAI>()[0].GetComponent<AudioSource>();
+        Assert.True(carro.somMngAI.isEngineOn && motor.isPlaying && motor.loop);
+        Assert.Equal(0.6f + 0.8f * carro.somMngAI.rpmRatio, motor.pitch, 2);
+    }
+
+    [Fact] // J9, J10: the map's trains (objsMapas/ModMap/AITrains) give the station of a map mod's aitrains route a train, which runs the route
+    public void EstacaoDoMapaModSoltaUmTremQuePercorreATrilha()
+    {
+        MapaMod(("aitrains", "[defaults]\nisSpawner=0\n[from_3d]\nreadFrom3D=1\nprefix=trilho\nmaxPathsToCheck=5\n[000]\nisSpawner=1\nrandomTimeToWaitAtStart=0\nspawnTimeToWaitAtStart=1\n"));
+        Arquivo(Path.Combine(ProtonPaths.pastaModsMapas, "Teste", "tiles", "0x0", "trilhos.obj"), string.Concat(Enumerable.Range(0, 3).Select(i =>
+            $"o trilho.00{i}\nv 49 0 {499 + 100 * i}\nv 51 0 {499 + 100 * i}\nv 50 1 {501 + 100 * i}\nf {3 * i + 1} {3 * i + 2} {3 * i + 3}\n")));
+        Entra("ModMap", carros: 0);
+        Frames(100);
+        var loco = Object.FindObjectsOfType<NovoAI_SegueWaypointTrem>().Single();
+        Assert.Equal("trilho.001", loco.waypoint.name);
+        float z = loco.transform.position.z;
+        Frames(200);
+        Assert.True(loco.transform.position.z > z + 10f);
+        Assert.Equal(loco.waypoint, Object.FindObjectsOfType<NovoAI_SegueWaypointTremVagao>().Single().waypoint);
+    }
+
+    [Fact] // J13, J1: with standing people on, each figurant spot takes its three models (animated near the camera); no pedestrian spawner with no pedestrians
+    public void FigurantesDoMapaAparecemAnimadosPertoDaCamera()
+    {
+        Inicia();
+        CyveviaPrefs.SetInt("usarPessoasParadasCenario", 1);
+        Entra();
+        Assert.False(Ruas("spawnPedestres").activeSelf);
+        Frames(300);
+        var f = Ruas("figurante0").GetComponent<SpawnPedParado>();
+        Assert.Equal(3, f.transform.Find("figurante").childCount);
+        Assert.True(f.modelo.activeSelf);
+        Assert.False(f.modeloEmPe.activeSelf);
+    }
+
+    [Fact] // J11: the map's pedestrian spawner sends walkers down the sidewalk
+    public void SpawnerDoMapaSoltaPedestresNaCalcada()
+    {
+        Entra(carros: 0, pessoas: 5);
+        Frames(1000);
+        var andantes = Object.FindObjectsOfType<PedsCYVEVIASegueWayPointSoPedestre>().Where(p => p.waypoint != null && p.waypoint.name == "c1").ToArray();
+        Assert.Contains(andantes, p => p.transform.position.x > -198f);
+        Assert.All(andantes, p => Assert.InRange(p.transform.position.z, 49f, 51f));
+    }
+
+    [Fact] // J12: the legacy walkers: one walks to its old waypoint, the other toward the bus the camera follows
+    public void CaminhantesAntigosAndam()
+    {
+        Entra(carros: 0);
+        float longe = Vector3.Distance(Ruas("pedAnda").transform.position, CyveviaMobileControls.instance.busaoJogador.transform.position);
+        Frames(500);
+        Assert.InRange(Vector3.Distance(Ruas("caminhanteAntigo").transform.position, Ruas("caminhoAntigo0").transform.position), 0f, 2f);
+        Assert.True(Vector3.Distance(Ruas("pedAnda").transform.position, CyveviaMobileControls.instance.busaoJogador.transform.position) < longe / 2);
+    }
+
+    [Fact] // S12: a truck's trailer far from the camera hides with its truck; the car pool holds only cars
+    public void ReboqueLongeNaoEntraNoPoolDeCarros()
+    {
+        Entra(carros: 100);
+        Frames(20);
+        Assert.Contains(MEPAI_Traffic_System_Controller.poolCar, c => c.name.StartsWith("caminhaoAI"));
+        Assert.All(MEPAI_Traffic_System_Controller.poolCar, c => Assert.NotNull(c.GetComponent<NovoAI_SegueWaypoint>()));
+    }
+}
