@@ -105,7 +105,7 @@ public static partial class Cenas
             Em("a2", 30, 0, 40, typeof(WaiPointCYVEVIA)), Em("a3", 280, 0, 40, typeof(WaiPointCYVEVIA), typeof(BoxCollider), typeof(CYVEVIAKillBus)),
             Em("semaforoA", -18, 0, 46, typeof(MEPAI_TrafficLights)).With(luzes.Take(2).Select(l => Em(l + "A", 0, 4, 0)).ToArray()),
             Em("preferenciaY", 40, 0, 40, typeof(BoxCollider), typeof(MEPAI_PreferenciaY)).With(Em("bloqueioY", 0, 0, 0)),
-            Em("respeitoBusJogador", 0, 0, 0, typeof(BoxCollider), typeof(respeitoBusJogador)).With(Em("bloqueioJogador", 0, 0, 0)),
+            Em("respeitoBusJogador", 0, 0, 30, typeof(BoxCollider), typeof(respeitoBusJogador)).With(Em("bloqueioJogador", 0, 0, 0)),
             Em("spawnOnibus", 40, 0, -280, typeof(CYVEVIASpawnCarCustom)), Em("spawnOnibusAuto", 44, 0, -260, typeof(MeshRenderer), typeof(CYVEVIASpawnBusAUTOMATICO)),
             Em("b0", 40, 0, -60, typeof(WaiPointCYVEVIA)), Em("b1", 40, 0, 20, typeof(WaiPointCYVEVIA)),
             Em("b2", 40, 0, 120, typeof(WaiPointCYVEVIA)), Em("b3", 40, 0, 280, typeof(WaiPointCYVEVIA)),
@@ -174,7 +174,7 @@ public static partial class Cenas
         Comp<MEPAI_PreferenciaY>("preferenciaY").objBloqueio = G("preferenciaY/bloqueioY");
         Comp<respeitoBusJogador>("respeitoBusJogador").objBloqueios = G("respeitoBusJogador/bloqueioJogador");
         Gatilho("preferenciaY", 8);
-        Gatilho("respeitoBusJogador", 20);
+        Gatilho("respeitoBusJogador", 10);
         Gatilho("a3", 10);
 
         Comp<CYVEVIASpawnCarCustom>("spawnOnibus").proximoPathProAI = T("b0");
@@ -281,6 +281,7 @@ public static partial class Cenas
             "pathDeSaidaMaisProximoCandidato", "portaEscolhidaEntrada", "posicaoCatraca", "scriptCatraca" })
             typeof(Passageiros).GetField(f).SetValue(passageiro, null);
         var andante = p.GetComponent<PedsCYVEVIASegueWayPoint>();
+        andante.speed = 1f;
         andante.waypoint = andante.waypointTeleportNovo = null;
         andante.pessoaQueTaNaFrente = null;
         andante.scriptAndanteSobreposto = null;

@@ -7,14 +7,16 @@ using Xunit;
 
 public class CenasTrafegoTests : TrafegoTeste
 {
-    // the program's start, then the prefs the menus write (a supporter's game, the built-in bus Mi2M), then the line chooser's last step
-    void Entra(string mapa = "Aricanduva", int carros = 3, int pessoas = 0, int onibus = 0)
+    // the program's start, then the prefs the menus write (a supporter's game, the built-in bus Mi2M or a bus mod), then the line chooser's last step
+    void Entra(string mapa = "Aricanduva", int carros = 3, int pessoas = 0, int onibus = 0, string modBus = null, string opcao = null, int valor = 1)
     {
         Inicia();
+        if (opcao != null) CyveviaPrefs.SetInt(opcao, valor);
         PrefCrypt.SetInt(ProtonConstantes.KEY_USUARIO_OP3_EAFULL, 1);
         CyveviaPrefs.SetString("mapa", mapa);
         CyveviaPrefs.SetInt("ehModMapa", mapa == "ModMap" ? 1 : 0);
-        CyveviaPrefs.SetInt("usarModBus", 0);
+        CyveviaPrefs.SetInt("usarModBus", modBus == null ? 0 : 1);
+        CyveviaPrefs.SetString("onibusDaPasta", modBus ?? "");
         CyveviaPrefs.SetString("bus", "Mi2M");
         CyveviaPrefs.SetInt("maxCars", carros);
         CyveviaPrefs.SetInt("maxPeds", pessoas);
@@ -53,7 +55,7 @@ public class CenasTrafegoTests : TrafegoTeste
     [Fact] // J7: the parked-car pool fills from the map's slots, and the spots of the start tile show a parked car each once the tile is in place
     public void VagasDoTileRecebemCarrosEstacionados()
     {
-        Entra(carros: 0);
+        Entra(carros: 0, opcao: "porcentagemCarrosEstacionados", valor: 100);
         int cheio = CYVEVIACarParkPool.poolParkedCars.Count;
         Frames(200);
         var vagas = Object.FindObjectsOfType<CYVEVIACarPark>().Where(v => v.transform.parent.name == "0x0").ToArray();
@@ -98,9 +100,7 @@ public class CenasTrafegoTests : TrafegoTeste
     [Fact] // J13, J1: with standing people on, each figurant spot takes its three models (animated near the camera); no pedestrian spawner with no pedestrians
     public void FigurantesDoMapaAparecemAnimadosPertoDaCamera()
     {
-        Inicia();
-        CyveviaPrefs.SetInt("usarPessoasParadasCenario", 1);
-        Entra();
+        Entra(opcao: "usarPessoasParadasCenario");
         Assert.False(Ruas("spawnPedestres").activeSelf);
         Frames(300);
         var f = Ruas("figurante0").GetComponent<SpawnPedParado>();
@@ -109,14 +109,19 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.False(f.modeloEmPe.activeSelf);
     }
 
-    [Fact] // J11: the map's pedestrian spawner sends walkers down the sidewalk
+    [Fact] // J11: the map's pedestrian spawner sends walkers (or a cyclist) down the sidewalk
     public void SpawnerDoMapaSoltaPedestresNaCalcada()
     {
-        Entra(carros: 0, pessoas: 5);
-        Frames(1000);
-        var andantes = Object.FindObjectsOfType<PedsCYVEVIASegueWayPointSoPedestre>().Where(p => p.waypoint != null && p.waypoint.name == "c1").ToArray();
-        Assert.Contains(andantes, p => p.transform.position.x > -198f);
-        Assert.All(andantes, p => Assert.InRange(p.transform.position.z, 49f, 51f));
+        Entra(carros: 0, pessoas: 50);
+        Transform[] andantes = new Transform[0];
+        for (int i = 0; i < 100 && !andantes.Any(p => p.position.x > -198f); i++)
+        {
+            Frames(50);
+            andantes = Object.FindObjectsOfType<PedsCYVEVIASegueWayPointSoPedestre>().Where(p => p.waypoint?.name == "c1").Select(p => p.transform)
+                .Concat(Object.FindObjectsOfType<PedsCYVEVIASegueWayPointCiclista>().Where(p => p.waypoint?.name == "c1").Select(p => p.transform)).ToArray();
+        }
+        Assert.Contains(andantes, p => p.position.x > -198f);
+        Assert.All(andantes, p => Assert.InRange(p.position.z, 49f, 51f));
     }
 
     [Fact] // J12: the legacy walkers: one walks to its old waypoint, the other toward the bus the camera follows
@@ -136,5 +141,53 @@ public class CenasTrafegoTests : TrafegoTeste
         Frames(20);
         Assert.Contains(MEPAI_Traffic_System_Controller.poolCar, c => c.name.StartsWith("caminhaoAI"));
         Assert.All(MEPAI_Traffic_System_Controller.poolCar, c => Assert.NotNull(c.GetComponent<NovoAI_SegueWaypoint>()));
+    }
+
+    [Fact] // J4: the player's bus where it pulls out onto road A (respeitoBusJogador's trigger) holds road A's cars at the point before
+    public void OnibusDoJogadorNaSaidaSeguraOsCarros()
+    {
+        Entra();
+        CyveviaMobileControls.instance.busaoJogador.transform.position = new Vector3(0, 0, 30);
+        Frames(1300);
+        Assert.True(Ruas("respeitoBusJogador/bloqueioJogador").activeSelf);
+        var primeiro = Object.FindObjectsOfType<NovoAI_SegueWaypoint>().OrderByDescending(c => c.transform.position.x).First();
+        Assert.InRange(primeiro.transform.position.x, -62f, -58f);
+        Assert.Equal(0f, primeiro.currentSpeed, 1);
+    }
+
+    [Fact] // J14, J17, J18: a map mod's first line starts in a stop: the stop sees the bus (tagged Player), its passengers board through
+    // the opened door and take the places; at a later stop (the bus put there, as a saved game's place does) they alight, counted
+    public void PassageirosEntramPelaPortaViajamEDescemEmOutroPonto()
+    {
+        ProtonPaths.AssociaPastaMods();
+        string b = ProtonPaths.pastaModsBuses, tile = Path.Combine(ProtonPaths.pastaModsMapas, "Teste", "tiles", "0x0");
+        Arquivo(b + "test.ini", "[config]\nbaseDir=t\nseats1=st.ini\n[data]\ntemplate=4x2\n[collision1]\nsizeX=2.5\nsizeY=3\nsizeZ=12\n[doors]\nrightdoor1=d1.ini\n");
+        Arquivo(b + "t/st.ini", "[sitting1]\nposX=-0.5\nposZ=2\n[sitting2]\nposX=-0.5\nposZ=1\n[standing1]\n");
+        Arquivo(b + "t/d1.ini", "[rightdoor1]\nposX=1.2\nposZ=3\nanim_rotate_1=90\nisExit=1\ngetPathsFromModel=0\n[pib1]\nposX=1\nposZ=3\n[pia1]\nposZ=3\n" +
+            "[pef1]\nposZ=2.5\nped_place=1\n[pef2]\nposX=1\nposZ=3\nwait_open_door=1\n[pef3]\nposX=2.5\nposZ=3\nrelease=1\n");
+        MapaMod();
+        Arquivo(Path.Combine(tile, "entrypoints.txt"), "[entrypoint_1]\nname=Linha1\n");
+        Arquivo(Path.Combine(tile, "busstops", "p1.txt"), "[busstop]\nname=Ponto1\nposX=3\nradius=8\nisFirstStop=1\n[standing_1]\nposX=5\nposZ=-1\n[standing_2]\nposX=5\n[standing_3]\nposX=5\nposZ=1\n");
+        Arquivo(Path.Combine(tile, "busstops", "p2.txt"), "[busstop]\nname=Ponto2\nposX=3\nposZ=200\nradius=8\npaxAmount=0\n");
+        Entra("ModMap", carros: 0, modBus: "test.ini");
+        var bus = CyveviaMobileControls.instance.busaoJogador.GetComponent<Cyvevia.CYVEVIAControlesBus>();
+        var ponto = GameObject.Find("Ponto1").GetComponent<CYVEVIABusStop>();
+        Frames(300);
+        Assert.True(ponto.temBusaoNoPonto);
+        Assert.Same(bus.GetComponent<CYVEVIACtrlPortasPeds>(), ponto.scriptPortasBusaoNoPonto);
+        var passageiros = Object.FindObjectsOfType<Passageiros>();
+        Assert.Equal(3, passageiros.Length);
+        Program.Executa("call CYVEVIACtrlPortasPeds.AbreFechaPortaDir1");
+        Frames(500);
+        Assert.Equal(3, bus.qtdePassageirosNoBusao);
+        Assert.All(passageiros, p => Assert.Contains(p.transform.parent.name, new[] { "sitting1", "sitting2", "standing1" }));
+
+        bus.transform.position = new Vector3(0, 0, 200);
+        Frames(50);
+        Program.Executa("call CyveviaMobileControls.ClicouForcarDesembarque");
+        Frames(500);
+        Assert.Equal(0, bus.qtdePassageirosNoBusao);
+        Assert.Equal(3, bus.qtdeCatracadosSessao);
+        Assert.Empty(Object.FindObjectsOfType<Passageiros>());
     }
 }
