@@ -21,10 +21,10 @@ public static partial class Cenas
         "baseBusModArticUDA", "baseBusModBiartic", "baseBusModCarreta4x2_2eixost1", "baseBusModCarreta4x2_3eixost1",
         "baseBusModCarreta6x2_2eixost1", "baseBusModCarreta6x2_3eixost1", "baseBusModCarreta6x4_2eixost1", "baseBusModCarreta6x4_3eixost1" };
 
-    static ObjectSpec[] CenaDoJogo(params Type[] extras)
+    static ObjectSpec[] CenaDoJogo(string mapa, params Type[] extras)
     {
-        var camera = new ObjectSpec("Main Camera", typeof(Camera), typeof(AudioListener), typeof(MouseOrbitCSHARP),
-            typeof(UnityEngine.Rendering.PostProcessing.PostProcessLayer), typeof(UnityEngine.Rendering.PostProcessing.PostProcessVolume)) { tag = "MainCamera" };
+        var camera = new ObjectSpec("Main Camera", new[] { typeof(Camera), typeof(AudioListener), typeof(MouseOrbitCSHARP),
+            typeof(UnityEngine.Rendering.PostProcessing.PostProcessLayer), typeof(UnityEngine.Rendering.PostProcessing.PostProcessVolume) }.Concat(ComponentesDaCamera(mapa)).ToArray()) { tag = "MainCamera" };
         // the hold-to-press buttons of the game's screen: horn, engine on, engine off
         var botoes = new[] { typeof(Buzina), typeof(BotaoLigaMotor), typeof(BotaoDesligaMotor) }
             .Select(t => new ObjectSpec(t.Name, typeof(UnityEngine.UI.Image), t));
@@ -32,14 +32,14 @@ public static partial class Cenas
         // the PC overlay and its console (hidden until Pause)
         var pc = new ObjectSpec("CyveviaCanvasPC", typeof(Canvas), typeof(CyveviaCanvasPC)) { init = g => g.GetComponent<CyveviaCanvasPC>().objConsole = g.transform.GetChild(0).gameObject }
             .With(new ObjectSpec("CyveviaConsole", typeof(UnityEngine.UI.InputField), typeof(CyveviaConsole)) { active = false });
-        return new[] { camera }.Concat(botoes).Concat(objs).Append(pc).Concat(ObjsMundo()).Concat(ObjsHud()).Concat(ObjsTrafego()).Concat(Objs(extras)).ToArray();
+        return new[] { camera }.Concat(botoes).Concat(objs).Append(pc).Concat(ObjsMundo(mapa)).Concat(ObjsHud()).Concat(ObjsTrafego()).Concat(Objs(extras)).ToArray();
     }
 
     // a bus: the root (named after the bus) with the components the driving and the mod loader use
-    static ObjectSpec Onibus(string nome) => PecasDoOnibusTrafego(PecasDoOnibus(
+    static ObjectSpec Onibus(string nome) => PecasDoOnibusMundo(PecasDoOnibusTrafego(PecasDoOnibus(
         new ObjectSpec(nome, typeof(Rigidbody), typeof(BoxCollider), typeof(CYVEVIAControlesBus), typeof(CYVEVIACtrlPortasPeds),
             typeof(SetupModsCyveviaBus), typeof(VPVehicleController), typeof(VPStandardInputCyvevia), typeof(VPAudio),
-            typeof(AlternaAutoManualRT), typeof(TrocaItinerario))));
+            typeof(AlternaAutoManualRT), typeof(TrocaItinerario)))));
 
     // a built-in bus, in its scene: the driver's head holds the interior camera's place (CamPos/CabecaMotorista/Motorista)
     static ObjectSpec OnibusEmbutido(string nome)
@@ -65,9 +65,9 @@ public static partial class Cenas
 
         int n = UnityEngine.SceneManagement.SceneManager.sceneCountInBuildSettings;   // build indices follow on, without gaps
         Host.RegisterScene("carregaMapa", n++, Objs(typeof(CarregaMapaEOnibus)));
-        Host.RegisterScene("ModMap", n++, CenaDoJogo(typeof(GerenciaModMapa1)));
+        Host.RegisterScene("ModMap", n++, CenaDoJogo("ModMap", typeof(GerenciaModMapa1)));
         foreach (string mapa in mapas)
-            Host.RegisterScene(mapa, n++, CenaDoJogo());
+            Host.RegisterScene(mapa, n++, CenaDoJogo(mapa));
         foreach (string bus in onibus)
             Host.RegisterScene(bus, n++, OnibusEmbutido(bus));
         foreach (string b in basesBusMod)

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static partial class Cenas
 {
-    // the maps of the map list that are cut into 3000 m tiles, {X}x{Y} from -1 to 1
+    // the maps of the map list that are cut into 3000 m tiles, {X}x{Y} (Cenas.Mundo TilesDoMapa)
     static readonly string[] mapasEmTiles = { "Aricanduva", "Uipe", "Fiktivdorf", "Polo Industrial", "Longeee" };
 
     static void RegistraMapas()
@@ -12,19 +12,21 @@ public static partial class Cenas
         int i = UnityEngine.SceneManagement.SceneManager.sceneCountInBuildSettings;   // build indices follow on, without gaps
         foreach (string mapa in mapasEmTiles)
         {
-            for (int x = -1; x <= 1; x++)
-                for (int y = -1; y <= 1; y++)
-                {
-                    Host.RegisterScene(mapa + "_" + x + "x" + y, i++, Tile(x, y, false));
-                    Host.RegisterScene(mapa + "_" + x + "x" + y + "_det1", i++, Tile(x, y, true));
-                }
+            foreach (var (x, y) in TilesDoMapa(mapa))
+            {
+                Host.RegisterScene(mapa + "_" + x + "x" + y, i++, Tile(x, y, false, mapa != "Longeee"));
+                Host.RegisterScene(mapa + "_" + x + "x" + y + "_det1", i++, Tile(x, y, true, false));
+            }
             Host.RegisterScene(mapa + "_det1", i++, new ObjectSpec(mapa + "_det1"));
             Host.RegisterScene(mapa + "_det2", i++, new ObjectSpec(mapa + "_det2"));
             foreach (string q in new[] { "low", "mid", "high" })
                 Host.RegisterScene(mapa + "_skins_" + q, i++, new ObjectSpec(mapa + "_skins_" + q, typeof(CyveviaSkinManagerV2)));
             Host.RegisterScene(mapa + "_ads_high", i++, new ObjectSpec(mapa + "_ads_high", typeof(anunciosCyveviaPontos)));
         }
-        Host.RegisterScene("pool_umbrellas_high", i++, new ObjectSpec("pool_umbrellas_high"));
+        Host.RegisterScene("pool_umbrellas_high", i++, new ObjectSpec("pool_umbrellas_high", typeof(PoolUmbrellas))
+        {
+            init = g => g.GetComponent<PoolUmbrellas>().umbrellasMale = new[] { Prefab("pedsAI/guardaChuva") }
+        });
         // the static skies (day 0-17, night 0-2, rainy day 0-4)
         foreach (var (pasta, max) in new[] { ("imgsSkyBoxDia", 17), ("imgsSkyBoxNoite", 2), ("imgsSkyBoxDiaChuva", 4) })
             for (int c = 0; c <= max; c++)
@@ -34,10 +36,11 @@ public static partial class Cenas
             foreach (string q in efeito == "Cyvevia1" ? new[] { "" } : new[] { "_Low", "_Med", "_High" })
                 Host.RegisterResource("XXPCEfeitosV2/" + efeito + q, new UnityEngine.Rendering.PostProcessing.PostProcessProfile { name = efeito + q });
         Host.RegisterPrefab("CyveviaChuvaMaterialsPrefab", new ObjectSpec("CyveviaChuvaMaterialsPrefab", typeof(CyveviaChuvaMaterialsManager)));
+        RegistraCenario();
     }
 
     // a tile root "{X}x{Y}" (detail: "{X}x{Y}_det1") with CYVEVIATile; a tile has a trigger on each side for its neighbours
-    static ObjectSpec Tile(int x, int y, bool detalhes)
+    static ObjectSpec Tile(int x, int y, bool detalhes, bool gatilhos)   // (no triggers where radial roots load the tiles; the scenery: CenarioDaTile)
     {
         string nome = x + "x" + y + (detalhes ? "_det1" : "");
         var raiz = new ObjectSpec(nome, typeof(CYVEVIATile))
@@ -45,6 +48,8 @@ public static partial class Cenas
             init = g => { var t = g.GetComponent<CYVEVIATile>(); t.coordX = x; t.coordY = y; t.ehCenaDeDetalhes = detalhes; }
         };
         if (!detalhes)
+            raiz.With(CenarioDaTile());
+        if (gatilhos)
             foreach (int lado in new[] { 4, 6, 8, 2 })
                 raiz.With(new ObjectSpec("trigger" + lado, typeof(CYVEVIATile_Trigger))
                 {
