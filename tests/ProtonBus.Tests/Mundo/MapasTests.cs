@@ -1,0 +1,113 @@
+// The world's jobs as the player's map scenes hold them: into a built-in map (or a map mod) with a built-in bus, as "continue the game" does.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MapasTests : MundoTeste
+{
+    void NoMapa(string mapa, string linha = "TREINAMENTO", string tile = "0x0")
+    {
+        Comeca();
+        CyveviaPrefs.SetString("mapa", mapa);
+        CyveviaPrefs.SetString("entrypoint", linha);
+        CyveviaPrefs.SetString("tileQueTemOEntryPoint", tile);
+        CyveviaPrefs.SetInt("usarModBus", 0);
+        CyveviaPrefs.SetString("bus", "pbc");
+        ProtonConstantes.CarregaMapaAgora();
+        Frames(6);
+    }
+
+    static string[] Tiles => GerenciaTiles.listaDeCenas.Where(t => !t.EndsWith("_det1")).ToArray();
+
+    [Fact] // B1
+    public void ChuvaCaiEmVoltaDaCamera()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("tahChovendo", 1);
+        NoMapa("Uipe");
+        Camera.main.transform.position = new Vector3(5, 2, 7);
+        Frames(1);
+        var chuva = Ache<CyveviaChuva>();
+        Assert.Equal(Camera.main.transform.position, chuva.transform.position);
+        Assert.True(chuva.chuvaPesada.activeInHierarchy);
+        Assert.False(chuva.chuvaLeve.activeSelf || chuva.chuvaMedia.activeSelf);
+    }
+
+    [Fact] // D1, D2
+    public void GpsMostraOsPontosDaLinhaEscolhida()
+    {
+        NoMapa("Uipe", "77-01");
+        Frames(110);
+        var linhas = Ache<rootGPS>().tdsAsLinhas;
+        Assert.Equal(new[] { "77-01" }, linhas.Where(l => l.activeSelf).Select(l => l.name));
+        var gps = linhas.Single(l => l.activeSelf).GetComponent<LineRenderer>();
+        Assert.Equal(3, gps.positionCount);
+        Assert.Equal(linhas.Single(l => l.activeSelf).transform.GetChild(2).position, gps.GetPosition(2));
+    }
+
+    [Fact] // A1, G8: a line that starts far out on Aricanduva, and the hub's line list
+    public void LinhaComecaNaSuaTileEOHubListaAsLinhas()
+    {
+        NoMapa("Aricanduva", "880 TP", "-3x2");
+        Frames(5);
+        Assert.Equal(new[] { "-3x2" }, Tiles);
+        Assert.Equal(Vector3.zero, GameObject.Find("-3x2").transform.position);
+        var linhas = CyveviaMobileControls.instance.dropEntrypoints.options.Select(o => o.text).ToList();
+        Assert.Equal(39, linhas.Count);
+        Assert.Contains("880 TP", linhas);
+        Assert.DoesNotContain(Host.Log, l => l.Contains("couldn't be loaded"));
+    }
+
+    [Fact] // A2 with the main camera's floating origin: each tile loaded once, only on the side the camera flies to
+    public void CameraLivreCarregaCadaTileUmaVez()
+    {
+        NoMapa("Uipe");
+        MouseOrbitCSHARP.instance.CameraF4();
+        Camera.main.transform.position = new Vector3(1500, 0, 0);
+        Frames(400);
+        Assert.Equal(new[] { "0x0", "1x0" }, Tiles);
+        Assert.Equal(new Vector3(1500, 0, 0), GameObject.Find("1x0").transform.position - Camera.main.transform.position);
+        Camera.main.transform.position += new Vector3(0, 0, 1500);   // within reach of 0x1 too (2121 m of 2122)
+        Frames(400);
+        Assert.Equal(new[] { "0x0", "0x1", "1x0", "1x1" }, Tiles.OrderBy(t => t).ToArray());
+    }
+
+    [Fact] // A6: a map mod's lines go to the hub's list
+    public void MapaModEncheAListaDeLinhas()
+    {
+        Comeca();
+        Mods("maps/t.ini", "[map]\nbaseDir=S\nmodelsDir=0x0\n");
+        Mods("maps/S/tiles/0x0/entrypoints.txt", "[entrypoint_1]\nname=L1\n[entrypoint_2]\nname=L2\nposZ=50\n");
+        CyveviaPrefs.SetInt("ehModMapa", 1);
+        CyveviaPrefs.SetString("mapamod", "t.ini");
+        NoMapa("ModMap");
+        Assert.Equal(new[] { "...", "L1", "L2" }, CyveviaMobileControls.instance.dropEntrypoints.options.Select(o => o.text));
+    }
+
+    [Fact] // E3, C2: the bus test map's buses, switched with Backspace, their old signs cycling
+    public void OnibusDeTesteTrocamNoBackspace()
+    {
+        NoMapa("empty_test_bus_fps");
+        var orbita = MouseOrbitCSHARP.instance;
+        Assert.Equal("onibusTeste1", orbita.Target.name);
+        Host.PressKey(KeyCode.Backspace);
+        Frames(2);
+        Assert.Equal("onibusTeste2", orbita.Target.name);
+        Assert.False(GameObject.Find("onibusTeste1"));
+        var velho = GameObject.Find("onibusTeste2").GetComponent<TrocaItinerarioOld>();
+        Frames(150);
+        Assert.Same(velho.destinosLetreiro[0].texturasLetreiro[Mathf.FloorToInt(Time.time / 2.33f) % 3], velho.meshsLetreiros[0].material.mainTexture);
+    }
+
+    [Fact] // A4, A8: Longeee's radial roots load the tiles around once; the endless road puts its next piece ahead; the block of houses
+    public void LongeeeCarregaAsTilesEmVoltaEAEstradaSemFim()
+    {
+        NoMapa("Longeee", "1");
+        Frames(100);
+        Assert.Equal(9, Tiles.Distinct().Count());
+        Assert.Equal(9, Tiles.Length);
+        Assert.Equal(new Vector3(0, 0, 1000), GameObject.Find("pecaEstrada(Clone)").transform.position);
+        Assert.Equal(100, Object.FindObjectsOfType<MeshRenderer>().Count(r => r.name.StartsWith("predioAlto") || r.name.StartsWith("predioNYC")));
+    }
+}
