@@ -41,10 +41,6 @@ public static partial class Cenas
         // the lake: the PC water, the simple water and the simple water that stays
         yield return new ObjectSpec("lago").With(new ObjectSpec("aguaPC", typeof(MeshRenderer), typeof(CyveviaDesativaAguaPC)),
             Agua("aguaSimples", typeof(CyveviaDesativaAguaSimples)), Agua("aguaSimples2", typeof(CyveviaDesativaAguaSimples2)));
-        yield return new ObjectSpec("CyveviaArvoreSubstituidor", typeof(CyveviaArvoreSubstituidor))
-        {
-            init = g => { var a = g.GetComponent<CyveviaArvoreSubstituidor>(); a.arvores1Medias = new[] { Prefab("cenario/arvore1") }; a.arvores2Medias = new[] { Prefab("cenario/arvore2") }; }
-        };
         // the lines: the hub's list (a mod map's filled by GerenciaModMapa1), the entry points of a built-in map, the GPS route of each
         yield return new ObjectSpec("LISTADELINHAS", typeof(rootListaDeLinhas))
         {
@@ -172,7 +168,12 @@ public static partial class Cenas
             init = g => g.GetComponent<TrocaMaterialMotoboy>().mat = new[] { new Material(Shader.Find("Standard")) { name = "bauVermelho" }, new Material(Shader.Find("Standard")) { name = "bauAzul" } }
         },
         new ObjectSpec("raridade", typeof(ApareceDeVezEmNunca)),
+        // the tile's trees, turned into 3D ones when the player wants them
         new ObjectSpec("arvore") { tag = "Arvores1Medias" }, new ObjectSpec("arvoreGrande") { tag = "Arvores2Medias" },
+        new ObjectSpec("CyveviaArvoreSubstituidor", typeof(CyveviaArvoreSubstituidor))
+        {
+            init = g => { var a = g.GetComponent<CyveviaArvoreSubstituidor>(); a.arvores1Medias = new[] { Prefab("cenario/arvore1") }; a.arvores2Medias = new[] { Prefab("cenario/arvore2") }; }
+        },
         new ObjectSpec("torre", typeof(AtivaDesativaFilhoLonge)) { init = g => g.GetComponent<AtivaDesativaFilhoLonge>().filhoPraDesativar = Filhos(g)[0] }.With(new ObjectSpec("torreModelo", typeof(MeshRenderer))),
         new ObjectSpec("praca", typeof(CYVEVIAAtivaCenarioPerto)) { init = g => { var p = g.GetComponent<CYVEVIAAtivaCenarioPerto>(); p.objPraAtivar = Filhos(g)[0]; p.distanciaPraChecar = 500; } }
             .With(new ObjectSpec("pracaModelo", typeof(MeshRenderer))),
@@ -199,7 +200,12 @@ public static partial class Cenas
     {
         Host.RegisterPrefab("CyveviaChuvaMaterialsPrefab", new ObjectSpec("CyveviaChuvaMaterialsPrefab", typeof(CyveviaChuvaMaterialsManager))
         {
-            init = g => { var m = g.GetComponent<CyveviaChuvaMaterialsManager>(); m.shaderChuvaTipo1 = Shader.Find("Cyvevia/AsfaltoMolhado"); m.texturaChuvaTipo1 = new Texture2D(4, 4) { name = "molhado" }; }
+            init = g =>
+            {
+                var m = g.GetComponent<CyveviaChuvaMaterialsManager>();
+                m.shaderChuvaTipo1 = Shader.Find("Cyvevia/AsfaltoMolhado");
+                foreach (var f in typeof(CyveviaChuvaMaterialsManager).GetFields().Where(f => f.FieldType == typeof(Texture2D))) f.SetValue(m, new Texture2D(4, 4) { name = f.Name });
+            }
         });
         Host.RegisterPrefab("cenario/arvore1", new ObjectSpec("arvore1", typeof(MeshFilter), typeof(MeshRenderer)));
         Host.RegisterPrefab("cenario/arvore2", new ObjectSpec("arvore2", typeof(MeshFilter), typeof(MeshRenderer)));

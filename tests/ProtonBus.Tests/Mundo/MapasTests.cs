@@ -6,9 +6,10 @@ using Xunit;
 
 public class MapasTests : MundoTeste
 {
+    // (after the player's start, which a test may have done to set its prefs)
     void NoMapa(string mapa, string linha = "TREINAMENTO", string tile = "0x0")
     {
-        Comeca();
+        if (Cena == "") Comeca();
         CyveviaPrefs.SetString("mapa", mapa);
         CyveviaPrefs.SetString("entrypoint", linha);
         CyveviaPrefs.SetString("tileQueTemOEntryPoint", tile);
@@ -30,8 +31,8 @@ public class MapasTests : MundoTeste
         Frames(1);
         var chuva = Ache<CyveviaChuva>();
         Assert.Equal(Camera.main.transform.position, chuva.transform.position);
-        Assert.True(chuva.chuvaPesada.activeInHierarchy);
-        Assert.False(chuva.chuvaLeve.activeSelf || chuva.chuvaMedia.activeSelf);
+        var tipos = new[] { chuva.chuvaLeve, chuva.chuvaMedia, chuva.chuvaPesada };   // the rain of the hour's type (Enviro's weather may set it)
+        Assert.Same(tipos[CyveviaMobileControls.TipoChuva - 1], Assert.Single(tipos, t => t.activeInHierarchy));
     }
 
     [Fact] // D1, D2
@@ -109,5 +110,85 @@ public class MapasTests : MundoTeste
         Assert.Equal(9, Tiles.Length);
         Assert.Equal(new Vector3(0, 0, 1000), GameObject.Find("pecaEstrada(Clone)").transform.position);
         Assert.Equal(100, Object.FindObjectsOfType<MeshRenderer>().Count(r => r.name.StartsWith("predioAlto") || r.name.StartsWith("predioNYC")));
+    }
+
+    [Fact] // B2, B4
+    public void RuaMolhaEPocasAparecemNaChuva()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("tahChovendo", 1);
+        NoMapa("Uipe");
+        Frames(850);
+        var rua = GameObject.Find("0x0").transform.Find("rua").GetComponent<MeshRenderer>();
+        Assert.All(rua.sharedMaterials, m => Assert.Equal("texBumpMap" + CyveviaMobileControls.TipoChuva, m.GetTexture("_BumpMap").name));
+        Assert.True(GameObject.Find("0x0").transform.Find("pocas/objeto").gameObject.activeSelf);
+    }
+
+    [Theory] // B5
+    [InlineData(2, true, false)]
+    [InlineData(1, false, true)]
+    public void AguaDoLagoPelaPreferencia(int agua, bool pc, bool simples)
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("agua", agua);
+        NoMapa("Uipe");
+        Assert.Equal(pc, GameObject.Find("lago/aguaPC") != null);
+        Assert.Equal(simples, GameObject.Find("lago/aguaSimples") != null);
+    }
+
+    [Fact] // D3, E4: the GPS camera over the main camera's shadow zooms out over a terminal; the overlay camera goes where the main one is
+    public void CameraDoGpsSegueEDaZoomNoTerminal()
+    {
+        NoMapa("Uipe");
+        MouseOrbitCSHARP.instance.CameraF4();
+        Camera.main.transform.position = new Vector3(100, 3, 100);
+        var gps = Ache<camGPSsemFog>().GetComponent<Camera>();
+        float normal = gps.orthographicSize;
+        Frames(510);
+        Assert.Equal(new Vector3(100, 250, 100), gps.transform.position);
+        Assert.Equal(3 * normal, gps.orthographicSize);
+        Assert.Equal(Camera.main.transform.position, Ache<AcompanhaCamera>().transform.position);
+    }
+
+    [Fact] // E6: the mirror camera of the player's bus renders one frame in two
+    public void EspelhoDoOnibusRenderizaUmQuadroEmDois()
+    {
+        NoMapa("Uipe");
+        CyveviaMobileControls.mostrarEspelhosVirtuais = false;
+        var cam = Ache<ativadorCamEspelho>().GetComponent<Camera>();
+        int ligada = 0;
+        for (int i = 0; i < 12; i++) { Frames(1); if (cam.enabled) ligada++; }
+        Assert.Equal(6, ligada);
+    }
+
+    [Fact] // A5, A7, A8: the map's detail scenes, the scenery near the camera, the 3D trees, the umbrellas' pool
+    public void CenarioPertoDaCameraEArvores3D()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("usarDetalhesExtras1", 1);
+        CyveviaPrefs.SetInt("arvores3D", 1);
+        NoMapa("Uipe");
+        Frames(300);
+        Assert.True(GerenciaTiles.isScene_CurrentlyLoaded("Uipe_det1") && GerenciaTiles.isScene_CurrentlyLoaded("Uipe_det2"));
+        var tile = GameObject.Find("0x0").transform;
+        Assert.True(tile.Find("praca/pracaModelo").gameObject.activeSelf);
+        Assert.True(tile.Find("torre/torreModelo").gameObject.activeSelf);
+        Assert.Equal("arvore1(Clone)", tile.Find("arvoreAsync").GetChild(0).name);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Arvores1Medias"));
+        Assert.NotNull(GameObject.Find("arvore2(Clone)"));
+        Assert.NotNull(PoolUmbrellas.instance.GetUmbrellaFromPool(false));
+    }
+
+    [Fact] // E2, E4, E5: the cameras around the bus test map's first bus, its camera tilting as it steers
+    public void CamerasDoMapaDeTesteSeguemOOnibus()
+    {
+        NoMapa("empty_test_bus_fps");
+        Host.HoldButton(CyveviaInputConstants.strKeyRightTurn, true);
+        Frames(100);
+        var bus = GameObject.Find("onibusTeste1").transform;
+        var orbita = Ache<CyveviaCamera>().transform;
+        Assert.True(Vector3.Dot(orbita.forward, (bus.position - orbita.position).normalized) > 0.99f);
+        Assert.True(Vector3.Distance(bus.TransformPoint(0, 3, -3), Ache<SmoothFollow2>().transform.position) < 0.1f);
+        Assert.True(Quaternion.Angle(Quaternion.identity, bus.Find("camInclina").rotation) > 0.1f);
     }
 }
