@@ -43,7 +43,7 @@ public static partial class Cenas
     static ObjectSpec Tile(int x, int y, bool detalhes, bool gatilhos)   // (no triggers where radial roots load the tiles; the scenery: CenarioDaTile)
     {
         string nome = x + "x" + y + (detalhes ? "_det1" : "");
-        var raiz = new ObjectSpec(nome, typeof(CYVEVIATile))
+        var raiz = new ObjectSpec(nome, typeof(CYVEVIATile), typeof(AplicaCyveviaOtimiSeAtivado))
         {
             init = g => { var t = g.GetComponent<CYVEVIATile>(); t.coordX = x; t.coordY = y; t.ehCenaDeDetalhes = detalhes; }
         };

@@ -152,7 +152,7 @@ public static partial class Cenas
     // what each tile of a built-in map holds of the scenery (its root carries CYVEVIATile)
     static ObjectSpec[] CenarioDaTile() => new[]
     {
-        new ObjectSpec("rua", typeof(MeshFilter), typeof(MeshRenderer), typeof(AplicaShaderChuvaRuaTipo1), typeof(AplicaCyveviaOtimiSeAtivado))
+        new ObjectSpec("rua", typeof(MeshFilter), typeof(MeshRenderer), typeof(AplicaShaderChuvaRuaTipo1))
         {
             init = g => g.GetComponent<MeshRenderer>().sharedMaterials = new[] { new Material(Shader.Find("Standard")) { name = "asfalto" }, new Material(Shader.Find("Standard")) { name = "calcada" } }
         },
@@ -180,7 +180,12 @@ public static partial class Cenas
         // the blocks hidden while the bus is in the tunnel, the station shown while it is near (trigger colliders)
         new ObjectSpec("tunel", typeof(BoxCollider), typeof(CYVEVIABlocos))
         {
-            init = g => { var b = g.GetComponent<BoxCollider>(); b.isTrigger = true; b.size = new Vector3(20, 10, 200); g.GetComponent<CYVEVIABlocos>().objetoPraAtivarOuDesativar = Filhos(g)[0]; }
+            init = g =>
+            {
+                var b = g.GetComponent<BoxCollider>(); b.isTrigger = true; b.size = new Vector3(20, 10, 200);
+                g.GetComponent<CYVEVIABlocos>().objetoPraAtivarOuDesativar = Filhos(g)[0];
+                g.transform.localPosition = new Vector3(0, 0, -400);
+            }
         }.With(new ObjectSpec("predios", typeof(MeshRenderer))),
         new ObjectSpec("estacao", typeof(SphereCollider), typeof(AtivaDesativaObjetoViaTrigger))
         {

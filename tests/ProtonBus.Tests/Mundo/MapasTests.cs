@@ -161,12 +161,13 @@ public class MapasTests : MundoTeste
         Assert.Equal(6, ligada);
     }
 
-    [Fact] // A5, A7, A8: the map's detail scenes, the scenery near the camera, the 3D trees, the umbrellas' pool
+    [Fact] // A5, A7, A8: the map's detail scenes, the scenery near the camera, the 3D trees, the tiles' optimizer, the umbrellas' pool
     public void CenarioPertoDaCameraEArvores3D()
     {
         Comeca();
         CyveviaPrefs.SetInt("usarDetalhesExtras1", 1);
         CyveviaPrefs.SetInt("arvores3D", 1);
+        Mods("otimi.txt", "");
         NoMapa("Uipe");
         Frames(300);
         Assert.True(GerenciaTiles.isScene_CurrentlyLoaded("Uipe_det1") && GerenciaTiles.isScene_CurrentlyLoaded("Uipe_det2"));
@@ -176,6 +177,7 @@ public class MapasTests : MundoTeste
         Assert.Equal("arvore1(Clone)", tile.Find("arvoreAsync").GetChild(0).name);
         Assert.Empty(GameObject.FindGameObjectsWithTag("Arvores1Medias"));
         Assert.NotNull(GameObject.Find("arvore2(Clone)"));
+        Assert.NotNull(tile.GetComponent<CyveviaOtimiCenaViaTileDistribuido>());
         Assert.NotNull(PoolUmbrellas.instance.GetUmbrellaFromPool(false));
     }
 
