@@ -60,7 +60,7 @@ public class MapasTests : MundoTeste
         Assert.DoesNotContain(Host.Log, l => l.Contains("couldn't be loaded"));
     }
 
-    [Fact] // A2 with the main camera's floating origin: each tile loaded once, only on the side the camera flies to
+    [Fact] // A2, A3 with the main camera's floating origin: each tile loaded once, on the side the camera flies to; unloaded when far
     public void CameraLivreCarregaCadaTileUmaVez()
     {
         NoMapa("Uipe");
@@ -72,6 +72,10 @@ public class MapasTests : MundoTeste
         Camera.main.transform.position += new Vector3(0, 0, 1500);   // within reach of 0x1 too (2121 m of 2122)
         Frames(400);
         Assert.Equal(new[] { "0x0", "0x1", "1x0", "1x1" }, Tiles.OrderBy(t => t).ToArray());
+        MouseOrbitCSHARP.instance.CameraF1();
+        Frames(1600);
+        Assert.DoesNotContain("1x1", Tiles);   // back in the bus: the far tile unloaded, none loaded twice
+        Assert.Equal(Tiles.Length, Tiles.Distinct().Count());
     }
 
     [Fact] // A6: a map mod's lines go to the hub's list
