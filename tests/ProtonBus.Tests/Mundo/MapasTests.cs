@@ -197,4 +197,19 @@ public class MapasTests : MundoTeste
         Assert.True(Vector3.Distance(bus.TransformPoint(0, 3, -3), Ache<SmoothFollow2>().transform.position) < 0.1f);
         Assert.True(Quaternion.Angle(Quaternion.identity, bus.Find("camInclina").rotation) > 0.1f);
     }
+
+    [Fact] // A7: the tile's tunnel hides its blocks while the player's bus is in it, the station shows while the bus is near (the engine's contacts)
+    public void TunelEEstacaoDaTilePeloOnibus()
+    {
+        NoMapa("Uipe");
+        var tile = GameObject.Find("0x0").transform;
+        var bus = CyveviaMobileControls.instance.busaoJogador.transform;
+        bus.position = tile.TransformPoint(0, 0, -400);
+        Frames(2);
+        Assert.False(tile.Find("tunel/predios").gameObject.activeSelf);
+        bus.position = tile.TransformPoint(0, 0, 700);
+        Frames(2);
+        Assert.True(tile.Find("tunel/predios").gameObject.activeSelf);
+        Assert.True(tile.Find("estacao/estacaoModelo").gameObject.activeSelf);
+    }
 }
