@@ -169,7 +169,7 @@ public class CenasTrafegoTests : TrafegoTeste
         Arquivo(Path.Combine(tile, "entrypoints.txt"), "[entrypoint_1]\nname=Linha1\n");
         Arquivo(Path.Combine(tile, "busstops", "p1.txt"), "[busstop]\nname=Ponto1\nposX=3\nradius=8\nisFirstStop=1\n[standing_1]\nposX=5\nposZ=-1\n[standing_2]\nposX=5\n[standing_3]\nposX=5\nposZ=1\n");
         Arquivo(Path.Combine(tile, "busstops", "p2.txt"), "[busstop]\nname=Ponto2\nposX=3\nposZ=200\nradius=8\npaxAmount=0\n");
-        Entra("ModMap", carros: 0, modBus: "test.ini");
+        Entra("ModMap", carros: 0, modBus: "test.ini", opcao: "porcentagemPassageiros", valor: 100);
         var bus = CyveviaMobileControls.instance.busaoJogador.GetComponent<Cyvevia.CYVEVIAControlesBus>();
         var ponto = GameObject.Find("Ponto1").GetComponent<CYVEVIABusStop>();
         Frames(300);
