@@ -190,4 +190,13 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.Equal(3, bus.qtdeCatracadosSessao);
         Assert.Empty(Object.FindObjectsOfType<Passageiros>());
     }
+
+    [Fact] // J1: the bus-station map's traffic limit lowers the pools the options ask for
+    public void MapaDaRodoviariaLimitaOTrafego()
+    {
+        Entra("MAPA DO RODOVIARIO", carros: 50, onibus: 5);
+        Assert.Equal(10, MEPAI_Traffic_System_Controller.maxCars);
+        Assert.Equal(1, MEPAI_Traffic_System_Controller.maxBuses);
+        Assert.Equal(10, MEPAI_Traffic_System_Controller.poolCar.Count + Object.FindObjectsOfType<NovoAI_SegueWaypoint>().Count(c => !c.GetComponent<MEPAI_Bus>()));
+    }
 }
