@@ -90,8 +90,9 @@ public static partial class Cenas
     // the parking spots of a map tile, along its road A (a spot shows a parked car once its tile is in place)
     static ObjectSpec[] VagasDoTile() => new[] { -50, -44, -38 }.Select((x, i) => Em("vaga" + i, x, 0, 46, typeof(CYVEVIACarPark))).ToArray();
 
-    // a built-in map's streets by the start, as its scene holds them: road A east along z=40 (cars; the v1 light, the give-way of
-    // the crossing, the player's bus pulling out of the stop), road B north along x=40 (buses; an AI bus stop, the v2 and v3 lights),
+    // a built-in map's streets by the start, as its scene holds them: road A east along z=40 (cars; the v1 light, the give-way to
+    // road B's vehicles coming to the crossing, the player's bus pulling out of the stop), road B north along x=40 (buses; an AI
+    // bus stop, the v2 and v3 lights),
     // the sidewalk along z=50, the stops, figurants, legacy walkers, a stopped train. Fields the scene leaves unset are
     // cleared as the root wakes (AutoriaDaCena, before the children wake).
     static ObjectSpec RuasDoMapa()
@@ -104,7 +105,7 @@ public static partial class Cenas
             Em("a0", -60, 0, 40, typeof(WaiPointCYVEVIA)), Em("a1", -20, 0, 40, typeof(WaiPointCYVEVIA), typeof(BrakeZone)),
             Em("a2", 30, 0, 40, typeof(WaiPointCYVEVIA)), Em("a3", 280, 0, 40, typeof(WaiPointCYVEVIA), typeof(BoxCollider), typeof(CYVEVIAKillBus)),
             Em("semaforoA", -18, 0, 46, typeof(MEPAI_TrafficLights)).With(luzes.Take(2).Select(l => Em(l + "A", 0, 4, 0)).ToArray()),
-            Em("preferenciaY", 40, 0, 40, typeof(BoxCollider), typeof(MEPAI_PreferenciaY)).With(Em("bloqueioY", 0, 0, 0)),
+            Em("preferenciaY", 40, 0, 28, typeof(BoxCollider), typeof(MEPAI_PreferenciaY)).With(Em("bloqueioY", 0, 0, 0)),
             Em("respeitoBusJogador", 0, 0, 30, typeof(BoxCollider), typeof(respeitoBusJogador)).With(Em("bloqueioJogador", 0, 0, 0)),
             Em("spawnOnibus", 40, 0, -280, typeof(CYVEVIASpawnCarCustom)), Em("spawnOnibusAuto", 44, 0, -260, typeof(MeshRenderer), typeof(CYVEVIASpawnBusAUTOMATICO)),
             Em("b0", 40, 0, -60, typeof(WaiPointCYVEVIA)), Em("b1", 40, 0, 20, typeof(WaiPointCYVEVIA)),
