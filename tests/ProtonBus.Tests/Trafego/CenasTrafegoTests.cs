@@ -199,4 +199,16 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.Equal(1, MEPAI_Traffic_System_Controller.maxBuses);
         Assert.Equal(10, MEPAI_Traffic_System_Controller.poolCar.Count + Object.FindObjectsOfType<NovoAI_SegueWaypoint>().Count(c => !c.GetComponent<MEPAI_Bus>()));
     }
+
+    [Fact] // J6: the kill zone at road A's end puts a car back into the pool as it drives in, before it reaches the last point
+    public void ZonaNoFimDaRuaDevolveOCarroAoPool()
+    {
+        Entra(carros: 1);
+        var carro = Object.FindObjectsOfType<NovoAI_SegueWaypoint>().Single();
+        float x = 0;
+        for (int i = 0; i < 4000 && carro.gameObject.activeSelf; i++) { x = carro.transform.position.x; Frames(1); }
+        Assert.False(carro.gameObject.activeSelf);
+        Assert.InRange(x, 273f, 276f);
+        Assert.Contains(carro.gameObject, MEPAI_Traffic_System_Controller.poolCar);
+    }
 }
