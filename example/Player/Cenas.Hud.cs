@@ -34,11 +34,11 @@ public static partial class Cenas
             new ObjectSpec("DicCacheMods", typeof(DicCacheMods)),
             // the older skin manager of the traffic's buses (one group per sector)
             new ObjectSpec("CyveviaSkinManager", typeof(CyveviaSkinManager)) { init = g => g.GetComponent<CyveviaSkinManager>().grupoDeSkins = Enumerable.Range(0, 3).Select(_ => new CyveviaSkinManager.skinsDoBusao()).ToArray() },
-            // under the map: a bus that falls through it reloads the map
+            // the map's triggers (on Ignore Raycast): under the map, a bus that falls through it reloads the map;
+            // after the stop, the next stop is on the left
             new ObjectSpec("recarregaCenaAtual", typeof(BoxCollider), typeof(recarregaCenaAtual))
-                { init = g => { var c = g.GetComponent<BoxCollider>(); c.isTrigger = true; c.size = new Vector3(20000, 10, 20000); g.transform.position = new Vector3(0, -200, 0); } },
-            // after the stop: the next stop is on the left
-            new ObjectSpec("AlteraLadoDasPortasAoSair", typeof(BoxCollider), typeof(AlteraLadoDasPortasAoSair)) { init = g => g.GetComponent<BoxCollider>().isTrigger = true },
+                { init = g => { Gatilho(g); g.GetComponent<BoxCollider>().size = new Vector3(20000, 10, 20000); g.transform.position = new Vector3(0, -200, 0); } },
+            new ObjectSpec("AlteraLadoDasPortasAoSair", typeof(BoxCollider), typeof(AlteraLadoDasPortasAoSair)) { init = Gatilho },
             // the broken-down bus by the road, shown on a rare day
             new ObjectSpec("CyveviaBusaoQuebrado", typeof(CyveviaBusaoQuebrado)) { init = g => g.GetComponent<CyveviaBusaoQuebrado>().objPraAtivar = g.transform.GetChild(0).gameObject }
                 .With(new ObjectSpec("busaoQuebrado", typeof(MeshRenderer))),
@@ -49,6 +49,8 @@ public static partial class Cenas
             new ObjectSpec("audioDemo", typeof(AudioSource), typeof(audioDemo)) { init = g => { var a = g.GetComponent<audioDemo>(); a.demoPT = a.demoENG = new[] { som }; } },
         };
     }
+
+    static void Gatilho(GameObject g) { g.layer = 2; g.GetComponent<Collider>().isTrigger = true; }
 
     // a canvas whose Text fields are its texts, as the scene writes them (in Portuguese: the translators put the English ones)
     static ObjectSpec Textos<T>(string nome, string textos) where T : Component
@@ -110,7 +112,6 @@ public static partial class Cenas
     static ObjectSpec PecasDoOnibus(ObjectSpec bus)
     {
         bool embutido = !bus.name.StartsWith("baseBusMod");
-        bus.tag = "Player";
         bus.components = bus.components.Concat(new[] { typeof(carregaModScript), typeof(CYVEVIALigaVentoinhaMotor), typeof(CyveviaVPPInvertWheelRotation) }).ToArray();
         // the light parents that the loader fills with the lights' quads are the lights the bus switches
         var luzes = new ObjectSpec("luzes")

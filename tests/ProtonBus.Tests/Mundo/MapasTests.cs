@@ -1,0 +1,215 @@
+// The world's jobs as the player's map scenes hold them: into a built-in map (or a map mod) with a built-in bus, as "continue the game" does.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MapasTests : MundoTeste
+{
+    // (after the player's start, which a test may have done to set its prefs)
+    void NoMapa(string mapa, string linha = "TREINAMENTO", string tile = "0x0")
+    {
+        if (Cena == "") Comeca();
+        CyveviaPrefs.SetString("mapa", mapa);
+        CyveviaPrefs.SetString("entrypoint", linha);
+        CyveviaPrefs.SetString("tileQueTemOEntryPoint", tile);
+        CyveviaPrefs.SetInt("usarModBus", 0);
+        CyveviaPrefs.SetString("bus", "pbc");
+        ProtonConstantes.CarregaMapaAgora();
+        Frames(6);
+    }
+
+    static string[] Tiles => GerenciaTiles.listaDeCenas.Where(t => !t.EndsWith("_det1")).ToArray();
+
+    [Fact] // B1
+    public void ChuvaCaiEmVoltaDaCamera()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("tahChovendo", 1);
+        NoMapa("Uipe");
+        Camera.main.transform.position = new Vector3(5, 2, 7);
+        Frames(1);
+        var chuva = Ache<CyveviaChuva>();
+        Assert.Equal(Camera.main.transform.position, chuva.transform.position);
+        var tipos = new[] { chuva.chuvaLeve, chuva.chuvaMedia, chuva.chuvaPesada };   // the rain of the hour's type (Enviro's weather may set it)
+        Assert.Same(tipos[CyveviaMobileControls.TipoChuva - 1], Assert.Single(tipos, t => t.activeInHierarchy));
+    }
+
+    [Fact] // D1, D2
+    public void GpsMostraOsPontosDaLinhaEscolhida()
+    {
+        NoMapa("Uipe", "77-01");
+        Frames(110);
+        var linhas = Ache<rootGPS>().tdsAsLinhas;
+        Assert.Equal(new[] { "77-01" }, linhas.Where(l => l.activeSelf).Select(l => l.name));
+        var gps = linhas.Single(l => l.activeSelf).GetComponent<LineRenderer>();
+        Assert.Equal(3, gps.positionCount);
+        Assert.Equal(linhas.Single(l => l.activeSelf).transform.GetChild(2).position, gps.GetPosition(2));
+    }
+
+    [Fact] // A1, G8: a line that starts far out on Aricanduva, and the hub's line list
+    public void LinhaComecaNaSuaTileEOHubListaAsLinhas()
+    {
+        NoMapa("Aricanduva", "880 TP", "-3x2");
+        Frames(5);
+        Assert.Equal(new[] { "-3x2" }, Tiles);
+        Assert.Equal(Vector3.zero, GameObject.Find("-3x2").transform.position);
+        var linhas = CyveviaMobileControls.instance.dropEntrypoints.options.Select(o => o.text).ToList();
+        Assert.Equal(39, linhas.Count);
+        Assert.Contains("880 TP", linhas);
+        Assert.DoesNotContain(Host.Log, l => l.Contains("couldn't be loaded"));
+    }
+
+    [Fact] // A2, A3 with the main camera's floating origin: each tile loaded once, on the side the camera flies to; unloaded when far
+    public void CameraLivreCarregaCadaTileUmaVez()
+    {
+        NoMapa("Uipe");
+        MouseOrbitCSHARP.instance.CameraF4();
+        Camera.main.transform.position = new Vector3(1500, 0, 0);
+        Frames(400);
+        Assert.Equal(new[] { "0x0", "1x0" }, Tiles);
+        Assert.Equal(new Vector3(1500, 0, 0), GameObject.Find("1x0").transform.position - Camera.main.transform.position);
+        Camera.main.transform.position += new Vector3(0, 0, 1500);   // within reach of 0x1 too (2121 m of 2122)
+        Frames(400);
+        Assert.Equal(new[] { "0x0", "0x1", "1x0", "1x1" }, Tiles.OrderBy(t => t).ToArray());
+        MouseOrbitCSHARP.instance.CameraF1();
+        Frames(1600);
+        Assert.DoesNotContain("1x1", Tiles);   // back in the bus: the far tile unloaded, none loaded twice
+        Assert.Equal(Tiles.Length, Tiles.Distinct().Count());
+    }
+
+    [Fact] // A6: a map mod's lines go to the hub's list
+    public void MapaModEncheAListaDeLinhas()
+    {
+        Comeca();
+        Mods("maps/t.ini", "[map]\nbaseDir=S\nmodelsDir=0x0\n");
+        Mods("maps/S/tiles/0x0/entrypoints.txt", "[entrypoint_1]\nname=L1\n[entrypoint_2]\nname=L2\nposZ=50\n");
+        CyveviaPrefs.SetInt("ehModMapa", 1);
+        CyveviaPrefs.SetString("mapamod", "t.ini");
+        NoMapa("ModMap");
+        Assert.Equal(new[] { "...", "L1", "L2" }, CyveviaMobileControls.instance.dropEntrypoints.options.Select(o => o.text));
+    }
+
+    [Fact] // E3, C2: the bus test map's buses, switched with Backspace, their old signs cycling
+    public void OnibusDeTesteTrocamNoBackspace()
+    {
+        NoMapa("empty_test_bus_fps");
+        var orbita = MouseOrbitCSHARP.instance;
+        Assert.Equal("onibusTeste1", orbita.Target.name);
+        Host.PressKey(KeyCode.Backspace);
+        Frames(2);
+        Assert.Equal("onibusTeste2", orbita.Target.name);
+        Assert.False(GameObject.Find("onibusTeste1"));
+        var velho = GameObject.Find("onibusTeste2").GetComponent<TrocaItinerarioOld>();
+        Frames(150);
+        Assert.Same(velho.destinosLetreiro[0].texturasLetreiro[Mathf.FloorToInt(Time.time / 2.33f) % 3], velho.meshsLetreiros[0].material.mainTexture);
+    }
+
+    [Fact] // A4, A8: Longeee's radial roots load the tiles around once; the endless road puts its next piece ahead; the block of houses
+    public void LongeeeCarregaAsTilesEmVoltaEAEstradaSemFim()
+    {
+        NoMapa("Longeee", "1");
+        Frames(100);
+        Assert.Equal(9, Tiles.Distinct().Count());
+        Assert.Equal(9, Tiles.Length);
+        Assert.Equal(new Vector3(0, 0, 1000), GameObject.Find("pecaEstrada(Clone)").transform.position);
+        Assert.Equal(100, Object.FindObjectsOfType<MeshRenderer>().Count(r => r.name.StartsWith("predioAlto") || r.name.StartsWith("predioNYC")));
+    }
+
+    [Fact] // B2, B4
+    public void RuaMolhaEPocasAparecemNaChuva()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("tahChovendo", 1);
+        NoMapa("Uipe");
+        Frames(850);
+        var rua = GameObject.Find("0x0").transform.Find("rua").GetComponent<MeshRenderer>();
+        Assert.All(rua.sharedMaterials, m => Assert.Equal("texBumpMap" + CyveviaMobileControls.TipoChuva, m.GetTexture("_BumpMap").name));
+        Assert.True(GameObject.Find("0x0").transform.Find("pocas/objeto").gameObject.activeSelf);
+    }
+
+    [Theory] // B5
+    [InlineData(2, true, false)]
+    [InlineData(1, false, true)]
+    public void AguaDoLagoPelaPreferencia(int agua, bool pc, bool simples)
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("agua", agua);
+        NoMapa("Uipe");
+        Assert.Equal(pc, GameObject.Find("lago/aguaPC") != null);
+        Assert.Equal(simples, GameObject.Find("lago/aguaSimples") != null);
+    }
+
+    [Fact] // D3, E4: the GPS camera over the main camera's shadow zooms out over a terminal; the overlay camera goes where the main one is
+    public void CameraDoGpsSegueEDaZoomNoTerminal()
+    {
+        NoMapa("Uipe");
+        MouseOrbitCSHARP.instance.CameraF4();
+        Camera.main.transform.position = new Vector3(100, 3, 100);
+        var gps = Ache<camGPSsemFog>().GetComponent<Camera>();
+        float normal = gps.orthographicSize;
+        Frames(510);
+        Assert.Equal(new Vector3(100, 250, 100), gps.transform.position);
+        Assert.Equal(3 * normal, gps.orthographicSize);
+        Assert.Equal(Camera.main.transform.position, Ache<AcompanhaCamera>().transform.position);
+    }
+
+    [Fact] // E6: the mirror camera of the player's bus renders one frame in two
+    public void EspelhoDoOnibusRenderizaUmQuadroEmDois()
+    {
+        NoMapa("Uipe");
+        CyveviaMobileControls.mostrarEspelhosVirtuais = false;
+        var cam = Ache<ativadorCamEspelho>().GetComponent<Camera>();
+        int ligada = 0;
+        for (int i = 0; i < 12; i++) { Frames(1); if (cam.enabled) ligada++; }
+        Assert.Equal(6, ligada);
+    }
+
+    [Fact] // A5, A7, A8: the map's detail scenes, the scenery near the camera, the 3D trees, the tiles' optimizer, the umbrellas' pool
+    public void CenarioPertoDaCameraEArvores3D()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("usarDetalhesExtras1", 1);
+        CyveviaPrefs.SetInt("arvores3D", 1);
+        Mods("otimi.txt", "");
+        NoMapa("Uipe");
+        Frames(300);
+        Assert.True(GerenciaTiles.isScene_CurrentlyLoaded("Uipe_det1") && GerenciaTiles.isScene_CurrentlyLoaded("Uipe_det2"));
+        var tile = GameObject.Find("0x0").transform;
+        Assert.True(tile.Find("praca/pracaModelo").gameObject.activeSelf);
+        Assert.True(tile.Find("torre/torreModelo").gameObject.activeSelf);
+        Assert.Equal("arvore1(Clone)", tile.Find("arvoreAsync").GetChild(0).name);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Arvores1Medias"));
+        Assert.NotNull(GameObject.Find("arvore2(Clone)"));
+        Assert.NotNull(tile.GetComponent<CyveviaOtimiCenaViaTileDistribuido>());
+        Assert.NotNull(PoolUmbrellas.instance.GetUmbrellaFromPool(false));
+    }
+
+    [Fact] // E2, E4, E5: the cameras around the bus test map's first bus, its camera tilting as it steers
+    public void CamerasDoMapaDeTesteSeguemOOnibus()
+    {
+        NoMapa("empty_test_bus_fps");
+        Host.HoldButton(CyveviaInputConstants.strKeyRightTurn, true);
+        Frames(100);
+        var bus = GameObject.Find("onibusTeste1").transform;
+        var orbita = Ache<CyveviaCamera>().transform;
+        Assert.True(Vector3.Dot(orbita.forward, (bus.position - orbita.position).normalized) > 0.99f);
+        Assert.True(Vector3.Distance(bus.TransformPoint(0, 3, -3), Ache<SmoothFollow2>().transform.position) < 0.1f);
+        Assert.True(Quaternion.Angle(Quaternion.identity, bus.Find("camInclina").rotation) > 0.1f);
+    }
+
+    [Fact] // A7: the tile's tunnel hides its blocks while the player's bus is in it, the station shows while the bus is near (the engine's contacts)
+    public void TunelEEstacaoDaTilePeloOnibus()
+    {
+        NoMapa("Uipe");
+        var tile = GameObject.Find("0x0").transform;
+        var bus = CyveviaMobileControls.instance.busaoJogador.transform;
+        bus.position = tile.TransformPoint(0, 0, -400);
+        Frames(2);
+        Assert.False(tile.Find("tunel/predios").gameObject.activeSelf);
+        bus.position = tile.TransformPoint(0, 0, 700);
+        Frames(2);
+        Assert.True(tile.Find("tunel/predios").gameObject.activeSelf);
+        Assert.True(tile.Find("estacao/estacaoModelo").gameObject.activeSelf);
+    }
+}

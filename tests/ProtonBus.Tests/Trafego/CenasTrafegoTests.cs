@@ -1,0 +1,214 @@
+// The traffic and the people as the player's scenes hold them (example/Player/Cenas.Trafego.cs): a built-in map's streets,
+// its tiles' parking spots, the AI cars' prefab, each map's trains, the player's bus tagged Player, entered as the line chooser does.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class CenasTrafegoTests : TrafegoTeste
+{
+    // the program's start, then the prefs the menus write (a supporter's game, the built-in bus Mi2M or a bus mod), then the line chooser's last step
+    void Entra(string mapa = "Aricanduva", int carros = 3, int pessoas = 0, int onibus = 0, string modBus = null, string opcao = null, int valor = 1)
+    {
+        Inicia();
+        if (opcao != null) CyveviaPrefs.SetInt(opcao, valor);
+        PrefCrypt.SetInt(ProtonConstantes.KEY_USUARIO_OP3_EAFULL, 1);
+        CyveviaPrefs.SetString("mapa", mapa);
+        CyveviaPrefs.SetInt("ehModMapa", mapa == "ModMap" ? 1 : 0);
+        CyveviaPrefs.SetInt("usarModBus", modBus == null ? 0 : 1);
+        CyveviaPrefs.SetString("onibusDaPasta", modBus ?? "");
+        CyveviaPrefs.SetString("bus", "Mi2M");
+        CyveviaPrefs.SetInt("maxCars", carros);
+        CyveviaPrefs.SetInt("maxPeds", pessoas);
+        CyveviaPrefs.SetInt("maxBuses", onibus);
+        ProtonConstantes.CarregaMapaAgora();
+        Frames(6);
+    }
+
+    // a map mod "teste.map" whose tile 0x0 holds these route files (folder, text)
+    static void MapaMod(params (string pasta, string texto)[] rotas)
+    {
+        ProtonPaths.AssociaPastaMods();
+        foreach (var r in rotas)
+            Arquivo(Path.Combine(ProtonPaths.pastaModsMapas, "Teste", "tiles", "0x0", r.pasta, "rota.txt"), r.texto);
+        File.WriteAllText(ProtonPaths.pastaModsMapas + "teste.map", "[map]\nbaseDir=Teste\nmodelsDir=0x0\n");
+        CyveviaPrefs.SetString("mapamod", "teste.map");
+    }
+
+    static GameObject Ruas(string nome) => GameObject.Find("ruasDoMapa").transform.Find(nome).gameObject;
+
+    [Fact] // J5, J2: the map's car spawner sends cars down road A; the v1 light's red holds the first car at its stop line, green lets it go
+    public void SemaforoDoMapaTrocaECarroEsperaNoVermelho()
+    {
+        Entra();
+        GameObject vermelho = Ruas("semaforoA/fVermelhoA"), verde = Ruas("semaforoA/fVerdeA");
+        Frames(1400);
+        var primeiro = Object.FindObjectsOfType<NovoAI_SegueWaypoint>().OrderByDescending(c => c.transform.position.x).First();
+        Assert.True(vermelho.activeSelf && !verde.activeSelf);
+        Assert.InRange(primeiro.transform.position.x, -22f, -18f);
+        Assert.Equal(0f, primeiro.currentSpeed, 1);
+        Frames(300);
+        Assert.True(!vermelho.activeSelf && verde.activeSelf);
+        Assert.True(primeiro.transform.position.x > 0f);
+    }
+
+    [Fact] // J7: the parked-car pool fills from the map's slots, and the spots of the start tile show a parked car each once the tile is in place
+    public void VagasDoTileRecebemCarrosEstacionados()
+    {
+        Entra(carros: 0, opcao: "porcentagemCarrosEstacionados", valor: 100);
+        int cheio = CYVEVIACarParkPool.poolParkedCars.Count;
+        Frames(200);
+        var vagas = Object.FindObjectsOfType<CYVEVIACarPark>().Where(v => v.transform.parent.name == "0x0").ToArray();
+        Assert.Equal(3, vagas.Length);
+        var estacionados = Object.FindObjectsOfType<Transform>().Where(t => t.name == "carroEstacionado(Clone)").Select(t => t.position).ToList();
+        Assert.All(vagas, v => Assert.Contains(v.transform.position, estacionados));
+        Assert.Equal(cheio - estacionados.Count, CYVEVIACarParkPool.poolParkedCars.Count);
+    }
+
+    [Fact] // J3, J8: a map mod's AI car comes up behind the player's bus (tagged Player: its rays meet the bus's collider) and waits there, its engine sound playing
+    public void CarroDaIAParaAtrasDoOnibusDoJogadorComMotorSoando()
+    {
+        MapaMod(("aivehicles", "[defaults]\nisSpawner=false\n[1]\nposZ=-300\nisSpawner=true\n[2]\nposZ=-100\n[3]\nposZ=100\n"));
+        Entra("ModMap", carros: 1);
+        var onibus = CyveviaMobileControls.instance.busaoJogador;
+        Assert.Equal("Player", onibus.tag);
+        var carro = Object.FindObjectsOfType<NovoAI_SegueWaypoint>().Single();
+        Frames(1500);
+        Assert.InRange(carro.transform.position.z, onibus.transform.position.z - 15f, onibus.transform.position.z - 2f);
+        Assert.Equal(0f, carro.currentSpeed, 1);
+        var motor = carro.GetComponentsInChildren<CyveviaSomMotorAI>()[0].GetComponent<AudioSource>();
+        Assert.True(carro.somMngAI.isEngineOn && motor.isPlaying && motor.loop);
+        Assert.Equal(0.6f + 0.8f * carro.somMngAI.rpmRatio, motor.pitch, 2);
+    }
+
+    [Fact] // J9, J10: the map's trains (objsMapas/ModMap/AITrains) give the station of a map mod's aitrains route a train, which runs the route
+    public void EstacaoDoMapaModSoltaUmTremQuePercorreATrilha()
+    {
+        MapaMod(("aitrains", "[defaults]\nisSpawner=0\n[from_3d]\nreadFrom3D=1\nprefix=trilho\nmaxPathsToCheck=5\n[000]\nisSpawner=1\nrandomTimeToWaitAtStart=0\nspawnTimeToWaitAtStart=1\n"));
+        Arquivo(Path.Combine(ProtonPaths.pastaModsMapas, "Teste", "tiles", "0x0", "trilhos.obj"), string.Concat(Enumerable.Range(0, 3).Select(i =>
+            $"o trilho.00{i}\nv 49 0 {499 + 100 * i}\nv 51 0 {499 + 100 * i}\nv 50 1 {501 + 100 * i}\nf {3 * i + 1} {3 * i + 2} {3 * i + 3}\n")));
+        Entra("ModMap", carros: 0);
+        Frames(100);
+        var loco = Object.FindObjectsOfType<NovoAI_SegueWaypointTrem>().Single();
+        Assert.Equal("trilho.001", loco.waypoint.name);
+        float z = loco.transform.position.z;
+        Frames(200);
+        Assert.True(loco.transform.position.z > z + 10f);
+        Assert.Equal(loco.waypoint, Object.FindObjectsOfType<NovoAI_SegueWaypointTremVagao>().Single().waypoint);
+    }
+
+    [Fact] // J13, J1: with standing people on, each figurant spot takes its three models (animated near the camera); no pedestrian spawner with no pedestrians
+    public void FigurantesDoMapaAparecemAnimadosPertoDaCamera()
+    {
+        Entra(opcao: "usarPessoasParadasCenario");
+        Assert.False(Ruas("spawnPedestres").activeSelf);
+        Frames(300);
+        var f = Ruas("figurante0").GetComponent<SpawnPedParado>();
+        Assert.Equal(3, f.transform.Find("figurante").childCount);
+        Assert.True(f.modelo.activeSelf);
+        Assert.False(f.modeloEmPe.activeSelf);
+    }
+
+    [Fact] // J11: the map's pedestrian spawner sends walkers (or a cyclist) down the sidewalk
+    public void SpawnerDoMapaSoltaPedestresNaCalcada()
+    {
+        Entra(carros: 0, pessoas: 50);
+        Transform[] andantes = new Transform[0];
+        for (int i = 0; i < 100 && !andantes.Any(p => p.position.x > -198f); i++)
+        {
+            Frames(50);
+            andantes = Object.FindObjectsOfType<PedsCYVEVIASegueWayPointSoPedestre>().Where(p => p.waypoint?.name == "c1").Select(p => p.transform)
+                .Concat(Object.FindObjectsOfType<PedsCYVEVIASegueWayPointCiclista>().Where(p => p.waypoint?.name == "c1").Select(p => p.transform)).ToArray();
+        }
+        Assert.Contains(andantes, p => p.position.x > -198f);
+        Assert.All(andantes, p => Assert.InRange(p.position.z, 49f, 51f));
+    }
+
+    [Fact] // J12: the legacy walkers: one walks to its old waypoint, the other toward the bus the camera follows
+    public void CaminhantesAntigosAndam()
+    {
+        Entra(carros: 0);
+        float longe = Vector3.Distance(Ruas("pedAnda").transform.position, CyveviaMobileControls.instance.busaoJogador.transform.position);
+        Frames(500);
+        Assert.InRange(Vector3.Distance(Ruas("caminhanteAntigo").transform.position, Ruas("caminhoAntigo0").transform.position), 0f, 2f);
+        Assert.True(Vector3.Distance(Ruas("pedAnda").transform.position, CyveviaMobileControls.instance.busaoJogador.transform.position) < longe / 2);
+    }
+
+    [Fact] // S12: a truck's trailer far from the camera hides with its truck; the car pool holds only cars
+    public void ReboqueLongeNaoEntraNoPoolDeCarros()
+    {
+        Entra(carros: 100);
+        Frames(20);
+        Assert.Contains(MEPAI_Traffic_System_Controller.poolCar, c => c.name.StartsWith("caminhaoAI"));
+        Assert.All(MEPAI_Traffic_System_Controller.poolCar, c => Assert.NotNull(c.GetComponent<NovoAI_SegueWaypoint>()));
+    }
+
+    [Fact] // J4: the player's bus where it pulls out onto road A (respeitoBusJogador's trigger) holds road A's cars at the point before
+    public void OnibusDoJogadorNaSaidaSeguraOsCarros()
+    {
+        Entra();
+        CyveviaMobileControls.instance.busaoJogador.transform.position = new Vector3(0, 0, 30);
+        Frames(1300);
+        Assert.True(Ruas("respeitoBusJogador/bloqueioJogador").activeSelf);
+        var primeiro = Object.FindObjectsOfType<NovoAI_SegueWaypoint>().OrderByDescending(c => c.transform.position.x).First();
+        Assert.InRange(primeiro.transform.position.x, -62f, -58f);
+        Assert.Equal(0f, primeiro.currentSpeed, 1);
+    }
+
+    [Fact] // J14, J17, J18: a map mod's first line starts in a stop: the stop sees the bus (tagged Player), its passengers board through
+    // the opened door and take the places; at a later stop (the bus put there, as a saved game's place does) they alight, counted
+    public void PassageirosEntramPelaPortaViajamEDescemEmOutroPonto()
+    {
+        ProtonPaths.AssociaPastaMods();
+        string b = ProtonPaths.pastaModsBuses, tile = Path.Combine(ProtonPaths.pastaModsMapas, "Teste", "tiles", "0x0");
+        Arquivo(b + "test.ini", "[config]\nbaseDir=t\nseats1=st.ini\n[data]\ntemplate=4x2\n[collision1]\nsizeX=2.5\nsizeY=3\nsizeZ=12\n[doors]\nrightdoor1=d1.ini\n");
+        Arquivo(b + "t/st.ini", "[sitting1]\nposX=-0.5\nposZ=2\n[sitting2]\nposX=-0.5\nposZ=1\n[standing1]\n");
+        Arquivo(b + "t/d1.ini", "[rightdoor1]\nposX=1.2\nposZ=3\nanim_rotate_1=90\nisExit=1\ngetPathsFromModel=0\n[pib1]\nposX=1\nposZ=3\n[pia1]\nposZ=3\n" +
+            "[pef1]\nposZ=2.5\nped_place=1\n[pef2]\nposX=1\nposZ=3\nwait_open_door=1\n[pef3]\nposX=2.5\nposZ=3\nrelease=1\n");
+        MapaMod();
+        Arquivo(Path.Combine(tile, "entrypoints.txt"), "[entrypoint_1]\nname=Linha1\n");
+        Arquivo(Path.Combine(tile, "busstops", "p1.txt"), "[busstop]\nname=Ponto1\nposX=3\nradius=8\nisFirstStop=1\n[standing_1]\nposX=5\nposZ=-1\n[standing_2]\nposX=5\n[standing_3]\nposX=5\nposZ=1\n");
+        Arquivo(Path.Combine(tile, "busstops", "p2.txt"), "[busstop]\nname=Ponto2\nposX=3\nposZ=200\nradius=8\npaxAmount=0\n");
+        Entra("ModMap", carros: 0, modBus: "test.ini", opcao: "porcentagemPassageiros", valor: 100);
+        var bus = CyveviaMobileControls.instance.busaoJogador.GetComponent<Cyvevia.CYVEVIAControlesBus>();
+        var ponto = GameObject.Find("Ponto1").GetComponent<CYVEVIABusStop>();
+        Frames(300);
+        Assert.True(ponto.temBusaoNoPonto);
+        Assert.Same(bus.GetComponent<CYVEVIACtrlPortasPeds>(), ponto.scriptPortasBusaoNoPonto);
+        var passageiros = Object.FindObjectsOfType<Passageiros>();
+        Assert.Equal(3, passageiros.Length);
+        Program.Executa("call CYVEVIACtrlPortasPeds.AbreFechaPortaDir1");
+        Frames(500);
+        Assert.Equal(3, bus.qtdePassageirosNoBusao);
+        Assert.All(passageiros, p => Assert.Contains(p.transform.parent.name, new[] { "sitting1", "sitting2", "standing1" }));
+
+        bus.transform.position = new Vector3(0, 0, 200);
+        Frames(50);
+        Program.Executa("call CyveviaMobileControls.ClicouForcarDesembarque");
+        Frames(500);
+        Assert.Equal(0, bus.qtdePassageirosNoBusao);
+        Assert.Equal(3, bus.qtdeCatracadosSessao);
+        Assert.Empty(Object.FindObjectsOfType<Passageiros>());
+    }
+
+    [Fact] // J1: the bus-station map's traffic limit lowers the pools the options ask for
+    public void MapaDaRodoviariaLimitaOTrafego()
+    {
+        Entra("MAPA DO RODOVIARIO", carros: 50, onibus: 5);
+        Assert.Equal(10, MEPAI_Traffic_System_Controller.maxCars);
+        Assert.Equal(1, MEPAI_Traffic_System_Controller.maxBuses);
+        Assert.Equal(10, MEPAI_Traffic_System_Controller.poolCar.Count + Object.FindObjectsOfType<NovoAI_SegueWaypoint>().Count(c => !c.GetComponent<MEPAI_Bus>()));
+    }
+
+    [Fact] // J6: the kill zone at road A's end puts a car back into the pool as it drives in, before it reaches the last point
+    public void ZonaNoFimDaRuaDevolveOCarroAoPool()
+    {
+        Entra(carros: 1);
+        var carro = Object.FindObjectsOfType<NovoAI_SegueWaypoint>().Single();
+        float x = 0;
+        for (int i = 0; i < 4000 && carro.gameObject.activeSelf; i++) { x = carro.transform.position.x; Frames(1); }
+        Assert.False(carro.gameObject.activeSelf);
+        Assert.InRange(x, 273f, 276f);
+        Assert.Contains(carro.gameObject, MEPAI_Traffic_System_Controller.poolCar);
+    }
+}
