@@ -93,19 +93,22 @@ public class HudDoJogoTests : MundoTeste
         Assert.Same(CyveviaMobileControls.instance.busaoJogador, inspetor.InspectedObject);
     }
 
-    [Fact] // the map's triggers: leaving the stop's sets the side of the next one; falling under the map reloads it
+    [Fact] // the map's triggers, met by the bus: leaving the stop's sets the side of the next one; falling under the map reloads it
     public void GatilhosDoMapa()
     {
         NoMapa();
-        var bus = CyveviaMobileControls.instance.busaoJogador.GetComponent<BoxCollider>();
+        var bus = CyveviaMobileControls.instance.busaoJogador;
         var lado = Ache<AlteraLadoDasPortasAoSair>();
         lado.proximoPontoEhEsquerda = true;
-        Toca(lado, "OnTriggerExit", bus);
+        bus.transform.position = lado.transform.position;
+        Frames(2);
+        bus.transform.position = lado.transform.position + new Vector3(0, 0, 50);
+        Frames(2);
         Assert.True(bus.GetComponent<Cyvevia.CYVEVIAControlesBus>().proximoPontoEhEsquerda);
-        Toca(Ache<recarregaCenaAtual>(), "OnTriggerEnter", bus);
+        bus.transform.position = new Vector3(0, -200, 0);
         Frames();
         Assert.Equal("Uipe", Cena);
-        Assert.NotSame(bus, CyveviaMobileControls.instance?.busaoJogador?.GetComponent<BoxCollider>());
+        Assert.NotSame(bus, CyveviaMobileControls.instance?.busaoJogador);
     }
 
     [Fact] // menus.md: the main menu's buttons start hidden, as their flag; Escape shows them
