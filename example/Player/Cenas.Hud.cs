@@ -17,14 +17,14 @@ public static partial class Cenas
         return new[]
         {
             // the game's canvas: its texts in the chosen language, the help and FPS texts, the loading icon, the slides, the touch controls
-            Textos<TraduzCanvasGame>("CanvasGame", textosCanvasGame).With(
+            Textos("CanvasGame", typeof(TraduzCanvasGame), textosCanvasGame).With(
                 new ObjectSpec("InfoDisplay", typeof(Text), typeof(InfoDisplay)),
                 new ObjectSpec("FPSDisplayNovo", typeof(Text), typeof(FPSDisplayNovo)),
                 new ObjectSpec("iconeLoading", typeof(Image), typeof(piscaPiscaIcone)),
                 new ObjectSpec("SlideFundoCanvas", typeof(SlideFundoCanvas)) { init = g => { var s = g.GetComponent<SlideFundoCanvas>(); s.obj = g.transform.GetChild(0).gameObject; s.img = s.obj.GetComponent<RawImage>(); } }
                     .With(new ObjectSpec("slide", typeof(RawImage)) { active = false }),
                 new ObjectSpec("ControlesMobile") { init = g => Cena<CyveviaMobileControls>().botoesDaUI = g.GetComponentsInChildren<Image>() }.With(toque.ToArray())),
-            Textos<TraduzCanvasPC>("CanvasPCTextos", textosCanvasPC),
+            Textos("CanvasPCTextos", typeof(TraduzCanvasPC), textosCanvasPC),
             new ObjectSpec("CyveviaStatsMonitor", typeof(CyveviaStatsMonitor)) { init = g => g.GetComponent<CyveviaStatsMonitor>().obj = g.transform.GetChild(0).gameObject }
                 .With(new ObjectSpec("systemInfo", typeof(Text))),
             // the console's inspector canvas (hidden until "inspector")
@@ -53,11 +53,11 @@ public static partial class Cenas
     static void Gatilho(GameObject g) { g.layer = 2; g.GetComponent<Collider>().isTrigger = true; }
 
     // a canvas whose Text fields are its texts, as the scene writes them (in Portuguese: the translators put the English ones)
-    static ObjectSpec Textos<T>(string nome, string textos) where T : Component
+    static ObjectSpec Textos(string nome, System.Type tradutor, string textos)
     {
-        var campos = typeof(T).GetFields().Where(f => f.FieldType == typeof(Text)).ToArray();
+        var campos = tradutor.GetFields().Where(f => f.FieldType == typeof(Text)).ToArray();
         var escritos = textos.Split('|').Select(x => x.Split('=', 2)).ToDictionary(x => x[0], x => x[1]);
-        return new ObjectSpec(nome, typeof(Canvas), typeof(T))
+        return new ObjectSpec(nome, typeof(Canvas), tradutor)
         {
             init = g =>
             {
@@ -65,7 +65,7 @@ public static partial class Cenas
                 {
                     var t = g.transform.GetChild(i).GetComponent<Text>();
                     t.text = escritos.TryGetValue(campos[i].Name, out string x) ? x : "";
-                    campos[i].SetValue(g.GetComponent<T>(), t);
+                    campos[i].SetValue(g.GetComponentsInChildren(tradutor, true)[0], t);
                 }
             }
         }.With(campos.Select(f => new ObjectSpec(f.Name, typeof(Text))).ToArray());
