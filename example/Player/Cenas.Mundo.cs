@@ -131,10 +131,9 @@ public static partial class Cenas
             new ObjectSpec("camSegue", typeof(Camera), typeof(SmoothFollow2)), new ObjectSpec("camMouse", typeof(Camera), typeof(SimpleSmoothMouseLook)));
     }
 
-    // the player's bus: tagged Player (what the world's triggers and the windscreen rain look for), its rain on the windscreen, its mirrors
+    // the player's bus (tagged Player in PecasDoOnibusTrafego, what the world's triggers and the windscreen rain look for): its rain on the windscreen, its mirrors
     static ObjectSpec PecasDoOnibusMundo(ObjectSpec bus)
     {
-        bus.tag = "Player";
         return bus.With(new ObjectSpec("chuvaVidros", typeof(CyveviaChuvaVidrosJogadorUltra))
             {
                 init = g =>
