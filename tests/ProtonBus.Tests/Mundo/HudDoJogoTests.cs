@@ -9,7 +9,6 @@ public class HudDoJogoTests : MundoTeste
     void NoMapa(string idioma = "en-US", string mapa = "Uipe")
     {
         if (Cena == "") Comeca();
-        PrefCrypt.SetInt(ProtonConstantes.KEY_USUARIO_OP3_EAFULL, 1);
         CyveviaPrefs.SetString("idioma", idioma);
         CyveviaPrefs.SetString("mapa", mapa);
         CyveviaPrefs.SetInt("usarModBus", 0);

@@ -72,11 +72,12 @@ public abstract class OnibusTeste : JogoTeste
         w.Close();
     }
 
-    // a supporter (else the line chooser sends to the ad scene), the prefs the menus write, then the line chooser's last step
+    // the prefs the menus write (a free user, in the main menu's "free mode with more ads"), then the line chooser's last step
     // (the mod ban check asks a loopback address: by default one where nothing answers, the check's no-network path)
     protected void EntraNoJogo(string mapa = "Aricanduva", string modBus = "test.ini", string skin = "a.txt", string bus = null, string urlBan = "http://127.0.0.1:9/?mod=")
     {
-        PrefCrypt.SetInt(ProtonConstantes.KEY_USUARIO_OP3_EAFULL, 1);
+        if (Ache<CYVEVIACanvasStart>() is CYVEVIACanvasStart menu) menu.tgMaisAds.isOn = true;   // saved as the menu goes
+        else CyveviaPrefs.SetBool("modoFreeComMaisAnuncios", true);
         CyveviaPrefs.SetString("mapa", mapa);
         CyveviaPrefs.SetInt("usarModBus", bus == null ? 1 : 0);
         CyveviaPrefs.SetString("onibusDaPasta", modBus);

@@ -12,7 +12,6 @@ public class CenasTrafegoTests : TrafegoTeste
     {
         Inicia();
         if (opcao != null) CyveviaPrefs.SetInt(opcao, valor);
-        PrefCrypt.SetInt(ProtonConstantes.KEY_USUARIO_OP3_EAFULL, 1);
         CyveviaPrefs.SetString("mapa", mapa);
         CyveviaPrefs.SetInt("ehModMapa", mapa == "ModMap" ? 1 : 0);
         CyveviaPrefs.SetInt("usarModBus", modBus == null ? 0 : 1);
