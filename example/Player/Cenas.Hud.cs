@@ -25,6 +25,17 @@ public static partial class Cenas
                     .With(new ObjectSpec("slide", typeof(RawImage)) { active = false }),
                 new ObjectSpec("ControlesMobile") { init = g => Cena<CyveviaMobileControls>().botoesDaUI = g.GetComponentsInChildren<Image>() }.With(toque.ToArray())),
             Textos("CanvasPCTextos", typeof(TraduzCanvasPC), textosCanvasPC),
+            // the line list of the hub: its caption is the chosen line, a change moves the bus to that line
+            new ObjectSpec("dropEntrypoints", typeof(Dropdown))
+            {
+                init = g =>
+                {
+                    var h = Cena<CyveviaMobileControls>();
+                    h.dropEntrypoints = g.GetComponent<Dropdown>();
+                    h.textoEntrypoint = h.dropEntrypoints.captionText = g.transform.GetChild(0).GetComponent<Text>();
+                    h.dropEntrypoints.onValueChanged.AddListener(_ => h.AlterouDropEntrypoints());
+                }
+            }.With(new ObjectSpec("textoEntrypoint", typeof(Text))),
             new ObjectSpec("CyveviaStatsMonitor", typeof(CyveviaStatsMonitor)) { init = g => g.GetComponent<CyveviaStatsMonitor>().obj = g.transform.GetChild(0).gameObject }
                 .With(new ObjectSpec("systemInfo", typeof(Text))),
             // the console's inspector canvas (hidden until "inspector")

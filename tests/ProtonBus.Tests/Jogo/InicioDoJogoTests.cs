@@ -49,6 +49,24 @@ public class InicioDoJogoTests : OnibusTeste
         Assert.Equal(new[] { 1, 2, 3 }, new[] { letreiro.letreiroDigitalFase1.width, letreiro.letreiroDigitalFase2.width, letreiro.letreiroDigitalFase3.width });
     }
 
+    [Fact] // the hub's line list: another line of the map mod moves the bus to its entry point
+    public void TrocaDeLinhaNoMapaLevaOOnibusAoEntrypoint()
+    {
+        ProtonPaths.AssociaPastaMods();
+        EscreveModF1();
+        EscreveMapaComLinhas();
+        Inicia();
+        Digita("answer 1", "call CYVEVIACanvasStart.IniciarJogo", "call avisoCompatibilidade.Continuar false", "call avisoRecursos.Continuar false",
+            "key LeftArrow", "key Return", "key Return", "key Return", "key Return");
+        for (int i = 0; i < 300 && Ache<ModBanV1>() == null; i++) Frames(1);
+        Ache<ModBanV1>().sURLChecaBanMod = "http://127.0.0.1:9/?mod=";
+        Frames(10);
+        Assert.Equal(new Vector3(5, 0, 0), Bus.transform.position);
+        Digita("set CyveviaMobileControls.dropEntrypoints 2", "frames 20");
+        Assert.Equal(new Vector3(40, 0, 120), Bus.transform.position);
+        Assert.Equal("L2", CyveviaPrefs.GetString("entrypoint", ""));
+    }
+
     [Fact] // a built-in bus has the hub from its first frame
     public void PrimeirosFramesDoMapaSemExcecao()
     {
