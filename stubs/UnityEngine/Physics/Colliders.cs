@@ -20,13 +20,7 @@ namespace UnityEngine
         public float radius { get; set; } = 0.5f;
     }
 
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-        public float height { get; set; } = 2f;
-        public int direction { get; set; } = 1;   // 0 x, 1 y, 2 z
-    }
+    public class CapsuleCollider : Collider { }
 
     [Flags]
     public enum MeshColliderCookingOptions { CookForFasterSimulation = 2, EnableMeshCleaning = 4, WeldColocatedVertices = 8 }

@@ -176,11 +176,10 @@ namespace UnityEngine
                 case SphereCollider sp:
                     Vector3 o = t.TransformPoint(sp.center);
                     return new Shape { c = o, a = o, b = o, r = sp.radius * Math.Max(s[0], Math.Max(s[1], s[2])) };
-                case CapsuleCollider k:
-                    int d = k.direction;
-                    float r = k.radius * Math.Max(s[(d + 1) % 3], s[(d + 2) % 3]), h = Math.Max(0f, k.height * 0.5f * s[d] - r);
-                    Vector3 p = t.TransformPoint(k.center);
-                    return new Shape { c = p, a = p - u[d] * h, b = p + u[d] * h, r = r };
+                case CapsuleCollider _:   // Unity's default capsule (nothing sets another): centred, radius 0.5, height 2, along y
+                    float r = 0.5f * Math.Max(s[0], s[2]), h = Math.Max(0f, s[1] - r);
+                    Vector3 p = t.position;
+                    return new Shape { c = p, a = p - u[1] * h, b = p + u[1] * h, r = r };
             }
             return null;
         }

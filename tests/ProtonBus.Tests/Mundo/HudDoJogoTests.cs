@@ -6,25 +6,21 @@ using Xunit;
 // what the map scenes hold of the HUD, the map's skin scenes and the menus' wiring, entered as the line chooser does
 public class HudDoJogoTests : MundoTeste
 {
-    void NoMapa(string idioma = "en-US", string mapa = "Uipe")
+    void NoMapaEm(string idioma = "en-US", string mapa = "Uipe")
     {
         if (Cena == "") Comeca();
         CyveviaPrefs.SetString("idioma", idioma);
-        CyveviaPrefs.SetString("mapa", mapa);
-        CyveviaPrefs.SetInt("usarModBus", 0);
-        CyveviaPrefs.SetString("bus", "pbc");
-        ProtonConstantes.CarregaMapaAgora();
-        Frames(6);
+        NoMapa(mapa);
     }
 
     [Fact] // world-hud.md F1: the map's texts in the chosen language (the scene's own are the Portuguese ones)
     public void TextosDoMapaNoIdiomaEscolhido()
     {
-        NoMapa("pt-BR");
+        NoMapaEm("pt-BR");
         Assert.Equal("Uipe", Cena);
         Assert.Equal("Início", Ache<TraduzCanvasGame>().botaoHome.text);
         Assert.Equal("Sair do Jogo", Ache<TraduzCanvasPC>().Sair.text);
-        NoMapa();
+        NoMapaEm();
         Assert.Equal("Home", Ache<TraduzCanvasGame>().botaoHome.text);
         Assert.Equal("Exit Game", Ache<TraduzCanvasPC>().Sair.text);
     }
@@ -33,7 +29,7 @@ public class HudDoJogoTests : MundoTeste
     public void SkinsDoMapaVaoProsOnibusDaIA()
     {
         Png(Path.Combine(Application.persistentDataPath, "skinsAI/Uipe/0/pbc/a.png"), 3, 3);
-        NoMapa();
+        NoMapaEm();
         var gerente = Ache<CyveviaSkinManagerV2>();
         Assert.Equal(3, gerente.grupoDeSkins[0].skins[0].width);
         var onibusAI = ((GameObject)Resources.Load("objsMapas/Uipe/AIBuses_high")).GetComponent<MEPAI_BusesSlots>().prefabsBusesRight[0];
@@ -50,7 +46,7 @@ public class HudDoJogoTests : MundoTeste
         Png(Path.Combine(ProtonPaths.pastaModsMapas, "S/skins/0/pbc/a.png"), 5, 5);
         CyveviaPrefs.SetString("mapamod", "t.ini");
         CyveviaPrefs.SetInt("ehModMapa", 1);
-        NoMapa(mapa: "ModMap");
+        NoMapaEm(mapa: "ModMap");
         Assert.Equal("ModMap", Cena);
         Assert.Equal(5, Ache<CyveviaSkinManagerV2>().grupoDeSkins[0].skins[0].width);
     }
@@ -60,7 +56,7 @@ public class HudDoJogoTests : MundoTeste
     {
         Comeca();
         Mods("mostrarControlesMobile.txt", "");
-        NoMapa();
+        NoMapaEm();
         var pedal = Ache<Accelerator>();
         Assert.NotEqual(0, pedal.GetComponent<UnityEngine.UI.Image>().color.a);
         pedal.PressEvent(null);
@@ -71,7 +67,7 @@ public class HudDoJogoTests : MundoTeste
     [Fact] // world-hud.md F3: the hub's button shows the help text with the counts; the FPS text shows the bus's speed
     public void AjudaEFpsNoMapa()
     {
-        NoMapa();
+        NoMapaEm();
         CyveviaMobileControls.instance.ClicouBotaoMostrarEsconderFPS();
         Frames(1);
         Assert.Contains("Total de carros: ", Ache<InfoDisplay>().GetComponent<UnityEngine.UI.Text>().text);
@@ -81,7 +77,7 @@ public class HudDoJogoTests : MundoTeste
     [Fact] // world-hud.md F2/F6: the console's "inspector" shows the inspector, which picks the player's bus after 3 s
     public void InspetorDoConsoleSelecionaOOnibus()
     {
-        NoMapa();
+        NoMapaEm();
         Host.PressKey(KeyCode.Pause);
         Frames(2);
         Ache<CyveviaCanvasPC>().objConsole.GetComponent<CyveviaConsole>().txtField.text = "inspector";
@@ -95,7 +91,7 @@ public class HudDoJogoTests : MundoTeste
     [Fact] // the map's triggers, met by the bus: leaving the stop's sets the side of the next one; falling under the map reloads it
     public void GatilhosDoMapa()
     {
-        NoMapa();
+        NoMapaEm();
         var bus = CyveviaMobileControls.instance.busaoJogador;
         var lado = Ache<AlteraLadoDasPortasAoSair>();
         lado.proximoPontoEhEsquerda = true;

@@ -6,19 +6,6 @@ using Xunit;
 
 public class MapasTests : MundoTeste
 {
-    // (after the player's start, which a test may have done to set its prefs)
-    void NoMapa(string mapa, string linha = "TREINAMENTO", string tile = "0x0")
-    {
-        if (Cena == "") Comeca();
-        CyveviaPrefs.SetString("mapa", mapa);
-        CyveviaPrefs.SetString("entrypoint", linha);
-        CyveviaPrefs.SetString("tileQueTemOEntryPoint", tile);
-        CyveviaPrefs.SetInt("usarModBus", 0);
-        CyveviaPrefs.SetString("bus", "pbc");
-        ProtonConstantes.CarregaMapaAgora();
-        Frames(6);
-    }
-
     static string[] Tiles => GerenciaTiles.listaDeCenas.Where(t => !t.EndsWith("_det1")).ToArray();
 
     [Fact] // B1

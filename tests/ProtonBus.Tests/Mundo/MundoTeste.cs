@@ -38,6 +38,19 @@ public abstract class MundoTeste : JogoTeste
         Host.RegisterScene(nome, i, objs);
     }
 
+    // into a built-in map with the built-in bus pbc, as "continue the game" does (after the player's start, which a test may have done to set its prefs)
+    protected void NoMapa(string mapa, string linha = "TREINAMENTO", string tile = "0x0")
+    {
+        if (Cena == "") Comeca();
+        CyveviaPrefs.SetString("mapa", mapa);
+        CyveviaPrefs.SetString("entrypoint", linha);
+        CyveviaPrefs.SetString("tileQueTemOEntryPoint", tile);
+        CyveviaPrefs.SetInt("usarModBus", 0);
+        CyveviaPrefs.SetString("bus", "pbc");
+        ProtonConstantes.CarregaMapaAgora();
+        Frames(6);
+    }
+
     protected string Mods(string rel, string conteudo) => Arquivo(Path.Combine(ProtonPaths.pastaMods, rel), conteudo);
 
     protected static string Erros => string.Join("\n", Host.Log.Where(l => l.Contains("Exception")));

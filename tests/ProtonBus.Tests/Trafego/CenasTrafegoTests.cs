@@ -7,7 +7,7 @@ using Xunit;
 
 public class CenasTrafegoTests : TrafegoTeste
 {
-    // the program's start, then the prefs the menus write (a supporter's game, the built-in bus Mi2M or a bus mod), then the line chooser's last step
+    // the program's start, then the prefs the menus write (a free user's game, the built-in bus Mi2M or a bus mod), then the line chooser's last step
     void Entra(string mapa = "Aricanduva", int carros = 3, int pessoas = 0, int onibus = 0, string modBus = null, string opcao = null, int valor = 1)
     {
         Inicia();
