@@ -366,13 +366,13 @@ namespace UnityEngine
         static bool PlainSer(Type t) => t.IsClass && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t) && !typeof(Object).IsAssignableFrom(t)
             && (t.Assembly == Asm || ((t.Attributes & TypeAttributes.Serializable) != 0 && !(t.Namespace ?? "").StartsWith("System")));
 
-        static readonly Dictionary<object, string[]> vazios = new Dictionary<object, string[]>(ReferenceEqualityComparer.Instance);
+        static readonly Dictionary<object, string[]> unassigned = new Dictionary<object, string[]>(ReferenceEqualityComparer.Instance);
         internal static void FillFields(object target, bool withObjects, int depth)
         {
-            vazios.TryGetValue(target, out var semValor);
+            unassigned.TryGetValue(target, out var leftNull);
             foreach (var f in SerFields(target.GetType()))
             {
-                if (semValor != null && Array.IndexOf(semValor, f.Name) >= 0) continue;
+                if (leftNull != null && Array.IndexOf(leftNull, f.Name) >= 0) continue;
                 var ft = f.FieldType;
                 var v = f.GetValue(target);
                 if (ft.IsValueType)
@@ -454,7 +454,7 @@ namespace UnityEngine
                 foreach (var c in made.SelectMany(g => g.components).ToList())
                     if (c.GetType().Assembly != Asm) { holder = asset ? c.go.tr : null; holderAsm = c.GetType().Assembly; FillFields(c, true, 0); }
             }
-            finally { building--; created = pc; assetMode = pa; buildScene = ps; holder = null; if (building == 0) vazios.Clear(); }
+            finally { building--; created = pc; assetMode = pa; buildScene = ps; holder = null; if (building == 0) unassigned.Clear(); }
             if (!asset) foreach (var g in made.ToArray()) if (g.tr.parentField is null) ActivateTree(g);
             return made;
         }
@@ -464,7 +464,7 @@ namespace UnityEngine
             if (s.tag != null) g.tag = s.tag;
             if (!(parent is null)) { g.tr.parentField = parent; parent.children.Add(g.tr); }
             foreach (var t in s.components ?? Type.EmptyTypes) g.AddComponent(t);
-            if (s.vazios != null) foreach (var c in g.components) vazios[c] = s.vazios;
+            if (s.unassigned != null) foreach (var c in g.components) unassigned[c] = s.unassigned;
             foreach (var ch in s.children) Make(ch, g.tr);
             s.init?.Invoke(g);
         }

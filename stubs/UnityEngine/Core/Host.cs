@@ -13,7 +13,7 @@ namespace UnityEngine
         public bool active = true;
         public Type[] components;
         public Action<GameObject> init;   // run on the built object (after its children), before Awake: field values, positions
-        public string[] vazios;   // the fields of its components that the scene leaves unassigned: null, as in Unity (not filled)
+        public string[] unassigned;   // the fields of its components that the scene leaves unassigned: null, as in Unity (not filled)
         public List<ObjectSpec> children = new List<ObjectSpec>();
         public ObjectSpec(string name, params Type[] components) { this.name = name; this.components = components; }
         public ObjectSpec With(params ObjectSpec[] children) { this.children.AddRange(children); return this; }
