@@ -150,7 +150,18 @@ public static partial class Cenas
                 g.transform.parent.GetComponent<AlternaAutoManualRT>().rodasVPP = g;
             }
         }.With(new ObjectSpec("leftWheel1", typeof(VehiclePhysics.VPWheelCollider)), new ObjectSpec("leftWheel2", typeof(VehiclePhysics.VPWheelCollider)));
-        bus.With(rodas, new ObjectSpec("catraca", typeof(Catraca)), new ObjectSpec("ventoinha", typeof(AudioSource)), luzes,
+        // the cameras' places: the driver's head holding the interior camera, the passengers' camera (the loader places them at a
+        // mod's [posDriverHead] and [posPassengerCam1])
+        var cabeca = new ObjectSpec("CamPos")
+        {
+            init = g =>
+            {
+                var s = g.transform.parent.GetComponent<SetupModsCyveviaBus>();
+                s.posDriverHead = g.transform.GetChild(0); s.posPassengerCam = g.transform.GetChild(1);
+                g.transform.parent.GetComponent<CYVEVIAControlesBus>().posicaoCamF1 = s.posDriverHead.GetChild(0);
+            }
+        }.With(new ObjectSpec("CabecaMotorista").With(new ObjectSpec("Motorista")), new ObjectSpec("camPassageiros"));
+        bus.With(cabeca, rodas, new ObjectSpec("catraca", typeof(Catraca)), new ObjectSpec("ventoinha", typeof(AudioSource)), luzes,
             new ObjectSpec("particulas", typeof(CyveviaDestroyParticulas)),
             // the driver in his seat
             new ObjectSpec("motorista", typeof(spawnMotorista)) { init = g => g.GetComponent<spawnMotorista>().cloneAI = (GameObject)Object.Instantiate(Resources.Load("pedsAI/Model_M_Salesman")) });

@@ -24,7 +24,8 @@ public static partial class Cenas
     static ObjectSpec[] CenaDoJogo(string mapa, params Type[] extras)
     {
         var camera = new ObjectSpec("Main Camera", new[] { typeof(Camera), typeof(AudioListener), typeof(MouseOrbitCSHARP),
-            typeof(UnityEngine.Rendering.PostProcessing.PostProcessLayer), typeof(UnityEngine.Rendering.PostProcessing.PostProcessVolume) }.Concat(ComponentesDaCamera(mapa)).ToArray()) { tag = "MainCamera" };
+            typeof(UnityEngine.Rendering.PostProcessing.PostProcessLayer), typeof(UnityEngine.Rendering.PostProcessing.PostProcessVolume) }.Concat(ComponentesDaCamera(mapa)).ToArray())
+            { tag = "MainCamera", unassigned = new[] { "Target", "PosicaoCamF1", "PosicaoCamF2" } };   // it takes the player's bus (MouseOrbitCSHARP.AchaOnibus)
         // the hold-to-press buttons of the game's screen: horn, engine on, engine off
         var botoes = new[] { typeof(Buzina), typeof(BotaoLigaMotor), typeof(BotaoDesligaMotor) }
             .Select(t => new ObjectSpec(t.Name, typeof(UnityEngine.UI.Image), t));
@@ -41,15 +42,12 @@ public static partial class Cenas
             typeof(SetupModsCyveviaBus), typeof(VPVehicleController), typeof(VPStandardInputCyvevia), typeof(VPAudio),
             typeof(AlternaAutoManualRT), typeof(TrocaItinerario)))));
 
-    // a built-in bus, in its scene: the driver's head holds the interior camera's place (CamPos/CabecaMotorista/Motorista)
+    // a built-in bus, in its scene: its body takes the chosen skin (carregaSkin)
     static ObjectSpec OnibusEmbutido(string nome)
     {
-        // and its body takes the chosen skin (carregaSkin)
-        var bus = Onibus(nome).With(new ObjectSpec("CamPos").With(new ObjectSpec("CabecaMotorista").With(new ObjectSpec("Motorista"))),
-            new ObjectSpec("carroceria", typeof(MeshFilter), typeof(MeshRenderer), typeof(carregaSkin), typeof(carregaSkinPC)));
+        var bus = Onibus(nome).With(new ObjectSpec("carroceria", typeof(MeshFilter), typeof(MeshRenderer), typeof(carregaSkin), typeof(carregaSkinPC)));
         bus.init = g =>
         {
-            g.GetComponent<CYVEVIAControlesBus>().posicaoCamF1 = g.transform.Find("CamPos/CabecaMotorista/Motorista");
             var carroceria = g.transform.Find("carroceria");
             carroceria.GetComponent<carregaSkin>().pecasPraMudarSkin = new Renderer[] { carroceria.GetComponent<MeshRenderer>() };
             var pc = carroceria.GetComponent<carregaSkinPC>();

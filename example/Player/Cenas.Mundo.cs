@@ -129,6 +129,8 @@ public static partial class Cenas
             }
         }.With(new ObjectSpec("camOrbita", typeof(Camera), typeof(CyveviaCamera)) { init = g => g.transform.position = new Vector3(0, 5, -20) },
             new ObjectSpec("camSegue", typeof(Camera), typeof(SmoothFollow2)), new ObjectSpec("camMouse", typeof(Camera), typeof(SimpleSmoothMouseLook)));
+        // the legacy walker that goes to the bus the camera follows (the camera's Target, which the vehicle switcher gives at its start)
+        yield return Em("pedAnda", -10, 0, -20, typeof(Animator), typeof(UnityEngine.AI.NavMeshAgent), typeof(PedsAndam));
     }
 
     // the player's bus (tagged Player in PecasDoOnibusTrafego, what the world's triggers and the windscreen rain look for): its rain on the windscreen, its mirrors
@@ -176,12 +178,12 @@ public static partial class Cenas
         new ObjectSpec("torre", typeof(AtivaDesativaFilhoLonge)) { init = g => g.GetComponent<AtivaDesativaFilhoLonge>().filhoPraDesativar = Filhos(g)[0] }.With(new ObjectSpec("torreModelo", typeof(MeshRenderer))),
         new ObjectSpec("praca", typeof(CYVEVIAAtivaCenarioPerto)) { init = g => { var p = g.GetComponent<CYVEVIAAtivaCenarioPerto>(); p.objPraAtivar = Filhos(g)[0]; p.distanciaPraChecar = 500; } }
             .With(new ObjectSpec("pracaModelo", typeof(MeshRenderer))),
-        // the blocks hidden while the bus is in the tunnel, the station shown while it is near (trigger colliders)
+        // the blocks hidden while the bus is in the tunnel, the station shown while it is near (trigger colliders, on Ignore Raycast as the map's)
         new ObjectSpec("tunel", typeof(BoxCollider), typeof(CYVEVIABlocos))
         {
             init = g =>
             {
-                var b = g.GetComponent<BoxCollider>(); b.isTrigger = true; b.size = new Vector3(20, 10, 200);
+                Gatilho(g); g.GetComponent<BoxCollider>().size = new Vector3(20, 10, 200);
                 g.GetComponent<CYVEVIABlocos>().objetoPraAtivarOuDesativar = Filhos(g)[0];
                 g.transform.localPosition = new Vector3(0, 0, -400);
             }
@@ -191,7 +193,7 @@ public static partial class Cenas
             init = g =>
             {
                 var t = g.GetComponent<AtivaDesativaObjetoViaTrigger>();
-                t.c = g.GetComponent<SphereCollider>(); t.c.isTrigger = true; t.c.radius = t.distanciaPraChecar = 300; t.objPraDesativar = Filhos(g)[0];
+                Gatilho(g); t.c = g.GetComponent<SphereCollider>(); t.c.radius = t.distanciaPraChecar = 300; t.objPraDesativar = Filhos(g)[0];
                 g.transform.localPosition = new Vector3(0, 0, 800);
             }
         }.With(new ObjectSpec("estacaoModelo", typeof(MeshRenderer)) { active = false }),

@@ -120,7 +120,6 @@ public static partial class Cenas
             Em("figurante0", 8, 0, -6, typeof(SpawnPedParado)), Em("figurante1", 9, 0, -6, typeof(SpawnPedParado)),
             Em("caminhoAntigo0", 10, 0, -20, typeof(SphereCollider), typeof(PedsCYVEVIAWayPoint)), Em("caminhoAntigo1", 20, 0, -20, typeof(SphereCollider), typeof(PedsCYVEVIAWayPoint)),
             Em("caminhanteAntigo", 0, 0, -20, typeof(Animator), typeof(CapsuleCollider), typeof(CYVEVIATraffic_PedWalk)),
-            Em("pedAnda", -10, 0, -20, typeof(Animator), typeof(UnityEngine.AI.NavMeshAgent), typeof(PedsAndam)),
             Em("tremParado", -30, 0, -100, typeof(CyveviaTremParadoRandom)).With(Em("vagoesParados", 0, 0, 0)));
     }
 

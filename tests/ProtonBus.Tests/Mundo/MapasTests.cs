@@ -8,18 +8,49 @@ public class MapasTests : MundoTeste
 {
     static string[] Tiles => GerenciaTiles.listaDeCenas.Where(t => !t.EndsWith("_det1")).ToArray();
 
-    [Fact] // B1
-    public void ChuvaCaiEmVoltaDaCamera()
+    [Fact] // B1, A2: the rain falls around the camera at the bus; the bus driven near the tile's side brings the next tile in
+    public void ChuvaETilesSeguemACameraNoOnibus()
     {
         Comeca();
         CyveviaPrefs.SetInt("tahChovendo", 1);
-        NoMapa("Uipe");
-        Camera.main.transform.position = new Vector3(5, 2, 7);
-        Frames(1);
+        NoMapa("Uipe", "77-01");
+        var bus = CyveviaMobileControls.instance.busaoJogador.transform;
         var chuva = Ache<CyveviaChuva>();
-        Assert.Equal(Camera.main.transform.position, chuva.transform.position);
+        Assert.Equal(new Vector3(0, 0, 80), chuva.transform.position);
         var tipos = new[] { chuva.chuvaLeve, chuva.chuvaMedia, chuva.chuvaPesada };   // the rain of the hour's type (Enviro's weather may set it)
         Assert.Same(tipos[CyveviaMobileControls.TipoChuva - 1], Assert.Single(tipos, t => t.activeInHierarchy));
+        bus.position = new Vector3(1500, 0, 0);
+        Frames(400);
+        Assert.Equal(new[] { "0x0", "1x0" }, Tiles);
+        Assert.Equal(bus.position, chuva.transform.position);
+    }
+
+    [Fact] // E: the game's camera rides with the player's bus: at the driver's head, then Camera 1 through the passengers' view and the
+    // orbit around the bus (each going with the bus), back to the driver; the hub's button puts the bus where the free camera looks
+    public void CamerasDoJogoFicamComOOnibus()
+    {
+        NoMapa("Uipe", "77-01");
+        var bus = CyveviaMobileControls.instance.busaoJogador.transform;
+        var cam = Camera.main.transform;
+        Assert.Equal(new Vector3(0, 0, 80), cam.position);
+        Assert.Same(bus.GetComponent<Cyvevia.CYVEVIAControlesBus>().posicaoCamF1, cam.parent);
+        Host.PressButton("Camera 1");
+        Frames(2);
+        Assert.Same(bus.GetComponent<SetupModsCyveviaBus>().posPassengerCam, cam.parent);
+        Host.PressButton("Camera 1");
+        bus.position = new Vector3(30, 0, 80);
+        Frames(2);
+        Assert.Equal(MouseOrbitCSHARP.ZipoCamera.camExternaGiro, MouseOrbitCSHARP.CYVEVIA_SelCamera);
+        Assert.Equal(14f, Vector3.Distance(bus.position + Vector3.up * 1.5f, cam.position), 3);
+        Assert.True(Vector3.Dot(cam.forward, (bus.position - cam.position).normalized) > 0.99f);
+        Host.PressButton("Camera 1");
+        Frames(2);
+        Assert.Same(bus.GetComponent<Cyvevia.CYVEVIAControlesBus>().posicaoCamF1, cam.parent);
+        MouseOrbitCSHARP.instance.CameraF4();
+        cam.position = new Vector3(200, 10, 300);
+        cam.rotation = Quaternion.Euler(0, 180, 0);
+        CyveviaMobileControls.instance.ClicouReposicionaOBusNoMeioDaTela();
+        Assert.Equal(new Vector3(200, 0.5f, 286), bus.position);
     }
 
     [Fact] // D1, D2
@@ -183,6 +214,7 @@ public class MapasTests : MundoTeste
         Assert.True(Vector3.Dot(orbita.forward, (bus.position - orbita.position).normalized) > 0.99f);
         Assert.True(Vector3.Distance(bus.TransformPoint(0, 3, -3), Ache<SmoothFollow2>().transform.position) < 0.1f);
         Assert.True(Quaternion.Angle(Quaternion.identity, bus.Find("camInclina").rotation) > 0.1f);
+        Assert.True(Vector3.Distance(GameObject.Find("pedAnda").transform.position, bus.position) < 20f);   // J12: the walker goes to the camera's bus (22 m off)
     }
 
     [Fact] // A7: the tile's tunnel hides its blocks while the player's bus is in it, the station shows while the bus is near (the engine's contacts)

@@ -21,6 +21,15 @@ public class PecasDoOnibusTests : OnibusTeste
         Assert.True(mudou);
     }
 
+    [Fact] // the driver's view of a mod bus is at its [posDriverHead]
+    public void VisaoDoMotoristaNaCabecaDoOnibusMod()
+    {
+        Inicia();
+        EscreveModF1("[posDriverHead]\nposX=-0.8\nposY=2.2\nposZ=4.5\n");
+        EntraNoJogo();
+        Assert.True(Vector3.Distance(Bus.transform.TransformPoint(-0.8f, 2.2f, 4.5f), Camera.main.transform.position) < 1e-3f);
+    }
+
     [Fact] // bus.md B15 on a built-in bus: Door 1 opens its leaves
     public void Porta1DoOnibusEmbutidoAbre()
     {

@@ -123,14 +123,25 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.All(andantes, p => Assert.InRange(p.position.z, 49f, 51f));
     }
 
-    [Fact] // J12: the legacy walkers: one walks to its old waypoint, the other toward the bus the camera follows
-    public void CaminhantesAntigosAndam()
+    [Fact] // J12: the legacy walker walks to its old waypoint
+    public void CaminhanteAntigoAnda()
     {
         Entra(carros: 0);
-        float longe = Vector3.Distance(Ruas("pedAnda").transform.position, CyveviaMobileControls.instance.busaoJogador.transform.position);
         Frames(500);
         Assert.InRange(Vector3.Distance(Ruas("caminhanteAntigo").transform.position, Ruas("caminhoAntigo0").transform.position), 0f, 2f);
-        Assert.True(Vector3.Distance(Ruas("pedAnda").transform.position, CyveviaMobileControls.instance.busaoJogador.transform.position) < longe / 2);
+    }
+
+    [Fact] // J2 on a map mod: the camera is at the bus at its line's entry point, and a bus spawner 300 m from it (422 m from the origin) spawns
+    public void SpawnerDoMapaModPertoDoOnibusSolta()
+    {
+        MapaMod(("aivehicles", "[defaults]\nisSpawner=false\nisBusSpawner=false\nspawnInterval=5\n[1]\nposX=40\nposZ=420\nisBusSpawner=true\n[2]\nposX=40\nposZ=440\n"));
+        Arquivo(Path.Combine(ProtonPaths.pastaModsMapas, "Teste", "tiles", "0x0", "entrypoints.txt"), "[entrypoint_1]\nname=L1\nposX=40\nposZ=120\n");
+        CyveviaPrefs.SetString("entrypoint", "L1");
+        Entra("ModMap", carros: 0, onibus: 2);
+        Assert.Equal(new Vector3(40, 0, 120), Camera.main.transform.position);
+        int livres = MEPAI_Traffic_System_Controller.poolBuses.Count;
+        for (int i = 0; i < 100 && MEPAI_Traffic_System_Controller.poolBuses.Count == livres; i++) Frames(10);
+        Assert.Equal(livres - 1, MEPAI_Traffic_System_Controller.poolBuses.Count);
     }
 
     [Fact] // S12: a truck's trailer far from the camera hides with its truck; the car pool holds only cars
