@@ -28,7 +28,9 @@ public static partial class Cenas
         // the hold-to-press buttons of the game's screen: horn, engine on, engine off
         var botoes = new[] { typeof(Buzina), typeof(BotaoLigaMotor), typeof(BotaoDesligaMotor) }
             .Select(t => new ObjectSpec(t.Name, typeof(UnityEngine.UI.Image), t));
-        var objs = Objs(typeof(CyveviaMobileControls), typeof(GerenciaTiles), typeof(MEPAI_Traffic_System_Controller), typeof(CarregaModBusV1), typeof(ModBanV1));
+        // (the tile manager only in the maps cut into tiles and in a map mod)
+        var objs = Objs(typeof(CyveviaMobileControls), typeof(GerenciaTiles), typeof(MEPAI_Traffic_System_Controller), typeof(CarregaModBusV1), typeof(ModBanV1))
+            .Where(o => o.name != nameof(GerenciaTiles) || mapa == "ModMap" || mapasEmTiles.Contains(mapa));
         // the PC overlay and its console (hidden until Pause)
         var pc = new ObjectSpec("CyveviaCanvasPC", typeof(Canvas), typeof(CyveviaCanvasPC)) { init = g => g.GetComponent<CyveviaCanvasPC>().objConsole = g.transform.GetChild(0).gameObject }
             .With(new ObjectSpec("CyveviaConsole", typeof(UnityEngine.UI.InputField), typeof(CyveviaConsole)) { active = false });

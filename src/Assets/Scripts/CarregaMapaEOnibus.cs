@@ -31,11 +31,12 @@ public class CarregaMapaEOnibus : MonoBehaviour {
 			CyveviaMobileControls.instance.scriptControlesBus = busJogavel.GetComponent<Cyvevia.CYVEVIAControlesBus>();
 			CyveviaMobileControls.instance.scriptInputVPP = busJogavel.GetComponent<VPStandardInputCyvevia>();
 
-			//comeca na linha escolhida: no entrypoint dela (so ele ativo), com o letreiro e o GPS dela
+			//comeca na linha escolhida: no entrypoint dela, com o letreiro e o GPS dela; como na troca de linha do hub,
+			//so no mapa sem tiles ele fica o unico ativo (no mapa em tiles a troca acha o entrypoint pelo nome)
 			string linha = CyveviaPrefs.GetString("entrypoint", "");
 			GameObject entrada = GameObject.Find("Entrypoints/" + linha);
 			rootEntrypoints scriptEntrypoints = (rootEntrypoints)FindObjectOfType(typeof(rootEntrypoints));
-			if (scriptEntrypoints != null) {
+			if (scriptEntrypoints != null && !CyveviaMobileControls.EhMapaContinuo()) {
 				foreach (GameObject e in scriptEntrypoints.entrypointsFilhos) {
 					e.SetActive(e.name == linha);
 					if (e.name == linha) entrada = e;

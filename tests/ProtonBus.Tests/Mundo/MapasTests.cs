@@ -47,6 +47,25 @@ public class MapasTests : MundoTeste
         Assert.DoesNotContain(Host.Log, l => l.Contains("couldn't be loaded"));
     }
 
+    [Fact] // G8 on a tiled built-in map: the hub's line list puts the bus, active, at the other line's entry point, with that line's GPS
+    public void TrocaDeLinhaNoMapaEmTilesLevaOOnibusAoEntrypoint()
+    {
+        NoMapa("Uipe", "275-01");
+        Program.Executa("set CyveviaMobileControls.dropEntrypoints 2");
+        Frames(20);
+        var bus = CyveviaMobileControls.instance.busaoJogador;
+        Assert.True(bus.activeSelf);
+        Assert.Equal(GameObject.Find("Entrypoints/276-01").transform.position, bus.transform.position);
+        Assert.Equal(new[] { "276-01" }, Ache<rootGPS>().tdsAsLinhas.Where(l => l.activeSelf).Select(l => l.name));
+    }
+
+    [Fact] // A1: a map without tiles has no tile manager, no tile to load
+    public void MapaSemTilesNaoCarregaTile()
+    {
+        NoMapa("empty_test_bus_fps");
+        Assert.DoesNotContain(Host.Log, l => l.Contains("empty_test_bus_fps_0x0"));
+    }
+
     [Fact] // A2, A3 with the main camera's floating origin: each tile loaded once, on the side the camera flies to; unloaded when far
     public void CameraLivreCarregaCadaTileUmaVez()
     {
