@@ -37,6 +37,8 @@ public static partial class Cenas
             .With(new ObjectSpec("chuvaLeve", typeof(ParticleSystem)) { active = false }, new ObjectSpec("chuvaMedia", typeof(ParticleSystem)) { active = false },
                 new ObjectSpec("chuvaPesada", typeof(ParticleSystem)) { active = false }, new ObjectSpec("somChuva", typeof(AudioSource)));
         yield return new ObjectSpec("SolELua", typeof(SolELua));
+        // Enviro's sky and weather, which the game reads when the options choose the Enviro ambience
+        yield return new ObjectSpec("Enviro Sky Manager", typeof(EnviroSky));
         yield return new ObjectSpec("load_det1", typeof(load_det1));
         // the lake: the PC water, the simple water and the simple water that stays
         yield return new ObjectSpec("lago").With(new ObjectSpec("aguaPC", typeof(MeshRenderer), typeof(CyveviaDesativaAguaPC)),

@@ -19,6 +19,28 @@ public class ClimaTests : MundoTeste
         Assert.False(chuva.chuvaMedia.activeSelf);
     }
 
+    [Fact] // G3 with the options' Enviro ambience: the game reads the hour of the map's sky
+    public void AmbienteEnviroLeAHoraDoCeuDoMapa()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("tipoAmbiente", 1);
+        NoMapa("Uipe");
+        Ache<EnviroSky>().GameTime.Hours = 20;
+        Frames(1);
+        Assert.True(CyveviaMobileControls.EhNoite);
+    }
+
+    [Fact] // B1 with the Enviro ambience: a rain preset of the map's sky makes the game's rain fall
+    public void PresetDeChuvaDoCeuEnviroFazChover()
+    {
+        Comeca();
+        CyveviaPrefs.SetInt("tipoAmbiente", 1);
+        NoMapa("Uipe");
+        Ache<EnviroSky>().Weather.currentActiveWeatherPreset.Name = "Heavy Rain";
+        Frames(510);
+        Assert.True(Ache<CyveviaChuva>().chuvaMedia.activeInHierarchy);
+    }
+
     [Fact] // B2
     public void RuaMolhadaTrocaOShaderNaChuvaEVoltaNoSeco()
     {

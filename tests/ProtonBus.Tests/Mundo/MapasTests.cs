@@ -13,6 +13,7 @@ public class MapasTests : MundoTeste
     {
         Comeca();
         CyveviaPrefs.SetInt("tahChovendo", 1);
+        CyveviaPrefs.SetInt("tipoAmbiente", 0);   // the static sky (the map's Enviro sky has its own weather)
         NoMapa("Uipe");
         Camera.main.transform.position = new Vector3(5, 2, 7);
         Frames(1);
@@ -125,10 +126,9 @@ public class MapasTests : MundoTeste
     [Fact] // B2, B4
     public void RuaMolhaEPocasAparecemNaChuva()
     {
-        Comeca();
-        CyveviaPrefs.SetInt("tahChovendo", 1);
         NoMapa("Uipe");
-        Frames(850);
+        Ache<EnviroSky>().Weather.currentActiveWeatherPreset.Name = "Heavy Rain";   // the map's Enviro sky (the default Ultra ambience) rains
+        Frames(1100);
         var rua = GameObject.Find("0x0").transform.Find("rua").GetComponent<MeshRenderer>();
         Assert.All(rua.sharedMaterials, m => Assert.Equal("texBumpMap" + CyveviaMobileControls.TipoChuva, m.GetTexture("_BumpMap").name));
         Assert.True(GameObject.Find("0x0").transform.Find("pocas/objeto").gameObject.activeSelf);
