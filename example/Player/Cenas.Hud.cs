@@ -124,7 +124,7 @@ public static partial class Cenas
     {
         bool embutido = !bus.name.StartsWith("baseBusMod");
         bus.components = bus.components.Concat(new[] { typeof(carregaModScript), typeof(CYVEVIALigaVentoinhaMotor), typeof(CyveviaVPPInvertWheelRotation) }).ToArray();
-        // the light parents that the loader fills with the lights' quads are the lights the bus switches
+        // the light parents that the loader fills with the lights' quads are the lights the bus switches (off at rest)
         var luzes = new ObjectSpec("luzes")
         {
             init = g =>
@@ -138,7 +138,7 @@ public static partial class Cenas
                 c.posCatraca = g.transform.parent.Find("catraca");
                 g.transform.parent.GetComponent<CYVEVIALigaVentoinhaMotor>().ventoinha = g.transform.parent.Find("ventoinha").GetComponent<AudioSource>();
             }
-        }.With(new[] { "setaDireita", "setaEsquerda", "farolBaixo", "farolAlto", "re", "freio" }.Select(n => new ObjectSpec(n)).ToArray());
+        }.With(new[] { "setaDireita", "setaEsquerda", "farolBaixo", "farolAlto", "re", "freio" }.Select(n => new ObjectSpec(n) { active = false }).ToArray());
         // the VPP wheels (the left ones turn the other way), which AlternaAutoManualRT keeps on a VPP bus
         var rodas = new ObjectSpec("rodasVPP")
         {

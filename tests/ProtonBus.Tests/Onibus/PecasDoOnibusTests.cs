@@ -7,18 +7,21 @@ public class PecasDoOnibusTests : OnibusTeste
 {
     static void Botao(string nome) { Host.PressButton(nome); Frames(2); }
 
-    [Fact] // bus.md B9 on a mod bus: the blinker lights the quads that the loader put under the template's light parent
+    [Fact] // bus.md B9 on a mod bus: the light quads that the loader put under the template's light parents are dark at rest; the blinker lights its own
     public void SetaDoOnibusModAcendeSeusQuads()
     {
         Inicia();
         EscreveModF1();
         EntraNoJogo();
-        var quad = Bus.GetComponent<SetupModsCyveviaBus>().parentSetaDireita.GetChild(0).gameObject;
+        var s = Bus.GetComponent<SetupModsCyveviaBus>();
+        Assert.All(new[] { s.parentSetaDireita, s.parentSetaEsquerda, s.parentFarolBaixo, s.parentFarolAlto, s.parentRe, s.parentFreio },
+            p => Assert.False(p.gameObject.activeInHierarchy));
+        var quad = s.parentSetaDireita.GetChild(0).gameObject;
         Botao("Turn on Electric");
         Botao("Right Blinker");
-        bool aceso = quad.activeInHierarchy, mudou = false;
-        for (int i = 0; i < 60 && !mudou; i++) { Frames(1); mudou = quad.activeInHierarchy != aceso; }
-        Assert.True(mudou);
+        bool aceso = false;
+        for (int i = 0; i < 60 && !aceso; i++) { Frames(1); aceso = quad.activeInHierarchy; }
+        Assert.True(aceso);
     }
 
     [Fact] // bus.md B15 on a built-in bus: Door 1 opens its leaves
