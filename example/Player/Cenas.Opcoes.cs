@@ -17,7 +17,8 @@ public static partial class Cenas
         Host.RegisterScene("op extras", 14, Autor("op extras", AutoriaOpExtras, typeof(CyveviaCanvasMenuOpcoes), typeof(cenaOpcoesExtras)));
         Host.RegisterScene("op extras 2", 15, Objs(typeof(CyveviaCanvasMenuOpcoes), typeof(traduzCenaExtras2)));
         Host.RegisterScene("cenaMods", 16, Objs(typeof(cenaMods), typeof(traduzCenaMods)));
-        Host.RegisterScene("cenaModManager", 17, Objs(typeof(cenaModManager), typeof(traduzModManager)));
+        Host.RegisterScene("cenaModManager", 17, Autor("cenaModManager", () => { var c = Cena<cenaModManager>(); c.listaEscolhaBus.onValueChanged.AddListener(_ => c.AtualizaListaVisualizacao()); },
+            typeof(cenaModManager), typeof(traduzModManager)));
         Host.RegisterScene("MOD_letreiros", 18, Autor("MOD_letreiros", AutoriaLetreiros, typeof(cenaModLetreiro), typeof(traduzCenaModsLetreiro)));
         Host.RegisterScene("cenaSavegames", 19, Objs(typeof(cenaCarregaSavegames), typeof(traduzCarregaSavegames)));
         Host.RegisterScene("cenaComprasAntes1", 20, Autor("cenaComprasAntes1", AutoriaCompras, typeof(cenaComprasAntes1), typeof(adsPBS), typeof(TraduzCenaComprar))

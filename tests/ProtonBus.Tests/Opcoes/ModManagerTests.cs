@@ -81,6 +81,19 @@ public class ModManagerTests : OpcoesTeste
         Assert.True(Espera(() => File.Exists(ini)));
     }
 
+    [Fact] // picking another mod of the list shows its preview
+    public void EscolherOutroModMostraSuaPrevia()
+    {
+        IniciaSemPrimeiraVez();
+        AbreGerenciador(null, 0);
+        Arquivo(Path.Combine(temp, "1buseslist.txt"), "[getbus1]\nname=A\npreview=a.png\n[getbus2]\nname=B\npreview=b.png\n");
+        Png(Path.Combine(temp, "a.png"), 1, 1);
+        Png(Path.Combine(temp, "b.png"), 3, 3);
+        Vai("cenaModManager");
+        Program.Executa("set cenaModManager.listaEscolhaBus 1");
+        Assert.Equal(3, Ache<cenaModManager>().imgDoBus.texture.width);
+    }
+
     // no list and no network: the spinner stays, the error is only logged, nothing else happens
     [Fact]
     public void SemRedeOGerenciadorFicaAguardando()
