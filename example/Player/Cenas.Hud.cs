@@ -150,10 +150,10 @@ public static partial class Cenas
                 g.transform.parent.GetComponent<AlternaAutoManualRT>().rodasVPP = g;
             }
         }.With(new ObjectSpec("leftWheel1", typeof(VehiclePhysics.VPWheelCollider)), new ObjectSpec("leftWheel2", typeof(VehiclePhysics.VPWheelCollider)));
-        bus.With(rodas, new ObjectSpec("catraca", typeof(Catraca)), new ObjectSpec("ventoinha", typeof(AudioSource)), luzes,
+        bus.With(rodas, new ObjectSpec("catraca", typeof(Catraca)) { unassigned = new[] { "passageiroNaCatraca" } }, new ObjectSpec("ventoinha", typeof(AudioSource)), luzes,
             new ObjectSpec("particulas", typeof(CyveviaDestroyParticulas)),
-            // the driver in his seat
-            new ObjectSpec("motorista", typeof(spawnMotorista)) { init = g => g.GetComponent<spawnMotorista>().cloneAI = (GameObject)Object.Instantiate(Resources.Load("pedsAI/Model_M_Salesman")) });
+            // the driver's seat (spawnMotorista seats the driver there as the bus starts)
+            new ObjectSpec("motorista", typeof(spawnMotorista)) { unassigned = new[] { "cloneAI" } });
         if (bus.name.Contains("Carreta"))
             bus.With(new ObjectSpec("trailer", typeof(Rigidbody), typeof(Trailer)) { init = g => g.GetComponent<Trailer>().CentroDaGravidade = g.transform.GetChild(0) }.With(new ObjectSpec("CoM")));
         if (!embutido) return bus;

@@ -266,11 +266,11 @@ public static partial class Cenas
             }
         }));
 
-    // a person who boards: the walker, the passenger and the trigger on its back, wired as in the prefab
+    // a person who boards: the walker, the passenger and the trigger on its back (behind it: it stops whoever walks up behind), wired as in the prefab
     static void Passageiro(string caminho, string nome)
     {
         Host.RegisterPrefab(caminho, new ObjectSpec(nome, typeof(Rigidbody), typeof(CapsuleCollider), typeof(Passageiros), typeof(PedsCYVEVIASegueWayPoint)) { tag = "CYVEVIAPeds" }
-            .With(new ObjectSpec("triggerNasCostas", typeof(SphereCollider), typeof(pessoaNaFrente)) { tag = "CYVEVIAPeds" }));
+            .With(new ObjectSpec("triggerNasCostas", typeof(SphereCollider), typeof(pessoaNaFrente)) { tag = "CYVEVIAPeds", init = g => { Gatilho(g); g.transform.localPosition = new Vector3(0, 0, -0.5f); g.GetComponent<SphereCollider>().radius = 0.4f; } }));
         var p = (GameObject)Resources.Load(caminho);
         var costas = p.transform.GetChild(0).GetComponent<pessoaNaFrente>();
         var passageiro = p.GetComponent<Passageiros>();

@@ -1835,7 +1835,10 @@ public class CyveviaMobileControls : MonoBehaviour
         try {
             Passageiros[] tdsBonecos = busaoJogador.GetComponentsInChildren<Passageiros>();
             foreach (Passageiros c in tdsBonecos) {
-                c.AcabouDeSair();
+                try {
+                    c.AcabouDeSair();
+                }
+                catch { }
             }
         }
         catch { }

@@ -8,10 +8,11 @@ using Xunit;
 public class CenasTrafegoTests : TrafegoTeste
 {
     // the program's start, then the prefs the menus write (a free user's game, the built-in bus Mi2M or a bus mod), then the line chooser's last step
-    void Entra(string mapa = "Aricanduva", int carros = 3, int pessoas = 0, int onibus = 0, string modBus = null, string opcao = null, int valor = 1)
+    void Entra(string mapa = "Aricanduva", int carros = 3, int pessoas = 0, int onibus = 0, string modBus = null, string opcao = null, int valor = 1, string linha = "")
     {
         Inicia();
         if (opcao != null) CyveviaPrefs.SetInt(opcao, valor);
+        CyveviaPrefs.SetString("entrypoint", linha);
         CyveviaPrefs.SetString("mapa", mapa);
         CyveviaPrefs.SetInt("ehModMapa", mapa == "ModMap" ? 1 : 0);
         CyveviaPrefs.SetInt("usarModBus", modBus == null ? 0 : 1);
@@ -154,30 +155,48 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.Equal(0f, primeiro.currentSpeed, 1);
     }
 
-    [Fact] // J14, J17, J18: a map mod's first line starts in a stop: the stop sees the bus (tagged Player), its passengers board through
-    // the opened door and take the places; at a later stop (the bus put there, as a saved game's place does) they alight, counted
-    public void PassageirosEntramPelaPortaViajamEDescemEmOutroPonto()
+    // a map mod of lines L1 (at the origin) and L2, L1 starting in a stop (three standing places), another stop 200 m on; a bus mod with
+    // seats and a right door whose entrance path passes its turnstile; the game entered with it, every passenger the options allow
+    Cyvevia.CYVEVIAControlesBus OnibusModNoPonto()
     {
         ProtonPaths.AssociaPastaMods();
         string b = ProtonPaths.pastaModsBuses, tile = Path.Combine(ProtonPaths.pastaModsMapas, "Teste", "tiles", "0x0");
-        Arquivo(b + "test.ini", "[config]\nbaseDir=t\nseats1=st.ini\n[data]\ntemplate=4x2\n[collision1]\nsizeX=2.5\nsizeY=3\nsizeZ=12\n[doors]\nrightdoor1=d1.ini\n");
+        Arquivo(b + "test.ini", "[config]\nbaseDir=t\nseats1=st.ini\n[data]\ntemplate=4x2\n[collision1]\nsizeX=2.5\nsizeY=3\nsizeZ=12\n[doors]\nrightdoor1=d1.ini\n" +
+            "[pathTurnstile1_1]\nenabled=1\nposX=0.5\nposZ=3\n");
         Arquivo(b + "t/st.ini", "[sitting1]\nposX=-0.5\nposZ=2\n[sitting2]\nposX=-0.5\nposZ=1\n[standing1]\n");
-        Arquivo(b + "t/d1.ini", "[rightdoor1]\nposX=1.2\nposZ=3\nanim_rotate_1=90\nisExit=1\ngetPathsFromModel=0\n[pib1]\nposX=1\nposZ=3\n[pia1]\nposZ=3\n" +
+        Arquivo(b + "t/d1.ini", "[rightdoor1]\nposX=1.2\nposZ=3\nanim_rotate_1=90\nisExit=1\ngetPathsFromModel=0\n[pib1]\nposX=1\nposZ=3\n[pia1]\nposX=1\nposZ=3\n[pia2]\nposZ=3\n" +
             "[pef1]\nposZ=2.5\nped_place=1\n[pef2]\nposX=1\nposZ=3\nwait_open_door=1\n[pef3]\nposX=2.5\nposZ=3\nrelease=1\n");
         MapaMod();
-        Arquivo(Path.Combine(tile, "entrypoints.txt"), "[entrypoint_1]\nname=Linha1\n");
+        Arquivo(Path.Combine(tile, "entrypoints_list.txt"), "L1\nL2\n");
+        Arquivo(Path.Combine(tile, "entrypoints.txt"), "[entrypoint_1]\nname=L1\n[entrypoint_2]\nname=L2\nposX=40\nposZ=120\n");
         Arquivo(Path.Combine(tile, "busstops", "p1.txt"), "[busstop]\nname=Ponto1\nposX=3\nradius=8\nisFirstStop=1\n[standing_1]\nposX=5\nposZ=-1\n[standing_2]\nposX=5\n[standing_3]\nposX=5\nposZ=1\n");
         Arquivo(Path.Combine(tile, "busstops", "p2.txt"), "[busstop]\nname=Ponto2\nposX=3\nposZ=200\nradius=8\npaxAmount=0\n");
-        Entra("ModMap", carros: 0, modBus: "test.ini", opcao: "porcentagemPassageiros", valor: 100);
-        var bus = CyveviaMobileControls.instance.busaoJogador.GetComponent<Cyvevia.CYVEVIAControlesBus>();
+        Entra("ModMap", carros: 0, modBus: "test.ini", opcao: "porcentagemPassageiros", valor: 100, linha: "L1");
+        return CyveviaMobileControls.instance.busaoJogador.GetComponent<Cyvevia.CYVEVIAControlesBus>();
+    }
+
+    [Fact] // J14, J17, J18: a map mod's first line starts in a stop: the stop sees the bus (tagged Player), its passengers board through
+    // the opened door, pass the turnstile one at a time and take the places; at a later stop (the bus put there, as a saved game's place
+    // does) they alight, counted; the driver stays in his seat
+    public void PassageirosEntramPelaPortaViajamEDescemEmOutroPonto()
+    {
+        var bus = OnibusModNoPonto();
         var ponto = GameObject.Find("Ponto1").GetComponent<CYVEVIABusStop>();
         Frames(300);
         Assert.True(ponto.temBusaoNoPonto);
         Assert.Same(bus.GetComponent<CYVEVIACtrlPortasPeds>(), ponto.scriptPortasBusaoNoPonto);
-        var passageiros = Object.FindObjectsOfType<Passageiros>();
+        var passageiros = Object.FindObjectsOfType<Passageiros>().Where(p => p.meuPonto == ponto).ToArray();
         Assert.Equal(3, passageiros.Length);
         Program.Executa("call CYVEVIACtrlPortasPeds.AbreFechaPortaDir1");
-        Frames(500);
+        var catraca = bus.posCatraca.GetComponent<Catraca>();
+        var naCatraca = new System.Collections.Generic.List<Passageiros>();
+        for (int i = 0; i < 1500; i++)
+        {
+            Frames(1);
+            if (catraca.passageiroNaCatraca != naCatraca.LastOrDefault()) naCatraca.Add(catraca.passageiroNaCatraca);
+        }
+        Assert.Equal(6, naCatraca.Count);   // each in turn, the turnstile free between them
+        Assert.True(naCatraca.Where((p, i) => i % 2 == 1).All(p => p == null) && passageiros.All(naCatraca.Contains));
         Assert.Equal(3, bus.qtdePassageirosNoBusao);
         Assert.All(passageiros, p => Assert.Contains(p.transform.parent.name, new[] { "sitting1", "sitting2", "standing1" }));
 
@@ -187,7 +206,33 @@ public class CenasTrafegoTests : TrafegoTeste
         Frames(500);
         Assert.Equal(0, bus.qtdePassageirosNoBusao);
         Assert.Equal(3, bus.qtdeCatracadosSessao);
-        Assert.Empty(Object.FindObjectsOfType<Passageiros>());
+        Assert.Equal("motorista", Object.FindObjectsOfType<Passageiros>().Single().transform.parent.name);
+    }
+
+    [Fact] // J20: the driver of a bus mod, made as the bus starts, sits in his seat with his model
+    public void MotoristaDoOnibusModSentaComSeuModelo()
+    {
+        OnibusModNoPonto();
+        var banco = Ache<spawnMotorista>().transform;
+        var motorista = banco.GetComponentsInChildren<PedsCYVEVIASegueWayPoint>().Single();
+        Assert.Equal(banco.position, motorista.transform.position);
+        Assert.True(motorista.tahSentado && motorista.modeloSentado.activeSelf && !motorista.modelo.activeSelf);
+        Assert.Null(motorista.GetComponent<Rigidbody>());
+    }
+
+    [Fact] // hub: a line change takes the passengers aboard off the bus
+    public void TrocaDeLinhaTiraOsPassageirosDoOnibus()
+    {
+        var bus = OnibusModNoPonto();
+        Frames(300);
+        Program.Executa("call CYVEVIACtrlPortasPeds.AbreFechaPortaDir1");
+        Frames(1500);
+        Assert.Equal(3, bus.qtdePassageirosNoBusao);
+        Program.Executa("set CyveviaMobileControls.dropEntrypoints 2");
+        Frames(20);
+        Assert.Equal(new Vector3(40, 0, 120), bus.transform.position);
+        Assert.Equal(0, bus.qtdePassageirosNoBusao);
+        Assert.Equal(3, bus.qtdeCatracadosSessao);
     }
 
     [Fact] // J1: the bus-station map's traffic limit lowers the pools the options ask for

@@ -231,12 +231,9 @@ public class EmbarqueTests : TrafegoTeste
         var porta = b.porta.transform.position;
         var a = PassageiroNoPonto(ponto, porta + V(0.3f, 0, 0));
         var c = PassageiroNoPonto(ponto, porta + V(0.9f, 0, 0));
-        var contato = Obj("fisica", Vector3.zero).AddComponent<ContatoTrigger>();
-        contato.receptor = c.scriptTriggerPessoaNaFrente;
-        contato.outro = a.objTriggerNasCostas.GetComponent<SphereCollider>();
         Frames(2);
         b.portas.AbreFechaPortaDir1();
-        Frames(3);
+        Frames(4);
         Assert.True(c.GetComponent<PedsCYVEVIASegueWayPoint>().temGenteNaFrenteAndando);
         var parado = c.transform.position;
         for (int i = 0; i < 50 && !a.jaEntrou; i++)
