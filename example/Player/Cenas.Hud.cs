@@ -158,6 +158,8 @@ public static partial class Cenas
             bus.With(new ObjectSpec("trailer", typeof(Rigidbody), typeof(Trailer)) { init = g => g.GetComponent<Trailer>().CentroDaGravidade = g.transform.GetChild(0) }.With(new ObjectSpec("CoM")));
         if (!embutido) return bus;
         // a built-in bus: its air-con display, its three right doors (leaves "1R1", "1R2", ...: CYVEVIAControlesBus.RetornaPortasEncontradas)
+        // with the paths its passengers walk (door 1: child 0 in to a place before the turnstile, child 1 in through the turnstile; door 3: out,
+        // from the aisle (PathsSaidaBus) to the door, waiting for it open, and down), its places past the turnstile (three seated, two standing)
         var matriz = MatrixAr();
         var m = matriz.init;
         matriz.init = g => { m(g); g.GetComponent<CyveviaDotMatrix>().scriptCtrlsBus = g.transform.parent.GetComponent<CYVEVIAControlesBus>(); };
@@ -170,13 +172,34 @@ public static partial class Cenas
                 {
                     p[i].tipoPorta = (CYVEVIACadaPortaBus.idPorta)i; p[i].ehEntrada = i == 0; p[i].ehSaida = i > 0;
                     p[i].grausGirarFolha1 = 90; p[i].grausGirarFolha2 = -90; p[i].scriptCyveviaControlesBus = g.transform.parent.GetComponent<CYVEVIAControlesBus>();
-                    p[i].objPortaFolha1 = new[] { p[i].transform.GetChild(0) }; p[i].objPortaFolha2 = new[] { p[i].transform.GetChild(1) };
+                    p[i].objPortaFolha1 = new[] { p[i].transform.Find(i + 1 + "R1") }; p[i].objPortaFolha2 = new[] { p[i].transform.Find(i + 1 + "R2") };
                 }
+                var sai = p[2].transform.GetChild(0).GetComponentsInChildren<PathBus>();
+                (sai[1].esperaNaPortaDeSaida, sai[1].scriptDaPortaDeSaida, sai[2].releaseParent) = (true, p[2], true);
+                var lugarDeSair = sai[0].gameObject.AddComponent<SphereCollider>();
+                (lugarDeSair.radius, lugarDeSair.isTrigger, lugarDeSair.gameObject.tag) = (0.1f, true, "PathsSaidaBus");
                 g.transform.parent.GetComponent<CYVEVIACtrlPortasPeds>().PortasDireitas = g.transform.parent.GetComponent<PortasBusNOVO>().PortasDireitas = p;
                 g.transform.parent.GetComponent<CYVEVIAControlesBus>().qtdePortasEsquerdas = 0;
             }
-        }.With(Enumerable.Range(1, 3).Select(i => new ObjectSpec("porta" + i, typeof(CYVEVIACadaPortaBus)).With(new ObjectSpec(i + "R1"), new ObjectSpec(i + "R2"))).ToArray());
+        }.With(Porta(1, Caminho("entraAntesDaCatraca"), Caminho("entra", -0.2f, 0, -1.2f, 0, -1.2f, -5)), Porta(2),
+            Porta(3, Caminho("sai", -1.2f, 0, -0.2f, 0, 1.3f, 0)));
+        var lugares = new ObjectSpec("lugares")
+        {
+            init = g =>
+            {
+                var l = g.GetComponentsInChildren<lugarNoBusao>();
+                for (int i = 0; i < 3; i++) l[i].ehSentado = true;
+                var c = g.transform.parent.GetComponent<CYVEVIACtrlPortasPeds>();
+                (c.pedsSentados, c.pedsEmPe) = (l.Take(3).Select(x => x.transform).ToArray(), l.Skip(3).Select(x => x.transform).ToArray());
+            }
+        }.With(Enumerable.Range(0, 5).Select(i => Em("lugar" + i, i < 3 ? -0.5f : 0.3f, 0, -3 - i % 3, typeof(lugarNoBusao))).ToArray());
         bus.components = bus.components.Append(typeof(PortasBusNOVO)).ToArray();
-        return bus.With(matriz, portas);
+        return bus.With(matriz, portas, lugares);
     }
+
+    // a door of a built-in bus on its right side, with its paths (each point placed from the door: x, z, ...) and its two leaves
+    static ObjectSpec Porta(int i, params ObjectSpec[] caminhos) =>
+        Em("porta" + i, 1.2f, 0, 8 - 4 * i, typeof(CYVEVIACadaPortaBus)).With(caminhos).With(new ObjectSpec(i + "R1"), new ObjectSpec(i + "R2"));
+    static ObjectSpec Caminho(string nome, params float[] xz) =>
+        new ObjectSpec(nome).With(Enumerable.Range(0, xz.Length / 2).Select(k => Em(nome + k, xz[2 * k], 0, xz[2 * k + 1], typeof(PathBus))).ToArray());
 }

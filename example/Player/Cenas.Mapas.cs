@@ -36,6 +36,11 @@ public static partial class Cenas
         foreach (var (pasta, max) in new[] { ("imgsSkyBoxDia", 17), ("imgsSkyBoxNoite", 2), ("imgsSkyBoxDiaChuva", 4) })
             for (int c = 0; c <= max; c++)
                 Host.RegisterResource(pasta + "/" + c, new Material(Shader.Find("Skybox/6 Sided")) { name = pasta + "/" + c });
+        // the sign folders of the built-in maps' lines hold no out-of-service or intercity mark (TrocaItinerario)
+        foreach (string mapa in mapas)
+            foreach (var (linha, _) in Linhas(mapa))
+                foreach (string marca in new[] { "outofservice", "intercity" })
+                    Host.RegisterResource("imgsLetreiros/" + mapa + "/" + linha + "/" + marca, null);
         // the console's post-processing presets (e1-e3, eu/eca/ec/el/er/ev 1-3)
         foreach (string efeito in new[] { "Cyvevia1", "UE", "Camera1", "Cry", "Lomo", "Realistic", "Vice" })
             foreach (string q in efeito == "Cyvevia1" ? new[] { "" } : new[] { "_Low", "_Med", "_High" })

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Resources (prefabs registered by the host, else blank placeholders). Not Unity's code.
+// Stand-in for the Unity engine (UnityEngine): Resources (prefabs registered by the host, else blank placeholders; null for a path the host registers as null). Not Unity's code.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +18,7 @@ namespace UnityEngine
         public static Object Load(string path, Type systemTypeInstance)
         {
             var type = systemTypeInstance;
-            if (assets.TryGetValue(path, out var a) && type.IsInstanceOfType(a)) return a;
+            if (assets.TryGetValue(path, out var a) && (a is null || type.IsInstanceOfType(a))) return a;   // registered as null: not among the resources
             string key = path + "|" + (type == typeof(Object) ? typeof(GameObject) : type).FullName;
             if (cache.TryGetValue(key, out var o)) return o;
             var label = path.Substring(path.LastIndexOf('/') + 1);

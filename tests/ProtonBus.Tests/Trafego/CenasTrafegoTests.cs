@@ -235,6 +235,40 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.Equal(3, bus.qtdeCatracadosSessao);
     }
 
+    [Fact] // J14, J16, J17, J18: a built-in bus at the map's stop boards its passengers through door 1 (past the turnstile) to its places;
+    // wanting to get off, they wait for its exit door and alight, counted
+    public void OnibusEmbutidoEmbarcaPelaPorta1EDesembarcaPelaSaida()
+    {
+        Entra(carros: 0, opcao: "porcentagemPassageiros", valor: 100, linha: "101C-10 TP");
+        var bus = CyveviaMobileControls.instance.busaoJogador.GetComponent<Cyvevia.CYVEVIAControlesBus>();
+        Frames(300);
+        Program.Executa("button Door 1");
+        Frames(2500);
+        Assert.Equal(5, bus.qtdePassageirosNoBusao);
+        Assert.All(Object.FindObjectsOfType<Passageiros>().Where(p => p.jaEntrou), p => Assert.StartsWith("lugar", p.transform.parent.name));
+        Program.Executa("button Door 1");
+        Program.Executa("call CyveviaMobileControls.ClicouForcarDesembarque");
+        Frames(300);
+        Assert.Equal(5, bus.qtdePassageirosNoBusao);
+        Program.Executa("button Door 3");
+        Frames(500);
+        Assert.Equal(0, bus.qtdePassageirosNoBusao);
+        Assert.Equal(5, bus.qtdeCatracadosSessao);
+    }
+
+    [Fact] // J18: the driver is no passenger: with nobody aboard, the force-disembark button (the exit door open) counts nobody
+    public void ForcarDesembarqueSemPassageirosNaoContaNinguem()
+    {
+        Entra(carros: 0);
+        var bus = CyveviaMobileControls.instance.busaoJogador.GetComponent<Cyvevia.CYVEVIAControlesBus>();
+        Program.Executa("call CyveviaMobileControls.ClicouForcarDesembarque");
+        Program.Executa("button Door 3");
+        Frames(300);
+        Assert.Equal(0, bus.qtdePassageirosNoBusao);
+        Assert.Equal(0, bus.qtdeCatracadosSessao);
+        Assert.Equal(Ache<spawnMotorista>().transform.position, Ache<spawnMotorista>().cloneAI.transform.position);
+    }
+
     [Fact] // J1: the bus-station map's traffic limit lowers the pools the options ask for
     public void MapaDaRodoviariaLimitaOTrafego()
     {
