@@ -93,8 +93,8 @@ public static partial class Cenas
     // a built-in map's streets by the start, as its scene holds them: road A east along z=40 (cars; the v1 light, the give-way to
     // road B's vehicles coming to the crossing, the player's bus pulling out of the stop), road B north along x=40 (buses; an AI
     // bus stop, the v2 and v3 lights),
-    // the sidewalk along z=50, the stops, figurants, legacy walkers, a stopped train. Fields the scene leaves unset are
-    // cleared as the root wakes (AutoriaDaCena, before the children wake).
+    // the sidewalk along z=50, the stops, figurants, legacy walkers (the old waypoints lead a walker that follows them), a stopped train.
+    // Fields the scene leaves unset are cleared as the root wakes (AutoriaDaCena, before the children wake).
     static ObjectSpec RuasDoMapa()
     {
         AutoriaDaCena.porCena["ruasDoMapa"] = SoltaRuasDoMapa;
@@ -120,6 +120,8 @@ public static partial class Cenas
             Em("figurante0", 8, 0, -6, typeof(SpawnPedParado)), Em("figurante1", 9, 0, -6, typeof(SpawnPedParado)),
             Em("caminhoAntigo0", 10, 0, -20, typeof(SphereCollider), typeof(PedsCYVEVIAWayPoint)), Em("caminhoAntigo1", 20, 0, -20, typeof(SphereCollider), typeof(PedsCYVEVIAWayPoint)),
             Em("caminhanteAntigo", 0, 0, -20, typeof(Animator), typeof(CapsuleCollider), typeof(CYVEVIATraffic_PedWalk)),
+            new ObjectSpec("pedestreAntigo", typeof(Rigidbody), typeof(CapsuleCollider), typeof(Passageiros), typeof(PedsCYVEVIASegueWayPoint))
+                { tag = "CYVEVIAPeds", unassigned = new[] { "meuPonto" }, init = g => g.transform.localPosition = new Vector3(5, 0, -20) },
             Em("pedAnda", -10, 0, -20, typeof(Animator), typeof(UnityEngine.AI.NavMeshAgent), typeof(PedsAndam)),
             Em("tremParado", -30, 0, -100, typeof(CyveviaTremParadoRandom)).With(Em("vagoesParados", 0, 0, 0)));
     }
@@ -206,6 +208,8 @@ public static partial class Cenas
         andante.posicaoDosRaycast = andante.transform;
         andante.speedLimit = 1;
         andante.gameObject.tag = "CYVEVIAPeds";
+        var pedestre = Comp<PedsCYVEVIASegueWayPoint>("pedestreAntigo");
+        (pedestre.waypoint, pedestre.tipoMovimento, pedestre.speed) = (T("caminhoAntigo0"), 1, 1f);
         Comp<CyveviaTremParadoRandom>("tremParado").objPraAtivar = G("tremParado/vagoesParados");
     }
 

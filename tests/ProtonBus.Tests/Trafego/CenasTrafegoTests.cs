@@ -124,12 +124,13 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.All(andantes, p => Assert.InRange(p.position.z, 49f, 51f));
     }
 
-    [Fact] // J12: the legacy walkers: one walks to its old waypoint, the other toward the bus the camera follows
+    [Fact] // J12: the legacy walkers: one walks to its old waypoint, one toward the bus the camera follows; an old waypoint sends its walker on
     public void CaminhantesAntigosAndam()
     {
         Entra(carros: 0);
         float longe = Vector3.Distance(Ruas("pedAnda").transform.position, CyveviaMobileControls.instance.busaoJogador.transform.position);
         Frames(500);
+        Assert.Same(Ruas("caminhoAntigo1").transform, Ruas("pedestreAntigo").GetComponent<PedsCYVEVIASegueWayPoint>().waypoint);
         Assert.InRange(Vector3.Distance(Ruas("caminhanteAntigo").transform.position, Ruas("caminhoAntigo0").transform.position), 0f, 2f);
         Assert.True(Vector3.Distance(Ruas("pedAnda").transform.position, CyveviaMobileControls.instance.busaoJogador.transform.position) < longe / 2);
     }
