@@ -8,10 +8,11 @@ using Xunit;
 public class CenasTrafegoTests : TrafegoTeste
 {
     // the program's start, then the prefs the menus write (a free user's game, the built-in bus Mi2M or a bus mod), then the line chooser's last step
-    void Entra(string mapa = "Aricanduva", int carros = 3, int pessoas = 0, int onibus = 0, string modBus = null, string opcao = null, int valor = 1)
+    void Entra(string mapa = "Aricanduva", int carros = 3, int pessoas = 0, int onibus = 0, string modBus = null, string opcao = null, int valor = 1, string linha = "")
     {
         Inicia();
         if (opcao != null) CyveviaPrefs.SetInt(opcao, valor);
+        CyveviaPrefs.SetString("entrypoint", linha);
         CyveviaPrefs.SetString("mapa", mapa);
         CyveviaPrefs.SetInt("ehModMapa", mapa == "ModMap" ? 1 : 0);
         CyveviaPrefs.SetInt("usarModBus", modBus == null ? 0 : 1);
@@ -123,11 +124,12 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.All(andantes, p => Assert.InRange(p.position.z, 49f, 51f));
     }
 
-    [Fact] // J12: the legacy walker walks to its old waypoint
-    public void CaminhanteAntigoAnda()
+    [Fact] // J12: the legacy walkers: one walks to its old waypoint; an old waypoint sends its walker on
+    public void CaminhantesAntigosAndam()
     {
         Entra(carros: 0);
         Frames(500);
+        Assert.Same(Ruas("caminhoAntigo1").transform, Ruas("pedestreAntigo").GetComponent<PedsCYVEVIASegueWayPoint>().waypoint);
         Assert.InRange(Vector3.Distance(Ruas("caminhanteAntigo").transform.position, Ruas("caminhoAntigo0").transform.position), 0f, 2f);
     }
 
@@ -136,8 +138,7 @@ public class CenasTrafegoTests : TrafegoTeste
     {
         MapaMod(("aivehicles", "[defaults]\nisSpawner=false\nisBusSpawner=false\nspawnInterval=5\n[1]\nposX=40\nposZ=420\nisBusSpawner=true\n[2]\nposX=40\nposZ=440\n"));
         Arquivo(Path.Combine(ProtonPaths.pastaModsMapas, "Teste", "tiles", "0x0", "entrypoints.txt"), "[entrypoint_1]\nname=L1\nposX=40\nposZ=120\n");
-        CyveviaPrefs.SetString("entrypoint", "L1");
-        Entra("ModMap", carros: 0, onibus: 2);
+        Entra("ModMap", carros: 0, onibus: 2, linha: "L1");
         Assert.Equal(new Vector3(40, 0, 120), Camera.main.transform.position);
         int livres = MEPAI_Traffic_System_Controller.poolBuses.Count;
         for (int i = 0; i < 100 && MEPAI_Traffic_System_Controller.poolBuses.Count == livres; i++) Frames(10);
@@ -165,30 +166,48 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.Equal(0f, primeiro.currentSpeed, 1);
     }
 
-    [Fact] // J14, J17, J18: a map mod's first line starts in a stop: the stop sees the bus (tagged Player), its passengers board through
-    // the opened door and take the places; at a later stop (the bus put there, as a saved game's place does) they alight, counted
-    public void PassageirosEntramPelaPortaViajamEDescemEmOutroPonto()
+    // a map mod of lines L1 (at the origin) and L2, L1 starting in a stop (three standing places), another stop 200 m on; a bus mod with
+    // seats and a right door whose entrance path passes its turnstile; the game entered with it, every passenger the options allow
+    Cyvevia.CYVEVIAControlesBus OnibusModNoPonto()
     {
         ProtonPaths.AssociaPastaMods();
         string b = ProtonPaths.pastaModsBuses, tile = Path.Combine(ProtonPaths.pastaModsMapas, "Teste", "tiles", "0x0");
-        Arquivo(b + "test.ini", "[config]\nbaseDir=t\nseats1=st.ini\n[data]\ntemplate=4x2\n[collision1]\nsizeX=2.5\nsizeY=3\nsizeZ=12\n[doors]\nrightdoor1=d1.ini\n");
+        Arquivo(b + "test.ini", "[config]\nbaseDir=t\nseats1=st.ini\n[data]\ntemplate=4x2\n[collision1]\nsizeX=2.5\nsizeY=3\nsizeZ=12\n[doors]\nrightdoor1=d1.ini\n" +
+            "[pathTurnstile1_1]\nenabled=1\nposX=0.5\nposZ=3\n");
         Arquivo(b + "t/st.ini", "[sitting1]\nposX=-0.5\nposZ=2\n[sitting2]\nposX=-0.5\nposZ=1\n[standing1]\n");
-        Arquivo(b + "t/d1.ini", "[rightdoor1]\nposX=1.2\nposZ=3\nanim_rotate_1=90\nisExit=1\ngetPathsFromModel=0\n[pib1]\nposX=1\nposZ=3\n[pia1]\nposZ=3\n" +
+        Arquivo(b + "t/d1.ini", "[rightdoor1]\nposX=1.2\nposZ=3\nanim_rotate_1=90\nisExit=1\ngetPathsFromModel=0\n[pib1]\nposX=1\nposZ=3\n[pia1]\nposX=1\nposZ=3\n[pia2]\nposZ=3\n" +
             "[pef1]\nposZ=2.5\nped_place=1\n[pef2]\nposX=1\nposZ=3\nwait_open_door=1\n[pef3]\nposX=2.5\nposZ=3\nrelease=1\n");
         MapaMod();
-        Arquivo(Path.Combine(tile, "entrypoints.txt"), "[entrypoint_1]\nname=Linha1\n");
+        Arquivo(Path.Combine(tile, "entrypoints_list.txt"), "L1\nL2\n");
+        Arquivo(Path.Combine(tile, "entrypoints.txt"), "[entrypoint_1]\nname=L1\n[entrypoint_2]\nname=L2\nposX=40\nposZ=120\n");
         Arquivo(Path.Combine(tile, "busstops", "p1.txt"), "[busstop]\nname=Ponto1\nposX=3\nradius=8\nisFirstStop=1\n[standing_1]\nposX=5\nposZ=-1\n[standing_2]\nposX=5\n[standing_3]\nposX=5\nposZ=1\n");
         Arquivo(Path.Combine(tile, "busstops", "p2.txt"), "[busstop]\nname=Ponto2\nposX=3\nposZ=200\nradius=8\npaxAmount=0\n");
-        Entra("ModMap", carros: 0, modBus: "test.ini", opcao: "porcentagemPassageiros", valor: 100);
-        var bus = CyveviaMobileControls.instance.busaoJogador.GetComponent<Cyvevia.CYVEVIAControlesBus>();
+        Entra("ModMap", carros: 0, modBus: "test.ini", opcao: "porcentagemPassageiros", valor: 100, linha: "L1");
+        return CyveviaMobileControls.instance.busaoJogador.GetComponent<Cyvevia.CYVEVIAControlesBus>();
+    }
+
+    [Fact] // J14, J17, J18: a map mod's first line starts in a stop: the stop sees the bus (tagged Player), its passengers board through
+    // the opened door, pass the turnstile one at a time and take the places; at a later stop (the bus put there, as a saved game's place
+    // does) they alight, counted; the driver stays in his seat
+    public void PassageirosEntramPelaPortaViajamEDescemEmOutroPonto()
+    {
+        var bus = OnibusModNoPonto();
         var ponto = GameObject.Find("Ponto1").GetComponent<CYVEVIABusStop>();
         Frames(300);
         Assert.True(ponto.temBusaoNoPonto);
         Assert.Same(bus.GetComponent<CYVEVIACtrlPortasPeds>(), ponto.scriptPortasBusaoNoPonto);
-        var passageiros = Object.FindObjectsOfType<Passageiros>();
+        var passageiros = Object.FindObjectsOfType<Passageiros>().Where(p => p.meuPonto == ponto).ToArray();
         Assert.Equal(3, passageiros.Length);
         Program.Executa("call CYVEVIACtrlPortasPeds.AbreFechaPortaDir1");
-        Frames(500);
+        var catraca = bus.posCatraca.GetComponent<Catraca>();
+        var naCatraca = new System.Collections.Generic.List<Passageiros>();
+        for (int i = 0; i < 1500; i++)
+        {
+            Frames(1);
+            if (catraca.passageiroNaCatraca != naCatraca.LastOrDefault()) naCatraca.Add(catraca.passageiroNaCatraca);
+        }
+        Assert.Equal(6, naCatraca.Count);   // each in turn, the turnstile free between them
+        Assert.True(naCatraca.Where((p, i) => i % 2 == 1).All(p => p == null) && passageiros.All(naCatraca.Contains));
         Assert.Equal(3, bus.qtdePassageirosNoBusao);
         Assert.All(passageiros, p => Assert.Contains(p.transform.parent.name, new[] { "sitting1", "sitting2", "standing1" }));
 
@@ -198,7 +217,67 @@ public class CenasTrafegoTests : TrafegoTeste
         Frames(500);
         Assert.Equal(0, bus.qtdePassageirosNoBusao);
         Assert.Equal(3, bus.qtdeCatracadosSessao);
-        Assert.Empty(Object.FindObjectsOfType<Passageiros>());
+        Assert.Equal("motorista", Object.FindObjectsOfType<Passageiros>().Single().transform.parent.name);
+    }
+
+    [Fact] // J20: the driver of a bus mod, made as the bus starts, sits in his seat with his model
+    public void MotoristaDoOnibusModSentaComSeuModelo()
+    {
+        OnibusModNoPonto();
+        var banco = Ache<spawnMotorista>().transform;
+        var motorista = banco.GetComponentsInChildren<PedsCYVEVIASegueWayPoint>().Single();
+        Assert.Equal(banco.position, motorista.transform.position);
+        Assert.True(motorista.tahSentado && motorista.modeloSentado.activeSelf && !motorista.modelo.activeSelf);
+        Assert.Null(motorista.GetComponent<Rigidbody>());
+    }
+
+    [Fact] // hub: a line change takes the passengers aboard off the bus
+    public void TrocaDeLinhaTiraOsPassageirosDoOnibus()
+    {
+        var bus = OnibusModNoPonto();
+        Frames(300);
+        Program.Executa("call CYVEVIACtrlPortasPeds.AbreFechaPortaDir1");
+        Frames(1500);
+        Assert.Equal(3, bus.qtdePassageirosNoBusao);
+        Program.Executa("set CyveviaMobileControls.dropEntrypoints 2");
+        Frames(20);
+        Assert.Equal(new Vector3(40, 0, 120), bus.transform.position);
+        Assert.Equal(0, bus.qtdePassageirosNoBusao);
+        Assert.Equal(3, bus.qtdeCatracadosSessao);
+    }
+
+    [Fact] // J14, J16, J17, J18: a built-in bus at the map's stop boards its passengers through door 1 (past the turnstile) to its places;
+    // wanting to get off, they wait for its exit door and alight, counted
+    public void OnibusEmbutidoEmbarcaPelaPorta1EDesembarcaPelaSaida()
+    {
+        Entra(carros: 0, opcao: "porcentagemPassageiros", valor: 100, linha: "101C-10 TP");
+        var bus = CyveviaMobileControls.instance.busaoJogador.GetComponent<Cyvevia.CYVEVIAControlesBus>();
+        Frames(300);
+        Program.Executa("button Door 1");
+        Frames(2500);
+        Assert.Equal(5, bus.qtdePassageirosNoBusao);
+        Assert.All(Object.FindObjectsOfType<Passageiros>().Where(p => p.jaEntrou), p => Assert.StartsWith("lugar", p.transform.parent.name));
+        Program.Executa("button Door 1");
+        Program.Executa("call CyveviaMobileControls.ClicouForcarDesembarque");
+        Frames(300);
+        Assert.Equal(5, bus.qtdePassageirosNoBusao);
+        Program.Executa("button Door 3");
+        Frames(500);
+        Assert.Equal(0, bus.qtdePassageirosNoBusao);
+        Assert.Equal(5, bus.qtdeCatracadosSessao);
+    }
+
+    [Fact] // J18: the driver is no passenger: with nobody aboard, the force-disembark button (the exit door open) counts nobody
+    public void ForcarDesembarqueSemPassageirosNaoContaNinguem()
+    {
+        Entra(carros: 0);
+        var bus = CyveviaMobileControls.instance.busaoJogador.GetComponent<Cyvevia.CYVEVIAControlesBus>();
+        Program.Executa("call CyveviaMobileControls.ClicouForcarDesembarque");
+        Program.Executa("button Door 3");
+        Frames(300);
+        Assert.Equal(0, bus.qtdePassageirosNoBusao);
+        Assert.Equal(0, bus.qtdeCatracadosSessao);
+        Assert.Equal(Ache<spawnMotorista>().transform.position, Ache<spawnMotorista>().cloneAI.transform.position);
     }
 
     [Fact] // J1: the bus-station map's traffic limit lowers the pools the options ask for
