@@ -128,7 +128,7 @@ public static partial class Cenas
     static ObjectSpec Em(string nome, float x, float y, float z, params Type[] tipos) =>
         new ObjectSpec(nome, tipos) { init = g => g.transform.localPosition = new Vector3(x, y, z) };
 
-    // a bus stop: its trigger, three standing and two seated places (children of posicoesEmPe / posicoesSentados)
+    // a bus stop: its trigger, three standing and two seated places (children of posicoesEmPe / posicoesSentados), in one row along the curb
     static ObjectSpec PontoDeOnibus(string nome, float x, float z, params Type[] mais) =>
         new ObjectSpec(nome, new[] { typeof(SphereCollider), typeof(Rigidbody), typeof(CYVEVIABusStop) }.Concat(mais).ToArray())
         {
@@ -145,8 +145,8 @@ public static partial class Cenas
                 p.transformPosicaoDoPonto = g.transform;
                 p.qtdePedsEntrando = 10;
             }
-        }.With(new ObjectSpec("posicoesEmPe").With(Em("emPe0", 2, 0, -1), Em("emPe1", 2, 0, 0), Em("emPe2", 2, 0, 1)),
-            new ObjectSpec("posicoesSentados").With(Em("sentado0", 3, 0, 0), Em("sentado1", 3, 0, 1)));
+        }.With(new ObjectSpec("posicoesEmPe").With(Em("emPe0", 2, 0, -2), Em("emPe1", 2, 0, -1), Em("emPe2", 2, 0, 0)),
+            new ObjectSpec("posicoesSentados").With(Em("sentado0", 2, 0, 1), Em("sentado1", 2, 0, 2)));
 
     // the scene's references between the streets' objects
     static void LigaRuasDoMapa(Transform r)

@@ -246,13 +246,13 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.Equal(3, bus.qtdeCatracadosSessao);
     }
 
-    [Fact] // J14, J16, J17, J18: a built-in bus at the map's stop boards its passengers through door 1 (past the turnstile) to its places;
-    // wanting to get off, they wait for its exit door and alight, counted
+    [Fact] // J14, J16, J17, J18: a built-in bus at the map's stop boards its passengers through door 1 (past the turnstile) to its places,
+    // the full stop's five one behind another at the door; wanting to get off, they wait for its exit door and alight, counted
     public void OnibusEmbutidoEmbarcaPelaPorta1EDesembarcaPelaSaida()
     {
-        Entra(carros: 0, opcao: "porcentagemPassageiros", valor: 100, linha: "101C-10 TP");
+        Entra("Uipe", carros: 0, opcao: "porcentagemPassageiros", valor: 100, linha: "275-01");
         var bus = CyveviaMobileControls.instance.busaoJogador.GetComponent<Cyvevia.CYVEVIAControlesBus>();
-        Frames(300);
+        Frames(100);
         Program.Executa("button Door 1");
         Frames(2500);
         Assert.Equal(5, bus.qtdePassageirosNoBusao);
