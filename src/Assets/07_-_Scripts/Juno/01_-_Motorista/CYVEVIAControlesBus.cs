@@ -364,6 +364,7 @@ namespace Cyvevia
                         }
                         else
                         {
+                            r.material.SetColor(strSD_EmissionColor, corBranco);
                             r.material.SetTexture(strSD_EmissionMap, texMultiplexAtivo);
                             r.material.SetFloat(strSD_EmissionScaleUI, 1.5f);
                         }
@@ -379,6 +380,7 @@ namespace Cyvevia
                         }
                         else
                         {
+                            r.material.SetColor(strSD_EmissionColor, corBranco);
                             r.material.SetTexture(strSD_EmissionMap, texMultiplexAceso);
                             r.material.SetFloat(strSD_EmissionScaleUI, 1f);
                         }
