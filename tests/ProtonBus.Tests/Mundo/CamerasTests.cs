@@ -108,6 +108,9 @@ public class CamerasTests : MundoTeste
         CyveviaMobileControls.inputVolante = 0;
         Frames(200);
         Assert.True(Quaternion.Angle(Quaternion.identity, cam.transform.rotation) < inclinada / 10);
+        CyveviaMobileControls.inputVolante = -1;   // held: the camera leans 30 degrees the other way and stays there
+        Frames(400);
+        Assert.True(Quaternion.Angle(Quaternion.Euler(0, 0, -30), cam.transform.rotation) < 1);
     }
 
     [Theory] // E6

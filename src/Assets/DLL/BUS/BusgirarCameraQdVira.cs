@@ -8,10 +8,10 @@ public class BusgirarCameraQdVira : MonoBehaviour {
 	
 	void Update(){
 		if(scriptInput.steerInput > 0){
-			degree += 30;
+			degree = 30;
 			
 		}else if (scriptInput.steerInput < 0){
-			degree -= 30;
+			degree = -30;
 		}else{
 			degree = 0;
 		} 
