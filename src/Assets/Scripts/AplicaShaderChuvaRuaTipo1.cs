@@ -6,6 +6,7 @@ public class AplicaShaderChuvaRuaTipo1 : MonoBehaviour {
 	public int idDoMaterialAsfalto;
 
 	Shader shaderAnterior;
+	Shader[] shadersAnteriores;
 	Renderer r;
 	CyveviaChuvaMaterialsManager scriptCyveviaChuvaMng;
 
@@ -35,6 +36,7 @@ public class AplicaShaderChuvaRuaTipo1 : MonoBehaviour {
 		}
 
 		try{
+			shadersAnteriores = System.Array.ConvertAll(r.materials, m => m.shader);
 			shaderAnterior = r.materials[idDoMaterialAsfalto].shader;
 
 			if(tipoMolhada == CyveviaChuvaMaterialsManager.TipoDeAsfaltoMolhado.tipoMaterialSoAsfalto){
@@ -44,10 +46,10 @@ public class AplicaShaderChuvaRuaTipo1 : MonoBehaviour {
 				_OcclusionMapDefault = r.materials[idDoMaterialAsfalto].GetTexture("_OcclusionMap");
 				//Deve ficar depois de salvar as variaveis
 				foreach(Material materialD in GetComponent<MeshRenderer>().materials){
-					materialD.EnableKeyword("_BumpMap");
-					materialD.EnableKeyword("_MetallicGlossMap");
+					materialD.EnableKeyword("_NORMALMAP");
+					materialD.EnableKeyword("_METALLICGLOSSMAP");
 					materialD.EnableKeyword("_GlossMapScale");
-					materialD.EnableKeyword("_ParallaxMap");
+					materialD.EnableKeyword("_PARALLAXMAP");
 					materialD.EnableKeyword("_Parallax");
 					materialD.EnableKeyword("_OcclusionMap");
 				}
@@ -81,9 +83,11 @@ public class AplicaShaderChuvaRuaTipo1 : MonoBehaviour {
 						}
 					}else{
 						//Volta p shader original
-						foreach(Material materialD in GetComponent<MeshRenderer>().materials){
-							if(materialD.shader != shaderAnterior){
-								materialD.shader = shaderAnterior;
+						Material[] materiaisD = GetComponent<MeshRenderer>().materials;
+						for(int i = 0; i < materiaisD.Length; i++){
+							Shader shaderOriginal = (shadersAnteriores != null && i < shadersAnteriores.Length) ? shadersAnteriores[i] : shaderAnterior;
+							if(materiaisD[i].shader != shaderOriginal){
+								materiaisD[i].shader = shaderOriginal;
 							}
 						}
 					}
