@@ -72,6 +72,9 @@ public class LetreirosTests : MundoTeste
         bus.arCondicionadoNivelVentilador = 1;
         Frames(1);
         Assert.Equal("u1", tela.CurrentText);
+        bus.arCondicionadoNivelVentilador = 2;
+        Frames(1);
+        Assert.Equal("u2", tela.CurrentText);
         bus.arCondicionadoLigado = false;
         Frames(1);
         Assert.False(m.objMatrixAr.activeSelf);

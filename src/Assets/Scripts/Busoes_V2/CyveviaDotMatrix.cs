@@ -30,7 +30,7 @@ public class CyveviaDotMatrix : MonoBehaviour
                     if (scriptCtrlsBus.arCondicionadoTelaMostraAlvo)
                         numArAtual = scriptCtrlsBus.temperaturaAlvo;
                     else if (scriptCtrlsBus.arCondicionadoTelaMostraVelocidade)
-                        numArAtual = 999;
+                        numArAtual = 999 + (int)scriptCtrlsBus.arCondicionadoNivelVentilador;
                     else
                         numArAtual = (int)scriptCtrlsBus.temperaturaInterna;
 
