@@ -181,7 +181,7 @@ namespace Cyvevia
                 try { if (ML.name.Contains("CHK")) { texPaiFreioMaoLuz = ML.gameObject; } } catch { }
                 try { if (ML.name.Contains("CLB")) { texPaiFarolBaixo = ML.gameObject; } } catch { }
                 try { if (ML.name.Contains("CHB")) { texPaiFarolAlto = ML.gameObject; } } catch { }
-                try { if (ML.name.Contains("CSR")) { texPaiParadaSolicitada = ML.gameObject; } } catch { }
+                try { if (ML.name.Contains("CSR") && !ML.name.Contains("MUCSR")) { texPaiParadaSolicitada = ML.gameObject; } } catch { }
                 try { if (ML.name.Contains("CBK")) { texPaiFreio = ML.gameObject; } } catch { }
                 try { if (ML.name.Contains("LEC")) { texLanternasAcesas = ML.gameObject; } } catch { }
                 try { if (ML.name.Contains("LIC")) { texObjetosAcesosBusaoLigado = ML.gameObject; } } catch { }
