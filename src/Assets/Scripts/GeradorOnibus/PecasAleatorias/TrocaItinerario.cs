@@ -109,7 +109,14 @@ public class TrocaItinerario : MonoBehaviour
         {
             try
             {
-                letreiroLonaUnificado = Resources.Load(s + "lona") as Texture;
+                if (usaMod)
+                {
+                    letreiroLonaUnificado = CyveviaUtils.CarregaTextura(modsFolder + "lona.png", false);
+                }
+                else
+                {
+                    letreiroLonaUnificado = Resources.Load(s + "lona") as Texture;
+                }
 
                 foreach (Renderer r in meshsLetreirosLonasInteiros)
                 {
