@@ -122,6 +122,7 @@ public class TrocaItinerarioOld : MonoBehaviour
                         //Libera a memoria ram pra poder processar a proxima operação.
                         System.GC.Collect();
                         Resources.UnloadUnusedAssets();
+                        throw;
                     }
                 }
                 catch
