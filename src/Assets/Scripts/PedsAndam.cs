@@ -19,7 +19,8 @@ public class PedsAndam : MonoBehaviour
 
     private void Update()
     {
-        transform.position = Vector3.Lerp(transform.position, destination, speed * Time.deltaTime);
+        if (!agent.hasPath && !agent.pathPending)
+            transform.position = Vector3.Lerp(transform.position, destination, speed * Time.deltaTime);
 
         anim.SetFloat(idAnimAnda, agent.speed);
 
@@ -32,6 +33,7 @@ public class PedsAndam : MonoBehaviour
           if (Physics.Raycast(ray, out hit))
           {
             agent.SetDestination(hit.point);
+            destination = hit.point;
           }
 
           transform.LookAt(hit.point);
