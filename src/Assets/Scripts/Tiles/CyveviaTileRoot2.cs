@@ -16,6 +16,7 @@ public class CyveviaTileRoot2 : MonoBehaviour {
 	public bool jaTemChild = false;
 
     private bool podeCarregar;
+    private bool jaPediuCarregar;
     void Awake() {
 		playerCamera = Camera.main.transform;
 
@@ -23,11 +24,12 @@ public class CyveviaTileRoot2 : MonoBehaviour {
     }
 
     void TentaCarregar() {
-		if (jaTemChild == true)
+		if (jaTemChild == true || jaPediuCarregar)
 			return;
 
 		if (Vector3.Distance(playerCamera.position, transform.position) <= maxDistToLoad) {
             podeCarregar = true;
+            jaPediuCarregar = true;
             StartCoroutine (CarregaCena (nameX, nameY));
         }
     }
