@@ -421,6 +421,13 @@ public class cenaModManager : MonoBehaviour
             if (Zebug.Zebugar) Zebug.Log(errorMessage);
             if (Zebug.Zebugar) Zebug.Log("Deu erro no download do metadata de novo ou nao sei la ver isso");
             CancelDownload();
+            downloading = false;
+            finished = true;
+            aguarde.SetActive(false);
+            if (CYVEVIACanvasStart.ehEng)
+                EasyMessageBox.Show("Downloading info failed! Please check your connection and try again.");
+            else
+                EasyMessageBox.Show("O download das informações falhou! Verifique sua conexão e tente novamente.");
         }
 
 

@@ -94,15 +94,15 @@ public class ModManagerTests : OpcoesTeste
         Assert.Equal(3, Ache<cenaModManager>().imgDoBus.texture.width);
     }
 
-    // no list and no network: the spinner stays, the error is only logged, nothing else happens
+    // no list and no network: the spinner goes and a box tells that the download failed
     [Fact]
-    public void SemRedeOGerenciadorFicaAguardando()
+    public void SemRedeOGerenciadorAvisaQueODownloadFalhou()
     {
         IniciaSemPrimeiraVez();
         var mm = AbreGerenciador(null, 0);
         Assert.Equal("cenaModManager", Cena);
-        Assert.True(Ache<cenaModManager>().aguarde.activeSelf);
-        Assert.Null(Caixa);
+        Assert.False(Ache<cenaModManager>().aguarde.activeSelf);
+        Assert.StartsWith("Downloading info failed!", Caixa);
         Assert.Empty(mm.listaEscolhaBus.options);
 
         mm.ClicouBaixarPeloNome();
