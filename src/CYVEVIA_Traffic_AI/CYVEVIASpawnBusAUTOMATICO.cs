@@ -30,14 +30,17 @@ public class CYVEVIASpawnBusAUTOMATICO : MonoBehaviour
     }
 
     /// <summary>
-    ///     Spawn a vehicle, then wait an amount of seconds.
+    ///     Repeatedly wait an amount of seconds, then spawn a vehicle.
     /// </summary>
     /// <param name="waitTime"></param>
     /// <returns></returns>
     IEnumerator SpawnAutomatico(float waitTime)
     {
-        SpawnAgora();
-        yield return new WaitForSeconds(waitTime);
+        while (true)
+        {
+            yield return new WaitForSeconds(waitTime);
+            SpawnAgora();
+        }
     }
 
     private void Start()

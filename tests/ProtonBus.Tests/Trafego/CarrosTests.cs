@@ -171,6 +171,9 @@ public class CarrosTests : TrafegoTeste
         var clones = Object.FindObjectsOfType<Transform>().Where(t => t.name == "onibusAuto(Clone)").ToArray();
         Assert.NotEmpty(clones);
         Assert.All(clones, c => Assert.Equal(V(100, 0, 10), c.position));
+        Assert.Single(clones);   // one as it starts, then one every 3 s
+        Frames(150);
+        Assert.Equal(2, Object.FindObjectsOfType<Transform>().Count(t => t.name == "onibusAuto(Clone)"));
     }
 
     [Fact]
