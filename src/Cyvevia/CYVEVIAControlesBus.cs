@@ -442,8 +442,14 @@ namespace Cyvevia {
 			Quaternion qtvector = Quaternion.identity;
 			qtvector.x = posicaoMotoristaRotX;
 			qtvector.y = posicaoMotoristaRotY;
-			containerCamF1.localRotation = qtvector;
+			containerCamF1.localRotation = RotacaoMotorista(qtvector.x, qtvector.y);
 			posicaoCamF1.localRotation = Quaternion.identity;
+		}
+		
+		internal static Quaternion RotacaoMotorista(float qx, float qy){
+			float soma = Mathf.Asin(Mathf.Clamp(qx + qy, -1f, 1f));
+			float dif = Mathf.Asin(Mathf.Clamp(qy - qx, -1f, 1f));
+			return Quaternion.Euler((soma - dif) * Mathf.Rad2Deg, (soma + dif) * Mathf.Rad2Deg, 0f);
 		}
 		
 		public void SetBancoLados(int sentido){
@@ -592,7 +598,7 @@ namespace Cyvevia {
 				Quaternion qtvector = Quaternion.identity;
 				qtvector.x = posicaoMotoristaRotX;
 				qtvector.y = posicaoMotoristaRotY;
-				containerCamF1.localRotation = qtvector;
+				containerCamF1.localRotation = RotacaoMotorista(qtvector.x, qtvector.y);
 				
 			}catch{
 				

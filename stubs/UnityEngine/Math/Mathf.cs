@@ -11,6 +11,7 @@ namespace UnityEngine
         public const float Rad2Deg = 180f / PI;
 
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
+        public static float Asin(float f) => (float)Math.Asin(f);
         public static float Pow(float f, float p) => (float)Math.Pow(f, p);
         public static float Abs(float f) => Math.Abs(f);
         public static int Abs(int v) => Math.Abs(v);
