@@ -74,7 +74,7 @@ public class PedsCYVEVIAWayPoint : MonoBehaviour
     this.scriptDoAI = pedQueEntrou.GetComponent<PedsCYVEVIASegueWayPoint>();
     if ((bool) (UnityEngine.Object) this.nextWayPoint)
     {
-      if (!((UnityEngine.Object) this.scriptDoAI.waypoint.transform == (UnityEngine.Object) this.transform) && (bool) (UnityEngine.Object) this.scriptDoAI.waypoint)
+      if ((bool) (UnityEngine.Object) this.scriptDoAI.waypoint && !((UnityEngine.Object) this.scriptDoAI.waypoint.transform == (UnityEngine.Object) this.transform))
         return;
       bool flag = false;
       if ((bool) (UnityEngine.Object) this.altWayPoint)

@@ -130,6 +130,9 @@ public class PedestresLegadoTests : TrafegoTeste
         Assert.Same(w1.transform, segue.waypoint);
         Toca(w1, "OnTriggerEnter", col);
         Assert.Same(w2.transform, segue.waypoint);
+        segue.waypoint = null;   // a walker with no target yet takes the trigger's next one
+        Toca(w1, "OnTriggerEnter", col);
+        Assert.Same(w2.transform, segue.waypoint);
         Toca(w2, "OnTriggerEnter", col);
         Assert.Contains(ped, MEPAI_Traffic_System_Controller.poolPeople);
     }
