@@ -249,12 +249,18 @@ public class MEPAI_Traffic_System_Controller : MonoBehaviour
         {
             if (maxCars > 0)
                 CreateRandomCarPool();
+            else
+                poolCar = new List<GameObject>();
 
             if (maxPeds > 0)
                 CreateRandomPeoplePool();
+            else
+                poolPeople = new List<GameObject>();
 
             if (maxBuses > 0)
                 CreateRandomBusesPool();
+            else
+                poolBuses = new List<GameObject>();
 
             if (usarCiclistas)
                 CreateRandomCiclistasPool();
