@@ -68,7 +68,7 @@ public class MEPAI_TrafficLightsV3_4fases : MonoBehaviour
 
     void OnDisable()
     {
-        StopCoroutine(UpdateTrafficLights());
+        StopAllCoroutines();
     }
 
     IEnumerator UpdateTrafficLights()
