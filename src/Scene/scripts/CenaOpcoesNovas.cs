@@ -184,6 +184,10 @@ public class CenaOpcoesNovas : MonoBehaviour {
     void Awake()
     {
         
+        ehAndroid = Application.platform == RuntimePlatform.Android;
+        ehIOS = Application.platform == RuntimePlatform.IPhonePlayer;
+        ehPC = !ehAndroid && !ehIOS;
+
         CarregaConfig();
         RolaTela(0);
 
