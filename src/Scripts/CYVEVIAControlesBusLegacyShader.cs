@@ -10,6 +10,10 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
     public bool ehCambioManual;
     Vector3 m_velocity = Vector3.zero;
     Vector3 m_angularVelocity = Vector3.zero;
+    Vector3 m_velocityT1 = Vector3.zero;
+    Vector3 m_angularVelocityT1 = Vector3.zero;
+    Vector3 m_velocityT2 = Vector3.zero;
+    Vector3 m_angularVelocityT2 = Vector3.zero;
     public tipoControleCarro scriptCarroTipo;
     public CYVEVIABusStop pontoQueOBusaoTah;
     public GameObject refProbe;
@@ -1881,13 +1885,13 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
     public void TocaValidador()
     {
-        if (!ASsomValidador.isPlaying)
+        if (ASsomValidador && !ASsomValidador.isPlaying)
             TocaSom(ASsomValidador);
     }
 
     public void TocaCatraca()
     {
-        if (!ASsomCatraca.isPlaying)
+        if (ASsomCatraca && !ASsomCatraca.isPlaying)
             TocaSom(ASsomCatraca);
     }
 
@@ -3010,14 +3014,14 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             if (isKinematic)
             {
-                m_velocity = corpoRigido.velocity;
-                m_angularVelocity = corpoRigido.angularVelocity;
+                m_velocityT1 = corpoRigidoT1.velocity;
+                m_angularVelocityT1 = corpoRigidoT1.angularVelocity;
             }
             else
             {
                 // Reapply cached velocities to this object and all joined ones
-                corpoRigido.AddForce(m_velocity, ForceMode.VelocityChange);
-                corpoRigido.AddTorque(m_angularVelocity, ForceMode.VelocityChange);
+                corpoRigidoT1.AddForce(m_velocityT1, ForceMode.VelocityChange);
+                corpoRigidoT1.AddTorque(m_angularVelocityT1, ForceMode.VelocityChange);
             }
         }
 
@@ -3027,14 +3031,14 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
 
             if (isKinematic)
             {
-                m_velocity = corpoRigido.velocity;
-                m_angularVelocity = corpoRigido.angularVelocity;
+                m_velocityT2 = corpoRigidoT2.velocity;
+                m_angularVelocityT2 = corpoRigidoT2.angularVelocity;
             }
             else
             {
                 // Reapply cached velocities to this object and all joined ones
-                corpoRigido.AddForce(m_velocity, ForceMode.VelocityChange);
-                corpoRigido.AddTorque(m_angularVelocity, ForceMode.VelocityChange);
+                corpoRigidoT2.AddForce(m_velocityT2, ForceMode.VelocityChange);
+                corpoRigidoT2.AddTorque(m_angularVelocityT2, ForceMode.VelocityChange);
             }
         }
     }
