@@ -349,6 +349,7 @@ public class NovoAI_SegueWaypointTrem : MonoBehaviour
     void FixedUpdate()
     {
 
+        bool paradaLateral = false;
         thePositionC = posicaoDosRaycast.transform.TransformPoint(0f, 0f, 0f);
         forwardRay = posicaoDosRaycast.transform.TransformDirection(Vector3.forward) * 30;
 
@@ -367,6 +368,7 @@ public class NovoAI_SegueWaypointTrem : MonoBehaviour
 
                     if (distanciaDoCarroEsquerda < 7)
                     {
+                        paradaLateral = true;
                         mustStop = true;
                         mustSlowDown = false;
                         Slow();
@@ -392,6 +394,7 @@ public class NovoAI_SegueWaypointTrem : MonoBehaviour
 
                     if (distanciaDoCarroDireita < 7)
                     {
+                        paradaLateral = true;
                         mustStop = true;
                         mustSlowDown = false;
                         Slow();
@@ -404,7 +407,7 @@ public class NovoAI_SegueWaypointTrem : MonoBehaviour
             }
             else
             {
-                mustStop = false;
+                mustStop = paradaLateral;
                 mustSlowDown = false;
             }
 
@@ -464,7 +467,7 @@ public class NovoAI_SegueWaypointTrem : MonoBehaviour
             }
             else
             {
-                mustStop = false;
+                mustStop = paradaLateral;
             }
 
             if (distanciaDoCarroDaFrente < 10f)
