@@ -142,7 +142,7 @@ public class cenaEscolhaOnibus : MonoBehaviour
 
         // FILTRA POR LISTA DE ARQUIVOS
 		DirectoryInfo dir1 = new DirectoryInfo(pastaDosMods);
-		FileInfo[] info1 = dir1.GetFiles("*.ini");
+		FileInfo[] info1 = dir1.Exists ? dir1.GetFiles("*.ini") : new FileInfo[0];
 		foreach (FileInfo f1 in info1)
         {
 			novaLista.Add("MOD " + f1.Name);
