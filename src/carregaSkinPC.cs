@@ -22,6 +22,7 @@ public class carregaSkinPC : MonoBehaviour {
             Texture2D skinHolder = new Texture2D(4, 4, TextureFormat.DXT1, false);
             string url = "file://" + caminhoDaTexturaCompleta;
             WWW www = new WWW(url);
+            while (!www.isDone) { }
             www.LoadImageIntoTexture(skinHolder);
 
 
