@@ -4157,7 +4157,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         Quaternion tempRotVet3 = Quaternion.identity;
         tempRotVet3.x = posicaoMotoristaRotX;
         tempRotVet3.y = posicaoMotoristaRotY;
-        posicaoCamF1.localRotation = tempRotVet3;
+        posicaoCamF1.localRotation = Cyvevia.CYVEVIAControlesBus.RotacaoMotorista(tempRotVet3.x, tempRotVet3.y);
     }
 
     public void SetBancoLados(int sentido)
@@ -4257,7 +4257,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             Quaternion tempRotVet3 = Quaternion.identity;
             tempRotVet3.x = posicaoMotoristaRotX;
             tempRotVet3.y = posicaoMotoristaRotY;
-            posicaoCamF1.localRotation = tempRotVet3;
+            posicaoCamF1.localRotation = Cyvevia.CYVEVIAControlesBus.RotacaoMotorista(tempRotVet3.x, tempRotVet3.y);
         }
         catch
         {
