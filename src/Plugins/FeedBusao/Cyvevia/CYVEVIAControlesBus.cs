@@ -570,7 +570,7 @@ namespace Cyvevia
 
 		public void TocaValidador()
 		{
-			if (!this.ASsomValidador.isPlaying)
+			if (this.ASsomValidador && !this.ASsomValidador.isPlaying)
 			{
 				this.TocaSom(this.ASsomValidador);
 			}
@@ -585,7 +585,7 @@ namespace Cyvevia
 
 		public void TocaCatraca()
 		{
-			if (!this.ASsomCatraca.isPlaying)
+			if (!this.ASsomCatraca || !this.ASsomCatraca.isPlaying)
 			{
 				this.TocaSom(this.ASsomCatraca);
 				if (this.animarCatracaATU1)
