@@ -439,10 +439,7 @@ namespace Cyvevia {
 			containerCamF1.localPosition = novoVector;
 			posicaoCamF1.localPosition = Vector3.zero;
 			
-			Quaternion qtvector = Quaternion.identity;
-			qtvector.x = posicaoMotoristaRotX;
-			qtvector.y = posicaoMotoristaRotY;
-			containerCamF1.localRotation = RotacaoMotorista(qtvector.x, qtvector.y);
+			containerCamF1.localRotation = RotacaoMotorista(posicaoMotoristaRotX, posicaoMotoristaRotY);
 			posicaoCamF1.localRotation = Quaternion.identity;
 		}
 		
@@ -595,10 +592,7 @@ namespace Cyvevia {
 				novoVector.z = posicaoMotoristaPosZ;
 				containerCamF1.localPosition = novoVector;
 			
-				Quaternion qtvector = Quaternion.identity;
-				qtvector.x = posicaoMotoristaRotX;
-				qtvector.y = posicaoMotoristaRotY;
-				containerCamF1.localRotation = RotacaoMotorista(qtvector.x, qtvector.y);
+				containerCamF1.localRotation = RotacaoMotorista(posicaoMotoristaRotX, posicaoMotoristaRotY);
 				
 			}catch{
 				

@@ -4154,10 +4154,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
         tempPosVec3.z = posicaoMotoristaPosZ;
         posicaoCamF1.localPosition = tempPosVec3;
 
-        Quaternion tempRotVet3 = Quaternion.identity;
-        tempRotVet3.x = posicaoMotoristaRotX;
-        tempRotVet3.y = posicaoMotoristaRotY;
-        posicaoCamF1.localRotation = Cyvevia.CYVEVIAControlesBus.RotacaoMotorista(tempRotVet3.x, tempRotVet3.y);
+        posicaoCamF1.localRotation = Cyvevia.CYVEVIAControlesBus.RotacaoMotorista(posicaoMotoristaRotX, posicaoMotoristaRotY);
     }
 
     public void SetBancoLados(int sentido)
@@ -4254,10 +4251,7 @@ public class CYVEVIAControlesBusLegacyShader : MonoBehaviour
             tempPosVec3.z = posicaoMotoristaPosZ;
             posicaoCamF1.localPosition = tempPosVec3;
 
-            Quaternion tempRotVet3 = Quaternion.identity;
-            tempRotVet3.x = posicaoMotoristaRotX;
-            tempRotVet3.y = posicaoMotoristaRotY;
-            posicaoCamF1.localRotation = Cyvevia.CYVEVIAControlesBus.RotacaoMotorista(tempRotVet3.x, tempRotVet3.y);
+            posicaoCamF1.localRotation = Cyvevia.CYVEVIAControlesBus.RotacaoMotorista(posicaoMotoristaRotX, posicaoMotoristaRotY);
         }
         catch
         {
