@@ -19,7 +19,7 @@ public class PedsCYVEVIAWayPoint : MonoBehaviour
       Collider[] colliderArray = Physics.OverlapSphere(this.transform.position, 0.3f);
       for (int index = 0; index < colliderArray.Length; ++index)
       {
-        if (!(bool) (UnityEngine.Object) this.nextWayPoint)
+        if (!this.nextWayPoint)
         {
           try
           {
@@ -58,7 +58,7 @@ public class PedsCYVEVIAWayPoint : MonoBehaviour
   {
     if (MEPAI_Traffic_System_Controller.maxPeds != 0)
       return;
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+    UnityEngine.Object.Destroy(this.gameObject);
   }
 
   private void OnDrawGizmos()
@@ -72,12 +72,12 @@ public class PedsCYVEVIAWayPoint : MonoBehaviour
     if (this.ehInicio || !pedQueEntrou.CompareTag("CYVEVIAPeds"))
       return;
     this.scriptDoAI = pedQueEntrou.GetComponent<PedsCYVEVIASegueWayPoint>();
-    if ((bool) (UnityEngine.Object) this.nextWayPoint)
+    if (this.nextWayPoint)
     {
-      if ((bool) (UnityEngine.Object) this.scriptDoAI.waypoint && !((UnityEngine.Object) this.scriptDoAI.waypoint.transform == (UnityEngine.Object) this.transform))
+      if (this.scriptDoAI.waypoint && !(this.scriptDoAI.waypoint.transform == this.transform))
         return;
       bool flag = false;
-      if ((bool) (UnityEngine.Object) this.altWayPoint)
+      if (this.altWayPoint)
         flag = 10f < UnityEngine.Random.Range(0.0f, 15f);
       if (flag)
       {

@@ -31,7 +31,7 @@ public class WaiPointCYVEVIA : MonoBehaviour
     try
     {
       float num = Vector3.Distance(this.transform.position, CyveviaMobileControls.transformCamera.position);
-      if (!((double) num < (double) MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawn) || !((double) num > (double) MEPAI_Traffic_System_Controller.minDistanciaDoPlayerPraSpawn))
+      if (!(num < MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawn) || !(num > MEPAI_Traffic_System_Controller.minDistanciaDoPlayerPraSpawn))
         return;
       this.SpawnCarrosAgoraCustom();
     }
@@ -53,7 +53,7 @@ public class WaiPointCYVEVIA : MonoBehaviour
     try
     {
       float num = Vector3.Distance(this.transform.position, CyveviaMobileControls.transformCamera.position);
-      if (!((double) num < (double) MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawn) || !((double) num > (double) MEPAI_Traffic_System_Controller.minDistanciaDoPlayerPraSpawn))
+      if (!(num < MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawn) || !(num > MEPAI_Traffic_System_Controller.minDistanciaDoPlayerPraSpawn))
         return;
       this.SpawnCarrosAgora();
     }
@@ -77,7 +77,7 @@ public class WaiPointCYVEVIA : MonoBehaviour
       Collider[] colliderArray = Physics.OverlapSphere(this.transform.position, this.distanciaPraLigarUmNoOutro);
       for (int index = 0; index < colliderArray.Length; ++index)
       {
-        if (!(bool) (UnityEngine.Object) this.nextWayPoint)
+        if (!this.nextWayPoint)
         {
           try
           {
@@ -94,7 +94,7 @@ public class WaiPointCYVEVIA : MonoBehaviour
 
   private void ChecaPraAssumirNextWaypointDoOutro()
   {
-    if (!this.ehInicio || !(bool) (UnityEngine.Object) this.nextWayPoint)
+    if (!this.ehInicio || !this.nextWayPoint)
       return;
     Collider[] colliderArray = Physics.OverlapSphere(this.transform.position, this.distanciaPraLigarUmNoOutro);
     for (int index = 0; index < colliderArray.Length; ++index)
@@ -155,10 +155,10 @@ public class WaiPointCYVEVIA : MonoBehaviour
       num = Vector3.Distance(this.transform.position, CyveviaMobileControls.transformCamera.position);
     try
     {
-      if (this.isSpawner && (bool) (UnityEngine.Object) this.nextWayPoint)
+      if (this.isSpawner && this.nextWayPoint)
       {
         this.transform.LookAt(this.nextWayPoint);
-        if ((double) num < (double) MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawn)
+        if (num < MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawn)
           this.SpawnCarrosAgora();
         this.intervaloPraSpawn = (int) ((double) MEPAI_Traffic_System_Controller.intervaloPraSpawnFatorCars * (double) this.intervaloPraSpawn);
         this.InvokeRepeating("SpawnAgora", (float) this.intervaloPraSpawn, (float) this.intervaloPraSpawn);
@@ -169,10 +169,10 @@ public class WaiPointCYVEVIA : MonoBehaviour
     }
     try
     {
-      if (!this.isCustomSpawner || !(bool) (UnityEngine.Object) this.nextWayPoint)
+      if (!this.isCustomSpawner || !this.nextWayPoint)
         return;
       this.transform.LookAt(this.nextWayPoint);
-      if ((double) num < (double) MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawn)
+      if (num < MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawn)
         this.SpawnCarrosAgoraCustom();
       this.intervaloPraSpawnCustom = (int) ((double) MEPAI_Traffic_System_Controller.intervaloPraSpawnFatorBuses * (double) this.intervaloPraSpawnCustom);
       this.InvokeRepeating("SpawnAgoraCustom", 5f, (float) this.intervaloPraSpawnCustom);
@@ -235,13 +235,13 @@ public class WaiPointCYVEVIA : MonoBehaviour
       if (this.ehInicio || !carroQueEntrou.CompareTag("AIBus"))
         return;
       this.scriptDoAI = carroQueEntrou.GetComponent<NovoAI_SegueWaypoint>();
-      if ((bool) (UnityEngine.Object) this.nextWayPoint)
+      if (this.nextWayPoint)
       {
-        if (!((UnityEngine.Object) this.scriptDoAI.waypoint.transform == (UnityEngine.Object) this.transform) && (bool) (UnityEngine.Object) this.scriptDoAI.waypoint)
+        if (!(this.scriptDoAI.waypoint.transform == this.transform) && this.scriptDoAI.waypoint)
           return;
         bool flag = false;
-        if ((bool) (UnityEngine.Object) this.altWayPoint)
-          flag = 10.0 < (double) UnityEngine.Random.Range(0.0f, 15f);
+        if (this.altWayPoint)
+          flag = 10.0 < UnityEngine.Random.Range(0.0f, 15f);
         if (flag)
           this.scriptDoAI.waypoint = this.altWayPoint;
         else

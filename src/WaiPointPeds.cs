@@ -21,7 +21,7 @@ public class WaiPointPeds : MonoBehaviour
     try
     {
       float num = Vector3.Distance(this.transform.position, CyveviaMobileControls.transformCamera.position);
-      if (!((double) num < (double) MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawnPED) || !((double) num > (double) MEPAI_Traffic_System_Controller.minDistanciaDoPlayerPraSpawnPED))
+      if (!(num < MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawnPED) || !(num > MEPAI_Traffic_System_Controller.minDistanciaDoPlayerPraSpawnPED))
         return;
       this.SpawnPedsAgora();
     }
@@ -32,9 +32,9 @@ public class WaiPointPeds : MonoBehaviour
 
   private void SpawnPedsAgora()
   {
-    if ((double) UnityEngine.Random.Range(0, 100) < (double) this.chanceDePular)
+    if (UnityEngine.Random.Range(0, 100) < this.chanceDePular)
       return;
-    if (this.podeInstanciarCiclista && MEPAI_Traffic_System_Controller.usarCiclistas && (double) UnityEngine.Random.Range(0, 100) <= 15.0)
+    if (this.podeInstanciarCiclista && MEPAI_Traffic_System_Controller.usarCiclistas && UnityEngine.Random.Range(0, 100) <= 15.0)
       MEPAI_Traffic_System_Controller.CYVEVIASpawnCiclistaAgora(this.transform.position, this.transform.rotation, ref this.nextWayPoint);
     else
       MEPAI_Traffic_System_Controller.CYVEVIASpawnPedAgora(this.transform.position, this.transform.rotation, ref this.nextWayPoint);
@@ -47,7 +47,7 @@ public class WaiPointPeds : MonoBehaviour
       Collider[] colliderArray = Physics.OverlapSphere(this.transform.position, 1f);
       for (int index = 0; index < colliderArray.Length; ++index)
       {
-        if (!(bool) (UnityEngine.Object) this.nextWayPoint)
+        if (!this.nextWayPoint)
         {
           try
           {
@@ -64,7 +64,7 @@ public class WaiPointPeds : MonoBehaviour
 
   private void ChecaPraAssumirNextWaypointDoOutro()
   {
-    if (!this.ehInicio || !(bool) (UnityEngine.Object) this.nextWayPoint)
+    if (!this.ehInicio || !this.nextWayPoint)
       return;
     Collider[] colliderArray = Physics.OverlapSphere(this.transform.position, 1f);
     for (int index = 0; index < colliderArray.Length; ++index)
@@ -104,10 +104,10 @@ public class WaiPointPeds : MonoBehaviour
       return;
     try
     {
-      if (this.isSpawner && (bool) (UnityEngine.Object) this.nextWayPoint)
+      if (this.isSpawner && this.nextWayPoint)
       {
         this.transform.LookAt(this.nextWayPoint);
-        if ((double) Vector3.Distance(this.transform.position, CyveviaMobileControls.transformCamera.position) < (double) MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawn)
+        if (Vector3.Distance(this.transform.position, CyveviaMobileControls.transformCamera.position) < MEPAI_Traffic_System_Controller.maxDistanciaDoPlayerPraSpawn)
           this.SpawnPedsAgora();
         this.intervaloPraSpawn = (int) ((double) MEPAI_Traffic_System_Controller.intervaloPraSpawnFatorPeds * (double) this.intervaloPraSpawn);
         this.InvokeRepeating("SpawnAgora", (float) this.intervaloPraSpawn, (float) this.intervaloPraSpawn);

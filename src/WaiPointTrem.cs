@@ -32,7 +32,7 @@ public class WaiPointTrem : MonoBehaviour
       Collider[] colliderArray = Physics.OverlapSphere(this.transform.position, this.distanciaPraLigarUmNoOutro);
       for (int index = 0; index < colliderArray.Length; ++index)
       {
-        if (!(bool) (UnityEngine.Object) this.nextWayPoint)
+        if (!this.nextWayPoint)
         {
           try
           {
@@ -49,7 +49,7 @@ public class WaiPointTrem : MonoBehaviour
 
   private void ChecaPraAssumirNextWaypointDoOutro()
   {
-    if (!this.ehInicio || !(bool) (UnityEngine.Object) this.nextWayPoint)
+    if (!this.ehInicio || !this.nextWayPoint)
       return;
     Collider[] colliderArray = Physics.OverlapSphere(this.transform.position, this.distanciaPraLigarUmNoOutro);
     for (int index = 0; index < colliderArray.Length; ++index)
@@ -86,7 +86,7 @@ public class WaiPointTrem : MonoBehaviour
     if (!this.isSpawner)
       return;
     this.scriptTremPool = (CyveviaTrem1Pool) UnityEngine.Object.FindObjectOfType(typeof (CyveviaTrem1Pool));
-    if ((UnityEngine.Object) this.scriptTremPool == (UnityEngine.Object) null || (UnityEngine.Object) this.nextWayPoint == (UnityEngine.Object) null)
+    if (this.scriptTremPool == null || this.nextWayPoint == null)
       this.isSpawner = false;
     else
     {
@@ -98,7 +98,7 @@ public class WaiPointTrem : MonoBehaviour
 
   private void SpawnAgoraTrem()
   {
-    if ((double) Vector3.Distance(CyveviaMobileControls.transformCamera.position, this.transform.position) > (double) CyveviaTrem1Pool.maxDistPraSpawn || (double) Vector3.Distance(CyveviaMobileControls.transformCamera.position, this.transform.position) < (double) CyveviaTrem1Pool.minDistPraSpawn)
+    if (Vector3.Distance(CyveviaMobileControls.transformCamera.position, this.transform.position) > CyveviaTrem1Pool.maxDistPraSpawn || Vector3.Distance(CyveviaMobileControls.transformCamera.position, this.transform.position) < CyveviaTrem1Pool.minDistPraSpawn)
       return;
     try
     {
@@ -124,10 +124,10 @@ public class WaiPointTrem : MonoBehaviour
       catch
       {
       }
-      if (!((UnityEngine.Object) gameObject != (UnityEngine.Object) null))
+      if (!(gameObject != null))
         return;
       GameObject go = UnityEngine.Object.Instantiate<GameObject>(gameObject, this.transform.position, this.transform.rotation);
-      if (!((UnityEngine.Object) go != (UnityEngine.Object) null))
+      if (!(go != null))
         return;
       go.SetActive(false);
       go.transform.LookAt(this.nextWayPoint.position);
@@ -187,13 +187,13 @@ public class WaiPointTrem : MonoBehaviour
       if (this.ehInicio || !carroQueEntrou.CompareTag("AIBus"))
         return;
       this.scriptDoAI = carroQueEntrou.GetComponent<NovoAI_SegueWaypoint>();
-      if ((bool) (UnityEngine.Object) this.nextWayPoint)
+      if (this.nextWayPoint)
       {
-        if (!((UnityEngine.Object) this.scriptDoAI.waypoint.transform == (UnityEngine.Object) this.transform) && (bool) (UnityEngine.Object) this.scriptDoAI.waypoint)
+        if (!(this.scriptDoAI.waypoint.transform == this.transform) && this.scriptDoAI.waypoint)
           return;
         bool flag = false;
-        if ((bool) (UnityEngine.Object) this.altWayPoint)
-          flag = 10.0 < (double) UnityEngine.Random.Range(0.0f, 15f);
+        if (this.altWayPoint)
+          flag = 10.0 < UnityEngine.Random.Range(0.0f, 15f);
         if (flag)
           this.scriptDoAI.waypoint = this.altWayPoint;
         else

@@ -11,7 +11,7 @@ public class CYVEVIAAtivaCenarioPerto : MonoBehaviour
   private void AtivaOuDesativa()
   {
     this.tavaAtivo = this.objPraAtivar.activeInHierarchy;
-    this.tahPerto = (double) Vector3.Distance(this.transform.position, Camera.main.transform.position) < (double) this.distanciaPraChecar;
+    this.tahPerto = Vector3.Distance(this.transform.position, Camera.main.transform.position) < this.distanciaPraChecar;
     if (this.tahPerto && !this.tavaAtivo)
       this.objPraAtivar.SetActive(true);
     else
