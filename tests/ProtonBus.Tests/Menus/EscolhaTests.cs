@@ -1,4 +1,4 @@
-// Jobs J10-J15: bus, skin, map and line, through the selector scenes with mods and skins under the test's HOME.
+// bus, skin, map and line, through the selector scenes with mods and skins under the test's HOME.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -7,7 +7,7 @@ using Xunit;
 
 public class EscolhaTests : MenusTeste
 {
-    [Fact] // J10
+    [Fact]
     public void EscolheOnibusEmbutidoOuMod()
     {
         Arquivo(Mods + "/buses/mybus.ini", "[config]\nbaseDir=mybus\n[mod]\npreview=p.png\n");
@@ -31,7 +31,7 @@ public class EscolhaTests : MenusTeste
         Assert.Equal("LOAD2_cenaEscolhaSkinMod", Cena);
     }
 
-    [Fact] // J11
+    [Fact]
     public void EscolheSkinEmbutida()
     {
         var porto = new Texture2D(8, 8);
@@ -50,7 +50,7 @@ public class EscolhaTests : MenusTeste
         Assert.Equal("LOAD3_cenaEscolhaMapa", Cena);
     }
 
-    [Fact] // J12
+    [Fact]
     public void SkinDaPastaEImportaImagem()
     {
         string pasta = Pdp + "/skins/pbc/";
@@ -76,7 +76,7 @@ public class EscolhaTests : MenusTeste
         Assert.Equal("LOAD3_cenaEscolhaMapa", Cena);
     }
 
-    [Fact] // J13
+    [Fact]
     public void SkinDoOnibusMod()
     {
         Arquivo(Mods + "/buses/mybus.ini", "[config]\nbaseDir=mybus\n[folders]\nskins=pinturas\n");
@@ -94,7 +94,7 @@ public class EscolhaTests : MenusTeste
         Assert.Equal("LOAD3_cenaEscolhaMapa", Cena);
     }
 
-    [Fact] // J14
+    [Fact]
     public void EscolheMapaEmbutidoOuMod()
     {
         Arquivo(Mods + "/maps/mymap.map.txt", "[map]\nbaseDir=mymap\npreview=prev.png\nmodelsDir=m1\n");
@@ -122,7 +122,7 @@ public class EscolhaTests : MenusTeste
         Assert.Equal("LOAD4_cenaEscolhaLinha", Cena);
     }
 
-    [Fact] // J15
+    [Fact]
     public void EscolheLinhaEVaiProAnuncio()
     {
         CyveviaPrefs.SetString("mapa", "Aricanduva");
@@ -139,7 +139,7 @@ public class EscolhaTests : MenusTeste
         Assert.Matches("^anuncioVideoProprio[0-9]$", Cena);
     }
 
-    [Fact] // J15, mod map: the lines come from the map's entrypoints list
+    [Fact] // mod map: the lines come from the map's entrypoints list
     public void LinhasDoMapaModVemDoArquivo()
     {
         Arquivo(Mods + "/maps/mymap.map.txt", "[map]\nbaseDir=mymap\nmodelsDir=m1\n");

@@ -1,4 +1,4 @@
-// Jobs J1-J9: the main menu and the notices, from the program's start.
+// the main menu and the notices, from the program's start.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -6,7 +6,7 @@ using Xunit;
 
 public class MenuTests : MenusTeste
 {
-    [Fact] // J1
+    [Fact]
     public void NovoJogoMostraAvisoAteSerDesligado()
     {
         Inicia();
@@ -22,7 +22,7 @@ public class MenuTests : MenusTeste
         Assert.Equal("LOAD1_cenaEscolhaOnibus", Cena);
     }
 
-    [Fact] // J2
+    [Fact]
     public void AvisosGravamConsentimentoEDesligamOAviso()
     {
         Inicia();
@@ -43,7 +43,7 @@ public class MenuTests : MenusTeste
         Assert.Equal(DateTime.Now.ToString("yyyy"), CyveviaPrefs.GetString("consentAdsYear", ""));
     }
 
-    [Fact] // J3
+    [Fact]
     public void ContinuarJogoSoComLinhaSalvaEVaiProMapa()
     {
         Inicia();
@@ -64,7 +64,7 @@ public class MenuTests : MenusTeste
         Assert.False(CyveviaPrefs.GetBool("loadSaveGame", true));
     }
 
-    [Fact] // J4
+    [Fact]
     public void PresetsGraficosGravamSuasConfiguracoes()
     {
         Inicia();
@@ -87,7 +87,7 @@ public class MenuTests : MenusTeste
         Assert.Equal(2, CyveviaPrefs.GetInt("agua", 0));
     }
 
-    [Fact] // J5
+    [Fact]
     public void CondicoesDeJogoNoiteEHorarioLocalSeExcluem()
     {
         Inicia();
@@ -109,7 +109,7 @@ public class MenuTests : MenusTeste
         CyveviaMobileControls.mostrarSystemInfo = false;
     }
 
-    [Fact] // J6
+    [Fact]
     public void IdiomaTrocaERecarregaOMenu()
     {
         Inicia();
@@ -133,7 +133,7 @@ public class MenuTests : MenusTeste
 
     static void SceneManagerCarrega(int i) { UnityEngine.SceneManagement.SceneManager.LoadScene(i); Frames(); }
 
-    [Fact] // J7
+    [Fact]
     public void ResetarConfiguracoesSoDepoisDeConfirmar()
     {
         Inicia();
@@ -155,7 +155,7 @@ public class MenuTests : MenusTeste
         Assert.Equal("menu", Cena);
     }
 
-    [Fact] // J8
+    [Fact]
     public void InicioMostraNivelEContaRodadas()
     {
         Inicia();
@@ -165,7 +165,7 @@ public class MenuTests : MenusTeste
         Assert.Equal(2, CyveviaPrefs.GetInt("qtdeRodadasSalva", 0));
     }
 
-    [Fact] // J9
+    [Fact]
     public void NavegacaoDoMenu()
     {
         Inicia();

@@ -1,4 +1,4 @@
-// Job J16: the chosen skin put on the bus in the map, and the AI buses' skins from the skinsAI folders,
+// the chosen skin put on the bus in the map, and the AI buses' skins from the skinsAI folders,
 // on objects the test lays out (the map scenes belong to another area).
 using UnityEngine;
 using Xunit;
@@ -12,7 +12,7 @@ public class SkinNoMapaTests : MenusTeste
         return g.AddComponent<T>();
     }
 
-    [Fact] // J16
+    [Fact]
     public void SkinEscolhidaVaiProOnibus()
     {
         var embutida = new Texture2D(8, 8);
@@ -33,7 +33,7 @@ public class SkinNoMapaTests : MenusTeste
         Assert.Equal(50, lataria.material.mainTexture.width);
     }
 
-    [Fact] // J16: AI buses get a skin of their sector from skinsAI/<map>/<sector>/<bus>
+    [Fact] // AI buses get a skin of their sector from skinsAI/<map>/<sector>/<bus>
     public void OnibusDaIAPegamSkinsDaPastaDoMapa()
     {
         CyveviaPrefs.SetString("mapa", "Uipe");
@@ -71,7 +71,7 @@ public class SkinNoMapaTests : MenusTeste
         Assert.Equal(16, r3.material.mainTexture.width);
     }
 
-    [Fact] // J16: carregaSkinPC takes skins/<nomeDaTextura>, PageUp/PageDown go through the bundled ones
+    [Fact] // carregaSkinPC takes skins/<nomeDaTextura>, PageUp/PageDown go through the bundled ones
     public void SkinDoPCEAsEmbutidasPorTecla()
     {
         Png(Pdp + "/skins/millenniumpbc.jpg", 20, 10);

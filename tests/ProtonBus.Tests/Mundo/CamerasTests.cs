@@ -3,7 +3,7 @@ using Xunit;
 
 public class CamerasTests : MundoTeste
 {
-    [Fact] // E1
+    [Fact]
     public void CameraLivreAndaComWasdEShiftAcelera()
     {
         CyveviaMobileControls.esconderControlesMobile = true;
@@ -31,7 +31,7 @@ public class CamerasTests : MundoTeste
     static ObjectSpec Onibus(string nome) =>
         new ObjectSpec(nome).With(new ObjectSpec("CamPos").With(new ObjectSpec("CabecaMotorista").With(new ObjectSpec("Motorista"))));
 
-    [Fact] // E3
+    [Fact]
     public void BackspaceTrocaOOnibusDaCamera()
     {
         CenaDeTeste(Onibus("bus0"), Onibus("bus1"), Obj("Main Camera", g =>
@@ -57,7 +57,7 @@ public class CamerasTests : MundoTeste
 
     static ObjectSpec Em(string nome, Vector3 pos, params System.Type[] tipos) => Obj(nome, g => g.transform.position = pos, tipos);
 
-    [Fact] // E2
+    [Fact]
     public void CameraOrbitaOAlvoOlhandoPraEle()
     {
         CenaDeTeste(Cam(), Em("alvo", new Vector3(0, 0, 10)),
@@ -69,7 +69,7 @@ public class CamerasTests : MundoTeste
         Assert.True(Vector3.Dot(orbita.forward, (new Vector3(0, 0, 10) - orbita.position).normalized) > 0.99f);
     }
 
-    [Fact] // E4
+    [Fact]
     public void CamerasQueSeguem()
     {
         CenaDeTeste(Obj("Main Camera", g => { g.transform.position = new Vector3(7, 5, 9); g.GetComponent<Camera>().fieldOfView = 42; }, typeof(Camera)) ,
@@ -84,7 +84,7 @@ public class CamerasTests : MundoTeste
         Assert.True(Vector3.Distance(new Vector3(7, 8, 6), GameObject.Find("seguidora").transform.position) < 0.01f);
     }
 
-    [Fact] // E4: the mouse look
+    [Fact] // the mouse look
     public void MouseGiraAVisao()
     {
         CenaDeTeste(Cam(), new ObjectSpec("olhar", typeof(SimpleSmoothMouseLook)));
@@ -96,7 +96,7 @@ public class CamerasTests : MundoTeste
         Assert.InRange(olhar.eulerAngles.y, 10f, 180f);
     }
 
-    [Fact] // E5
+    [Fact]
     public void CameraInclinaQuandoOOnibusViraEVoltaNaReta()
     {
         CenaDeTeste(Cam(), new ObjectSpec("camInclina", typeof(BusgirarCameraQdVira)), new ObjectSpec("bus", typeof(EVP.VehicleStandardInputCyvevia)));
@@ -113,7 +113,7 @@ public class CamerasTests : MundoTeste
         Assert.True(Quaternion.Angle(Quaternion.Euler(0, 0, -30), cam.transform.rotation) < 1);
     }
 
-    [Theory] // E6
+    [Theory]
     [InlineData(true, 2)]
     [InlineData(false, 3)]
     public void EspelhoOtimizadoRenderizaDeTantosEmTantosQuadros(bool importante, int periodo)

@@ -3,7 +3,7 @@ using Xunit;
 
 public class CenarioTests : MundoTeste
 {
-    [Fact] // A7
+    [Fact]
     public void CenarioPertoAtivaPelaDistanciaDaCamera()
     {
         CenaDeTeste(Obj("Main Camera", g => g.transform.position = new Vector3(150, 0, 0), typeof(Camera)),
@@ -24,7 +24,7 @@ public class CenarioTests : MundoTeste
         Assert.False(perto.activeSelf);
     }
 
-    [Theory] // A8
+    [Theory]
     [InlineData(true)]
     [InlineData(false)]
     public void ArvoresMediasViramArvores3DSorteadas(bool arvores3D)
@@ -47,7 +47,7 @@ public class CenarioTests : MundoTeste
         }
     }
 
-    [Fact] // A8: objects made near the camera, from Resources, and dropped far from it
+    [Fact] // objects made near the camera, from Resources, and dropped far from it
     public void ObjetoAsyncApareceSoPertoDaCamera()
     {
         Comeca();
@@ -61,7 +61,7 @@ public class CenarioTests : MundoTeste
         Assert.Null(GameObject.Find("lugarDoPoste/poste(Clone)"));
     }
 
-    [Theory] // A8
+    [Theory]
     [InlineData(10000, true)]
     [InlineData(-1, false)]
     public void ApareceDeVezEmNuncaPeloSorteio(int soFicaSeForMenorQue, bool fica)
@@ -71,7 +71,7 @@ public class CenarioTests : MundoTeste
         Assert.Equal(fica, GameObject.Find("raro") != null);
     }
 
-    [Fact] // A8: the random city: a grid of buildings, the next road piece, street litter
+    [Fact] // the random city: a grid of buildings, the next road piece, street litter
     public void CidadeAleatoriaSeMontaPertoDaCamera()
     {
         Comeca();

@@ -3,7 +3,7 @@ using Xunit;
 
 public class ClimaTests : MundoTeste
 {
-    [Fact] // B1
+    [Fact]
     public void ChuvaSegueACameraEMostraSoOTipoAtual()
     {
         CyveviaMobileControls.TahChovendo = true;
@@ -19,7 +19,7 @@ public class ClimaTests : MundoTeste
         Assert.False(chuva.chuvaMedia.activeSelf);
     }
 
-    [Fact] // G3 with the options' Enviro ambience: the game reads the hour of the map's sky
+    [Fact] // with the options' Enviro ambience: the game reads the hour of the map's sky
     public void AmbienteEnviroLeAHoraDoCeuDoMapa()
     {
         Comeca();
@@ -30,7 +30,7 @@ public class ClimaTests : MundoTeste
         Assert.True(CyveviaMobileControls.EhNoite);
     }
 
-    [Fact] // B1 with the Enviro ambience: a rain preset of the map's sky makes the game's rain fall
+    [Fact] // with the Enviro ambience: a rain preset of the map's sky makes the game's rain fall
     public void PresetDeChuvaDoCeuEnviroFazChover()
     {
         Comeca();
@@ -41,7 +41,7 @@ public class ClimaTests : MundoTeste
         Assert.True(Ache<CyveviaChuva>().chuvaMedia.activeInHierarchy);
     }
 
-    [Fact] // B2
+    [Fact]
     public void RuaMolhadaTrocaOShaderNaChuvaEVoltaNoSeco()
     {
         CyveviaMobileControls.molharAsfalto = true;
@@ -61,7 +61,7 @@ public class ClimaTests : MundoTeste
         Assert.All(rua.sharedMaterials, m => Assert.Same(a, m.shader));
     }
 
-    [Fact] // B4
+    [Fact]
     public void ObjetoSoAtivoNaChuva()
     {
         CyveviaMobileControls.TahChovendo = true;
@@ -75,7 +75,7 @@ public class ClimaTests : MundoTeste
         Assert.False(poca.objeto.activeSelf);
     }
 
-    [Theory] // B5
+    [Theory]
     [InlineData(0, false, true, false)]
     [InlineData(1, false, true, true)]
     [InlineData(2, true, false, true)]
@@ -93,7 +93,7 @@ public class ClimaTests : MundoTeste
         Assert.Null(GameObject.Find("aguaSimples2").GetComponent<CyveviaDesativaAguaSimples2>());
     }
 
-    [Fact] // B3
+    [Fact]
     public void ChuvaEscorreNoParaBrisaDoJogador()
     {
         var gotas = new Texture[] { new Texture2D(1, 1), new Texture2D(2, 2), new Texture2D(3, 3) };

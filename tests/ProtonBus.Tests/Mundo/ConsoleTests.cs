@@ -29,7 +29,7 @@ public class ConsoleTests : MundoTeste
         Frames(1);
     }
 
-    [Fact] // F2
+    [Fact]
     public void PauseAbreOConsoleEFogOnLigaANeblina()
     {
         JogoPC();
@@ -47,7 +47,7 @@ public class ConsoleTests : MundoTeste
         Assert.False(CyveviaCanvasPC.consoleAtivo);
     }
 
-    [Fact] // F2: the other commands; Shift keeps the console open, Escape closes it
+    [Fact] // the other commands; Shift keeps the console open, Escape closes it
     public void ComandosDoConsole()
     {
         JogoPC();
@@ -76,7 +76,7 @@ public class ConsoleTests : MundoTeste
         Assert.False(Pc.objConsole.activeSelf);
     }
 
-    [Fact] // F1
+    [Fact]
     public void AltMostraOPainelPC()
     {
         JogoPC();

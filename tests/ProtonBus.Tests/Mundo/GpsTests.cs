@@ -6,7 +6,7 @@ public class GpsTests : MundoTeste
     static ObjectSpec Ponto(string nome, float x, float z, bool ativo = true) =>
         new ObjectSpec(nome) { active = ativo, init = g => g.transform.localPosition = new Vector3(x, 0, z) };
 
-    [Fact] // D1
+    [Fact]
     public void LinhaDoGpsLigaOsPontosAtivos()
     {
         CenaDeTeste(Cam(), new ObjectSpec("gps", typeof(LineRendererGPS)).With(Ponto("a", 0, 0), Ponto("b", 10, 0), Ponto("c", 10, 10), Ponto("desligado", 99, 99, false)));
@@ -22,7 +22,7 @@ public class GpsTests : MundoTeste
         Assert.Equal(new Vector3(10, 0, 10), linha.GetPosition(2));
     }
 
-    [Fact] // D2
+    [Fact]
     public void SoALinhaEscolhidaFicaNoGps()
     {
         Comeca();

@@ -24,7 +24,7 @@ public class HubTests : MundoTeste
 
     static CyveviaMobileControls Hub => CyveviaMobileControls.instance;
 
-    [Theory] // G1
+    [Theory]
     [InlineData(40, 50f, 0f)]
     [InlineData(300, 300f, 120f)]
     public void DistanciaVisivelDaOPlanoDistanteDaCamera(int distancia, float far, float decorativos)
@@ -38,7 +38,7 @@ public class HubTests : MundoTeste
         Assert.Equal(0.5f, Camera.main.nearClipPlane);
     }
 
-    [Fact] // G1: prefs and switch files into the hub's settings
+    [Fact] // prefs and switch files into the hub's settings
     public void PreferenciasEArquivosViramAjustes()
     {
         Comeca();
@@ -68,7 +68,7 @@ public class HubTests : MundoTeste
         Assert.Equal(9f, Hub.sliderForcaRodasAltaVelocidade.value);
     }
 
-    [Fact] // G2
+    [Fact]
     public void MapaTrazTrafegoSkinsEAnuncios()
     {
         Comeca();
@@ -90,7 +90,7 @@ public class HubTests : MundoTeste
         Assert.NotNull(anunciosCyveviaPontos.instance);
     }
 
-    [Fact] // G3
+    [Fact]
     public void CeuEstaticoDoDiaETrocaDeCeu()
     {
         Comeca();
@@ -105,7 +105,7 @@ public class HubTests : MundoTeste
         Assert.Equal(4, CyveviaPrefs.GetInt("indexCeu", 0));
     }
 
-    [Fact] // G5
+    [Fact]
     public void RelogiosDeRuaAlternamHoraETemperatura()
     {
         Comeca();
@@ -119,7 +119,7 @@ public class HubTests : MundoTeste
         Assert.Contains((int)CyveviaMobileControls.temperaturaExterna + " C", textos);
     }
 
-    [Fact] // G9
+    [Fact]
     public void TrocaLetreiroPersonalizadoCriaAPastaEAtualizaOLetreiro()
     {
         Comeca();
@@ -138,7 +138,7 @@ public class HubTests : MundoTeste
         Assert.Equal(-1, CyveviaPrefs.GetInt("letreiro", 0));
     }
 
-    [Fact] // G10
+    [Fact]
     public void BotaoDeScreenshotGravaAImagemE360SoNoModoComMaisAnuncios()
     {
         Comeca();
@@ -157,7 +157,7 @@ public class HubTests : MundoTeste
         Assert.EndsWith(".jpg", Assert.Single(Directory.GetFiles(ProtonPaths.pastaScreenshots360)));
     }
 
-    [Fact] // G12 and G7: the pause button, and no game keys while Tab is held
+    [Fact] // the pause button, and no game keys while Tab is held
     public void PauseParaOTempoETabBloqueiaAsTeclas()
     {
         Jogo();
@@ -177,7 +177,7 @@ public class HubTests : MundoTeste
         Assert.True(CyveviaMobileControls.apertandoTeclaModificadoraGeral());
     }
 
-    [Fact] // G11
+    [Fact]
     public void ModificadorMaisEspacoDeixaAInterfaceTransparente()
     {
         CyveviaMobileControls.esconderControlesMobile = false;
@@ -201,7 +201,7 @@ public class HubTests : MundoTeste
         Assert.Equal(0.15f, botao.color.a);
     }
 
-    [Fact] // G8
+    [Fact]
     public void TrocarALinhaNoDropLevaOOnibusAoPontoDeEntrada()
     {
         Comeca();
@@ -233,7 +233,7 @@ public class HubTests : MundoTeste
         Assert.Equal(0, Hub.dropEntrypoints.value);
     }
 
-    [Fact] // G8: on a tiled map the bus goes to the tile of the new line
+    [Fact] // on a tiled map the bus goes to the tile of the new line
     public void TrocarALinhaNoMapaEmTilesCarregaATileDaLinha()
     {
         Comeca();
@@ -262,7 +262,7 @@ public class HubTests : MundoTeste
         Assert.True(Camera.main.GetComponent<FloatingOrigin>().enabled);
     }
 
-    [Fact] // G11: loading icon, trip report, the message to non-supporters
+    [Fact] // loading icon, trip report, the message to non-supporters
     public void IndicadorDeCarregamentoRelatorioEMensagemAosNaoColaboradores()
     {
         Comeca();
@@ -292,7 +292,7 @@ public class HubTests : MundoTeste
         Assert.False(Hub.fundoCanvasStatus.activeSelf);
     }
 
-    [Fact] // G7: the keyboard scheme, the numeric keypad one, and the speed limiter
+    [Fact] // the keyboard scheme, the numeric keypad one, and the speed limiter
     public void TecladoViraVolanteAceleradorEFreio()
     {
         Comeca();
@@ -323,7 +323,7 @@ public class HubTests : MundoTeste
         Assert.Equal(1f, CyveviaMobileControls.inputFreio);
     }
 
-    [Fact] // G3 and G5 with Enviro: its hour makes the night and the clocks, its preset the rain
+    [Fact] // with Enviro: its hour makes the night and the clocks, its preset the rain
     public void EnviroDaAHoraEOTempo()
     {
         Comeca();
@@ -341,7 +341,7 @@ public class HubTests : MundoTeste
         Assert.False(CyveviaMobileControls.EhNoite);
     }
 
-    [Fact] // G1: the graphics effects on the camera
+    [Fact] // the graphics effects on the camera
     public void EfeitosDaCameraPelasPreferencias()
     {
         Comeca();
@@ -369,7 +369,7 @@ public class HubTests : MundoTeste
         Assert.False(cam.allowMSAA);
     }
 
-    [Fact] // G3: the dark night and the rainy day
+    [Fact] // the dark night and the rainy day
     public void CeuDeNoiteEscuraEDeChuva()
     {
         Comeca();
@@ -397,7 +397,7 @@ public class HubTests : MundoTeste
         Assert.Equal(0.5f, Hub.lampadaSol.intensity);
     }
 
-    [Fact] // G7: the camera buttons go through the camera's MouseOrbitCSHARP
+    [Fact] // the camera buttons go through the camera's MouseOrbitCSHARP
     public void BotoesDeCameraTrocamOModo()
     {
         Jogo();

@@ -13,7 +13,7 @@ public class HudDoJogoTests : MundoTeste
         NoMapa(mapa);
     }
 
-    [Fact] // world-hud.md F1: the map's texts in the chosen language (the scene's own are the Portuguese ones)
+    [Fact] // the map's texts in the chosen language (the scene's own are the Portuguese ones)
     public void TextosDoMapaNoIdiomaEscolhido()
     {
         NoMapaEm("pt-BR");
@@ -25,7 +25,7 @@ public class HudDoJogoTests : MundoTeste
         Assert.Equal("Exit Game", Ache<TraduzCanvasPC>().Sair.text);
     }
 
-    [Fact] // world-hud.md G2: the map's skin scene loads the skins of its bus, which the map's AI buses take
+    [Fact] // the map's skin scene loads the skins of its bus, which the map's AI buses take
     public void SkinsDoMapaVaoProsOnibusDaIA()
     {
         Png(Path.Combine(Application.persistentDataPath, "skinsAI/Uipe/0/pbc/a.png"), 3, 3);
@@ -38,7 +38,7 @@ public class HudDoJogoTests : MundoTeste
         Assert.Equal(3, trocaSkin.pecasPraMudarSkin[0].material.mainTexture.width);
     }
 
-    [Fact] // world-hud.md G2 on a mod map: the skins come from the map's own skins folder
+    [Fact] // on a mod map: the skins come from the map's own skins folder
     public void SkinsDoMapaModVemDaPastaDoMapa()
     {
         Comeca();
@@ -51,7 +51,7 @@ public class HudDoJogoTests : MundoTeste
         Assert.Equal(5, Ache<CyveviaSkinManagerV2>().grupoDeSkins[0].skins[0].width);
     }
 
-    [Fact] // world-hud.md F3 with mostrarControlesMobile.txt: the touch pedal drives the throttle; without it the hub hides them
+    [Fact] // with mostrarControlesMobile.txt: the touch pedal drives the throttle; without it the hub hides them
     public void ControlesDeToqueAparecemComOArquivo()
     {
         Comeca();
@@ -64,7 +64,7 @@ public class HudDoJogoTests : MundoTeste
         Assert.True(Accelerator.acceleration > 0);
     }
 
-    [Fact] // world-hud.md F3: the hub's button shows the help text with the counts; the FPS text shows the bus's speed
+    [Fact] // the hub's button shows the help text with the counts; the FPS text shows the bus's speed
     public void AjudaEFpsNoMapa()
     {
         NoMapaEm();
@@ -74,7 +74,7 @@ public class HudDoJogoTests : MundoTeste
         Assert.EndsWith(" km/h", Ache<FPSDisplayNovo>().textoFPS.text);
     }
 
-    [Fact] // world-hud.md F2/F6: the console's "inspector" shows the inspector, which picks the player's bus after 3 s
+    [Fact] // the console's "inspector" shows the inspector, which picks the player's bus after 3 s
     public void InspetorDoConsoleSelecionaOOnibus()
     {
         NoMapaEm();
@@ -106,7 +106,7 @@ public class HudDoJogoTests : MundoTeste
         Assert.NotSame(bus, CyveviaMobileControls.instance?.busaoJogador);
     }
 
-    [Fact] // menus.md: the main menu's buttons start hidden, as their flag; Escape shows them
+    [Fact] // the main menu's buttons start hidden, as their flag; Escape shows them
     public void BotoesDoMenuComecamComoABandeira()
     {
         Comeca();

@@ -6,7 +6,7 @@ using Xunit;
 
 public class HudTests : MundoTeste
 {
-    [Fact] // F3
+    [Fact]
     public void SlidesComTabENumero()
     {
         Comeca();
@@ -27,7 +27,7 @@ public class HudTests : MundoTeste
         CyveviaMobileControls.apertandoTab = false;
     }
 
-    [Fact] // F3
+    [Fact]
     public void InfoMostraAjudaEContagens()
     {
         CyveviaMobileControls.mostrarInfo = true;
@@ -42,7 +42,7 @@ public class HudTests : MundoTeste
         Assert.False(texto.enabled);
     }
 
-    [Fact] // F4
+    [Fact]
     public void PontosDeOnibusRecebemAnunciosEmSequencia()
     {
         var t1 = new Texture2D(1, 1);
@@ -57,7 +57,7 @@ public class HudTests : MundoTeste
         Assert.Same(t1, GameObject.Find("ponto3").GetComponent<MeshRenderer>().material.mainTexture);
     }
 
-    [Fact] // F6
+    [Fact]
     public void EpochContaSegundosDesde2018()
     {
         double esperado = (DateTime.UtcNow - new DateTime(2018, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
@@ -65,7 +65,7 @@ public class HudTests : MundoTeste
         Assert.Equal(5, Epoch.SecondsElapsed(10, 15));
     }
 
-    [Fact] // F5: with the ambient sound on
+    [Fact] // with the ambient sound on
     public void SonsDoCenarioTocam()
     {
         CyveviaMobileControls.usarSomAmbiente = true;
@@ -82,7 +82,7 @@ public class HudTests : MundoTeste
         Assert.True(terminal.isPlaying);
     }
 
-    [Fact] // F5: with the ambient sound off
+    [Fact] // with the ambient sound off
     public void SemSomAmbienteOsSonsSeCalam()
     {
         CyveviaMobileControls.usarSomAmbiente = false;
@@ -96,7 +96,7 @@ public class HudTests : MundoTeste
         CyveviaMobileControls.usarSomAmbiente = true;
     }
 
-    [Fact] // F6 (and A7's entry point marker)
+    [Fact] // with the entry point marker
     public void DemoInspetorEEditorDeMapa()
     {
         CenaDeTeste(Cam(typeof(FreeCameraView)), new ObjectSpec("busaoDemo", typeof(rodaBusDemo)),
@@ -115,7 +115,7 @@ public class HudTests : MundoTeste
         Assert.False(livre.enabled);
     }
 
-    [Fact] // F3: the stats monitor (one, kept across scenes) and the blinking icon
+    [Fact] // the stats monitor (one, kept across scenes) and the blinking icon
     public void MonitorDeSistemaEIconePiscando()
     {
         CyveviaMobileControls.mostrarSystemInfo = true;

@@ -11,7 +11,7 @@ public class LetreirosTests : MundoTeste
     static void AteOSegundo(float t) => Frames(Mathf.CeilToInt((t - Time.time) / 0.02f));
     static int Lado(Renderer r) => r.material.mainTexture.width;
 
-    [Fact] // C1
+    [Fact]
     public void LetreiroPersonalizadoAlternaAsTresFases()
     {
         Comeca();
@@ -36,7 +36,7 @@ public class LetreirosTests : MundoTeste
         Assert.False(r.enabled);
     }
 
-    [Fact] // C1: the map's own sign, from Resources
+    [Fact] // the map's own sign, from Resources
     public void LetreiroEmbutidoDoMapaVemDosResources()
     {
         Comeca();
@@ -51,7 +51,7 @@ public class LetreirosTests : MundoTeste
         Assert.Same(t2, sign.letreiroDigitalFase2);
     }
 
-    [Fact] // C3
+    [Fact]
     public void MatrizDoArMostraTemperaturaAlvoEVentilador()
     {
         CyveviaMobileControls.ehCameraInterna = true;
@@ -80,7 +80,7 @@ public class LetreirosTests : MundoTeste
         Assert.False(m.objMatrixAr.activeSelf);
     }
 
-    [Fact] // C4
+    [Fact]
     public void LetreiroRolanteAndaATextura()
     {
         CenaDeTeste(Cam(), new ObjectSpec("rolante", typeof(MeshRenderer), typeof(LetreiroRolante1)));
@@ -89,7 +89,7 @@ public class LetreirosTests : MundoTeste
         Assert.Equal(0.05f, r.materials[0].GetTextureOffset("_MainTex").x, 2);
     }
 
-    [Fact] // C2
+    [Fact]
     public void LetreiroAntigoTrocaDestinoComHomeEEnd()
     {
         Texture[] Tex(params int[] lados) => System.Array.ConvertAll(lados, n => (Texture)new Texture2D(n, n));

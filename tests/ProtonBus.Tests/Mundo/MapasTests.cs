@@ -8,7 +8,7 @@ public class MapasTests : MundoTeste
 {
     static string[] Tiles => GerenciaTiles.listaDeCenas.Where(t => !t.EndsWith("_det1")).ToArray();
 
-    [Fact] // B1, A2: the rain falls around the camera at the bus; the bus driven near the tile's side brings the next tile in
+    [Fact] // the rain falls around the camera at the bus; the bus driven near the tile's side brings the next tile in
     public void ChuvaETilesSeguemACameraNoOnibus()
     {
         Comeca();
@@ -54,7 +54,7 @@ public class MapasTests : MundoTeste
         Assert.Equal(new Vector3(200, 0.5f, 286), bus.position);
     }
 
-    [Fact] // D1, D2
+    [Fact]
     public void GpsMostraOsPontosDaLinhaEscolhida()
     {
         NoMapa("Uipe", "77-01");
@@ -66,7 +66,7 @@ public class MapasTests : MundoTeste
         Assert.Equal(linhas.Single(l => l.activeSelf).transform.GetChild(2).position, gps.GetPosition(2));
     }
 
-    [Fact] // A1, G8: a line that starts far out on Aricanduva, and the hub's line list
+    [Fact] // a line that starts far out on Aricanduva, and the hub's line list
     public void LinhaComecaNaSuaTileEOHubListaAsLinhas()
     {
         NoMapa("Aricanduva", "880 TP", "-3x2");
@@ -79,7 +79,7 @@ public class MapasTests : MundoTeste
         Assert.DoesNotContain(Host.Log, l => l.Contains("couldn't be loaded"));
     }
 
-    [Fact] // G8 on a tiled built-in map: the hub's line list puts the bus, active, at the other line's entry point, with that line's GPS
+    [Fact] // on a tiled built-in map: the hub's line list puts the bus, active, at the other line's entry point, with that line's GPS
     public void TrocaDeLinhaNoMapaEmTilesLevaOOnibusAoEntrypoint()
     {
         NoMapa("Uipe", "275-01");
@@ -91,14 +91,14 @@ public class MapasTests : MundoTeste
         Assert.Equal(new[] { "276-01" }, Ache<rootGPS>().tdsAsLinhas.Where(l => l.activeSelf).Select(l => l.name));
     }
 
-    [Fact] // A1: a map without tiles has no tile manager, no tile to load
+    [Fact] // a map without tiles has no tile manager, no tile to load
     public void MapaSemTilesNaoCarregaTile()
     {
         NoMapa("empty_test_bus_fps");
         Assert.DoesNotContain(Host.Log, l => l.Contains("empty_test_bus_fps_0x0"));
     }
 
-    [Fact] // A2, A3 with the main camera's floating origin: each tile loaded once, on the side the camera flies to; unloaded when far
+    [Fact] // with the main camera's floating origin: each tile loaded once, on the side the camera flies to; unloaded when far
     public void CameraLivreCarregaCadaTileUmaVez()
     {
         NoMapa("Uipe");
@@ -116,7 +116,7 @@ public class MapasTests : MundoTeste
         Assert.Equal(Tiles.Length, Tiles.Distinct().Count());
     }
 
-    [Fact] // A6: a map mod's lines go to the hub's list
+    [Fact] // a map mod's lines go to the hub's list
     public void MapaModEncheAListaDeLinhas()
     {
         Comeca();
@@ -128,7 +128,7 @@ public class MapasTests : MundoTeste
         Assert.Equal(new[] { "...", "L1", "L2" }, CyveviaMobileControls.instance.dropEntrypoints.options.Select(o => o.text));
     }
 
-    [Fact] // E3, C2: the bus test map's buses, switched with Backspace, their old signs cycling
+    [Fact] // the bus test map's buses, switched with Backspace, their old signs cycling
     public void OnibusDeTesteTrocamNoBackspace()
     {
         NoMapa("empty_test_bus_fps");
@@ -143,7 +143,7 @@ public class MapasTests : MundoTeste
         Assert.Same(velho.destinosLetreiro[0].texturasLetreiro[Mathf.FloorToInt(Time.time / 2.33f) % 3], velho.meshsLetreiros[0].material.mainTexture);
     }
 
-    [Fact] // A4, A8: Longeee's radial roots load the tiles around once; the endless road puts its next piece ahead; the block of houses
+    [Fact] // Longeee's radial roots load the tiles around once; the endless road puts its next piece ahead; the block of houses
     public void LongeeeCarregaAsTilesEmVoltaEAEstradaSemFim()
     {
         NoMapa("Longeee", "1");
@@ -154,7 +154,7 @@ public class MapasTests : MundoTeste
         Assert.Equal(100, Object.FindObjectsOfType<MeshRenderer>().Count(r => r.name.StartsWith("predioAlto") || r.name.StartsWith("predioNYC")));
     }
 
-    [Fact] // B2, B4
+    [Fact]
     public void RuaMolhaEPocasAparecemNaChuva()
     {
         NoMapa("Uipe");
@@ -165,7 +165,7 @@ public class MapasTests : MundoTeste
         Assert.True(GameObject.Find("0x0").transform.Find("pocas/objeto").gameObject.activeSelf);
     }
 
-    [Theory] // B5
+    [Theory]
     [InlineData(2, true, false)]
     [InlineData(1, false, true)]
     public void AguaDoLagoPelaPreferencia(int agua, bool pc, bool simples)
@@ -177,7 +177,7 @@ public class MapasTests : MundoTeste
         Assert.Equal(simples, GameObject.Find("lago/aguaSimples") != null);
     }
 
-    [Fact] // D3, E4: the GPS camera over the main camera's shadow zooms out over a terminal; the overlay camera goes where the main one is
+    [Fact] // the GPS camera over the main camera's shadow zooms out over a terminal; the overlay camera goes where the main one is
     public void CameraDoGpsSegueEDaZoomNoTerminal()
     {
         NoMapa("Uipe");
@@ -191,7 +191,7 @@ public class MapasTests : MundoTeste
         Assert.Equal(Camera.main.transform.position, Ache<AcompanhaCamera>().transform.position);
     }
 
-    [Fact] // E6: the mirror camera of the player's bus renders one frame in two
+    [Fact] // the mirror camera of the player's bus renders one frame in two
     public void EspelhoDoOnibusRenderizaUmQuadroEmDois()
     {
         NoMapa("Uipe");
@@ -202,7 +202,7 @@ public class MapasTests : MundoTeste
         Assert.Equal(6, ligada);
     }
 
-    [Fact] // A5, A7, A8: the map's detail scenes, the scenery near the camera, the 3D trees, the tiles' optimizer, the umbrellas' pool
+    [Fact] // the map's detail scenes, the scenery near the camera, the 3D trees, the tiles' optimizer, the umbrellas' pool
     public void CenarioPertoDaCameraEArvores3D()
     {
         Comeca();
@@ -222,7 +222,7 @@ public class MapasTests : MundoTeste
         Assert.NotNull(PoolUmbrellas.instance.GetUmbrellaFromPool(false));
     }
 
-    [Fact] // E2, E4, E5: the cameras around the bus test map's first bus, its camera tilting as it steers
+    [Fact] // the cameras around the bus test map's first bus, its camera tilting as it steers
     public void CamerasDoMapaDeTesteSeguemOOnibus()
     {
         NoMapa("empty_test_bus_fps");
@@ -233,10 +233,10 @@ public class MapasTests : MundoTeste
         Assert.True(Vector3.Dot(orbita.forward, (bus.position - orbita.position).normalized) > 0.99f);
         Assert.True(Vector3.Distance(bus.TransformPoint(0, 3, -3), Ache<SmoothFollow2>().transform.position) < 0.1f);
         Assert.True(Quaternion.Angle(Quaternion.identity, bus.Find("camInclina").rotation) > 0.1f);
-        Assert.True(Vector3.Distance(GameObject.Find("pedAnda").transform.position, bus.position) < 20f);   // J12: the walker goes to the camera's bus (22 m off)
+        Assert.True(Vector3.Distance(GameObject.Find("pedAnda").transform.position, bus.position) < 20f);   // the walker goes to the camera's bus (22 m off)
     }
 
-    [Fact] // A7: the tile's tunnel hides its blocks while the player's bus is in it, the station shows while the bus is near (the engine's contacts)
+    [Fact] // the tile's tunnel hides its blocks while the player's bus is in it, the station shows while the bus is near (the engine's contacts)
     public void TunelEEstacaoDaTilePeloOnibus()
     {
         NoMapa("Uipe");

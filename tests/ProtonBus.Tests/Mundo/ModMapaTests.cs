@@ -19,7 +19,7 @@ public class ModMapaTests : MundoTeste
         Frames(1);
     }
 
-    [Fact] // A6
+    [Fact]
     public void MapaModConstroiLinhasPontosERotasDosArquivos()
     {
         Mapa("[map]\nbaseDir=S\nmodelsDir=0x0\nmapModVersion=2\n");
@@ -52,7 +52,7 @@ public class ModMapaTests : MundoTeste
 
     static string Caminho(Transform t) => t.parent == null ? t.name : Caminho(t.parent) + "/" + t.name;
 
-    [Theory] // A6: a map mod newer than the game, or no ini: back to the menu
+    [Theory] // a map mod newer than the game, or no ini: back to the menu
     [InlineData("[map]\nbaseDir=S\nmapModVersion=3\n", "t.ini")]
     [InlineData("", "nenhum.ini")]
     public void MapaModIncompativelOuAusenteVoltaAoMenu(string ini, string mapamod)
@@ -66,7 +66,7 @@ public class ModMapaTests : MundoTeste
         Assert.Null(GameObject.Find("0x0"));
     }
 
-    [Fact] // C1 on a map mod: the sign's images come from the map's dest/<entrypoint>/
+    [Fact] // on a map mod: the sign's images come from the map's dest/<entrypoint>/
     public void LetreiroDoMapaModVemDaPastaDest()
     {
         Comeca();

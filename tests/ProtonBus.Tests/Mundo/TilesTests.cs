@@ -17,7 +17,7 @@ public class TilesTests : MundoTeste
         CenaDeTeste(objs.ToArray());
     }
 
-    [Fact] // A1
+    [Fact]
     public void CenaInicialCarregaATileDaLinhaNaOrigem()
     {
         Comeca();
@@ -32,7 +32,7 @@ public class TilesTests : MundoTeste
         Assert.Contains("0x0", GerenciaTiles.listaDeCenas);
     }
 
-    [Fact] // A1: a tile whose root is missing
+    [Fact] // a tile whose root is missing
     public void CenaInicialSemRaiz()
     {
         Comeca();
@@ -43,7 +43,7 @@ public class TilesTests : MundoTeste
         Assert.Equal(0, GerenciaTiles.contadorCenasCarregando);
     }
 
-    [Fact] // A2
+    [Fact]
     public void TriggerCarregaAVizinhaDoLadoDaCamera()
     {
         Comeca();
@@ -63,7 +63,7 @@ public class TilesTests : MundoTeste
         Assert.False(Carregada("Aricanduva_1x0"));
     }
 
-    [Fact] // A3
+    [Fact]
     public void TileLongeDescarregaSoComCameraInternaEDetalhesEncaixam()
     {
         Comeca();
@@ -85,7 +85,7 @@ public class TilesTests : MundoTeste
         Assert.DoesNotContain("0x0", GerenciaTiles.listaDeCenas);
     }
 
-    [Fact] // A4
+    [Fact]
     public void RaizRadialCarregaSuaTileUmaVez()
     {
         Jogo(Obj("raiz1x1", g => { g.transform.position = new Vector3(3000, 0, 3000); var r = g.GetComponent<CyveviaTileRoot2>(); r.nameX = 1; r.nameY = 1; }, typeof(CyveviaTileRoot2)));
@@ -95,7 +95,7 @@ public class TilesTests : MundoTeste
         Assert.Single(GerenciaTiles.listaDeCenas, "1x1");
     }
 
-    [Theory] // A5
+    [Theory]
     [InlineData(1, true)]
     [InlineData(0, false)]
     public void DetalhesDoMapaInteiro(int usar, bool carrega)
@@ -109,7 +109,7 @@ public class TilesTests : MundoTeste
         Assert.Equal(carrega, Raiz("load_det1") != null);
     }
 
-    [Theory] // G4
+    [Theory]
     [InlineData(0, "poste", "posteReal")]
     [InlineData(1, "posteReal", "poste")]
     public void TileCarregadaFicaComAsLuzesDaRuaDoAmbiente(int ambiente, string fica, string sai)
@@ -126,7 +126,7 @@ public class TilesTests : MundoTeste
         Assert.Equal(ambiente == 1, GameObject.Find("semaforo_fVermelho").GetComponent<Light>() != null);
     }
 
-    [Fact] // G6
+    [Fact]
     public void TerrenosDaTileRecebemOsAjustesDoJogador()
     {
         Comeca();

@@ -7,7 +7,7 @@ using Xunit;
 
 public class CarregaModBusTests : OnibusTeste
 {
-    [Fact] // bus.md F1 (loading, A1-A5)
+    [Fact] // loading
     public void ModDaPastaCarregaNoJogo()
     {
         Inicia();
@@ -39,7 +39,7 @@ public class CarregaModBusTests : OnibusTeste
         Assert.Equal(4, skin.material.mainTexture.width);
     }
 
-    [Theory] // bus.md A4: the refusals
+    [Theory] // the refusals
     [InlineData("nenhum.ini", null)]
     [InlineData("test.ini", "Hey! The bus mod that you tried loading is not compatible")]
     public void ModSemIniOuDeVersaoNovaVoltaAoMenu(string ini, string aviso)

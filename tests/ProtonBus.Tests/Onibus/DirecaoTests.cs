@@ -4,7 +4,7 @@ using UnityEngine;
 using VehiclePhysics;
 using Xunit;
 
-// the driving jobs, on the mod bus of the F1 scenario in the game scene
+// the driving jobs, on the test's mod bus in the game scene
 public class DirecaoTests : OnibusTeste
 {
     CYVEVIAControlesBus bus;
@@ -21,7 +21,7 @@ public class DirecaoTests : OnibusTeste
 
     static void Botao(string nome) { Host.PressButton(nome); Frames(2); }
 
-    [Fact] // bus.md F2
+    [Fact]
     public void EletricaLigaESetaPiscaComTique()
     {
         NoJogo();
@@ -43,7 +43,7 @@ public class DirecaoTests : OnibusTeste
         Assert.Equal((1, 1, 1), (acendeu, apagou, tiques));
     }
 
-    [Fact] // bus.md F3
+    [Fact]
     public void PortaAbreParadaETravaEmMovimento()
     {
         NoJogo();
@@ -60,7 +60,7 @@ public class DirecaoTests : OnibusTeste
         Assert.False(porta.tahAberta);
     }
 
-    [Fact] // bus.md F4
+    [Fact]
     public void MarchasAutomaticasEReComLuzESom()
     {
         NoJogo();
@@ -79,7 +79,7 @@ public class DirecaoTests : OnibusTeste
         Assert.Equal(0, bus.NDR);
     }
 
-    [Fact] // bus.md F5
+    [Fact]
     public void FreioDeMaoAlternaComSons()
     {
         NoJogo();

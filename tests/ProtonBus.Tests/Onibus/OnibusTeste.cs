@@ -11,7 +11,7 @@ public abstract class OnibusTeste : JogoTeste
 
     protected void Escreve(string relativo, string texto) => Arquivo(Path.Combine(Buses, relativo), texto);
 
-    // the F1 mod: buses/test.ini and the folder buses/t/
+    // the test's mod bus: buses/test.ini and the folder buses/t/
     protected void EscreveModF1(string mod = "")
     {
         Escreve("test.ini", "[mod]\nname=Test\n" + mod + "[config]\nbaseDir=t\nmodels1=m.ini\nengine1auto=e.ini\nengine1manual=em.ini\nwheels1=w.ini\nseats1=st.ini\nsounds1=s.ini\nlights1=l.ini\n" +

@@ -7,7 +7,7 @@ public class PecasDoOnibusTests : OnibusTeste
 {
     static void Botao(string nome) { Host.PressButton(nome); Frames(2); }
 
-    [Fact] // bus.md B9 on a mod bus: the light quads that the loader put under the template's light parents are dark at rest; the blinker lights its own
+    [Fact] // on a mod bus: the light quads that the loader put under the template's light parents are dark at rest; the blinker lights its own
     public void SetaDoOnibusModAcendeSeusQuads()
     {
         Inicia();
@@ -33,7 +33,7 @@ public class PecasDoOnibusTests : OnibusTeste
         Assert.True(Vector3.Distance(Bus.transform.TransformPoint(-0.8f, 2.2f, 4.5f), Camera.main.transform.position) < 1e-3f);
     }
 
-    [Fact] // bus.md B15 on a built-in bus: Door 1 opens its leaves
+    [Fact] // on a built-in bus: Door 1 opens its leaves
     public void Porta1DoOnibusEmbutidoAbre()
     {
         Inicia();
@@ -56,7 +56,7 @@ public class PecasDoOnibusTests : OnibusTeste
         Assert.Equal("pbc", Bus.transform.Find("carroceria").GetComponent<MeshRenderer>().material.mainTexture.name);
     }
 
-    [Fact] // world-hud.md C3 on a built-in bus: the air-con display shows the target temperature
+    [Fact] // on a built-in bus: the air-con display shows the target temperature
     public void DisplayDoArCondicionadoMostraATemperatura()
     {
         Inicia();

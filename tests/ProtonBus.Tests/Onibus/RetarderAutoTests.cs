@@ -3,7 +3,7 @@ using UnityEngine;
 using VehiclePhysics;
 using Xunit;
 
-// the automatic retarder (bus.md B7): the held brake pedal goes to the retarder, which lets go of the cruise control
+// the automatic retarder: the held brake pedal goes to the retarder, which lets go of the cruise control
 public class RetarderAutoTests : OnibusTeste
 {
     [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 public class AcessoTests : OpcoesTeste
 {
     [Fact]
-    public void J12_PlanoAnual19ExpiraNaEntradaEVoltaAoGratis()
+    public void PlanoAnual19ExpiraNaEntradaEVoltaAoGratis()
     {
         PrefCrypt.SetString("u", "Ana.A19 ");
         Assert.Equal("A19/Temporal", ProtonConstantes.GetAndSetCurrentUserAccessLevel());

@@ -8,7 +8,7 @@ public class ComprasTests : OpcoesTeste
     static string Obrigado => GameObject.Find("/IAPcenaComprar").GetComponent<IAPComprar>().obrigado.GetComponent<Text>().text;
 
     [Fact]
-    public void J10_SlidesDeApoioPassamEColaborarLevaAoSite()
+    public void SlidesDeApoioPassamEColaborarLevaAoSite()
     {
         IniciaSemPrimeiraVez();
         Ache<CYVEVIACanvasStart>().botaoPatrocinar();
@@ -38,7 +38,7 @@ public class ComprasTests : OpcoesTeste
     }
 
     [Fact]
-    public void J11_LojaSemPagamentoNaoRestauraNadaECompraFalha()
+    public void LojaSemPagamentoNaoRestauraNadaECompraFalha()
     {
         IniciaSemPrimeiraVez();
         Assert.True(IAP.IsInitialized());

@@ -32,7 +32,7 @@ public class ModManagerTests : OpcoesTeste
     static void SemRede() { System.Threading.Thread.Sleep(300); Frames(); }
 
     [Fact]
-    public void J7_ListaBaixadaMostraOsOnibusEUsuarioGratisEhConvidadoAColaborar()
+    public void ListaBaixadaMostraOsOnibusEUsuarioGratisEhConvidadoAColaborar()
     {
         IniciaSemPrimeiraVez();
         var mm = AbreGerenciador("http://127.0.0.1:9/testbus.zip", 0);

@@ -4,7 +4,7 @@ using Xunit;
 public class OpcoesNovasTests : OpcoesTeste
 {
     [Fact]
-    public void J1_TelaDeOpcoesCarregaPadroesESalvaTudoNaVolta()
+    public void TelaDeOpcoesCarregaPadroesESalvaTudoNaVolta()
     {
         IniciaSemPrimeiraVez();
         QualitySettings.SetQualityLevel(3);

@@ -4,7 +4,7 @@ using Xunit;
 public class OutrosTests : OpcoesTeste
 {
     [Fact]
-    public void J8_ChecagemDeModBanidoSemRedeNaoFazNada()
+    public void ChecagemDeModBanidoSemRedeNaoFazNada()
     {
         IniciaSemPrimeiraVez();
         Assert.True(Espera(() => !Host.WebRequestsPending));
@@ -21,7 +21,7 @@ public class OutrosTests : OpcoesTeste
     }
 
     [Fact]
-    public void J13_VersaoNoMenu()
+    public void VersaoNoMenu()
     {
         IniciaSemPrimeiraVez();
         Assert.Equal("v1.0", Ache<scriptVersao>().txtVersao.text);
@@ -29,7 +29,7 @@ public class OutrosTests : OpcoesTeste
 
     // a car, then the player's bus (each with a Rigidbody) within the trigger
     [Fact]
-    public void J14_GatilhoRecarregaOMapaSoComOJogador()
+    public void GatilhoRecarregaOMapaSoComOJogador()
     {
         Host.RegisterScene("MOBILE1_cidade", 97);
         IniciaSemPrimeiraVez();

@@ -8,7 +8,7 @@ public class SaveGamesTests : OpcoesTeste
     string Saves => Path.Combine(Application.persistentDataPath, "savegames");
 
     [Fact]
-    public void J9_CarregarJogoSalvoVaiProMapaDoSave()
+    public void CarregarJogoSalvoVaiProMapaDoSave()
     {
         Arquivo(Path.Combine(Saves, "2.txt"), "[savegame]\nmapa=Aricanduva\n");
         IniciaSemPrimeiraVez();

@@ -5,7 +5,7 @@ using Xunit;
 public class TelasTests : OpcoesTeste
 {
     [Fact]
-    public void J2_OpcoesExtrasGravaPassageirosNaChaveQueOJogoLe()
+    public void OpcoesExtrasGravaPassageirosNaChaveQueOJogoLe()
     {
         IniciaSemPrimeiraVez();
         Ache<CYVEVIACanvasStart>().botaoExtras();
@@ -40,7 +40,7 @@ public class TelasTests : OpcoesTeste
     }
 
     [Fact]
-    public void J3_TextosEmInglesOuOsDaCenaEmPortugues()
+    public void TextosEmInglesOuOsDaCenaEmPortugues()
     {
         IniciaSemPrimeiraVez();
         Vai("op som");
@@ -62,7 +62,7 @@ public class TelasTests : OpcoesTeste
     }
 
     [Fact]
-    public void J4_SobreMostraCreditosEAbreOsSites()
+    public void SobreMostraCreditosEAbreOsSites()
     {
         IniciaSemPrimeiraVez();
         Ache<CYVEVIACanvasStart>().clicouSobre();
@@ -76,7 +76,7 @@ public class TelasTests : OpcoesTeste
     }
 
     [Fact]
-    public void J5_PastaDeModsPersonalizadaCriaAsSubpastas()
+    public void PastaDeModsPersonalizadaCriaAsSubpastas()
     {
         IniciaSemPrimeiraVez();
         Ache<CYVEVIACanvasStart>().botaoMods();
@@ -96,7 +96,7 @@ public class TelasTests : OpcoesTeste
     }
 
     [Fact]
-    public void J6_EditorDeLetreirosMostraEGravaAsImagens()
+    public void EditorDeLetreirosMostraEGravaAsImagens()
     {
         string dest = Path.Combine(Application.persistentDataPath, "dest");
         Png(Path.Combine(dest, "3", "1.png"));

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// issue 9, bus.md B: a cab button clicked with the mouse (Ctrl held): the click's ray meets the button's collider on layer 13
+// a cab button clicked with the mouse (Ctrl held): the click's ray meets the button's collider on layer 13
 public class CliquePainelTests : OnibusTeste
 {
     [Fact]

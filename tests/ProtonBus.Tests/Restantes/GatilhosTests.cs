@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// issue 11, A7 (triggers and visibility) and D3: the contacts made by the engine's physics step as objects move in
+// triggers, visibility and the GPS camera's ray: the contacts made by the engine's physics step as objects move in
 // and out of a trigger; a visibility change is the component's own message called, as the engine would
 public class GatilhosTests : MundoTeste
 {
@@ -10,7 +10,7 @@ public class GatilhosTests : MundoTeste
         new ObjectSpec(nome, typeof(Rigidbody), typeof(BoxCollider)) { tag = tag, init = g => g.transform.position = new Vector3(0, 0, 50) };
     static void Move(string nome, float z) { GameObject.Find(nome).transform.position = new Vector3(0, 0, z); Frames(1); }
 
-    [Fact] // A7
+    [Fact]
     public void BlocoSomeQuandoOJogadorEntraEVoltaQuandoSai()
     {
         CenaDeTeste(Cam(), Obj("bloco", g =>
@@ -27,7 +27,7 @@ public class GatilhosTests : MundoTeste
         Assert.True(predios.activeSelf);
     }
 
-    [Fact] // A7: shown while the player is inside the sphere; Z/X widen or narrow it by 100 m
+    [Fact] // shown while the player is inside the sphere; Z/X widen or narrow it by 100 m
     public void ObjetoViaTriggerApareceComOJogadorDentroETeclasMudamORaio()
     {
         CenaDeTeste(Cam(), Obj("area", g =>
@@ -51,7 +51,7 @@ public class GatilhosTests : MundoTeste
         Assert.Equal(300f, area.c.radius);
     }
 
-    [Fact] // A7: the mirror's camera renders only while the mirror is seen
+    [Fact] // the mirror's camera renders only while the mirror is seen
     public void EspelhoLigaACameraSoQuandoVisivel()
     {
         CenaDeTeste(Cam(), Obj("espelho", g => g.GetComponent<AtivaDesativaEspelhoAutomatico>().cameraToDisable = g.transform.GetChild(0).GetComponent<Camera>(), typeof(AtivaDesativaEspelhoAutomatico))
@@ -63,14 +63,14 @@ public class GatilhosTests : MundoTeste
         Assert.True(espelho.cameraToDisable.enabled);
     }
 
-    [Fact] // A7
+    [Fact]
     public void EntryPointDoBusFicaInvisivel()
     {
         CenaDeTeste(Cam(), new ObjectSpec("entryPoint", typeof(MeshRenderer), typeof(CYVEVIABus_EntryPoint)));
         Assert.False(GameObject.Find("entryPoint").GetComponent<Renderer>().enabled);
     }
 
-    [Fact] // D3: from 10 s, every 5 s, a ray 300 m down the GPS camera's view: a hit on a "ZoomGPS" object widens the view three times, on another sets it back, no hit leaves it
+    [Fact] // from 10 s, every 5 s, a ray 300 m down the GPS camera's view: a hit on a "ZoomGPS" object widens the view three times, on another sets it back, no hit leaves it
     public void CameraDoGpsAbreOZoomSobreAreaZoomGPS()
     {
         CenaDeTeste(Cam(), Obj("camGPS", g =>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// issue 10: the paths that only run when a forward ray meets the player's bus (the stand-in's Physics.Raycast against
+// the paths that only run when a forward ray meets the player's bus (the stand-in's Physics.Raycast against
 // the bus's box collider)
 public class RaiosTrafegoTests : TrafegoTeste
 {
@@ -12,7 +12,7 @@ public class RaiosTrafegoTests : TrafegoTeste
         return bus;
     }
 
-    [Fact] // J12: the legacy walker slows to a stop with the bus less than 7 m ahead (S25's Slow), and walks on when it goes
+    [Fact] // the legacy walker slows to a stop with the bus less than 7 m ahead (its Slow), and walks on when it goes
     public void CaminhanteAntigoParaAntesDoBusEVoltaAAndar()
     {
         var alvo = Obj("alvo", V(0, 0, 30));
@@ -26,7 +26,7 @@ public class RaiosTrafegoTests : TrafegoTeste
         Assert.True(andante.transform.position.z > 5f);
     }
 
-    [Fact] // J10: the locomotive brakes behind the bus on the track and goes on when it leaves
+    [Fact] // the locomotive brakes behind the bus on the track and goes on when it leaves
     public void TremParaAtrasDoBusNoTrilhoESegueQuandoSai()
     {
         var trem = Object.Instantiate(TrensTests.PrefabTrem(), Vector3.zero, Quaternion.identity);

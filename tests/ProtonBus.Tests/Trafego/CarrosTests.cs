@@ -21,7 +21,7 @@ public class CarrosTests : TrafegoTeste
     }
 
     [Fact]
-    public void J1_PoolDeCarrosLimitadoPeloMapa()
+    public void PoolDeCarrosLimitadoPeloMapa()
     {
         Controlador(3, 0, 0, 1, 2, PrefabCarro());
         Assert.Equal(2, TSC.poolCar.Count);
@@ -36,7 +36,7 @@ public class CarrosTests : TrafegoTeste
     [InlineData(600, 0, 500, 1f)]
     [InlineData(60, 0, 60, 1.5f)]
     [InlineData(5, 10, 5, 2f)]
-    public void J1_LimitesDoPoolEFatorDeIntervalo(int prefs, int limite, int pool, float fator)
+    public void LimitesDoPoolEFatorDeIntervalo(int prefs, int limite, int pool, float fator)
     {
         Controlador(prefs, 0, 0, 1, limite, PrefabCarro());
         Assert.Equal(pool, TSC.poolCar.Count);
@@ -44,7 +44,7 @@ public class CarrosTests : TrafegoTeste
     }
 
     [Fact]
-    public void J1_PedestresCiclistasEOnibusNoPool()
+    public void PedestresCiclistasEOnibusNoPool()
     {
         Controlador(0, 4, 2, 3, 0, PrefabCarro(typeof(MEPAI_Bus)));
         Assert.True(TSC.usarCiclistas);
@@ -57,7 +57,7 @@ public class CarrosTests : TrafegoTeste
     }
 
     [Fact]
-    public void J1_SkinDosOnibusDaIAEmbutidaOuDaPasta()
+    public void SkinDosOnibusDaIAEmbutidaOuDaPasta()
     {
         TSC.skPBC_skinAI = null;
         var azul = new Texture2D(2, 2);
@@ -78,7 +78,7 @@ public class CarrosTests : TrafegoTeste
     }
 
     [Fact]
-    public void J1_AtivaTrafegoConformeAsOpcoes()
+    public void AtivaTrafegoConformeAsOpcoes()
     {
         CyveviaPrefs.SetInt("maxCars", 0);
         CyveviaPrefs.SetInt("maxPeds", 5);
@@ -97,7 +97,7 @@ public class CarrosTests : TrafegoTeste
     }
 
     [Fact]
-    public void J1_OnibusDaIAPegaASkinDoSetorDoMapa()
+    public void OnibusDaIAPegaASkinDoSetorDoMapa()
     {
         CyveviaMobileControls.usarSkinsDoMapa = true;
         var skins = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
@@ -118,7 +118,7 @@ public class CarrosTests : TrafegoTeste
     }
 
     [Fact]
-    public void J2_SpawnerColocaOsCarrosDoPoolNoCircuito()
+    public void SpawnerColocaOsCarrosDoPoolNoCircuito()
     {
         TSC.poolCar.Clear();
         CarroNoPool(); CarroNoPool();
@@ -141,7 +141,7 @@ public class CarrosTests : TrafegoTeste
     }
 
     [Fact]
-    public void J2_OnibusSaemDoPoolDeOnibusNoInicioEVoltamPraEle()
+    public void OnibusSaemDoPoolDeOnibusNoInicioEVoltamPraEle()
     {
         TSC.poolBuses = null;
         var onibus = PrefabCarro(typeof(MEPAI_Bus));
@@ -162,7 +162,7 @@ public class CarrosTests : TrafegoTeste
     }
 
     [Fact]
-    public void J2_SpawnerAutomaticoPoeOOnibusOndeEleEsta()
+    public void SpawnerAutomaticoPoeOOnibusOndeEleEsta()
     {
         var modelo = Obj("onibusAuto", V(0, -50, 0));
         var pai = Obj("quarteirao", V(100, 0, 0));
@@ -177,7 +177,7 @@ public class CarrosTests : TrafegoTeste
     }
 
     [Fact]
-    public void J3_CarroSegueOsWaypointsEVoltaAoPool()
+    public void CarroSegueOsWaypointsEVoltaAoPool()
     {
         var carro = CarroNoPool();
         var w = Caminho(V(0, 0, 0), V(0, 0, 20), V(20, 0, 20));
@@ -201,7 +201,7 @@ public class CarrosTests : TrafegoTeste
 public class CarrosLuzesEVarianteTests : TrafegoTeste
 {
     [Fact]
-    public void J3_FarolANoitePiscaDoWaypointEApagaLonge()
+    public void FarolANoitePiscaDoWaypointEApagaLonge()
     {
         CyveviaMobileControls.EhNoite = true;
         var carro = CarroNoPool();
@@ -219,7 +219,7 @@ public class CarrosLuzesEVarianteTests : TrafegoTeste
     }
 
     [Fact]
-    public void J3_VarianteV1SegueEVoltaAoPoolUmaVez()
+    public void VarianteV1SegueEVoltaAoPoolUmaVez()
     {
         Host.RegisterPrefab("testes/carroV1", new ObjectSpec("carroV1", typeof(Rigidbody), typeof(NovoAI_SegueWaypointV1)) { tag = "AIBus" });
         var raiz = Obj("aaa_root_ai", V(0, -1000, 0));
@@ -239,7 +239,7 @@ public class CarrosLuzesEVarianteTests : TrafegoTeste
 public class SinalizacaoTests : TrafegoTeste
 {
     [Fact]
-    public void J4_CarroParaNoWaypointComParadaObrigatoriaESegueQuandoLibera()
+    public void CarroParaNoWaypointComParadaObrigatoriaESegueQuandoLibera()
     {
         var carro = CarroNoPool();
         var x = Obj("pare", Vector3.zero);
@@ -258,7 +258,7 @@ public class SinalizacaoTests : TrafegoTeste
     }
 
     [Fact]
-    public void J4_PreferenciaBloqueiaEnquantoHaCarroEColisorFrontalParaOCarro()
+    public void PreferenciaBloqueiaEnquantoHaCarroEColisorFrontalParaOCarro()
     {
         var bloqueio = Obj("bloqueio", Vector3.zero);
         bloqueio.SetActive(false);
@@ -288,7 +288,7 @@ public class SinalizacaoTests : TrafegoTeste
     }
 
     [Fact]
-    public void J4_BloqueioDoPontoEDoJogador()
+    public void BloqueioDoPontoEDoJogador()
     {
         var b1 = Obj("b1", Vector3.zero);
         var b2 = Obj("b2", Vector3.zero);
@@ -311,7 +311,7 @@ public class SinalizacaoTests : TrafegoTeste
 public class ColisaoTests : TrafegoTeste
 {
     [Fact]
-    public void J6_CarroSobrepostoSemColisaoVoltaAoPool()
+    public void CarroSobrepostoSemColisaoVoltaAoPool()
     {
         var c = CarroNoPool();
         var outro = CarroNoPool().gameObject.AddComponent<BoxCollider>();
@@ -324,7 +324,7 @@ public class ColisaoTests : TrafegoTeste
     }
 
     [Fact]
-    public void J6_BatidaComJogadorParaOCarroEPiscaAlerta()
+    public void BatidaComJogadorParaOCarroEPiscaAlerta()
     {
         CyveviaMobileControls.temColisao = true;
         var c = CarroNoPool();
@@ -342,7 +342,7 @@ public class ColisaoTests : TrafegoTeste
     }
 
     [Fact] // the car driving into the kill zone's trigger, a pedestrian standing in the other's
-    public void J6_ZonasQueMatamCarrosEPedestres()
+    public void ZonasQueMatamCarrosEPedestres()
     {
         var c = CarroNoPool(PrefabCarro(typeof(BoxCollider)));
         var w = Caminho(V(0, 0, 0), V(0, 0, 50));

@@ -37,7 +37,7 @@ public class CenasTrafegoTests : TrafegoTeste
 
     static GameObject Ruas(string nome) => GameObject.Find("ruasDoMapa").transform.Find(nome).gameObject;
 
-    [Fact] // J5, J2: the map's car spawner sends cars down road A; the v1 light's red holds the first car at its stop line, green lets it go
+    [Fact] // the map's car spawner sends cars down road A; the v1 light's red holds the first car at its stop line, green lets it go
     public void SemaforoDoMapaTrocaECarroEsperaNoVermelho()
     {
         Entra();
@@ -52,7 +52,7 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.True(primeiro.transform.position.x > 0f);
     }
 
-    [Fact] // J7: the parked-car pool fills from the map's slots, and the spots of the start tile show a parked car each once the tile is in place
+    [Fact] // the parked-car pool fills from the map's slots, and the spots of the start tile show a parked car each once the tile is in place
     public void VagasDoTileRecebemCarrosEstacionados()
     {
         Entra(carros: 0, opcao: "porcentagemCarrosEstacionados", valor: 100);
@@ -65,7 +65,7 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.Equal(cheio - estacionados.Count, CYVEVIACarParkPool.poolParkedCars.Count);
     }
 
-    [Fact] // J3, J8: a map mod's AI car comes up behind the player's bus (tagged Player: its rays meet the bus's collider) and waits there, its engine sound playing
+    [Fact] // a map mod's AI car comes up behind the player's bus (tagged Player: its rays meet the bus's collider) and waits there, its engine sound playing
     public void CarroDaIAParaAtrasDoOnibusDoJogadorComMotorSoando()
     {
         MapaMod(("aivehicles", "[defaults]\nisSpawner=false\n[1]\nposZ=-300\nisSpawner=true\n[2]\nposZ=-100\n[3]\nposZ=100\n"));
@@ -81,7 +81,7 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.Equal(0.6f + 0.8f * carro.somMngAI.rpmRatio, motor.pitch, 2);
     }
 
-    [Fact] // J9, J10: the map's trains (objsMapas/ModMap/AITrains) give the station of a map mod's aitrains route a train, which runs the route
+    [Fact] // the map's trains (objsMapas/ModMap/AITrains) give the station of a map mod's aitrains route a train, which runs the route
     public void EstacaoDoMapaModSoltaUmTremQuePercorreATrilha()
     {
         MapaMod(("aitrains", "[defaults]\nisSpawner=0\n[from_3d]\nreadFrom3D=1\nprefix=trilho\nmaxPathsToCheck=5\n[000]\nisSpawner=1\nrandomTimeToWaitAtStart=0\nspawnTimeToWaitAtStart=1\n"));
@@ -97,7 +97,7 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.Equal(loco.waypoint, Object.FindObjectsOfType<NovoAI_SegueWaypointTremVagao>().Single().waypoint);
     }
 
-    [Fact] // J13, J1: with standing people on, each figurant spot takes its three models (animated near the camera); no pedestrian spawner with no pedestrians
+    [Fact] // with standing people on, each figurant spot takes its three models (animated near the camera); no pedestrian spawner with no pedestrians
     public void FigurantesDoMapaAparecemAnimadosPertoDaCamera()
     {
         Entra(opcao: "usarPessoasParadasCenario");
@@ -109,7 +109,7 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.False(f.modeloEmPe.activeSelf);
     }
 
-    [Fact] // J11: the map's pedestrian spawner sends walkers (or a cyclist) down the sidewalk
+    [Fact] // the map's pedestrian spawner sends walkers (or a cyclist) down the sidewalk
     public void SpawnerDoMapaSoltaPedestresNaCalcada()
     {
         Entra(carros: 0, pessoas: 50);
@@ -124,7 +124,7 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.All(andantes, p => Assert.InRange(p.position.z, 49f, 51f));
     }
 
-    [Fact] // J12: the legacy walkers: one walks to its old waypoint; an old waypoint sends its walker on
+    [Fact] // the legacy walkers: one walks to its old waypoint; an old waypoint sends its walker on
     public void CaminhantesAntigosAndam()
     {
         Entra(carros: 0);
@@ -133,7 +133,7 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.InRange(Vector3.Distance(Ruas("caminhanteAntigo").transform.position, Ruas("caminhoAntigo0").transform.position), 0f, 2f);
     }
 
-    [Fact] // J2 on a map mod: the camera is at the bus at its line's entry point, and a bus spawner 300 m from it (422 m from the origin) spawns
+    [Fact] // on a map mod: the camera is at the bus at its line's entry point, and a bus spawner 300 m from it (422 m from the origin) spawns
     public void SpawnerDoMapaModPertoDoOnibusSolta()
     {
         MapaMod(("aivehicles", "[defaults]\nisSpawner=false\nisBusSpawner=false\nspawnInterval=5\n[1]\nposX=40\nposZ=420\nisBusSpawner=true\n[2]\nposX=40\nposZ=440\n"));
@@ -145,7 +145,7 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.Equal(livres - 1, MEPAI_Traffic_System_Controller.poolBuses.Count);
     }
 
-    [Fact] // S12: a truck's trailer far from the camera hides with its truck; the car pool holds only cars
+    [Fact] // a truck's trailer far from the camera hides with its truck; the car pool holds only cars
     public void ReboqueLongeNaoEntraNoPoolDeCarros()
     {
         Entra(carros: 100);
@@ -154,7 +154,7 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.All(MEPAI_Traffic_System_Controller.poolCar, c => Assert.NotNull(c.GetComponent<NovoAI_SegueWaypoint>()));
     }
 
-    [Fact] // J4: the player's bus where it pulls out onto road A (respeitoBusJogador's trigger) holds road A's cars at the point before
+    [Fact] // the player's bus where it pulls out onto road A (respeitoBusJogador's trigger) holds road A's cars at the point before
     public void OnibusDoJogadorNaSaidaSeguraOsCarros()
     {
         Entra();
@@ -186,7 +186,7 @@ public class CenasTrafegoTests : TrafegoTeste
         return CyveviaMobileControls.instance.busaoJogador.GetComponent<Cyvevia.CYVEVIAControlesBus>();
     }
 
-    [Fact] // J14, J17, J18: a map mod's first line starts in a stop: the stop sees the bus (tagged Player), its passengers board through
+    [Fact] // a map mod's first line starts in a stop: the stop sees the bus (tagged Player), its passengers board through
     // the opened door, pass the turnstile one at a time and take the places; at a later stop (the bus put there, as a saved game's place
     // does) they alight, counted; the driver stays in his seat
     public void PassageirosEntramPelaPortaViajamEDescemEmOutroPonto()
@@ -220,7 +220,7 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.Equal("motorista", Object.FindObjectsOfType<Passageiros>().Single().transform.parent.name);
     }
 
-    [Fact] // J20: the driver of a bus mod, made as the bus starts, sits in his seat with his model
+    [Fact] // the driver of a bus mod, made as the bus starts, sits in his seat with his model
     public void MotoristaDoOnibusModSentaComSeuModelo()
     {
         OnibusModNoPonto();
@@ -246,7 +246,7 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.Equal(3, bus.qtdeCatracadosSessao);
     }
 
-    [Fact] // J14, J16, J17, J18: a built-in bus at the map's stop boards its passengers through door 1 (past the turnstile) to its places,
+    [Fact] // a built-in bus at the map's stop boards its passengers through door 1 (past the turnstile) to its places,
     // the full stop's five one behind another at the door; wanting to get off, they wait for its exit door and alight, counted
     public void OnibusEmbutidoEmbarcaPelaPorta1EDesembarcaPelaSaida()
     {
@@ -267,7 +267,7 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.Equal(5, bus.qtdeCatracadosSessao);
     }
 
-    [Fact] // J18: the driver is no passenger: with nobody aboard, the force-disembark button (the exit door open) counts nobody
+    [Fact] // the driver is no passenger: with nobody aboard, the force-disembark button (the exit door open) counts nobody
     public void ForcarDesembarqueSemPassageirosNaoContaNinguem()
     {
         Entra(carros: 0);
@@ -280,7 +280,7 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.Equal(Ache<spawnMotorista>().transform.position, Ache<spawnMotorista>().cloneAI.transform.position);
     }
 
-    [Fact] // J1: the bus-station map's traffic limit lowers the pools the options ask for
+    [Fact] // the bus-station map's traffic limit lowers the pools the options ask for
     public void MapaDaRodoviariaLimitaOTrafego()
     {
         Entra("MAPA DO RODOVIARIO", carros: 50, onibus: 5);
@@ -289,7 +289,7 @@ public class CenasTrafegoTests : TrafegoTeste
         Assert.Equal(10, MEPAI_Traffic_System_Controller.poolCar.Count + Object.FindObjectsOfType<NovoAI_SegueWaypoint>().Count(c => !c.GetComponent<MEPAI_Bus>()));
     }
 
-    [Fact] // J6: the kill zone at road A's end puts a car back into the pool as it drives in, before it reaches the last point
+    [Fact] // the kill zone at road A's end puts a car back into the pool as it drives in, before it reaches the last point
     public void ZonaNoFimDaRuaDevolveOCarroAoPool()
     {
         Entra(carros: 1);

@@ -5,7 +5,7 @@ using Xunit;
 public class EstacionadosTests : TrafegoTeste
 {
     [Fact]
-    public void J7_CarroEstacionadoApareceNaVagaPertoDaCameraESomeLonge()
+    public void CarroEstacionadoApareceNaVagaPertoDaCameraESomeLonge()
     {
         camera.gameObject.AddComponent<Camera>();
         camera.gameObject.tag = "MainCamera";
@@ -37,7 +37,7 @@ public class SomMotorAITests : TrafegoTeste
     }, mng.transform);
 
     [Fact]
-    public void J8_SomDoMotorSegueORpm()
+    public void SomDoMotorSegueORpm()
     {
         var mng = Novo<CyveviaSomMotorManagerAI>("somMotor", Vector3.zero, m => { m.isEngineOn = true; m.maxRPMLimit = 10; m.engineCurrentRPM = 5; m.gasPedalValue = 1; });
         Som(mng);
@@ -53,7 +53,7 @@ public class SomMotorAITests : TrafegoTeste
     }
 
     [Fact]
-    public void J8_CarroDoTrafegoLigaOMotorEODesligaLongeDaCamera()
+    public void CarroDoTrafegoLigaOMotorEODesligaLongeDaCamera()
     {
         CyveviaMobileControls.usarSomCarros = true;
         var mng = Obj("somMotor", Vector3.zero).AddComponent<CyveviaSomMotorManagerAI>();

@@ -28,7 +28,7 @@ public class MapaModTests : TrafegoTeste
     }
 
     [Fact]
-    public void J2_RotaDeUmMapaModSoltaCarrosNaOrdemDosPontos()
+    public void RotaDeUmMapaModSoltaCarrosNaOrdemDosPontos()
     {
         Mapa(("aivehicles", "[defaults]\nisSpawner=false\n[1]\nposZ=300\nisSpawner=true\n[2]\nposZ=320\n[3]\nposX=20\nposZ=320\n"));
         var carro = CarroNoPool();
@@ -44,7 +44,7 @@ public class MapaModTests : TrafegoTeste
     }
 
     [Fact]
-    public void J11_J9_RotasDePedestresETremVindasDo3DDoMapa()
+    public void J9_RotasDePedestresETremVindasDo3DDoMapa()
     {
         Mapa(("aipeople", "[defaults]\nisSpawner=0\n[from_3d]\nreadFrom3D=1\nprefix=calcada\nmaxPathsToCheck=5\n"),
             ("aitrains", "[defaults]\nisSpawner=0\n[from_3d]\nreadFrom3D=1\nprefix=trilho\nmaxPathsToCheck=5\n[000]\nisSpawner=1\nrandomTimeToWaitAtStart=0\nspawnTimeToWaitAtStart=1\n"));

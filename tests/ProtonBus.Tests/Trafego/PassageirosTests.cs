@@ -8,7 +8,7 @@ public class PontoTests : TrafegoTeste
         p.posicoesEmPe.GetComponentsInChildren<Passageiros>()).Concat(p.posicoesSentados.GetComponentsInChildren<Passageiros>()).ToArray();
 
     [Fact]
-    public void J14_PontoEnchePertoDaCameraUmaVezSo()
+    public void PontoEnchePertoDaCameraUmaVezSo()
     {
         CyveviaMobileControls.porcentagemPassageiros = 1f;
         Pessoas();
@@ -26,7 +26,7 @@ public class PontoTests : TrafegoTeste
     }
 
     [Fact]
-    public void J14_PontoLongeDaCameraOuComPoucaGenteNaoEnche()
+    public void PontoLongeDaCameraOuComPoucaGenteNaoEnche()
     {
         Pessoas();
         CyveviaMobileControls.porcentagemPassageiros = 0.1f;
@@ -42,7 +42,7 @@ public class PontoTests : TrafegoTeste
 public class PortasTests : TrafegoTeste
 {
     [Fact]
-    public void J16_PortaAbreEFechaAFolha()
+    public void PortaAbreEFechaAFolha()
     {
         var b = Onibus(V(0, 0, 0));
         Frames(2);
@@ -59,7 +59,7 @@ public class PortasTests : TrafegoTeste
     }
 
     [Fact]
-    public void J16_BotoesDasPortasEAnjoDaGuarda()
+    public void BotoesDasPortasEAnjoDaGuarda()
     {
         var b = Onibus(V(0, 0, 0));
         Frames(2);
@@ -82,7 +82,7 @@ public class PortasTests : TrafegoTeste
 public class AcenoTests : TrafegoTeste
 {
     [Fact]
-    public void J15_PassageiroAcenaProOnibusQueChega()
+    public void PassageiroAcenaProOnibusQueChega()
     {
         Pessoas();
         var b = Onibus(V(0, 0, 30));
@@ -104,7 +104,7 @@ public class AcenoTests : TrafegoTeste
     }
 
     [Fact]
-    public void J15_SoAcenaComOnibusA5a60mForaDoFinalEAte5PorPonto()
+    public void SoAcenaComOnibusA5a60mForaDoFinalEAte5PorPonto()
     {
         Pessoas();
         var b = Onibus(V(0, 0, 100));
@@ -138,7 +138,7 @@ public class EmbarqueTests : TrafegoTeste
     }
 
     [Fact]
-    public void J17_PassageiroEntraPassaNaCatracaESenta()
+    public void PassageiroEntraPassaNaCatracaESenta()
     {
         var b = Onibus(V(0, 0, 0));
         var p = Embarcando(b);
@@ -165,7 +165,7 @@ public class EmbarqueTests : TrafegoTeste
     }
 
     [Fact]
-    public void J18_PassageiroEsperaAPortaReclamaDoPontoPassadoEDesceContado()
+    public void PassageiroEsperaAPortaReclamaDoPontoPassadoEDesceContado()
     {
         var b = Onibus(V(0, 0, 0));
         var p = Sentado(b);
@@ -189,7 +189,7 @@ public class EmbarqueTests : TrafegoTeste
     }
 
     [Fact] // not within 25 m of a stop (what OverlapSphere finds)
-    public void J18_QuemDecideDescerTocaACampainha()
+    public void QuemDecideDescerTocaACampainha()
     {
         var b = Onibus(V(0, 0, 0));
         var p = Sentado(b);
@@ -205,7 +205,7 @@ public class EmbarqueTests : TrafegoTeste
     }
 
     [Fact]
-    public void J18_ReclamacoesDeVelocidadeEFreadaACada10s()
+    public void ReclamacoesDeVelocidadeEFreadaACada10s()
     {
         var b = Onibus(V(0, 0, 0));
         var p = Sentado(b);
@@ -223,7 +223,7 @@ public class EmbarqueTests : TrafegoTeste
     }
 
     [Fact]
-    public void J19_SegundoDaFilaEsperaOPrimeiroEntrar()
+    public void SegundoDaFilaEsperaOPrimeiroEntrar()
     {
         Pessoas();
         var b = Onibus(V(0, 0, 0));

@@ -6,7 +6,7 @@ using TSC = MEPAI_Traffic_System_Controller;
 public class PedestresTests : TrafegoTeste
 {
     [Fact]
-    public void J11_PedestreAndaPelaCalcadaEVoltaAoPoolNoFim()
+    public void PedestreAndaPelaCalcadaEVoltaAoPoolNoFim()
     {
         Pessoas();
         var ped = TSC.ReturnRandomPeopleNovo(TSC.TipoPessoaASpawn.pedestre);
@@ -31,7 +31,7 @@ public class PedestresTests : TrafegoTeste
     }
 
     [Fact]
-    public void J11_PedestreLongeDaCameraVoltaAoPool()
+    public void PedestreLongeDaCameraVoltaAoPool()
     {
         Pessoas();
         var ped = TSC.ReturnRandomPeopleNovo(TSC.TipoPessoaASpawn.pedestre);
@@ -48,7 +48,7 @@ public class PedestresTests : TrafegoTeste
     }
 
     [Fact]
-    public void J11_SpawnersSoltamPedestresSoNaFaixaDeDistancia()
+    public void SpawnersSoltamPedestresSoNaFaixaDeDistancia()
     {
         Pessoas();
         TSC.usarCiclistas = false;
@@ -74,7 +74,7 @@ public class PedestresTests : TrafegoTeste
     }
 
     [Fact]
-    public void J11_NaChuvaPedestresPegamGuardaChuvaEDevolvemNoFim()
+    public void NaChuvaPedestresPegamGuardaChuvaEDevolvemNoFim()
     {
         Pessoas();
         CyveviaMobileControls.TahChovendo = CyveviaMobileControls.usarGuardaChuva = true;
@@ -93,7 +93,7 @@ public class PedestresTests : TrafegoTeste
     }
 
     [Fact]
-    public void J11_CiclistaPedalaAteOFimEVoltaAoPool()
+    public void CiclistaPedalaAteOFimEVoltaAoPool()
     {
         var cic = TSC.ReturnRandomCiclista();
         TSC.poolCiclistas.Add(cic);
@@ -111,7 +111,7 @@ public class PedestresTests : TrafegoTeste
 public class PedestresLegadoTests : TrafegoTeste
 {
     [Fact]
-    public void J12_CaminhanteAntigoAndaProWaypointETrocaDeAlvoNoTrigger()
+    public void CaminhanteAntigoAndaProWaypointETrocaDeAlvoNoTrigger()
     {
         var w2 = Novo<PedsCYVEVIAWayPoint>("pedWp2", V(10, 0, 10));
         var w1 = Novo<PedsCYVEVIAWayPoint>("pedWp1", V(0, 0, 10), p => p.nextWayPoint = w2.transform);
@@ -141,7 +141,7 @@ public class PedestresLegadoTests : TrafegoTeste
 public class PedsAndamTests : TrafegoTeste
 {
     [Fact]
-    public void J12_PedsAndamVaiProAlvoDaCamera()
+    public void PedsAndamVaiProAlvoDaCamera()
     {
         var alvo = Obj("alvo", V(10, 0, 0));
         camera.gameObject.SetActive(false);
@@ -162,7 +162,7 @@ public class PedsAndamTests : TrafegoTeste
 public class FigurantesTests : TrafegoTeste
 {
     [Fact]
-    public void J13_FiguranteApareceAnimadoPertoEParadoLonge()
+    public void FiguranteApareceAnimadoPertoEParadoLonge()
     {
         CyveviaMobileControls.usarPessoasParadasCenario = CyveviaMobileControls.usarPessoasNoCenario = true;
         Pessoas();
@@ -181,7 +181,7 @@ public class FigurantesTests : TrafegoTeste
     }
 
     [Fact]
-    public void J13_SemPessoasParadasNasOpcoesOLugarSome()
+    public void SemPessoasParadasNasOpcoesOLugarSome()
     {
         CyveviaMobileControls.usarPessoasParadasCenario = false;
         var lugar = Novo<SpawnPedParado>("pessoaParada", V(0, 0, 50));
@@ -193,7 +193,7 @@ public class FigurantesTests : TrafegoTeste
 public class MotoristaTests : TrafegoTeste
 {
     [Fact]
-    public void J20_MotoristaSentadoNoBanco()
+    public void MotoristaSentadoNoBanco()
     {
         Pessoas();
         var banco = Novo<spawnMotorista>("spawnMotorista", V(1, 1, 5));

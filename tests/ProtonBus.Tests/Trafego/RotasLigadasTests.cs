@@ -1,11 +1,11 @@
-// Job J2 (routes): 3 s after a route's points come on, its last point (ehFinal, with no next) that lies within 1 m of
+// routes: 3 s after a route's points come on, its last point (ehFinal, with no next) that lies within 1 m of
 // another route's first point (ehInicio) takes that route's next point (what OverlapSphere finds around it).
 using UnityEngine;
 using Xunit;
 
 public class RotasLigadasTests : TrafegoTeste
 {
-    [Fact] // J2
+    [Fact]
     public void FimDeUmaRotaSegueNaRotaQueComecaAli()
     {
         var ida = Caminho((i, p) => p.ehFinal = i == 1, V(0, 0, 0), V(0, 0, 50));

@@ -8,7 +8,7 @@ public class SemaforosTests : TrafegoTeste
     static GameObject[] Luzes(params string[] nomes) => nomes.Select(n => Obj(n, Vector3.zero)).ToArray();
 
     [Fact]
-    public void J5_SemaforoV1VerdeDepoisAmareloDepoisApagados()
+    public void SemaforoV1VerdeDepoisAmareloDepoisApagados()
     {
         var l = Luzes("verde", "amarelo", "vermelho");
         Novo<MEPAI_TrafficLights>("semaforo", Vector3.zero, s => { s.Phases = l; s.eachPhaseTimer = new[] { 10, 3, 13 }; });
@@ -26,7 +26,7 @@ public class SemaforosTests : TrafegoTeste
     }
 
     [Fact]
-    public void J5_SemaforoV2AlternaAsSecoesACadaRelogio()
+    public void SemaforoV2AlternaAsSecoesACadaRelogio()
     {
         var a = Luzes("a1", "a2");
         var b = Luzes("b1");
@@ -49,7 +49,7 @@ public class SemaforosTests : TrafegoTeste
     }
 
     [Fact]
-    public void J5_SemaforoV3PassaPelasFasesEmOrdem()
+    public void SemaforoV3PassaPelasFasesEmOrdem()
     {
         var l = Luzes("f1", "f1b", "f2", "f3", "f4");
         Novo<MEPAI_TrafficLightsV3_4fases>("semaforo3", Vector3.zero, s =>

@@ -37,7 +37,7 @@ public class TrensTests : TrafegoTeste
     });
 
     [Fact]
-    public void J9_EstacaoSoltaUmTremComOWaypointNaLocomotivaENoVagao()
+    public void EstacaoSoltaUmTremComOWaypointNaLocomotivaENoVagao()
     {
         Novo<CyveviaTrem1Pool>("trens", Vector3.zero, p => p.trensSuburbio = new[] { PrefabTrem() });
         var t = Trilho(V(0, 0, 600), V(0, 0, 700));
@@ -53,7 +53,7 @@ public class TrensTests : TrafegoTeste
 
     [Theory]
     [InlineData(450f)]
-    public void J9_ForaDaFaixaDeDistanciaNaoSoltaTrem(float zCamera)
+    public void ForaDaFaixaDeDistanciaNaoSoltaTrem(float zCamera)
     {
         camera.position = V(0, 0, zCamera);
         Novo<CyveviaTrem1Pool>("trens", Vector3.zero, p => p.trensSuburbio = new[] { PrefabTrem() });
@@ -64,7 +64,7 @@ public class TrensTests : TrafegoTeste
     }
 
     [Fact]
-    public void J10_VagaoSegueALocomotivaETremSomeNoFimDaLinha()
+    public void VagaoSegueALocomotivaETremSomeNoFimDaLinha()
     {
         var trem = Object.Instantiate(PrefabTrem(), Vector3.zero, Quaternion.identity);
         var t = Trilho(V(0, 0, 100), V(0, 0, 200));
@@ -87,7 +87,7 @@ public class TrensTests : TrafegoTeste
     }
 
     [Fact]
-    public void J10_ReboqueSegueOCaminhaoESomeComEle()
+    public void ReboqueSegueOCaminhaoESomeComEle()
     {
         Host.RegisterPrefab("testes/caminhao", new ObjectSpec("caminhao", typeof(Rigidbody), typeof(NovoAI_SegueWaypoint)) { tag = "AIBus" }
             .With(new ObjectSpec("reboque", typeof(AudioSource), typeof(Rigidbody), typeof(CyveviaTremTrailer))));
@@ -112,7 +112,7 @@ public class TrensTests : TrafegoTeste
     }
 
     [Fact]
-    public void J10_RodasDoReboqueNasPosesDosColisoresETremParadoPorSorte()
+    public void RodasDoReboqueNasPosesDosColisoresETremParadoPorSorte()
     {
         var reboque = Obj("reboque", V(0, 0, 0));
         var colisor = Obj("rodaColisor", V(1, 0.4f, 2), reboque.transform).AddComponent<WheelCollider>();

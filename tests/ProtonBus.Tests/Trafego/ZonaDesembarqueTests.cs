@@ -1,4 +1,4 @@
-// Job J18 (map mod): a "_force_exit_" object of the map's tile is a trigger zone where the passengers of the player's
+// a map mod's "_force_exit_" object of the map's tile is a trigger zone where the passengers of the player's
 // bus that drives in all want to get off (the contact made by the engine's physics step).
 using System.IO;
 using UnityEngine;
@@ -6,7 +6,7 @@ using Xunit;
 
 public class ZonaDesembarqueTests : TrafegoTeste
 {
-    [Fact] // J18
+    [Fact]
     public void PassageirosDoOnibusQueEntraNaZonaQueremDescer()
     {
         ProtonPaths.AssociaPastaMods();
