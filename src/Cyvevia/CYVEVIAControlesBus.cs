@@ -439,11 +439,14 @@ namespace Cyvevia {
 			containerCamF1.localPosition = novoVector;
 			posicaoCamF1.localPosition = Vector3.zero;
 			
-			Quaternion qtvector = Quaternion.identity;
-			qtvector.x = posicaoMotoristaRotX;
-			qtvector.y = posicaoMotoristaRotY;
-			containerCamF1.localRotation = qtvector;
+			containerCamF1.localRotation = RotacaoMotorista(posicaoMotoristaRotX, posicaoMotoristaRotY);
 			posicaoCamF1.localRotation = Quaternion.identity;
+		}
+		
+		internal static Quaternion RotacaoMotorista(float qx, float qy){
+			float soma = Mathf.Asin(Mathf.Clamp(qx + qy, -1f, 1f));
+			float dif = Mathf.Asin(Mathf.Clamp(qy - qx, -1f, 1f));
+			return Quaternion.Euler((soma - dif) * Mathf.Rad2Deg, (soma + dif) * Mathf.Rad2Deg, 0f);
 		}
 		
 		public void SetBancoLados(int sentido){
@@ -589,10 +592,7 @@ namespace Cyvevia {
 				novoVector.z = posicaoMotoristaPosZ;
 				containerCamF1.localPosition = novoVector;
 			
-				Quaternion qtvector = Quaternion.identity;
-				qtvector.x = posicaoMotoristaRotX;
-				qtvector.y = posicaoMotoristaRotY;
-				containerCamF1.localRotation = qtvector;
+				containerCamF1.localRotation = RotacaoMotorista(posicaoMotoristaRotX, posicaoMotoristaRotY);
 				
 			}catch{
 				
