@@ -98,7 +98,7 @@ public class CyveviaUtils : MonoBehaviour
 	{
 		try
 		{
-			return new Quaternion((float)i.ReadValue(section,"rotX",0d),(float)i.ReadValue(section,"rotY",0d),(float)i.ReadValue(section,"rotZ",0d), startQuaternion.w);
+			return Quaternion.Euler((float)i.ReadValue(section,"rotX",0d),(float)i.ReadValue(section,"rotY",0d),(float)i.ReadValue(section,"rotZ",0d));
 		}
 		catch(Exception e)
 		{
